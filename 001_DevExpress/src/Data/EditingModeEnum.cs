@@ -1,0 +1,6 @@
+namespace DevExpress.Data {
+	/// <summary>
+	/// Stages of a row edit.
+	/// </summary>
+	public enum EditingModeEnum {Start, End, Cancel}
+}

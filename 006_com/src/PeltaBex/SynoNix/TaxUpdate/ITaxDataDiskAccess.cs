@@ -1,0 +1,14 @@
+using System.Linq.Expressions;
+using PeltaBex.SynoNix.Data;
+
+namespace PeltaBex.SynoNix.TaxUpdate
+{
+    /// <summary>
+    /// Reads and writes tax data on disk.
+    /// </summary>
+    internal interface ITaxDataDiskAccess
+    {
+        void Write(TaxDataSet data);
+        TaxDataSet Read();
+    }
+}

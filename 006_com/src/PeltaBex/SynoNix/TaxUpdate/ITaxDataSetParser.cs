@@ -1,0 +1,14 @@
+using System.Linq.Expressions;
+using PeltaBex.SynoNix.Data;
+
+namespace PeltaBex.SynoNix.TaxUpdate
+{
+    /// <summary>
+    /// Converts a tax data set to and from XML.
+    /// </summary>
+    internal interface ITaxDataSetParser
+    {
+        TaxDataSet Parse( string xml );
+        string Compose( TaxDataSet taxDataSet );
+    }
+}

@@ -1,0 +1,13 @@
+using PDFLibraryInterfaces;
+using PeltaBex.SynoNix.Data;
+
+namespace PeltaBex.SynoNix.TaxUpdate
+{
+    /// <summary>
+    /// Runs a tax data update.
+    /// </summary>
+    internal interface ITaxInfoUpdateController
+    {
+        void UpdateTaxData();
+    }
+}

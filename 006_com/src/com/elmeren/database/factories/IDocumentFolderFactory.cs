@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using com.elmeren.containers;
+
+namespace com.elmeren.database.factories
+{
+    /// <summary>
+    /// Loads document folders.
+    /// </summary>
+    internal interface IDocumentFolderFactory
+    {
+        List<ccDigitalDocContainer> LoadDocumentFolders();
+    }
+}

@@ -1,0 +1,12 @@
+namespace com.elmeren.database.factories
+{
+    /// <summary>
+    /// Products that contacts can be synchronised with.
+    /// </summary>
+    public enum enumProductToSyncWith
+    {
+        Outlook,
+        Act,
+        Plaxo
+    }
+}

@@ -1,0 +1,15 @@
+namespace com.elmeren.documents.lineitem.comment
+{
+    /// <summary>
+    /// Column order for digital document comments; LAST_ELEMENT is 5.
+    /// </summary>
+    public enum enumDigitalDocComment_TableColumns
+    {
+        DigitalDocCommentId
+        ,DigitalDocId
+        ,Notes
+        ,Address
+        ,Attendees
+        ,LAST_ELEMENT
+    }
+}

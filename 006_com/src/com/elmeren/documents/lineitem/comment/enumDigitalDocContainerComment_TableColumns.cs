@@ -1,0 +1,13 @@
+namespace com.elmeren.documents.lineitem.comment
+{
+    /// <summary>
+    /// Column order for document folder comments; LAST_ELEMENT is 3.
+    /// </summary>
+    public enum enumDigitalDocContainerComment_TableColumns
+    {
+        DigitalDocContainerCommentId
+        ,DigitalDocContainerId
+        ,DigitalDocContainerComment
+        ,LAST_ELEMENT
+    }
+}

@@ -1,0 +1,14 @@
+namespace com.elmeren.documents.lineitem.comment
+{
+    /// <summary>
+    /// Column order for stock and bond sale comments; LAST_ELEMENT is 4.
+    /// </summary>
+    public enum enumTaxPrepStocksBondsSellComment_TableColumns
+    {
+        TaxPrepStocksBondsSellCommentID
+        ,LineItemID
+        ,Cost
+        ,Comment
+        ,LAST_ELEMENT
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using com.elmeren.sapphire.data;
+using com.elmeren.utilities;
+
+namespace com.elmeren.gui.controls.listmanager
+{
+    /// <summary>
+    /// C# Conversion of original  Java Classes.
+    /// </summary>
+    internal interface inListManagementControl
+    {
+        /// <summary>
+        /// The list being managed.
+        /// </summary>
+        ccList List { set; get; }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections;
+using com.elmeren.containers;
+using com.elmeren.containers.batching;
+using com.elmeren.database.factories;
+using com.elmeren.database.mapping;
+using MiraTro.Components.ErrorReporter;
+using com.elmeren.gui.controls.mail;
+using com.elmeren.utilities;
+using com.elmeren.documents.lineitem;
+using com.elmeren.documents;
+using com.elmeren.mail.mapi;
+using ElmeRen.Inbox.SDK;
+
+namespace com.elmeren.gui.forms
+{
+    /// <summary>
+    /// Sends a file by mail to the given contacts.
+    /// </summary>
+    internal interface IMAPIFacade
+    {
+        /// <summary>
+        /// The contact list is untyped.
+        /// </summary>
+        void MailToRecipients(string fileName, ArrayList contactList);
+    }
+}

@@ -1,0 +1,11 @@
+namespace com.elmeren.gui.popupmessages
+{
+    public enum enumMoveImageRequestingControl
+    {
+        /// <summary>
+        /// Tells which control asked for the image move.
+        /// </summary>
+        Inbox,
+        OrganizerImageViewer
+    }
+}

@@ -1,0 +1,17 @@
+namespace PriteNia.Common
+{
+    /// <remarks>
+    /// This type mirrors ncDocumentType.
+    /// </remarks>
+    public enum NeatDocumentType
+    {
+        /// <summary>
+        /// Values must match the native enum exactly, because they cross the interop boundary as
+        /// numbers.
+        /// </summary>
+        Unknown = -1,
+        BusinessCard = 0,
+        Receipt = 1,
+        Document = 2
+    }
+}

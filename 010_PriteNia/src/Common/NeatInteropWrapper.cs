@@ -1,0 +1,316 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace PriteNia.Common
+{
+    /// <summary>
+    /// Loads a native library by path, binds its exported functions as delegates, and turns its
+    /// error codes into .NET exceptions.
+    /// </summary>
+    public abstract class NeatInteropWrapper
+    {
+        #region Enums
+
+        /// <summary>
+        /// SDK error codes.
+        /// </summary>
+        public enum NeatInteropError
+        {
+            /// <summary>
+            /// Zero means success; HandleInteropError only reads native error text for non-zero
+            /// codes.
+            /// </summary>
+            None = 0,
+            Unhandled,
+            General,
+            Parameter,
+            Memory,
+            FileNotFound,
+            InvalidData,
+            NullReference,
+            InvalidOperation
+        }
+
+        #endregion
+        #region Delegates
+
+        public delegate void ncFreeMemoryDelegate(IntPtr memToFree);
+
+        public delegate IntPtr ncGetLastErrorDetailsDelegate();
+
+        public delegate IntPtr ncGetLastErrorSummaryDelegate();
+
+        #endregion
+        #region Interop Methods
+
+        /// <summary>
+        /// LoadLibraryEx with LOAD_WITH_ALTERED_SEARCH_PATH makes dependent DLLs resolve from the
+        /// loaded DLL's own directory first.
+        /// </summary>
+        [DllImport("kernel32.dll")]
+        private static extern IntPtr LoadLibraryEx(string lpFileName, IntPtr hFile, uint dwFlags);
+
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern bool FreeLibrary(IntPtr hModule);
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
+        internal static extern IntPtr GetProcAddress(IntPtr hModule, string procName);
+
+        #endregion Interop Methods
+        #region Lib Imports
+
+        private const uint LOAD_WITH_ALTERED_SEARCH_PATH = 0x00000008;
+        #endregion Lib Imports
+        #region Static Members
+
+        /// <summary>
+        /// Static, so every wrapper instance and subclass shares this one lock for all native
+        /// calls.
+        /// </summary>
+        static readonly object m_lockObj = new object();
+
+        #endregion
+        #region Public Helper Methods
+
+        /// <summary>
+        /// Gets the string.
+        /// </summary>
+        /// <param name="lpString">The lp string.</param>
+        /// <param name="freeMemory">if set to <c>true</c> [free memory].</param>
+        public string GetString(IntPtr lpString, bool freeMemory)
+        {
+            lock (m_lockObj)
+            {
+                // A null pointer yields an empty string rather than null, so callers need no null
+                // check.
+                if (lpString == IntPtr.Zero)
+                    return string.Empty;
+
+                // The native side returns UTF-16 strings; the text is copied before the memory may
+                // be freed below.
+                string stringValue = Marshal.PtrToStringUni(lpString);
+
+                // Only free memory the library allocated for this call; freeing a pointer it still
+                // owns would corrupt its heap.
+                if (freeMemory)
+                    ncFreeMemory(lpString);
+
+                return stringValue;
+            }
+        }
+       
+
+        /// <summary>
+        /// Handles the interop error.
+        /// </summary>
+        /// <param name="errorCode">The error code.</param>
+        public void HandleInteropError(NeatInteropError errorCode)
+        {
+            lock (m_lockObj)
+            {
+                string errorSummary = string.Empty;
+                string errorDetails = string.Empty;
+
+                // Error text is read only on failure, before any exception is built, so the
+                // summary and details match this error.
+                if (errorCode != NeatInteropError.None)
+                {
+                    IntPtr lpSummary = ncGetLastErrorSummary();
+                    errorSummary = Marshal.PtrToStringUni(lpSummary);
+
+                    IntPtr lpDetails = ncGetLastErrorDetails();
+                    errorDetails = Marshal.PtrToStringUni(lpDetails);
+                }
+
+                // Codes outside the enum and None fall through without throwing.
+                switch (errorCode)
+                {
+                    case NeatInteropError.FileNotFound:
+                        throw new System.IO.FileNotFoundException(errorDetails, errorSummary);
+                    case NeatInteropError.InvalidData:
+                        throw new System.IO.InvalidDataException(errorSummary);
+                    case NeatInteropError.Memory:
+                        throw new OutOfMemoryException(errorSummary);
+                    case NeatInteropError.NullReference:
+                        throw new NullReferenceException(errorSummary);
+                    case NeatInteropError.Parameter:
+                        // ArgumentException takes the message first and the parameter name second,
+                        // so the details become the message and the summary the parameter name.
+                        throw new ArgumentException(errorDetails, errorSummary);
+                    case NeatInteropError.InvalidOperation:
+                        throw new InvalidOperationException(errorSummary);
+                    case NeatInteropError.Unhandled:
+                    case NeatInteropError.General:
+                        throw new SystemException(errorSummary);
+                    default:
+                        break;
+                }
+            }
+        }
+
+        #endregion Public Helper Methods
+        #region Private Instance Variables
+
+        /// <summary>
+        /// Forces the first Load call to load even when the configured path still equals the empty
+        /// starting path.
+        /// </summary>
+        private bool _initialLoad = true;
+        private string _modulePath = string.Empty;
+        IntPtr _hModule = IntPtr.Zero;
+
+        private ncFreeMemoryDelegate _ncFreeMemory;
+        private ncGetLastErrorSummaryDelegate _ncGetLastErrorSummary;
+        private ncGetLastErrorDetailsDelegate _ncGetLastErrorDetails;
+
+        #endregion
+        #region Public Methods
+
+        /// <summary>
+        /// Loads the specified library.
+        /// </summary>
+        /// <param name="dllName">The name of the library.</param>
+        public void Load(string dllName)
+        {
+            lock (m_lockObj)
+            {
+                // Reloads only when the configured SDK path has changed since the last load, so
+                // repeated Load calls are cheap.
+                if (PriteNia.Configuration.ConfigurationUtility.m_sdkPath != _modulePath || _initialLoad)
+                {
+                    _initialLoad = false;
+                    _modulePath = PriteNia.Configuration.ConfigurationUtility.m_sdkPath;
+
+                    // Ensure that we are unloaded before continuing
+                    Unload();
+
+                    //always default curr dir to this assembly's dir
+                    System.Environment.CurrentDirectory = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+
+                    string dllPath = string.Empty;
+
+                    if (_modulePath.Trim() != string.Empty)
+                        dllPath = System.IO.Path.Combine(System.IO.Path.GetFullPath(_modulePath), dllName);
+                    else
+                        dllPath = System.IO.Path.Combine(System.Environment.CurrentDirectory, dllName);
+
+                    // The current directory is reset beforehand so a relative path resolves
+                    // against this assembly's folder.
+                    _hModule = LoadLibraryEx(dllPath, IntPtr.Zero, LOAD_WITH_ALTERED_SEARCH_PATH);
+
+                    // A zero handle means the load failed; the message names the path tried so a
+                    // bad configuration can be traced.
+                    if (_hModule == IntPtr.Zero)
+                    {
+                        int errorCode = Marshal.GetLastWin32Error();
+                        throw new ApplicationException(string.Format("Unable to load {0} at location {1}. Check the configuration path and try again.", dllName, dllPath));
+                    }
+
+                    // Delegates are bound only after a new load, since old function pointers are
+                    // no longer valid once the module is freed.
+                    SetupDelegates();
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Gets the function.
+        /// </summary>
+        /// <param name="inFunctionName">Name of the in function.</param>
+        public Delegate GetFunction<T>(string inFunctionName)
+        {
+            lock (m_lockObj)
+            {
+                // Returns null rather than throwing when nothing is loaded, so callers must check
+                // the delegate.
+                if (_hModule == IntPtr.Zero)
+                    return null;
+
+                IntPtr lFuncPtr = GetProcAddress(_hModule, inFunctionName);
+
+                // A missing export throws, since a library without it cannot be used.
+                if (lFuncPtr == IntPtr.Zero)
+                {
+                    int err = Marshal.GetLastWin32Error();
+
+                    throw new ApplicationException(string.Format("Invalid Library!"));
+                }
+
+                try
+                {
+                    return (Delegate)Marshal.GetDelegateForFunctionPointer(lFuncPtr, typeof(T));
+                }
+                catch
+                {
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unloads this instance.
+        /// </summary>
+        public void Unload()
+        {
+            lock (m_lockObj)
+            {
+                // The handle is not reset after FreeLibrary, so a second Unload on the same handle
+                // frees it again.
+                if (_hModule != IntPtr.Zero)
+                {
+                    if (FreeLibrary(_hModule) == false)
+                    {
+                        int errorCode = Marshal.GetLastWin32Error();
+                        throw new ApplicationException(string.Format("There was an error during dll unloading : error - {0}", errorCode));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sets up the delegates.
+        /// </summary>
+        protected virtual void SetupDelegates()
+        {
+            lock (m_lockObj)
+            {
+                _ncFreeMemory = (ncFreeMemoryDelegate)GetFunction<ncFreeMemoryDelegate>("ncFreeMemory");
+                _ncGetLastErrorSummary = (ncGetLastErrorSummaryDelegate)GetFunction<ncGetLastErrorSummaryDelegate>("ncGetLastErrorSummary");
+                _ncGetLastErrorDetails = (ncGetLastErrorDetailsDelegate)GetFunction<ncGetLastErrorDetailsDelegate>("ncGetLastErrorDetails");
+            }
+        }
+
+
+        #endregion
+        #region Public Properties
+
+        public ncFreeMemoryDelegate ncFreeMemory
+        {
+            get { return _ncFreeMemory; }
+        }
+
+        public ncGetLastErrorSummaryDelegate ncGetLastErrorSummary
+        {
+            get { return _ncGetLastErrorSummary; }
+        }
+
+        public ncGetLastErrorDetailsDelegate ncGetLastErrorDetails
+        {
+            get { return _ncGetLastErrorDetails; }
+        }
+
+        #endregion
+        #region Destructor
+
+        /// <summary>
+        /// Performs application-defined tasks associated with freeing, releasing, or resetting unmanaged resources.
+        /// </summary>
+        public void Dispose()
+        {
+            Unload();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,217 @@
+using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
+using System;
+using System.Security;
+using PriteNia.Common;
+using PriteNia.Configuration;
+using PriteNia.Identification;
+using PriteNia.Imaging;
+
+namespace PriteNia.DocumentEngines.Jalralia.GeneralDocument
+{
+    /// <summary>
+    /// Process-wide wrapper around the native imaging library. Each native function is resolved
+    /// once into a delegate, and callers reach it through the matching property.
+    /// </summary>
+    internal class ImagingInterop : JalraliaInteropWrapper
+    {
+        /// <summary>
+        /// Created lazily and only inside the lock in Instance. There is one shared instance per
+        /// process.
+        /// </summary>
+        private static volatile ImagingInterop _instance = null;
+        /// <summary>
+        /// The native library file name passed to Load. It must be resolvable by the native loader
+        /// at run time.
+        /// </summary>
+        private const string FrameworkImagingDll = "Jalralia.Imaging.C.dll";
+
+        public static ImagingInterop Instance
+        {
+            get
+            {
+                // Holding the lock makes creation and loading atomic, so concurrent first callers
+                // cannot build two instances or race on Load.
+                lock (_syncRoot)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new ImagingInterop();
+                    }
+                    // This runs on every read of Instance, not only the first, and always while
+                    // the lock is held.
+                    _instance.Load(FrameworkImagingDll);
+                    return _instance;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Static field initializers run before any static member of the type is used, so the lock
+        /// object exists before Instance first reads it.
+        /// </summary>
+        private static object _syncRoot = new Object();
+
+        #region NCIMAGING APIs
+
+        #region Delegates
+
+        /// <summary>
+        /// Common shape for buffer calls. The first argument is the facade handle from
+        /// ncCreateNCImageFacadeObj. SizeParamIndex 2 tells the marshaler to copy nInImgLen bytes
+        /// of the input array, so the length passed must not exceed the array's length. The result
+        /// comes back as a native pointer plus a byte count and must be copied out by the caller.
+        /// </summary>
+        public delegate JalraliaInteropError ncCropImageAutoDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pCropImg, out Int32 ncropLen);
+        private ncCropImageAutoDelegate _ncCropImageAuto;
+        public ncCropImageAutoDelegate ncCropImageAuto { get { return _ncCropImageAuto; } }
+
+        /// <summary>
+        /// left, top, right and bottom are passed through unchanged; the native side decides how
+        /// they are interpreted and checked.
+        /// </summary>
+        public delegate JalraliaInteropError ncCropImageManualDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 left, Int32 top, Int32 right, Int32 bottom, out IntPtr pCropImg, out Int32 ncropLen);
+        private ncCropImageManualDelegate _ncCropImageManual;
+        public ncCropImageManualDelegate ncCropImageManual { get { return _ncCropImageManual; } }
+
+        /// <summary>
+        /// The file name is marshaled as an ANSI string, so characters outside the current code
+        /// page may not survive the conversion.
+        /// </summary>
+        public delegate JalraliaInteropError ncLoadImageBufferFromFileDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, out IntPtr pInImg, out Int32 nInImgLen);
+        private ncLoadImageBufferFromFileDelegate _ncLoadImageBufferFromFile;
+        public ncLoadImageBufferFromFileDelegate ncLoadImageBufferFromFile { get { return _ncLoadImageBufferFromFile; } }
+
+        public delegate JalraliaInteropError ncSaveImageBufferToFileDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, JalraliaImageFormat outImgFormat, [MarshalAs(UnmanagedType.LPStr)] [In] string outImgFileName);
+        private ncSaveImageBufferToFileDelegate _ncSaveImageBufferToFile;
+        public ncSaveImageBufferToFileDelegate ncSaveImageBufferToFile { get { return _ncSaveImageBufferToFile; } }
+
+        public delegate JalraliaInteropError ncRotateAngleDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 nInImg, double inRotationAngle, out IntPtr rotatedImg, out Int32 nRotatedImg);
+        private ncRotateAngleDelegate _ncRotateAngle;
+        public ncRotateAngleDelegate ncRotateAngle { get { return _ncRotateAngle; } }
+
+        public delegate JalraliaInteropError ncZoomDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, double zoomFactor, out IntPtr pCropImg, out Int32 ncropLen);
+        private ncZoomDelegate _ncZoom;
+        public ncZoomDelegate ncZoom { get { return _ncZoom; } }
+
+        public delegate JalraliaInteropError ncResizeAspectRatioFixedDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 inNewWidth, Int32 inNewHeight, out IntPtr pCropImg, out Int32 ncropLen);
+        private ncResizeAspectRatioFixedDelegate _ncResizeAspectRatioFixed;
+        public ncResizeAspectRatioFixedDelegate ncResizeAspectRatioFixed { get { return _ncResizeAspectRatioFixed; } }
+
+        public delegate JalraliaInteropError ncAdaptiveBinarizeDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pCropImg, out Int32 ncropLen);
+        private ncAdaptiveBinarizeDelegate _ncAdaptiveBinarize;
+        public ncAdaptiveBinarizeDelegate ncAdaptiveBinarize { get { return _ncAdaptiveBinarize; } }
+
+        /// <summary>
+        /// The contrast percentage is passed as is; no range is enforced on this side.
+        /// </summary>
+        public delegate JalraliaInteropError ncManualBinarizeDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 inContrastPercentage, out IntPtr pCropImg, out Int32 ncropLen);
+        private ncManualBinarizeDelegate _ncManualBinarize;
+        public ncManualBinarizeDelegate ncManualBinarize { get { return _ncManualBinarize; } }
+
+        public delegate JalraliaInteropError ncEnhanceBackgroundDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pContrastAdjustImg, out Int32 ncontrastadjustLen);
+        private ncEnhanceBackgroundDelegate _ncEnhanceBackground;
+        public ncEnhanceBackgroundDelegate ncEnhanceBackground { get { return _ncEnhanceBackground; } }
+
+        public delegate JalraliaInteropError ncConvertImageBufferFormatDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, JalraliaImageFormat outImgFormat, out IntPtr pCropImg, out Int32 ncropLen);
+        private ncConvertImageBufferFormatDelegate _ncConvertImageBufferFormat;
+        public ncConvertImageBufferFormatDelegate ncConvertImageBufferFormat { get { return _ncConvertImageBufferFormat; } }
+
+        /// <summary>
+        /// U1 marshals the native one-byte bool. Without it, the default four-byte BOOL layout
+        /// would be assumed.
+        /// </summary>
+        public delegate JalraliaInteropError ncValidateImageFormatDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, [MarshalAs(UnmanagedType.U1)] out bool bValid, out JalraliaImageFormat outImgFormat);
+        private ncValidateImageFormatDelegate _ncValidateImageFormat;
+        public ncValidateImageFormatDelegate ncValidateImageFormat { get { return _ncValidateImageFormat; } }
+
+        public delegate JalraliaInteropError ncGetImageFormatFromBufferDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out JalraliaImageFormat outImgFormat);
+        private ncGetImageFormatFromBufferDelegate _ncGetImageFormatFromBuffer;
+        public ncGetImageFormatFromBufferDelegate ncGetImageFormatFromBuffer { get { return _ncGetImageFormatFromBuffer; } }
+
+        public delegate JalraliaInteropError ncDetectCompressionFactorBufferDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] byte[] inImg, Int32 inImgLength, out Int32 outCompressionFactor);
+        private ncDetectCompressionFactorBufferDelegate _ncDetectCompressionFactorDelegate;
+        public ncDetectCompressionFactorBufferDelegate ncDetectCompressionFactorBuffer { get { return _ncDetectCompressionFactorDelegate; } }
+
+        public delegate JalraliaInteropError ncDetectCompressionFactorDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, out Int32 outCompressionFactor);
+        private ncDetectCompressionFactorDelegate _ncDetectCompressionFactor;
+        public ncDetectCompressionFactorDelegate ncDetectCompressionFactor { get { return _ncDetectCompressionFactor; } }
+
+        public delegate JalraliaInteropError ncGetImageInformationDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 inImgLength, out Int32 outWidth, out Int32 outHeight, out Int32 outHRes, out Int32 outVRes, out Int32 outBitDepth);
+        private ncGetImageInformationDelegate _ncGetImageInformation;
+        public ncGetImageInformationDelegate ncGetImageInformation { get { return _ncGetImageInformation; } }
+
+        public delegate JalraliaInteropError ncCompressImageDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 outCompressedImgBufferQuality, out IntPtr pCropImg, out Int32 ncropLen);
+        private ncCompressImageDelegate _ncCompressImage;
+        public ncCompressImageDelegate ncCompressImage { get { return _ncCompressImage; } }
+
+        /// <summary>
+        /// U1 is used for the same one-byte bool reason as in ncValidateImageFormat.
+        /// </summary>
+        public delegate JalraliaInteropError ncDetectBlankPageDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, [MarshalAs(UnmanagedType.U1)] out bool bIsBlankPage);
+        private ncDetectBlankPageDelegate _ncDetectBlankPage;
+        public ncDetectBlankPageDelegate ncDetectBlankPage { get { return _ncDetectBlankPage; } }
+
+        /// <summary>
+        /// The handle is passed by out reference, so the native side can overwrite the caller's
+        /// variable once the object is released.
+        /// </summary>
+        public delegate void ncDisposeNCImageFacadeObjDelegate(out IntPtr pObject);
+        private ncDisposeNCImageFacadeObjDelegate _ncDisposeNCImageFacadeObj;
+        public ncDisposeNCImageFacadeObjDelegate ncDisposeNCImageFacadeObj { get { return _ncDisposeNCImageFacadeObj; } }
+
+        /// <summary>
+        /// Returns the facade handle that every other ncXxx call expects as pObject. It must be
+        /// created before those calls and disposed after them.
+        /// </summary>
+        public delegate IntPtr ncCreateNCImageFacadeObjDelegate();
+        private ncCreateNCImageFacadeObjDelegate _ncCreateNCImageFacadeObj;
+        public ncCreateNCImageFacadeObjDelegate ncCreateNCImageFacadeObj { get { return _ncCreateNCImageFacadeObj; } }
+
+
+        #endregion
+
+        /// <summary>
+        /// Each export is looked up by its exact native name, so a renamed or missing export shows
+        /// up here, when delegates are set up, rather than at the call site.
+        /// </summary>
+        protected override void SetupDelegates()
+        {
+            // Base delegates are set up first, before this library's own functions.
+            base.SetupDelegates();
+
+            // The explicit casts restate the generic type; GetFunction already returns the
+            // delegate type that is named.
+            _ncCropImageAuto = (ncCropImageAutoDelegate)GetFunction<ncCropImageAutoDelegate>("ncCropImageAuto");
+            _ncCropImageManual = (ncCropImageManualDelegate)GetFunction<ncCropImageManualDelegate>("ncCropImageManual");
+
+            _ncLoadImageBufferFromFile = (ncLoadImageBufferFromFileDelegate)GetFunction<ncLoadImageBufferFromFileDelegate>("ncLoadImageBufferFromFile");
+            _ncSaveImageBufferToFile = (ncSaveImageBufferToFileDelegate)GetFunction<ncSaveImageBufferToFileDelegate>("ncSaveImageBufferToFile");
+
+            _ncRotateAngle = (ncRotateAngleDelegate)GetFunction<ncRotateAngleDelegate>("ncRotateAngle");
+            _ncZoom = (ncZoomDelegate)GetFunction<ncZoomDelegate>("ncZoom");
+            _ncResizeAspectRatioFixed = (ncResizeAspectRatioFixedDelegate)GetFunction<ncResizeAspectRatioFixedDelegate>("ncResizeAspectRatioFixed");
+
+            _ncAdaptiveBinarize = (ncAdaptiveBinarizeDelegate)GetFunction<ncAdaptiveBinarizeDelegate>("ncAdaptiveBinarize");
+            _ncManualBinarize = (ncManualBinarizeDelegate)GetFunction<ncManualBinarizeDelegate>("ncManualBinarize");
+            _ncEnhanceBackground = (ncEnhanceBackgroundDelegate)GetFunction<ncEnhanceBackgroundDelegate>("ncEnhanceBackground");
+
+            _ncConvertImageBufferFormat = (ncConvertImageBufferFormatDelegate)GetFunction<ncConvertImageBufferFormatDelegate>("ncConvertImageBufferFormat");
+            _ncValidateImageFormat = (ncValidateImageFormatDelegate)GetFunction<ncValidateImageFormatDelegate>("ncValidateImageFormat");
+            _ncGetImageFormatFromBuffer = (ncGetImageFormatFromBufferDelegate)GetFunction<ncGetImageFormatFromBufferDelegate>("ncGetImageFormatFromBuffer");
+            _ncGetImageInformation = (ncGetImageInformationDelegate)GetFunction<ncGetImageInformationDelegate>("ncGetImageInformation");
+
+            _ncDetectCompressionFactor = (ncDetectCompressionFactorDelegate)GetFunction<ncDetectCompressionFactorDelegate>("ncDetectCompressionFactor");
+            _ncDetectCompressionFactorDelegate = (ncDetectCompressionFactorBufferDelegate)GetFunction<ncDetectCompressionFactorBufferDelegate>("ncDetectCompressionFactorBuffer");
+            _ncCompressImage = (ncCompressImageDelegate)GetFunction<ncCompressImageDelegate>("ncCompressImage");
+
+            _ncDetectBlankPage = (ncDetectBlankPageDelegate)GetFunction<ncDetectBlankPageDelegate>("ncDetectBlankPage");
+
+            // Object lifetime functions are bound last. Creation and disposal must pair one to one
+            // per handle.
+            _ncCreateNCImageFacadeObj = (ncCreateNCImageFacadeObjDelegate)GetFunction<ncCreateNCImageFacadeObjDelegate>("ncCreateNCImageFacadeObj");
+            _ncDisposeNCImageFacadeObj = (ncDisposeNCImageFacadeObjDelegate)GetFunction<ncDisposeNCImageFacadeObjDelegate>("ncDisposeNCImageFacadeObj");
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,192 @@
+using System;
+using System.Runtime.InteropServices;
+
+using PriteNia.Common;
+
+namespace PriteNia.Imaging.Jalralia
+{
+    /// <summary>
+    /// An all encompassing object that handles the conversion of images from
+    /// one image format to another.
+    /// </summary>
+    public class JalraliaTiffImageConverter : IImageConverter, IDisposable
+    {
+        //===================================================================
+        // Fields
+        //===================================================================
+        /// <summary>
+        /// the HANDLE to the undelying C++ Jalralia SDK object
+        /// </summary>
+        private IntPtr m_interopObj = IntPtr.Zero;
+
+        //===================================================================
+        // Construction
+        //===================================================================
+        public JalraliaTiffImageConverter()
+        {
+            // Each instance owns its own native engine object, which stays alive until Dispose or
+            // the finalizer releases it.
+            m_interopObj = ImagingInterop.Instance.ncCreateNCImageFacadeObj();
+        }
+
+        //===================================================================
+        // Methods
+        //===================================================================
+        /// <inheritdoc />
+        public bool CanConvert(
+            byte[] image,
+            JalraliaImageFormat currentFormat)
+        {
+            // Only the unknown format is refused. The image bytes are not inspected.
+            if (currentFormat == JalraliaImageFormat.JALRALIA_IF_UNKNOWN)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        /// <inheritdoc />
+        public byte[] Convert(
+            byte[] image,
+            JalraliaImageFormat currentFormat)
+        {
+            // No copy is made here. The ref overload points this local at a new array, so the
+            // caller's reference still points at its own array.
+            byte[] copiedImageData = image;
+            Convert(ref copiedImageData, currentFormat);
+
+            return copiedImageData;
+        }
+
+        //------------------------------------------------------------------
+        /// <inheritdoc />
+        public void Convert(
+            ref byte[] image,
+            JalraliaImageFormat currentFormat)
+        {
+            if (image == null)
+            {
+                throw new NullReferenceException("Image data cannot be null.");
+            }
+
+            if (!CanConvert(image, currentFormat))
+            {
+                throw new InvalidOperationException(
+                    "Unable to convert from the defined image format.");
+            }
+
+            IntPtr outImageBuff = IntPtr.Zero;
+            int outImageBuffLen = 0;
+
+            int inImageBuffLen = (image != null) ? image.Length : 0;
+
+            // The output is always TIFF. currentFormat only gates the CanConvert check and is not
+            // passed to the engine.
+            JalraliaInteropWrapper.JalraliaInteropError returnedError =
+                ImagingInterop.Instance.ncConvertImageBufferFormat(
+                    m_interopObj,
+                    image,
+                    inImageBuffLen,
+                    JalraliaImageFormat.JALRALIA_IF_TIFF,
+                    out outImageBuff,
+                    out outImageBuffLen);
+
+            //throw a JalraliaInteropException or do nothing
+            ImagingInterop.Instance.HandleInteropError(returnedError);
+            // GC.AddMemoryPressure rejects a length of zero or less, so the engine must report a
+            // positive length. The finally block removes the same amount.
+            GC.AddMemoryPressure(outImageBuffLen);
+
+            bool outOfMemException = false;
+            try
+            {
+                //ok copy out the buffer
+                image = new byte[outImageBuffLen];
+                Marshal.Copy(outImageBuff, image, 0, outImageBuffLen);
+            }
+            catch (OutOfMemoryException)
+            {
+                //cannot have a OutOfmemory inside a finally statement
+                outOfMemException = true;
+                // Through the ref parameter, the caller's variable is left null when the copy
+                // fails.
+                image = null; //do not return image obj
+            }
+            finally
+            {
+                // The native buffer is freed on both paths, and only after Marshal.Copy has read
+                // it.
+                ImagingInterop.Instance.ncFreeMemory(outImageBuff);
+                outImageBuff = IntPtr.Zero;
+
+                GC.RemoveMemoryPressure(outImageBuffLen);
+                if (outOfMemException)
+                {
+                    // The exception is held until here so the native buffer is freed and the
+                    // pressure removed before it leaves.
+                    throw new OutOfMemoryException();
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        public void Convert( string[] imageFiles, string outImageFile)
+        {
+
+            // Combines the listed files, in array order, into one multi-page TIFF at outImageFile.
+            // The count comes from imageFiles.Length, so a null array throws before the engine is
+            // called, and an empty one is passed with a count of zero.
+            JalraliaInteropWrapper.JalraliaInteropError returnedError =
+                ImagingInterop.Instance.ncCreateMultiPageImage(
+                    m_interopObj,
+                    imageFiles,
+                    imageFiles.Length,
+                    outImageFile);
+            // Engine errors are reported through HandleInteropError, as in the buffer conversion
+            // above.
+            ImagingInterop.Instance.HandleInteropError(returnedError);
+        }
+
+        //------------------------------------------------------------------
+        /// <inheritdoc />
+        public void SetCompressionQuality(int desiredQuality)
+        {
+            // TIFF output here takes no quality setting, so the value is ignored.
+            return;
+        }
+
+        //===================================================================
+        //IDISPOSE INTERFACE OVERRIDES
+        //===================================================================
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        //-------------------------------------------------------------------
+        private void Dispose(bool bDisposing)
+        {
+            // The handle is zeroed after release, so a second Dispose does nothing.
+            if (m_interopObj != IntPtr.Zero)
+            {
+                ImagingInterop.Instance.ncDisposeNCImageFacadeObj(
+                    out m_interopObj);
+                m_interopObj = IntPtr.Zero;
+            }
+
+            if (bDisposing)
+            {
+                // Only the explicit path suppresses finalization.
+                GC.SuppressFinalize(this);
+            }
+        }
+
+        //-------------------------------------------------------------------
+        ~JalraliaTiffImageConverter()
+        {
+            // Releases the native object if Dispose was never called.
+            Dispose(false);
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace PriteNia.OCR
+{
+	/// <summary>
+	/// Base strongly typed list (OCREngineCharacter)
+	/// </summary>
+	public class OCREngineCharacterList : OCREngineCharacterListBase<IOCREngineCharacter>, IOCREngineCharacterList
+	{
+	}
+}

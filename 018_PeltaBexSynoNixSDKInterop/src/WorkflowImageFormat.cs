@@ -1,0 +1,15 @@
+namespace PeltaBex.SynoNix.SDK.Interop
+{
+    /// <summary>
+    /// NR_UNSUPPORTED_IMAGE comes last and marks a format that cannot be handled.
+    /// </summary>
+    public enum WorkflowImageFormat
+    {
+        NR_BMP_IMAGE,
+        NR_GIF_IMAGE,
+        NR_JPEG_IMAGE,
+        NR_PNG_IMAGE,
+        NR_TIFF_IMAGE,
+        NR_UNSUPPORTED_IMAGE
+    }
+}

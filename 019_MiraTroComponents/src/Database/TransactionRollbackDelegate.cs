@@ -1,0 +1,8 @@
+ 
+namespace MiraTro.Components.Database 
+{ 
+	/// <summary>
+	/// Raised when a transaction is rolled back.
+	/// </summary>
+	public delegate void TransactionRollbackDelegate(); 
+} 

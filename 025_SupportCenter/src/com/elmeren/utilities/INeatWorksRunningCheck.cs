@@ -1,0 +1,10 @@
+namespace com.elmeren.utilities
+{
+    /// <summary>
+    /// Abstracts the running-process check so it can be substituted.
+    /// </summary>
+    public interface INeatWorksRunningCheck
+    {
+        bool IsRunning();
+    }
+}
