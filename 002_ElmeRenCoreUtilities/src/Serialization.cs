@@ -24,6 +24,8 @@ namespace ElmeRen.Core.Utilities
 				case SerializationMode.XML:
 					UTF8Encoding encoding = new UTF8Encoding() ;
 					return encoding.GetString(memContent);
+				case SerializationMode.Plain:
+					return new UnicodeEncoding().GetString(memContent);
 			}
 
 			return string.Empty;
@@ -41,6 +43,11 @@ namespace ElmeRen.Core.Utilities
 					case SerializationMode.XML:
 						System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(objT));
 						xmlSerializer.Serialize(stream,entity);
+						break;
+					case SerializationMode.Plain:
+						StreamWriter writer = new StreamWriter(stream, new UnicodeEncoding(false, false));
+						new System.Xml.Serialization.XmlSerializer(typeof(objT)).Serialize(writer, entity);
+						writer.Flush();
 						break;
 				}
 			}
@@ -65,6 +72,9 @@ namespace ElmeRen.Core.Utilities
 					UTF8Encoding encoding = new UTF8Encoding() ;
 					memContent = encoding.GetBytes(serializedData);
 					break;
+				case SerializationMode.Plain:
+					memContent = new UnicodeEncoding().GetBytes(serializedData);
+					break;
 			}
 			Stream mem = new MemoryStream(memContent);
 
@@ -84,6 +94,7 @@ namespace ElmeRen.Core.Utilities
 						returnEntity = (objT)bformatter.Deserialize(stream);
 						break;
 					case SerializationMode.XML:
+					case SerializationMode.Plain:
 						System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(objT));
 						returnEntity = (objT)xmlSerializer.Deserialize(stream);
 						break;
