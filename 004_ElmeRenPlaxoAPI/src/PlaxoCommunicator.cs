@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Text;
 
@@ -39,6 +40,9 @@ namespace ElmeRen.Plaxo.API
 				this._wc.BaseAddress = _sADDRESS_DEVELOPMENT;
 			else
 				this._wc.BaseAddress = _sADDRESS_PRODUCTION;
+			// The setting PlaxoServiceAddress points either mode at another service, e.g. a local replacement.
+			if(!string.IsNullOrEmpty(ConfigurationManager.AppSettings["PlaxoServiceAddress"]))
+				this._wc.BaseAddress = ConfigurationManager.AppSettings["PlaxoServiceAddress"];
 		}
 		internal string GetPlaxoResponse(string sPacketToSend)
 		{

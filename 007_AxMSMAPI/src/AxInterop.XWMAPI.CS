@@ -9,7 +9,7 @@ namespace AxMSMAPI
 	public class AxMAPIMessages : AxHost
 	{
 		
-		private MSMAPI.IMapiMessages ocx;
+		private MSMAPI.IMapiMessages ocx = new MSMAPI.MAPIMessagesClass();
 		
 		private AxMAPIMessagesEventMulticaster eventMulticaster;
 		

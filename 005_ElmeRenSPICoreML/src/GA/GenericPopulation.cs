@@ -157,6 +157,44 @@ namespace ElmeRen.SPI.Core.ML.GA
             DistributeChildren(false);
 
         }
+
+        public override void Evolve()
+        {
+            // Each clan breeds towards the best genome found so far; in the first generation a
+            // clan is guided by its own parent.
+            foreach (cT clan in Clans)
+            {
+                Genome parent = clan.Evolve(BestGenome ?? clan.Parent);
+                if (BestGenome == null || parent.Fitness < BestGenome.Fitness)
+                    BestGenome = parent;
+            }
+            // Every clan competes with the others: its parent gains acceptance for each of their
+            // children it beats.
+            foreach (cT clan in Clans)
+                foreach (cT opponent in Clans)
+                    if ((object)opponent != (object)clan)
+                        clan.CompeteClan(opponent, BestGenome);
+        }
+
+        public override void AllocateChildren()
+        {
+            // The children of the next generation are shared out in proportion to the clans'
+            // acceptance, or evenly while no clan has any. The last clan takes the remainder.
+            int total = 0, given = 0;
+            foreach (cT clan in Clans) total += clan.Acceptance;
+            if (total == 0)
+            {
+                DistributeChildren(true);
+                return;
+            }
+            for (int i = 0; i < Clans.Count; i++)
+            {
+                int size = (i + 1 < Clans.Count) ? PopulationSize * Clans[i].Acceptance / total : PopulationSize - given;
+                Clans[i].CreateChildren(size, true);
+                Clans[i].Acceptance = 0;
+                given += size;
+            }
+        }
         private void DistributeChildren(bool fromParent)
         {
             // ClanNumber must not be zero, or the modulo throws DivideByZeroException.

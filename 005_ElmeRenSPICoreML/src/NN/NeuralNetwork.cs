@@ -221,8 +221,8 @@ namespace ElmeRen.SPI.Core.ML.NN
                 for (var Neuron = 1; Neuron <= lNextLayer.Neurons; Neuron++)
                 {
                     Total = 0;
-                    for (var Weight = 0; Weight < lCurrentLayer.Neurons; Weight++)
-                        Total = Total + lNextLayer.Weights[Neuron][Weight] * lCurrentLayer.Output[Weight+1];
+                    for (var Weight = 0; Weight <= lCurrentLayer.Neurons; Weight++)
+                        Total = Total + lNextLayer.Weights[Neuron][Weight] * lCurrentLayer.Output[Weight];
 
                     // The weighted sum is halved before activation, e.g. a sum of 1.2 reaches the
                     // activation function as 0.6.

@@ -48,18 +48,19 @@ namespace ElmeRen.SPI.Core.ML.NLP.FeatureSelection {
 
                     // C.) Sum the number of times term t appears in categories other than c
                     foreach (DocumentCategory d in documentCategories) {
-                        // Looks up the same index in another category, which can stand for a
-                        // different term there.
-                        if ((object)d != (object)cat && d.TermFrequency.ContainsKey(pos)) {
-                            C += d.TermFrequency[pos];
+                        // Each category numbers its own terms, so the term is looked up by text.
+                        int dpos = d.TermList.IndexOf(key);
+                        if ((object)d != (object)cat && d.TermFrequency.ContainsKey(dpos)) {
+                            C += d.TermFrequency[dpos];
                         }
                     }
 
                     // D.) Sum the number of terms not t in not c
                     foreach (DocumentCategory d in documentCategories) {
                         if ((object)d != (object) cat) {
+                            int dpos = d.TermList.IndexOf(key);
                             foreach (int tpos in d.TermFrequency.Keys) {
-                                if (tpos != pos) {
+                                if (tpos != dpos) {
                                     D += d.TermFrequency[tpos];
                                 }
                             }

@@ -135,7 +135,7 @@ namespace ElmeRen.SPI.Core.ML.NLP.FeatureSelection
             {
                 x++;
                 // the const p defines how many keys to ignore...
-                if (x >= p || x + 1 == p)
+                if (x >= p)
                 {
                     // number of terms with the same energy value is K[key].Count
                     energySum += key * K[key].Count;

@@ -4,6 +4,14 @@ using ElmeRen.SPI.Core.ML.NN.Data;
 namespace ElmeRen.SPI.Core.ML.NN.Initializations
 {
     /// <summary>
+    /// Sets the starting weights of a network, optionally from the range of its training data.
+    /// </summary>
+    public interface INetworkInitialization
+    {
+        void Initialize(ref NeuralNetwork network, DataPatternReader reader);
+    }
+
+    /// <summary>
     /// Defines the nguyen-widrow method for weight initialization.
     /// </summary>
     /// <remarks>

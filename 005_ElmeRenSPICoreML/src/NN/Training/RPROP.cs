@@ -247,8 +247,8 @@ namespace ElmeRen.SPI.Core.ML.NN.Training
 
                             // If the gradient keeps its sign, the step grows, e.g. 0.1 times 1.2
                             // gives 0.12, capped at DeltaMax. If the sign flips, it shrinks, e.g.
-                            // 0.1 times 0.5 gives 0.05, floored at DeltaMin. A zero product gives
-                            // DeltaMin.
+                            // 0.1 times 0.5 gives 0.05, floored at DeltaMin. A zero product keeps
+                            // the last step, so the first epoch moves by DeltaZero.
                             if (fLastDir > 0)
                                 fCurrStep = Math.Min((float) (fLastStep*settings.IncreaseFactor), settings.DeltaMax);
                             else if (fLastDir < 0)
@@ -259,12 +259,12 @@ namespace ElmeRen.SPI.Core.ML.NN.Training
                                 fCurrError = 0;
                             }
                             else
-                                fCurrStep = settings.DeltaMin;
+                                fCurrStep = fLastStep;
 
-                            // Change the weight
+                            // Change the weight; a zeroed gradient leaves it in place
                             if (fCurrError < 0)
                                 lCurrLayer.Weights[neuron][weight] = lCurrLayer.Weights[neuron][weight] - fCurrStep;
-                            else
+                            else if (fCurrError > 0)
                                 lCurrLayer.Weights[neuron][weight] = lCurrLayer.Weights[neuron][weight] + fCurrStep;
 
                             // Save new values
@@ -272,14 +272,14 @@ namespace ElmeRen.SPI.Core.ML.NN.Training
                             lCurrLayer.PreviousWeightError[neuron][weight] = fCurrError;
 
                             // Clears the sum for the next epoch, but only on this branch. After an
-                            // epoch whose error rose, every weight instead moves up by half its
+                            // epoch whose error rose, every weight instead steps back by half its
                             // last step, nothing else is stored, and the sums carry over into the
                             // next epoch.
                             lCurrLayer.WeightError[neuron][weight] = 0;
                         }
                         else
-                            lCurrLayer.Weights[neuron][weight] = lCurrLayer.Weights[neuron][weight] +
-                                                                 (0.5f*fLastStep);
+                            lCurrLayer.Weights[neuron][weight] = lCurrLayer.Weights[neuron][weight] -
+                                                                 Math.Sign(lCurrLayer.PreviousWeightError[neuron][weight])*(0.5f*fLastStep);
                     }
                 }
             }
