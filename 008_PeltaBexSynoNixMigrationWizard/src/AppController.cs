@@ -2,14 +2,14 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using SynoNixDatabaseController;
+using NeatWorksDatabaseController;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Cleanup;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Upgrade;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Branding;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Config;
-using PeltaBex.SynoNix.MigrationWizard.Legacy.SynoNix.Components.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
 using PeltaBex.SynoNix.MigrationWizard.Properties;
 using PeltaBex.SynoNix.MigrationWizard.Utilities.Sql;
 using PeltaBex.SynoNix.MigrationWizard.Views;
@@ -191,7 +191,7 @@ namespace PeltaBex.SynoNix.MigrationWizard
         }
 
         /// <summary>
-        /// Accepts at most two arguments: the flag /FORCE (any case) and one .bak path. Anything
+        /// Accepts at most two arguments: the flag /FORCE (any case) and one .nrbak path. Anything
         /// else throws ArgumentException, which Execute shows to the user.
         /// </summary>
         private static void ParseArguments(string[] args, ref string backupFileName, ref bool forceMigrationWithExistingData)
@@ -226,8 +226,8 @@ namespace PeltaBex.SynoNix.MigrationWizard
                     foundFileArg = true;
 
                     // A bare file name, with no directory part, is resolved against the
-                    // executable's folder, not the working directory. For example, "data.bak"
-                    // becomes "<exe dir>\data.bak".
+                    // executable's folder, not the working directory. For example, "data.nrbak"
+                    // becomes "<exe dir>\data.nrbak".
                     if (Path.GetFileName(arg).Equals(arg))
                     {
                         arg = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), arg);
@@ -238,8 +238,8 @@ namespace PeltaBex.SynoNix.MigrationWizard
                         throw new ArgumentException("The file passed in could not be found.  Please verify the file path and try again.");
                     }
 
-                    // The extension test ignores case, so ".BAK" is accepted.
-                    if (!Path.GetExtension(arg).ToUpper().Equals(".bak".ToUpper()))
+                    // The extension test ignores case, so ".NRBAK" is accepted.
+                    if (!Path.GetExtension(arg).ToUpper().Equals(".nrbak".ToUpper()))
                     {
                         throw new ArgumentException("The file passed in does not have a valid SynoNix backup file extension.  Please check the file and try again.");
                     }

@@ -27,11 +27,8 @@ namespace NeatWorksDatabaseController
         /// </summary>
         public CommandLineSQLServiceController()
         {
-            // CodeBase is a URI, so the directory it yields still carries a "file:" prefix.
-            string directory = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
-            // Drops the first six characters, the "file:\" prefix that GetDirectoryName leaves on
-            // a CodeBase path, so Path.Combine receives a plain local path.
-            directory = directory.Substring(6, directory.Length - 6);
+            // CodeBase is a URI; its local path gives the directory as a plain local path.
+            string directory = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             // The helper executable is expected beside this assembly.
             _executablePath = Path.Combine(
                 directory, 
@@ -153,7 +150,7 @@ namespace NeatWorksDatabaseController
         /// <returns>true if the service exists otherwise false.</returns>
         public bool ServiceExists()
         {
-            ServiceController[] services = ServiceController.GetServices();
+            ServiceController[] services = ServiceList.GetServices();
 
             foreach (ServiceController controller in services)
             {

@@ -111,7 +111,7 @@ namespace NeatWorksDatabaseController
         /// <returns>true if the service exists otherwise false.</returns>
         public bool ServiceExists()
         {
-            ServiceController[] services = ServiceController.GetServices();
+            ServiceController[] services = ServiceList.GetServices();
 
             foreach (var controller in services)
             {

@@ -34,7 +34,7 @@ namespace NeatWorksDatabaseController
         {
             // One scan both finds the SQL Server service and picks the controller service whose
             // name depends on the application version.
-            ServiceController[] services = ServiceController.GetServices(Environment.MachineName);
+            ServiceController[] services = ServiceList.GetServices(Environment.MachineName);
 
             foreach (var controller in services)
             {

@@ -31,7 +31,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic
 
         public static String SynoNix
         {
-            get { return "synonix"; }
+            get { return "neatworks"; }
         }
     }
 }

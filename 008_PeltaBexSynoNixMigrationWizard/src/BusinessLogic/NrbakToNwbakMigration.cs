@@ -151,7 +151,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic
 
 			ccMessageLogger.logMessage(ccMessageLogger.INFO, "Start to restore backup file " + backupFile);
 
-			NotifyProgressChanged(0, Resources.Initializing);
+			NotifyProgressChanged(0, Properties.Resources.Initializing);
 
 			DirectoryInfo tempDbLocation = null;
 			IDatabaseLocation tempCompactDbLocation = null;
@@ -235,7 +235,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic
 
 				var settings = new BackupSettings
 				{
-					BackupFilePassword = DatabasePasswords.DatabaseBackupPassword,
+					BackupFilePassword = CryptKeeper.DatabaseBackupPassword,
 					BackupFilePath = _saveToFile,
 					LucenePath = tempLuceneLocation.FullName,
 					TempDbBackupPath = ccNameFactory.DB_BACKUP_FOLDER,
@@ -327,7 +327,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic
 				var version = new Version(sql12VersionInfo.Replace("_", "."));
 				return version;
 			}
-			throw new Exception(string.Format(Resources.NoValidVersionInBackup, Application.ProductName));
+			throw new Exception(string.Format(Properties.Resources.NoValidVersionInBackup, Application.ProductName));
 		}
 
 		private void NotifyProgressChanged(int progressPercent, string description)

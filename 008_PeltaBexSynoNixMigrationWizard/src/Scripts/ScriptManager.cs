@@ -1,19 +1,10 @@
 namespace PeltaBex.SynoNix.MigrationWizard.Scripts
 {
     /// <summary>
-    /// Static holder that maps each Script value to the text of its embedded resource. Main is
-    /// empty, so the class does its work only when called.
+    /// Static holder that maps each Script value to the text of its embedded resource.
     /// </summary>
     public class ScriptManager
     {
-        /// <summary>
-        /// Entry point; does nothing
-        /// </summary>
-        /// <param name="args"></param>
-        public static void Main(string[] args)
-        {
-        }
-
         /// <summary>
         /// Returns the actual script as a string based on which script is being requested
         /// </summary>

@@ -1,7 +1,8 @@
 using System;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Restore;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Resources;
-using PeltaBex.SynoNix.MigrationWizard.Legacy.SynoNix.Components.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Logging;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic;
 
@@ -77,7 +78,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.Views
             }
 
             // Backup validation
-            BackupFileAttributes info = backupFileAttributeReader.ReadAttributes(fileName, DatabasePasswords.DatabaseBackupPassword);
+            BackupFileAttributes info = backupFileAttributeReader.ReadAttributes(fileName, CryptKeeper.DatabaseBackupPassword);
             if (info.Valid == false)
             {
                 _view.ShowInvalidBackupFileError();

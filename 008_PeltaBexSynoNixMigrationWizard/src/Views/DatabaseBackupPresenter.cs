@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Logging;
-using PeltaBex.SynoNix.MigrationWizard.Legacy.SynoNix.Components.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
 
 namespace PeltaBex.SynoNix.MigrationWizard.Views
 {
@@ -223,7 +223,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.Views
             // the backup succeeded or failed. A restart failure sets ShouldContinue to false and
             // asks the application to exit.
             RestartDatabase();
-            if (result.Result == WorkflowResult.WorkflowResults.Success)
+            if (result.Result == Result.Succeeded)
             {
                 // The folder comes from the view's path, while the file name comes from the
                 // settings. Both were set from the same value when the backup started.

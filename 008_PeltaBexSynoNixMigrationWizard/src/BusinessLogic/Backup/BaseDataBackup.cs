@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using PeltaBex.SynoNix.MigrationWizard.Legacy.SynoNix.Components.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Logging;
 
 namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup

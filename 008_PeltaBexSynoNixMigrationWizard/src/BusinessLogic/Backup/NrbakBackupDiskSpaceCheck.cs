@@ -1,5 +1,5 @@
 using System;
-using PeltaBex.SynoNix.MigrationWizard.Legacy.SynoNix.Components.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Branding;
 using PeltaBex.SynoNix.MigrationWizard.Utilities.Sql;
 

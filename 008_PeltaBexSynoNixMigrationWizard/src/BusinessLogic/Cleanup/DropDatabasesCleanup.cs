@@ -1,5 +1,5 @@
 using System;
-using SynoNixDatabaseController;
+using NeatWorksDatabaseController;
 using PeltaBex.SynoNix.MigrationWizard.Utilities.Sql;
 
 namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Cleanup

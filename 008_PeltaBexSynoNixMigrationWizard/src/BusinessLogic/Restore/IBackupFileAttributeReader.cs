@@ -2,16 +2,11 @@ using System;
 
 namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Restore
 {
-    internal interface IBackupFileAttributeReader
-    {
-        BackupFileAttributes ReadAttributes(string fileName, string password);
-    }
-
     internal class BackupFileAttributeReader : IBackupFileAttributeReader
     {
         private readonly IO.IZipFacade _zipFacade;
-        private readonly Legacy.SynoNix.Components.IO.IFileUtilities _fileUtilities;  
-        public BackupFileAttributeReader(IO.IZipFacade zipFacade, Legacy.SynoNix.Components.IO.IFileUtilities fileUtilities)
+        private readonly Legacy.NeatWorks.Components.IO.IFileUtilities _fileUtilities;  
+        public BackupFileAttributeReader(IO.IZipFacade zipFacade, Legacy.NeatWorks.Components.IO.IFileUtilities fileUtilities)
         {
             _zipFacade = zipFacade;
             _fileUtilities = fileUtilities;

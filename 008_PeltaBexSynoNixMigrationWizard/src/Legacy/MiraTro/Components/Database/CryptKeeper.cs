@@ -21,11 +21,11 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database
 		/// <summary>
 		/// Password encrypted by CryptKeeper that is used to log on to the SynoNix database.
 		/// </summary>
-		private const String sENCRYPTED_DB_SA_PASSWORD = @"<ENCRYPTED_DB_SA_PASSWORD>";
+		private const String sENCRYPTED_DB_SA_PASSWORD = @"US79xqlnbOSi5O81OqUZ+cXnQR/WHmCqP7T8SLAwyy0ihCAql02F8jvQyXu+ueY3";
 
-		private const String sOLD_2_1_ENCRYPTED_DB_SA_PASSWORD = @"<OLD_2_1_ENCRYPTED_DB_SA_PASSWORD>";
+		private const String sOLD_2_1_ENCRYPTED_DB_SA_PASSWORD = @"US79xqlnbOSi5O81OqUZ+cXnQR/WHmCqP7T8SLAwyy0ihCAql02F8jvQyXu+ueY3";
 
-		private const String sOLD_2_5_ENCRYPTED_DB_SA_PASSWORD = @"<OLD_2_5_ENCRYPTED_DB_SA_PASSWORD>";
+		private const String sOLD_2_5_ENCRYPTED_DB_SA_PASSWORD = @"US79xqlnbOSi5O81OqUZ+cXnQR/WHmCqP7T8SLAwyy0ihCAql02F8jvQyXu+ueY3";
 
 		/// <summary>
 		/// Encrypted password that is used to log on to the SynoNix database server.
@@ -60,14 +60,14 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database
 		{
 			get { return CryptKeeper.Decrypt(CryptKeeper.sENCRYPTED_DB_BACKUP_PASSWORD); }
 		}
-		private const String sENCRYPTED_DB_BACKUP_PASSWORD = @"<ENCRYPTED_DB_BACKUP_PASSWORD>";
+		private const String sENCRYPTED_DB_BACKUP_PASSWORD = @"US79xqlnbOSi5O81OqUZ+cXnQR/WHmCqP7T8SLAwyy0ihCAql02F8jvQyXu+ueY3";
 
 
 
 
 
-		private static readonly byte[] ayKEY_SALT = Encoding.ASCII.GetBytes("<KEY_SALT>");
-		private const String sENCRYPTION_PASSWORD = @"<ENCRYPTION_PASSWORD>";
+		private static readonly byte[] ayKEY_SALT = Encoding.ASCII.GetBytes("Suite-Salt-2291");
+		private const String sENCRYPTION_PASSWORD = @"Suite-Db-Key-7140";
 
 		public CryptKeeper()
 		{

@@ -1,0 +1,51 @@
+#region
+
+using System;
+using System.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Branding;
+
+#endregion
+
+namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Logging
+{
+	/// <summary>
+	/// Base of the error and message loggers: where the log files live and how they roll over.
+	/// </summary>
+	public class ccLogger
+	{
+		/// <summary>
+		/// Written before each block of log entries, so that blocks stand apart in the file.
+		/// </summary>
+		public static readonly String sPRE_LOG_ENTRY_PADDING = Environment.NewLine;
+
+		/// <summary>
+		/// The logs folder, ending with a separator; it is created if it is missing.
+		/// </summary>
+		public static String getLogFolder()
+		{
+			if (!Directory.Exists(ccNameFactory.LOGS_FOLDER))
+			{
+				Directory.CreateDirectory(ccNameFactory.LOGS_FOLDER);
+			}
+			return ccNameFactory.LOGS_FOLDER;
+		}
+
+		/// <summary>
+		/// Once a log file has grown past iRolloverSize bytes it is moved to "[name].old"
+		/// (replacing the older one) and a new file is started.
+		/// </summary>
+		public static void logSizeCheck(String sLogFile, int iRolloverSize)
+		{
+			FileInfo oLogFile = new FileInfo(sLogFile);
+			if (oLogFile.Exists && oLogFile.Length > iRolloverSize)
+			{
+				String sOldLogFile = sLogFile + ".old";
+				if (File.Exists(sOldLogFile))
+				{
+					File.Delete(sOldLogFile);
+				}
+				oLogFile.MoveTo(sOldLogFile);
+			}
+		}
+	}
+}

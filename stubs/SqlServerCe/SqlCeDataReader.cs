@@ -1,0 +1,305 @@
+// Stand-in for SQL Server Compact 3.5 (System.Data.SqlServerCe.SqlCeDataReader): reads the rows of a
+// SQLite statement; the typed getters convert SQLite's storage classes to the types asked for.
+using System.Collections;
+using System.Data.Common;
+using System.Data.SqlTypes;
+using System.Globalization;
+using Mono.Data.Sqlite;
+
+namespace System.Data.SqlServerCe
+{
+    public partial class SqlCeDataReader : DbDataReader
+    {
+        private readonly SqliteCommand _command;
+        private readonly SqliteDataReader _inner;
+        private readonly CommandBehavior _behavior;
+        private readonly SqlCeConnection _connection;
+
+        internal SqlCeDataReader(SqliteCommand command, SqliteDataReader inner, CommandBehavior behavior, SqlCeConnection connection)
+        {
+            _command = command;
+            _inner = inner;
+            _behavior = behavior;
+            _connection = connection;
+        }
+
+        public override int Depth
+        {
+            get { return 0; }
+        }
+
+        public override int FieldCount
+        {
+            get { return _inner.FieldCount; }
+        }
+
+        public override bool HasRows
+        {
+            get { return _inner.HasRows; }
+        }
+
+        public override bool IsClosed
+        {
+            get { return _inner.IsClosed; }
+        }
+
+        public override int RecordsAffected
+        {
+            get { return _inner.RecordsAffected; }
+        }
+
+        public override object this[int ordinal]
+        {
+            get { return GetValue(ordinal); }
+        }
+
+        public override object this[string name]
+        {
+            get { return GetValue(GetOrdinal(name)); }
+        }
+
+        public override bool Read()
+        {
+            try
+            {
+                return _inner.Read();
+            }
+            catch (SqliteException e)
+            {
+                throw new SqlCeException(e);
+            }
+        }
+
+        public override bool NextResult()
+        {
+            return _inner.NextResult();
+        }
+
+        public override void Close()
+        {
+            if (!_inner.IsClosed)
+            {
+                _inner.Close();
+            }
+            _command.Dispose();
+            if ((_behavior & CommandBehavior.CloseConnection) != 0)
+            {
+                _connection.Close();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Close();
+            }
+            base.Dispose(disposing);
+        }
+
+        public override DataTable GetSchemaTable()
+        {
+            return _inner.GetSchemaTable();
+        }
+
+        public override string GetName(int ordinal)
+        {
+            return _inner.GetName(ordinal);
+        }
+
+        public override int GetOrdinal(string name)
+        {
+            return _inner.GetOrdinal(name);
+        }
+
+        public override string GetDataTypeName(int ordinal)
+        {
+            return _inner.GetDataTypeName(ordinal);
+        }
+
+        public override Type GetFieldType(int ordinal)
+        {
+            Type type = _inner.GetFieldType(ordinal);
+            if (IsComputed(ordinal))
+            {
+                if (type == typeof(long)) return typeof(int);
+                if (type == typeof(double)) return typeof(decimal);
+            }
+            return type;
+        }
+
+        /// <summary>A computed column (COUNT(*), COALESCE(...), a sum) has no declared type.</summary>
+        private bool IsComputed(int ordinal)
+        {
+            return string.IsNullOrEmpty(_inner.GetDataTypeName(ordinal));
+        }
+
+        public override bool IsDBNull(int ordinal)
+        {
+            return _inner.IsDBNull(ordinal);
+        }
+
+        /// <summary>
+        /// Columns come back as the type their declaration names (see the schema script). Computed
+        /// values come back typed as T-SQL types them: whole numbers as Int32 (Int64 when too
+        /// large), other numbers as Decimal (the schema's fractional columns are all decimal).
+        /// </summary>
+        public override object GetValue(int ordinal)
+        {
+            object value;
+            try
+            {
+                value = _inner.GetValue(ordinal);
+            }
+            catch (FormatException)
+            {
+                // A value that does not match its declared type (e.g. a date kept as other text)
+                // is returned as it is stored.
+                value = _inner.GetString(ordinal);
+            }
+            if (IsComputed(ordinal))
+            {
+                if (value is long && (long)value >= int.MinValue && (long)value <= int.MaxValue) return (int)(long)value;
+                if (value is double) return Convert.ToDecimal((double)value);
+            }
+            return value;
+        }
+
+        public override int GetValues(object[] values)
+        {
+            int count = Math.Min(values.Length, FieldCount);
+            for (int i = 0; i < count; i++)
+            {
+                values[i] = GetValue(i);
+            }
+            return count;
+        }
+
+        private object Raw(int ordinal)
+        {
+            object value = GetValue(ordinal);
+            if (value == DBNull.Value)
+            {
+                throw new SqlNullValueException(GetName(ordinal));
+            }
+            return value;
+        }
+
+        public override bool GetBoolean(int ordinal)
+        {
+            object value = Raw(ordinal);
+            if (value is string)
+            {
+                return (string)value != "0" && !((string)value).Equals("false", StringComparison.OrdinalIgnoreCase);
+            }
+            return Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+        }
+
+        public override byte GetByte(int ordinal)
+        {
+            return Convert.ToByte(Raw(ordinal), CultureInfo.InvariantCulture);
+        }
+
+        public override short GetInt16(int ordinal)
+        {
+            return Convert.ToInt16(Raw(ordinal), CultureInfo.InvariantCulture);
+        }
+
+        public override int GetInt32(int ordinal)
+        {
+            return Convert.ToInt32(Raw(ordinal), CultureInfo.InvariantCulture);
+        }
+
+        public override long GetInt64(int ordinal)
+        {
+            return Convert.ToInt64(Raw(ordinal), CultureInfo.InvariantCulture);
+        }
+
+        public override float GetFloat(int ordinal)
+        {
+            return Convert.ToSingle(Raw(ordinal), CultureInfo.InvariantCulture);
+        }
+
+        public override double GetDouble(int ordinal)
+        {
+            return Convert.ToDouble(Raw(ordinal), CultureInfo.InvariantCulture);
+        }
+
+        public override decimal GetDecimal(int ordinal)
+        {
+            return Convert.ToDecimal(Raw(ordinal), CultureInfo.InvariantCulture);
+        }
+
+        public override DateTime GetDateTime(int ordinal)
+        {
+            object value = Raw(ordinal);
+            if (value is string)
+            {
+                return DateTime.Parse((string)value, CultureInfo.InvariantCulture);
+            }
+            return Convert.ToDateTime(value, CultureInfo.InvariantCulture);
+        }
+
+        public override Guid GetGuid(int ordinal)
+        {
+            object value = Raw(ordinal);
+            if (value is Guid)
+            {
+                return (Guid)value;
+            }
+            if (value is byte[])
+            {
+                return new Guid((byte[])value);
+            }
+            return new Guid(Convert.ToString(value, CultureInfo.InvariantCulture));
+        }
+
+        public override string GetString(int ordinal)
+        {
+            object value = Raw(ordinal);
+            if (value is DateTime)
+            {
+                return SqlCeTypes.FormatDateTime((DateTime)value);
+            }
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+
+        public override char GetChar(int ordinal)
+        {
+            return GetString(ordinal)[0];
+        }
+
+        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length)
+        {
+            var data = Raw(ordinal) as byte[];
+            if (data == null)
+            {
+                throw new InvalidCastException("The column does not hold binary data.");
+            }
+            if (buffer == null)
+            {
+                return data.Length;
+            }
+            long count = Math.Max(0, Math.Min(length, data.Length - dataOffset));
+            Array.Copy(data, dataOffset, buffer, bufferOffset, count);
+            return count;
+        }
+
+        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length)
+        {
+            string data = GetString(ordinal);
+            if (buffer == null)
+            {
+                return data.Length;
+            }
+            long count = Math.Max(0, Math.Min(length, data.Length - dataOffset));
+            data.CopyTo((int)dataOffset, buffer, bufferOffset, (int)count);
+            return count;
+        }
+
+        public override IEnumerator GetEnumerator()
+        {
+            return new DbEnumerator(this);
+        }
+    }
+}

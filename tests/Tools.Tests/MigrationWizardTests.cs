@@ -1,0 +1,184 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using Ionic.Zip;
+using PeltaBex.SynoNix.MigrationWizard;
+using PeltaBex.SynoNix.MigrationWizard.BusinessLogic;
+using NeatWorksDatabaseController;
+using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup;
+using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Cleanup;
+using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Restore;
+using PeltaBex.SynoNix.MigrationWizard.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Logging;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
+using PeltaBex.SynoNix.MigrationWizard.Utilities.Sql;
+using Xunit;
+
+namespace Tools.Tests
+{
+    public class MigrationWizardTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "wizard-" + Guid.NewGuid().ToString("N"));
+
+        public MigrationWizardTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        private static void Parse(string[] args, ref string file, ref bool force)
+        {
+            var parse = typeof(AppController).GetMethod("ParseArguments", BindingFlags.NonPublic | BindingFlags.Static);
+            var parameters = new object[] { args, file, force };
+            try
+            {
+                parse.Invoke(null, parameters);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+            file = (string)parameters[1];
+            force = (bool)parameters[2];
+        }
+
+        [Fact]
+        public void CommandLineTakesForceAndAnOldBackupFile()
+        {
+            var backup = Path.Combine(_folder, "old.nrbak");
+            File.WriteAllText(backup, "");
+            string file = string.Empty;
+            bool force = false;
+
+            Parse(new[] { "/force", backup }, ref file, ref force);
+
+            Assert.True(force);
+            Assert.Equal(backup, file);
+        }
+
+        [Fact]
+        public void CommandLineRefusesExtraWrongOrMissingFiles()
+        {
+            var bak = Path.Combine(_folder, "old.bak");
+            var nrbak = Path.Combine(_folder, "old.nrbak");
+            File.WriteAllText(bak, "");
+            File.WriteAllText(nrbak, "");
+            string file = string.Empty;
+            bool force = false;
+
+            Assert.Throws<ArgumentException>(() => Parse(new[] { "/FORCE", nrbak, nrbak }, ref file, ref force));
+            Assert.Throws<ArgumentException>(() => Parse(new[] { nrbak, nrbak }, ref file, ref force));
+            Assert.Throws<ArgumentException>(() => Parse(new[] { bak }, ref file, ref force));
+            Assert.Throws<ArgumentException>(() => Parse(new[] { Path.Combine(_folder, "missing.nrbak") }, ref file, ref force));
+        }
+
+        [Fact]
+        public void RunningOldProgramIsFound()
+        {
+            var oldProgram = Path.Combine(_folder, "SynoNix.exe");
+            File.Copy("/bin/sleep", oldProgram);
+            Process.Start("chmod", "+x \"" + oldProgram + "\"").WaitForExit();
+            var finder = new PreviousApplicationFinder();
+            finder.RegisterApplication(new ApplicationInfo("SynoNix", "SOFTWARE\\The PeltaBex\\SynoNix", "Version", "SynoNix.exe"));
+            Assert.Null(finder.FindRunningApplication());
+
+            using (var running = Process.Start(oldProgram, "30"))
+            {
+                try
+                {
+                    Assert.Equal("SynoNix", finder.FindRunningApplication().AppName);
+                }
+                finally
+                {
+                    running.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void NoOldInstallIsFoundOnThisMachine()
+        {
+            var finder = new PreviousApplicationFinder();
+            finder.RegisterApplication(new ApplicationInfo("SynoNix", "SOFTWARE\\The PeltaBex\\SynoNix", "Version", "SynoNix.exe"));
+            finder.RegisterApplication(new ApplicationInfo("MiraTro Professional", "SOFTWARE\\MiraTro\\Professional", "Version", "MiraTro.exe"));
+
+            Assert.Null(finder.FindInstalledApplication(PreviousApplicationFinder.FirstSqlExpressVersion, PreviousApplicationFinder.FirstSqlCompactVersion));
+        }
+
+        [Fact]
+        public void NwbakBackupWritesPasswordZipOfDatabasesIndexAndVersion()
+        {
+            var databases = new CompactDatabaseLocation(Path.Combine(_folder, "db"));
+            Directory.CreateDirectory(databases.GetFilePath());
+            var compactUtil = new SqlCompactUtil();
+            foreach (var file in databases.AllFiles)
+            {
+                compactUtil.CreateDatabase(file);
+            }
+            compactUtil.ExecuteSqlStatementsInTransaction(databases.MainDataFiles[0], new[] { "CREATE TABLE Descriptor (DescriptorId int NOT NULL, IsSystem bit NOT NULL)", "INSERT INTO Descriptor VALUES (1, 1)" });
+            var index = Directory.CreateDirectory(Path.Combine(_folder, "idx"));
+            File.WriteAllText(Path.Combine(index.FullName, "segments"), "index");
+            var fileUtilities = new FileUtilities();
+            var logger = new ccErrorLoggerInstance();
+            var check = new NwbakBackupPreReqCheck(new ReadOnlyDatabaseCheck(fileUtilities), new NwbakBackupDiskSpaceCheck(fileUtilities, databases, 1),
+                                                   new NoDatabaseActivitiesToStop(), fileUtilities, logger);
+            var target = Path.Combine(_folder, "migrated.nwbak");
+            var settings = new BackupSettings
+            {
+                BackupFilePassword = CryptKeeper.DatabaseBackupPassword,
+                BackupFilePath = target,
+                LucenePath = index.FullName,
+                TempDbBackupPath = Path.Combine(_folder, "temp"),
+                Version = "4.7.7"
+            };
+
+            var result = new NwbakBackup(check, fileUtilities, new ZipFacade(), logger).Backup(settings, databases);
+
+            Assert.Equal(Result.Succeeded, result.Result);
+            using (var zip = ZipFile.Read(target))
+            {
+                Assert.Equal(11, zip.SelectEntries("*.nwdb", "database").Count);
+                Assert.NotNull(zip["idx/segments"]);
+                Assert.Throws<BadPasswordException>(() => zip["Version.txt"].ExtractWithPassword(new MemoryStream(), "wrong"));
+            }
+            var attributes = new BackupFileAttributeReader(new ZipFacade(), fileUtilities).ReadAttributes(target, CryptKeeper.DatabaseBackupPassword);
+            Assert.True(attributes.Valid);
+            Assert.Equal("4.7.7", attributes.Version);
+            long size = 0;
+            databases.AllFiles.ForEach(file => size += new FileInfo(file).Length);
+            Assert.Equal(size, attributes.Size);
+        }
+    
+        [Fact]
+        public void MigrationWithoutSqlServerFailsAndWritesNothing()
+        {
+            var backup = Path.Combine(_folder, "old.nrbak");
+            using (var zip = new ZipFile(backup))
+            {
+                zip.Password = CryptKeeper.DatabaseBackupPassword;
+                zip.AddEntry("Version.txt", "4.5.2");
+                zip.Save();
+            }
+            var target = Path.Combine(_folder, "old.nwbak");
+            var controller = new CommandLineSQLServiceController();
+            var fileUtilities = new FileUtilities();
+            var zipFacade = new ZipFacade();
+            var migration = new NrbakToNwbakMigration(new BackupFileAttributeReader(zipFacade, fileUtilities), controller, fileUtilities, zipFacade,
+                                                      new ccErrorLoggerInstance(), new DropDatabasesCleanup(new SqlExpressUtil(), controller));
+            string error = null;
+            migration.ErrorOccured += message => error = message;
+
+            var result = migration.Migrate(backup, target, null);
+
+            Assert.Equal(Result.Failed, result.Result);
+            Assert.Equal("Could not start the database server.", error);
+            Assert.False(File.Exists(target));
+        }
+    }
+}
