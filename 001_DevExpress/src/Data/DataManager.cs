@@ -3,7 +3,6 @@ namespace DevExpress.Data {
 	using System.ComponentModel;
 	using System.Data;
 	using System.Collections;
-	using DevExpress.Data.Helpers;
 
 	public class DataManager : ISupportInitialize, IDisposable {
 		/// <summary>

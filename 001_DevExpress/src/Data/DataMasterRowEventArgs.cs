@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DevExpress.Data.Helpers;
 
 namespace DevExpress.Data {
 	/// <summary>

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Windows.Forms;
-using DevExpress.Data.Helpers;
 
 namespace DevExpress.Data {
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DevExpress.Data.Helpers;
 
 namespace DevExpress.Data {
 	/// <summary>
