@@ -8,7 +8,6 @@ using PriteNia.Imaging;
 using PriteNia.Imaging.Neat;
 using PriteNia.nCapture;
 using PriteNia.nCapture.CaptureProviders.Neat;
-using PriteNia.nCapture.Devices;
 using PriteNia.OCR;
 
 using System.Drawing;

@@ -4,7 +4,6 @@ using System.Linq;
 using PriteNia.Common;
 using PriteNia.Imaging;
 using PriteNia.nCapture.CaptureProviders.Neat;
-using PriteNia.nCapture.Devices;
 using PeltaBex.SynoNix.SDK.Interop.Scanning.Result;
 
 namespace PeltaBex.SynoNix.SDK.Interop

@@ -15,6 +15,14 @@ namespace PeltaBex.SynoNix.SDK.Interop
 		/// <summary>
 		/// Pdf button
 		/// </summary>
-		Pdf     = 1
+		Pdf     = 1,
+		/// <summary>
+		/// The same buttons under the names the quick scan and its broker use
+		/// </summary>
+		RegularScan = Scan,
+		Standard = Scan,
+		SCAN_FUNCTION_1 = Scan,
+		PDFScan = Pdf,
+		SCAN_FUNCTION_2 = Pdf
 	}
 }

@@ -95,9 +95,9 @@ namespace PeltaBex.SynoNix.SDK.Interop
 			bool IsSuccessfulSplit;
 			using (var pdfImageWriter = new NeatPDFConverter())
 			{
-				// The folder gets a trailing backslash because the converter treats it as a path
+				// The folder gets a trailing separator because the converter treats it as a path
 				// prefix for the extracted images.
-				var pages = pdfImageWriter.ExtractImagesFromPDF(pdfFileNameAndPath, formattedImagesFolder + "\\", out IsSuccessfulSplit);
+				var pages = pdfImageWriter.ExtractImagesFromPDF(pdfFileNameAndPath, formattedImagesFolder + Path.DirectorySeparatorChar, out IsSuccessfulSplit);
 				foreach (var page in pages.Pages)
 				{
 					outputImages.Add(page.FilePath);
@@ -191,7 +191,7 @@ namespace PeltaBex.SynoNix.SDK.Interop
 					    var businessCardEngine = new NeatBusinessCardEngine(new BusinessCardImagingFactory(), OcrEngine, new NeatBusinessCardTextProcessor());
 						var businessCardEngineResult = businessCardEngine.Process(neatImage);
 						data.OCRResult = new WorkflowOcrResult(businessCardEngineResult.OCRResult, data.ImageData);
-						data.ParsedData = new SynoNixParsedData(businessCardEngineResult.TextResult);
+						data.ParsedData = new NeatWorksParsedData(businessCardEngineResult.TextResult);
 				    }
 				    break;
 				case WorkflowDocumentType.Receipt:
@@ -203,7 +203,7 @@ namespace PeltaBex.SynoNix.SDK.Interop
 					    var receiptEngine = new NeatReceiptEngine(new NeatReceiptImaging(), OcrEngine, processor);
 					    var neatReceiptEngineResult = receiptEngine.Process(neatImage);
 					    data.OCRResult = new WorkflowOcrResult(neatReceiptEngineResult.OCRResult, data.ImageData);
-					    data.ParsedData = new SynoNixParsedData(neatReceiptEngineResult.TextResult);
+					    data.ParsedData = new NeatWorksParsedData(neatReceiptEngineResult.TextResult);
 					    // Only the receipt path replaces ImageData with the image from the OCR
 					    // result, so the thumbnail below is taken from that image for receipts and
 					    // from the unchanged input for other types.
@@ -216,7 +216,7 @@ namespace PeltaBex.SynoNix.SDK.Interop
 				    using (var neatImage = new NeatImage(data.ImageData)) {
 						var ocrResult = OcrEngine.Recognize(neatImage);
 						data.OCRResult = new WorkflowOcrResult(ocrResult, data.ImageData);
-						data.ParsedData = new SynoNixParsedData();
+						data.ParsedData = new NeatWorksParsedData();
 				    }
 				    break;
 		    }
@@ -332,9 +332,9 @@ namespace PeltaBex.SynoNix.SDK.Interop
 	    }
 
 	    /// Method to run all the data extraction algorithms against the text string of the image
-	    /// <para>Method returns a SynoNixParsedData object that contains mainly details suchs as vendor, date, total, tax etc</para>
-	    /// <returns>SynoNixParsedData object</returns>
-	    public static SynoNixParsedData ParseReceipt(WorkflowOcrResult ocrResult, List<string> vendors, List<string> paymentTypes)
+	    /// <para>Method returns a NeatWorksParsedData object that contains mainly details suchs as vendor, date, total, tax etc</para>
+	    /// <returns>NeatWorksParsedData object</returns>
+	    public static NeatWorksParsedData ParseReceipt(WorkflowOcrResult ocrResult, List<string> vendors, List<string> paymentTypes)
 	    {
 		    CollectMemory();
 		    try {
@@ -342,7 +342,7 @@ namespace PeltaBex.SynoNix.SDK.Interop
 			    receiptTextProcessor.PaymentParser.SpecificPaymentList = ConvertPaymentTypeList(paymentTypes);
 			    receiptTextProcessor.VendorParser.VendorList = ConvertVendorList(vendors);
 			    INeatReceiptTextProcessor neatReceiptTextProcessor = receiptTextProcessor;
-			    return new SynoNixParsedData(neatReceiptTextProcessor.Process(ocrResult.Ascii));
+			    return new NeatWorksParsedData(neatReceiptTextProcessor.Process(ocrResult.Ascii));
 		    }
 		    finally {
 			    CollectMemory();
@@ -350,14 +350,14 @@ namespace PeltaBex.SynoNix.SDK.Interop
 	    }
 
 	    /// Method to run all the data extraction algorithms against the text string of the image
-	    /// <para>Method returns a SynoNixParsedData object that contains the details found on the business card</para>
-	    /// <returns>SynoNixParsedData object</returns>
-	    public static SynoNixParsedData ParseBusinessCard(WorkflowOcrResult ocrResult)
+	    /// <para>Method returns a NeatWorksParsedData object that contains the details found on the business card</para>
+	    /// <returns>NeatWorksParsedData object</returns>
+	    public static NeatWorksParsedData ParseBusinessCard(WorkflowOcrResult ocrResult)
 	    {
 		    CollectMemory();
 		    try {
 			    INeatBusinessCardTextProcessor businessCardTextProcessor = new NeatBusinessCardTextProcessor();
-			    return new SynoNixParsedData(businessCardTextProcessor.Process(ocrResult.Ascii));
+			    return new NeatWorksParsedData(businessCardTextProcessor.Process(ocrResult.Ascii));
 		    }
 		    finally {
 			    CollectMemory();

@@ -29,5 +29,24 @@ namespace PeltaBex.SynoNix.SDK.Interop
 		/// TWAIN-compliant scanners and will automatically UIEnabled as false if scanner is set for ADF.
 		/// </summary>
         NeatAdf,
+
+		/// <summary>
+		/// The same scanners under the names the components and the calibration use.
+		/// </summary>
+        NEAT_M12 = NeatMobileSilver,
+        NEAT_MOBILE_2008 = NeatMobile2008,
+        NEAT_MOBILE_2010 = NeatMobile,
+        NEAT_ADF2 = NeatAdf2008,
+        NEAT_ADF = NeatAdf,
+        M12E_3 = NeatMobileSilver,
+        M25 = NeatMobile2008,
+        mDS22 = NeatMobile,
+        mDS22B = NeatMobile,
+        mDS22S = NeatMobile,
+        MiraTroM12 = NeatMobileSilver,
+        MiraTroFoxlink = NeatMobile,
+        NeatSmartGeneral = NeatMobile2008,
+        MiraTroPro600 = NeatAdf,
+        NeatDeskPro600Foxlink = NeatAdf2008,
     }
 }

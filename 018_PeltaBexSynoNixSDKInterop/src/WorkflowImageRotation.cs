@@ -7,6 +7,13 @@ namespace PeltaBex.SynoNix.SDK.Interop
     {
         None,
         Left,
-        Right
+        Right,
+
+        /// <summary>
+        /// The same members under the names the main program and the components use.
+        /// </summary>
+        ROTATE_CCW = Left,
+        ROTATE_CW = Right,
+        NR_ROTATE_90 = Right
     }
 }

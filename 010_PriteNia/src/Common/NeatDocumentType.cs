@@ -12,6 +12,19 @@ namespace PriteNia.Common
         Unknown = -1,
         BusinessCard = 0,
         Receipt = 1,
-        Document = 2
+        Document = 2,
+        /// <summary>
+        /// A document whose pages are kept black and white.
+        /// </summary>
+        Binary = 3,
+
+        /// <summary>
+        /// The same members under the names the engines use.
+        /// </summary>
+        ND_Invalid = Unknown,
+        Undetermined = Unknown,
+        Any = Unknown,
+        GeneralDocument = Document,
+        FlatbedDocument = Document
     }
 }

@@ -28,7 +28,13 @@ namespace PriteNia.Common
             FileNotFound,
             InvalidData,
             NullReference,
-            InvalidOperation
+            InvalidOperation,
+
+            /// <summary>
+            /// Other names of None used by the engines.
+            /// </summary>
+            NS_INTEROP_NO_ERROR = None,
+            Success = None
         }
 
         #endregion
@@ -44,17 +50,29 @@ namespace PriteNia.Common
         #region Interop Methods
 
         /// <summary>
-        /// LoadLibraryEx with LOAD_WITH_ALTERED_SEARCH_PATH makes dependent DLLs resolve from the
-        /// loaded DLL's own directory first.
+        /// The engines are managed stand-ins: each is an assembly under the engine DLL's file name
+        /// whose public static methods carry the export names. A missing file gives no module.
         /// </summary>
-        [DllImport("kernel32.dll")]
-        private static extern IntPtr LoadLibraryEx(string lpFileName, IntPtr hFile, uint dwFlags);
+        private static System.Reflection.Assembly LoadLibraryEx(string lpFileName, IntPtr hFile, uint dwFlags)
+        {
+            return System.IO.File.Exists(lpFileName) ? System.Reflection.Assembly.LoadFrom(lpFileName) : null;
+        }
 
-        [DllImport("kernel32.dll", SetLastError = true)]
-        private static extern bool FreeLibrary(IntPtr hModule);
+        private static bool FreeLibrary(System.Reflection.Assembly hModule)
+        {
+            return true;
+        }
 
-        [DllImport("kernel32.dll", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        internal static extern IntPtr GetProcAddress(IntPtr hModule, string procName);
+        internal static System.Reflection.MethodInfo GetProcAddress(System.Reflection.Assembly hModule, string procName)
+        {
+            foreach (Type type in hModule.GetExportedTypes())
+            {
+                System.Reflection.MethodInfo export = type.GetMethod(procName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.FlattenHierarchy);
+                if (export != null)
+                    return export;
+            }
+            return null;
+        }
 
         #endregion Interop Methods
         #region Lib Imports
@@ -157,7 +175,7 @@ namespace PriteNia.Common
         /// </summary>
         private bool _initialLoad = true;
         private string _modulePath = string.Empty;
-        IntPtr _hModule = IntPtr.Zero;
+        System.Reflection.Assembly _hModule = null;
 
         private ncFreeMemoryDelegate _ncFreeMemory;
         private ncGetLastErrorSummaryDelegate _ncGetLastErrorSummary;
@@ -200,7 +218,7 @@ namespace PriteNia.Common
 
                     // A zero handle means the load failed; the message names the path tried so a
                     // bad configuration can be traced.
-                    if (_hModule == IntPtr.Zero)
+                    if (_hModule == null)
                     {
                         int errorCode = Marshal.GetLastWin32Error();
                         throw new ApplicationException(string.Format("Unable to load {0} at location {1}. Check the configuration path and try again.", dllName, dllPath));
@@ -218,19 +236,19 @@ namespace PriteNia.Common
         /// Gets the function.
         /// </summary>
         /// <param name="inFunctionName">Name of the in function.</param>
-        public Delegate GetFunction<T>(string inFunctionName)
+        public T GetFunction<T>(string inFunctionName) where T : class
         {
             lock (m_lockObj)
             {
                 // Returns null rather than throwing when nothing is loaded, so callers must check
                 // the delegate.
-                if (_hModule == IntPtr.Zero)
+                if (_hModule == null)
                     return null;
 
-                IntPtr lFuncPtr = GetProcAddress(_hModule, inFunctionName);
+                System.Reflection.MethodInfo lFuncPtr = GetProcAddress(_hModule, inFunctionName);
 
                 // A missing export throws, since a library without it cannot be used.
-                if (lFuncPtr == IntPtr.Zero)
+                if (lFuncPtr == null)
                 {
                     int err = Marshal.GetLastWin32Error();
 
@@ -239,7 +257,7 @@ namespace PriteNia.Common
 
                 try
                 {
-                    return (Delegate)Marshal.GetDelegateForFunctionPointer(lFuncPtr, typeof(T));
+                    return Delegate.CreateDelegate(typeof(T), lFuncPtr) as T;
                 }
                 catch
                 {
@@ -257,7 +275,7 @@ namespace PriteNia.Common
             {
                 // The handle is not reset after FreeLibrary, so a second Unload on the same handle
                 // frees it again.
-                if (_hModule != IntPtr.Zero)
+                if (_hModule != null)
                 {
                     if (FreeLibrary(_hModule) == false)
                     {

@@ -8,7 +8,9 @@ namespace PriteNia.Configuration
         OCRBinaryPath = 0,
         ParserPath,
         SDKBinaryPath,
-        SDKLicenseKey
+        SDKLicenseKey,
+        OCRLanguagePackDataDirectory,
+        OCRAdditionalDictionaryDataDirectory
     }
 
     /// <summary>

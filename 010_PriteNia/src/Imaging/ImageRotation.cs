@@ -10,6 +10,7 @@ namespace PriteNia.Imaging
         /// </summary>
         Auto = 0,
         None = 1,
+        Rotate0 = None,
         Right = 2,
         Down = 3,
         Left = 4,

@@ -10,6 +10,16 @@ namespace PriteNia.Imaging
         Bitmap = 1,
         Tiff = 2,
         Gif = 3,
-        Png = 4
+        Png = 4,
+
+        /// <summary>
+        /// The same members under the names the SDK interop uses.
+        /// </summary>
+        NR_JPEG_IMAGE = Jpeg,
+        NR_BMP_IMAGE = Bitmap,
+        NR_TIFF_IMAGE = Tiff,
+        NR_GIF_IMAGE = Gif,
+        NR_PNG_IMAGE = Png,
+        NR_UNSUPPORTED_IMAGE = Unknown
     }
 }

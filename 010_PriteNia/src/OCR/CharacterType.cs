@@ -6,6 +6,7 @@ namespace PriteNia.OCR
         /// Undecided is -1, so default(CharacterType) is Page (0).
         /// </summary>
         Undecided = -1,
+        Unknown = Undecided,
         Page = 0,
         Table = 1,
         Cell = 2,

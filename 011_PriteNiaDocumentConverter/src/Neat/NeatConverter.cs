@@ -38,7 +38,11 @@ namespace PriteNia.DocumentConverter.Neat
         /// ordinal, beyond the first.
         /// </summary>
         ImageOnly,
-        ImageOnText
+        ImageOnText,
+        /// <summary>
+        /// The archive form the SDK interop asks for: page images.
+        /// </summary>
+        PdfA = ImageOnly
     }
 
     /// <summary>

@@ -139,7 +139,7 @@ namespace PriteNia.DocumentConverter.Neat
 				}
 
                 //Throw an exception if the number of pages in the document is greater than the Page Limit for this plug-in.
-                if (fileList.Count > PageLimit)
+                if (PageLimit > 0 && fileList.Count > PageLimit)
                 {
                     // Strict comparison: a limit of 5 allows 5 pages and rejects 6, before any
                     // output is produced. An empty document passes.

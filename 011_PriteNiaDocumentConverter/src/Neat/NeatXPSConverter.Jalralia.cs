@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using PriteNia.Common.NeatInteropWrapper;
+using static PriteNia.Common.NeatInteropWrapper;
 
 namespace PriteNia.DocumentConverter.Neat
 {

@@ -1,6 +1,5 @@
 using PriteNia.DocumentEngines;
 using PriteNia.Common;
-using PriteNia.DocumentEngines.Jalralia;
 using PriteNia.Imaging.Neat;
 
 namespace PriteNia.DocumentEngines.BusinessCard.Neat

@@ -1,5 +1,4 @@
 using PriteNia.Common;
-using PriteNia.DocumentEngines.Jalralia;
 using PriteNia.Imaging.Neat;
 using PriteNia.DocumentEngines;
 

@@ -11,6 +11,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
         public enum lcs_direction
         {
             None,
+            none = None,
             Up,
             Left,
             UpLeft,

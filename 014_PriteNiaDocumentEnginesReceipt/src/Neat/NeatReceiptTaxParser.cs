@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using ElmeRen.Core.Utilities;
 
 namespace PriteNia.DocumentEngines.Receipt.Neat
 {

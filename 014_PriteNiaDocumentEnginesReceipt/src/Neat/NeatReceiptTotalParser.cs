@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Globalization;
+using ElmeRen.SPI.Core.MathLib;
 
 namespace PriteNia.DocumentEngines.Receipt.Neat
     {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using ElmeRen.Core.Utilities;
 
 namespace PriteNia.DocumentEngines.Receipt.Neat
 {

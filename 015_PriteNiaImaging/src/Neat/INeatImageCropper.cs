@@ -5,7 +5,7 @@ namespace PriteNia.Imaging.Neat
     /// <summary>
     /// Image cropper - crops image to the specified size.
     /// </summary>
-    public interface INeatImageCropper : IImageCropper
+    public interface INeatImageCropper : IImageCropper, INeatImageCommand
     {
         #region IImageCropper Members
 

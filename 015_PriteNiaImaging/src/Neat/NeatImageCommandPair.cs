@@ -6,6 +6,11 @@ namespace PriteNia.Imaging.Neat
     {
         public NeatImageCommandPair(TParent parent, TChild child) : base(parent, child){}
 
+        public byte[] Execute(INeatImage image)
+        {
+            return Execute(image.ImageData);
+        }
+
         public void Execute(ref INeatImage image)
         {
             ParentCommand.Execute(ref image);

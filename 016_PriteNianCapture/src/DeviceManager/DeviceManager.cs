@@ -203,7 +203,7 @@ namespace PriteNia.nCapture.DeviceManager
                     }
                 }
                 // Add the filter to the native layer.
-                JalraliaInteropWrapper.JalraliaInteropError err =
+                NeatInteropWrapper.NeatInteropError err =
                      nCaptureInterop.Instance.ncAddDeviceClassFilter(m_interopObj, deviceClass);
                 // The filter is recorded only after this call. If it throws, the list stays in
                 // step with the native layer.
@@ -227,7 +227,7 @@ namespace PriteNia.nCapture.DeviceManager
                     if (guid == deviceClass)
                     {
                         // Remove the filter from the native layer.
-                        JalraliaInteropWrapper.JalraliaInteropError err =
+                        NeatInteropWrapper.NeatInteropError err =
                             nCaptureInterop.Instance.ncRemoveDeviceClassFilter(m_interopObj, deviceClass);
                         // The native filter is removed before the local entry. An unknown filter
                         // is a no-op.

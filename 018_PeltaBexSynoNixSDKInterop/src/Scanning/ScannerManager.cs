@@ -398,7 +398,7 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning
             {
                 // BeginInvoke raises the event asynchronously, so the scanner's callback thread is
                 // not blocked by subscribers.
-                _scanRequested.BeginInvoke(scanner, Mapper.Convert<NeatCaptureSourceButton, SynoNixScannerButton>(button), null, null);
+                _scanRequested.BeginInvoke(scanner, Mapper.Convert<NeatCaptureSourceButton, NeatWorksScannerButton>(button), null, null);
             }
         }
 

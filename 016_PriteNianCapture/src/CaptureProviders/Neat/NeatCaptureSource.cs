@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using PriteNia.Common;
-using PriteNia.Common.NeatInteropWrapper;
+using static PriteNia.Common.NeatInteropWrapper;
 using PriteNia.nCapture.CaptureSource;
 using PriteNia.nCapture.DeviceManager;
 

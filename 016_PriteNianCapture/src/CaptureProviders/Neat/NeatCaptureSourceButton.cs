@@ -19,5 +19,17 @@ namespace PriteNia.nCapture.CaptureProviders.Neat
         /// A button with a custom parameter set
         /// </summary>
         Custom,
+
+        /// <summary>
+        /// The cancel button; during a scan session it is reported as the process button.
+        /// </summary>
+        CancelButton,
+
+        /// <summary>
+        /// The same buttons under the names the SDK interop uses.
+        /// </summary>
+        Undefined = Uknown,
+        Pdf = Custom,
+        ProcessButton = Scan,
     }
 }

@@ -1,8 +1,6 @@
 using System;
 
-using PriteNia.nCapture.DataTypes;
 using PriteNia.nCapture.CaptureSource;
-using PriteNia.nCapture.CaptureSession;
 
 namespace PriteNia.nCapture.CaptureProviders.Neat
 {

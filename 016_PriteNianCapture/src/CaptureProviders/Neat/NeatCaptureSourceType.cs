@@ -44,5 +44,14 @@ namespace PriteNia.nCapture.CaptureProviders.Neat
         /// NeatCard White
         /// </summary>        
         NeatCardWhite,
+
+        /// <summary>
+        /// The same models under the names the SDK interop uses.
+        /// </summary>
+        NeatAdf = NeatADF,
+        NeatAdf2008 = NeatADF2008,
+        NeatMobileCorporate = NeatMobileSilver,
+        NeatMobileLegacy = NeatMobile2008,
+        NeatAdfCorporate = NeatADF2008,
     }
 }

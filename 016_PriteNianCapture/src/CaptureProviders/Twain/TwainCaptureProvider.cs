@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using PriteNia.nCapture.DeviceManager;
-using PriteNia.Common.NeatInteropWrapper;
+using static PriteNia.Common.NeatInteropWrapper;
 
 namespace PriteNia.nCapture.CaptureProviders.Twain
 {

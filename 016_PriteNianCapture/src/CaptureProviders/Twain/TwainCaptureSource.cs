@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using PriteNia.nCapture.CaptureSource;
 using PriteNia.nCapture.DeviceManager;
-using PriteNia.Common.NeatInteropWrapper;
+using static PriteNia.Common.NeatInteropWrapper;
 
 namespace PriteNia.nCapture.CaptureProviders.Twain
 {

@@ -34,6 +34,7 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning.Session
         /// </summary>
         public IScanSession GetNewScanSession(bool multipageScanning, bool removeBlankPages, ScanSessionScannerSettings scannerSettings, string scanAdditionalPageMessage)
         {
+            _fileOperations.CreateDirectoryIfNeeded(_tempDirectory);
             IScannerImageCleaner cleaner = new ScannerImageCleaner(removeBlankPages);
             IInputItemBuilderFactory factory = new InputItemBuilderFactory(scannerSettings, cleaner, _fileOperations, _tempDirectory, _checkIsTempDriveLowOnSpace);
             return new ScanSession(scannerSettings, multipageScanning, factory, scanAdditionalPageMessage, _scanAgainView);

@@ -3,12 +3,6 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning.UI
     public delegate void ScanAnother();
     public delegate void Done();
 
-    public enum ButtonDisplayStyle
-    {
-        Text,
-        Image
-    }
-
     /// <summary>
     /// The WithInvoke methods are the ones used to show and hide the view from the scan session.
     /// </summary>

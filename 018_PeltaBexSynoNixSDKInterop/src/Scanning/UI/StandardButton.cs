@@ -1,4 +1,5 @@
 using System.Drawing;
+using MiraTro.Components.Controls.Buttons;
 
 namespace PeltaBex.SynoNix.SDK.Interop.Scanning.UI
 {

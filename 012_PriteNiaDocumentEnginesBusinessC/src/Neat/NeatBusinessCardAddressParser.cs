@@ -4,14 +4,14 @@ using System.Collections.Generic;
 
 using PriteNia.DocumentEngines;
 
-namespace PriteNia.DocumentEngines.BusinessCard.Jalralia
+namespace PriteNia.DocumentEngines.BusinessCard.Neat
 {
     /// <summary>
     /// Locates a postal address in business card text and splits it into its parts.
     /// </summary>
-    public class JalraliaBusinessCardAddressParser
-     : BusinessCardAddressParserBase<IJalraliaBusinessCardAddressField>
-     , IJalraliaBusinessCardAddressParser
+    public class NeatBusinessCardAddressParser
+     : BusinessCardAddressParserBase<INeatBusinessCardAddressField>
+     , INeatBusinessCardAddressParser
     {
         #region Constants
         // Summary:
@@ -303,10 +303,10 @@ namespace PriteNia.DocumentEngines.BusinessCard.Jalralia
         }
         #endregion
         #region Functions
-        public override IJalraliaBusinessCardAddressField Parse( ref string text, bool cleanInput )
+        public override INeatBusinessCardAddressField Parse( ref string text, bool cleanInput )
         {
             string sOriginalText = (string)text.Clone();
-            IJalraliaBusinessCardAddressField addressField = new JalraliaBusinessCardAddressField();
+            INeatBusinessCardAddressField addressField = new NeatBusinessCardAddressField();
 
             AddressPreProcessing(ref text);
 
@@ -1381,7 +1381,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Jalralia
                 }
             }
 
-            private JalraliaBusinessCardAddressParser.PhysicalAddress AddressPostProcessing(JalraliaBusinessCardAddressParser.PhysicalAddress result)
+            private NeatBusinessCardAddressParser.PhysicalAddress AddressPostProcessing(NeatBusinessCardAddressParser.PhysicalAddress result)
             {
                 string removeExtraChars = @"[^,.'\-&A-Za-z0-9 ]";
                 string removeExtraCharsForAddress = @"[^,.'&\-/\\:;@#A-Za-z0-9 ]";

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-namespace PriteNia.DocumentEngines.Receipt.Jalralia
+namespace PriteNia.DocumentEngines.Receipt.Neat
 {
 	/// <summary>
-	/// Jalralia Date Parser object
+	/// Neat Date Parser object
 	/// </summary>
-  public class JalraliaReceiptDateParser : ReceiptDateParserBase<IJalraliaReceiptDateField>, IJalraliaReceiptDateParser
+  public class NeatReceiptDateParser : ReceiptDateParserBase<INeatReceiptDateField>, INeatReceiptDateParser
   {
     /// <summary>
     /// Alternatives such as JAH, SEF, N0V or HOY accept common recognition misreads of month names.
@@ -134,12 +134,12 @@ namespace PriteNia.DocumentEngines.Receipt.Jalralia
 		/// </summary>
 		/// <param name="text">Text to analyze.</param>
 		/// <param name="cleanInput">Indicated if the input should be cleanup.</param>
-		/// <returns>A JalraliaReceiptDateField object with the info extracted if a format had a match in the text. Empty otherwise.</returns>
-    public override IJalraliaReceiptDateField Parse(ref string text, bool cleanInput)
+		/// <returns>A NeatReceiptDateField object with the info extracted if a format had a match in the text. Empty otherwise.</returns>
+    public override INeatReceiptDateField Parse(ref string text, bool cleanInput)
     {
       // The input is copied and put back at the end, so callers always get their text unchanged.
       var tmpInput = (string)text.Clone();
-			var retVal = new JalraliaReceiptDateField();
+			var retVal = new NeatReceiptDateField();
       string bestMatch = InternalParse(text);
 
       // Populate Receipt Date with Best Match	
@@ -624,7 +624,7 @@ namespace PriteNia.DocumentEngines.Receipt.Jalralia
     #endregion
 
     // Constructor
-    public JalraliaReceiptDateParser() : base()
+    public NeatReceiptDateParser() : base()
     {
     }
 

@@ -3,26 +3,37 @@ using System.Runtime.InteropServices;
 
 using PriteNia.Common;
 
-namespace PriteNia.Imaging.Jalralia
+namespace PriteNia.Imaging.Neat
 {
     /// <summary>
     /// An all encompassing object that handles the conversion of images from
     /// one image format to another.
     /// </summary>
-    public class JalraliaTiffImageConverter : IImageConverter, IDisposable
+    public class NeatJpegImageConverter : IImageConverter, IDisposable
     {
         //===================================================================
         // Fields
         //===================================================================
         /// <summary>
-        /// the HANDLE to the undelying C++ Jalralia SDK object
+        /// the HANDLE to the undelying C++ Neat SDK object
         /// </summary>
         private IntPtr m_interopObj = IntPtr.Zero;
+
+        public int CompressionQuality
+        {
+            get { return m_compressionQuality; }
+            set { m_compressionQuality = value;}
+        }
+        /// <summary>
+        /// This is the default quality for ncCompressImage. Nothing checks the range on set, so the
+        /// stored value reaches the engine unchanged.
+        /// </summary>
+        private int m_compressionQuality = 100;
 
         //===================================================================
         // Construction
         //===================================================================
-        public JalraliaTiffImageConverter()
+        public NeatJpegImageConverter()
         {
             // Each instance owns its own native engine object, which stays alive until Dispose or
             // the finalizer releases it.
@@ -35,20 +46,19 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public bool CanConvert(
             byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
             // Only the unknown format is refused. The image bytes are not inspected.
-            if (currentFormat == JalraliaImageFormat.JALRALIA_IF_UNKNOWN)
+            if (currentFormat == NeatImageFormat.Unknown)
             {
                 return false;
             }
+
             return true;
         }
 
         /// <inheritdoc />
-        public byte[] Convert(
-            byte[] image,
-            JalraliaImageFormat currentFormat)
+        public byte[] Convert(byte[] image, NeatImageFormat currentFormat)
         {
             // No copy is made here. The ref overload points this local at a new array, so the
             // caller's reference still points at its own array.
@@ -58,11 +68,10 @@ namespace PriteNia.Imaging.Jalralia
             return copiedImageData;
         }
 
-        //------------------------------------------------------------------
         /// <inheritdoc />
         public void Convert(
             ref byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
             if (image == null)
             {
@@ -80,20 +89,20 @@ namespace PriteNia.Imaging.Jalralia
 
             int inImageBuffLen = (image != null) ? image.Length : 0;
 
-            // The output is always TIFF. currentFormat only gates the CanConvert check and is not
-            // passed to the engine.
-            JalraliaInteropWrapper.JalraliaInteropError returnedError =
-                ImagingInterop.Instance.ncConvertImageBufferFormat(
-                    m_interopObj,
-                    image,
-                    inImageBuffLen,
-                    JalraliaImageFormat.JALRALIA_IF_TIFF,
-                    out outImageBuff,
-                    out outImageBuffLen);
+            // Compresses to JPEG at CompressionQuality. currentFormat only gates the CanConvert
+            // check and is not passed on.
+            NeatInteropWrapper.NeatInteropError returnedError =
+            ImagingInterop.Instance.ncCompressImage(
+                m_interopObj,
+                image,
+                inImageBuffLen,
+                CompressionQuality,
+                out outImageBuff,
+                out outImageBuffLen);
 
-            //throw a JalraliaInteropException or do nothing
+            //throw a NeatInteropException or do nothing
             ImagingInterop.Instance.HandleInteropError(returnedError);
-            // GC.AddMemoryPressure rejects a length of zero or less, so the engine must report a
+            // AddMemoryPressure rejects a length of zero or less, so the engine must report a
             // positive length. The finally block removes the same amount.
             GC.AddMemoryPressure(outImageBuffLen);
 
@@ -110,7 +119,7 @@ namespace PriteNia.Imaging.Jalralia
                 outOfMemException = true;
                 // Through the ref parameter, the caller's variable is left null when the copy
                 // fails.
-                image = null; //do not return image obj
+                image = null; //do not return jpeg obj
             }
             finally
             {
@@ -118,8 +127,8 @@ namespace PriteNia.Imaging.Jalralia
                 // it.
                 ImagingInterop.Instance.ncFreeMemory(outImageBuff);
                 outImageBuff = IntPtr.Zero;
-
                 GC.RemoveMemoryPressure(outImageBuffLen);
+
                 if (outOfMemException)
                 {
                     // The exception is held until here so the native buffer is freed and the
@@ -132,27 +141,15 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public void Convert( string[] imageFiles, string outImageFile)
         {
-
-            // Combines the listed files, in array order, into one multi-page TIFF at outImageFile.
-            // The count comes from imageFiles.Length, so a null array throws before the engine is
-            // called, and an empty one is passed with a count of zero.
-            JalraliaInteropWrapper.JalraliaInteropError returnedError =
-                ImagingInterop.Instance.ncCreateMultiPageImage(
-                    m_interopObj,
-                    imageFiles,
-                    imageFiles.Length,
-                    outImageFile);
-            // Engine errors are reported through HandleInteropError, as in the buffer conversion
-            // above.
-            ImagingInterop.Instance.HandleInteropError(returnedError);
+            //do nothing
         }
 
-        //------------------------------------------------------------------
         /// <inheritdoc />
         public void SetCompressionQuality(int desiredQuality)
         {
-            // TIFF output here takes no quality setting, so the value is ignored.
-            return;
+            // This sets the same field as CompressionQuality, so it applies to every later Convert
+            // on this instance.
+            CompressionQuality = desiredQuality;
         }
 
         //===================================================================
@@ -181,12 +178,12 @@ namespace PriteNia.Imaging.Jalralia
             }
         }
 
-        //-------------------------------------------------------------------
-        ~JalraliaTiffImageConverter()
+        /// <summary>
+        /// Destructor( Called by GC, do not call manually!)
+        /// </summary>
+        ~NeatJpegImageConverter()
         {
-            // Releases the native object if Dispose was never called.
             Dispose(false);
         }
     }
-
 }

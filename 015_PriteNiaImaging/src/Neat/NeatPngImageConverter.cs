@@ -3,37 +3,26 @@ using System.Runtime.InteropServices;
 
 using PriteNia.Common;
 
-namespace PriteNia.Imaging.Jalralia
+namespace PriteNia.Imaging.Neat
 {
     /// <summary>
     /// An all encompassing object that handles the conversion of images from
     /// one image format to another.
     /// </summary>
-    public class JalraliaJpegImageConverter : IImageConverter, IDisposable
+    public class NeatPngImageConverter : IImageConverter, IDisposable
     {
         //===================================================================
         // Fields
         //===================================================================
         /// <summary>
-        /// the HANDLE to the undelying C++ Jalralia SDK object
+        /// the HANDLE to the undelying C++ Neat SDK object
         /// </summary>
         private IntPtr m_interopObj = IntPtr.Zero;
-
-        public int CompressionQuality
-        {
-            get { return m_compressionQuality; }
-            set { m_compressionQuality = value;}
-        }
-        /// <summary>
-        /// This is the default quality for ncCompressImage. Nothing checks the range on set, so the
-        /// stored value reaches the engine unchanged.
-        /// </summary>
-        private int m_compressionQuality = 100;
 
         //===================================================================
         // Construction
         //===================================================================
-        public JalraliaJpegImageConverter()
+        public NeatPngImageConverter()
         {
             // Each instance owns its own native engine object, which stays alive until Dispose or
             // the finalizer releases it.
@@ -46,19 +35,21 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public bool CanConvert(
             byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
-            // Only the unknown format is refused. The image bytes are not inspected.
-            if (currentFormat == JalraliaImageFormat.JALRALIA_IF_UNKNOWN)
+            // Only the unknown format is refused. The image bytes are not inspected, so any other
+            // declared format goes on to the engine.
+            if (currentFormat == NeatImageFormat.Unknown)
             {
                 return false;
             }
-
             return true;
         }
 
         /// <inheritdoc />
-        public byte[] Convert(byte[] image, JalraliaImageFormat currentFormat)
+        public byte[] Convert(
+            byte[] image,
+            NeatImageFormat currentFormat)
         {
             // No copy is made here. The ref overload points this local at a new array, so the
             // caller's reference still points at its own array.
@@ -68,10 +59,11 @@ namespace PriteNia.Imaging.Jalralia
             return copiedImageData;
         }
 
+        //------------------------------------------------------------------
         /// <inheritdoc />
         public void Convert(
             ref byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
             if (image == null)
             {
@@ -89,21 +81,21 @@ namespace PriteNia.Imaging.Jalralia
 
             int inImageBuffLen = (image != null) ? image.Length : 0;
 
-            // Compresses to JPEG at CompressionQuality. currentFormat only gates the CanConvert
-            // check and is not passed on.
-            JalraliaInteropWrapper.JalraliaInteropError returnedError =
-            ImagingInterop.Instance.ncCompressImage(
-                m_interopObj,
-                image,
-                inImageBuffLen,
-                CompressionQuality,
-                out outImageBuff,
-                out outImageBuffLen);
+            // The output is always PNG. currentFormat only gates the CanConvert check and is not
+            // passed to the engine.
+            NeatInteropWrapper.NeatInteropError returnedError =
+                ImagingInterop.Instance.ncConvertImageBufferFormat(
+                    m_interopObj,
+                    image,
+                    inImageBuffLen,
+                    NeatImageFormat.Png,
+                    out outImageBuff,
+                    out outImageBuffLen);
 
-            //throw a JalraliaInteropException or do nothing
+            //throw a NeatInteropException or do nothing
             ImagingInterop.Instance.HandleInteropError(returnedError);
-            // AddMemoryPressure rejects a length of zero or less, so the engine must report a
-            // positive length. The finally block removes the same amount.
+            // GC.AddMemoryPressure rejects a length of zero or less, so a successful engine call
+            // must report a positive length. The finally block removes the same amount.
             GC.AddMemoryPressure(outImageBuffLen);
 
             bool outOfMemException = false;
@@ -119,16 +111,16 @@ namespace PriteNia.Imaging.Jalralia
                 outOfMemException = true;
                 // Through the ref parameter, the caller's variable is left null when the copy
                 // fails.
-                image = null; //do not return jpeg obj
+                image = null; //do not return image obj
             }
             finally
             {
-                // The native buffer is freed on both paths, and only after Marshal.Copy has read
-                // it.
+                // The native buffer is freed whether or not the copy succeeded, and only after
+                // Marshal.Copy has read it.
                 ImagingInterop.Instance.ncFreeMemory(outImageBuff);
                 outImageBuff = IntPtr.Zero;
-                GC.RemoveMemoryPressure(outImageBuffLen);
 
+                GC.RemoveMemoryPressure(outImageBuffLen);
                 if (outOfMemException)
                 {
                     // The exception is held until here so the native buffer is freed and the
@@ -139,17 +131,17 @@ namespace PriteNia.Imaging.Jalralia
         }
 
         /// <inheritdoc />
-        public void Convert( string[] imageFiles, string outImageFile)
+        public void Convert(string[] imageFiles, string outImageFile)
         {
             //do nothing
         }
 
+        //------------------------------------------------------------------
         /// <inheritdoc />
         public void SetCompressionQuality(int desiredQuality)
         {
-            // This sets the same field as CompressionQuality, so it applies to every later Convert
-            // on this instance.
-            CompressionQuality = desiredQuality;
+            // PNG output takes no quality setting, so the value is ignored.
+            return;
         }
 
         //===================================================================
@@ -173,16 +165,15 @@ namespace PriteNia.Imaging.Jalralia
 
             if (bDisposing)
             {
-                // Only the explicit path suppresses finalization.
+                // Only the explicit path suppresses finalization. The finalizer passes false.
                 GC.SuppressFinalize(this);
             }
         }
 
-        /// <summary>
-        /// Destructor( Called by GC, do not call manually!)
-        /// </summary>
-        ~JalraliaJpegImageConverter()
+        //-------------------------------------------------------------------
+        ~NeatPngImageConverter()
         {
+            // Releases the native object if Dispose was never called.
             Dispose(false);
         }
     }

@@ -1,4 +1,4 @@
-namespace PriteNia.DocumentEngines.Receipt.Jalralia
+namespace PriteNia.DocumentEngines.Receipt.Neat
 {
     using System;
     using System.Collections.Generic;
@@ -9,28 +9,28 @@ namespace PriteNia.DocumentEngines.Receipt.Jalralia
     /// own try, so a parser that throws leaves its field at the result's default and the remaining
     /// steps still run.
     /// </summary>
-    public class JalraliaReceiptTextProcessor : 
-        ReceiptTextProcessorBase<IJalraliaReceiptTextProcessorResult, IJalraliaReceiptTotalParser, 
-            IJalraliaReceiptTotalField, IJalraliaReceiptVendorParser, IJalraliaReceiptVendorField, 
-            IJalraliaReceiptTaxParser, IJalraliaReceiptTaxField, IJalraliaReceiptDateParser, 
-            IJalraliaReceiptDateField, IJalraliaReceiptExpenseCategoryParser, 
-            IJalraliaReceiptExpenseCategoryField, IJalraliaReceiptPaymentTypeParser, 
-            IJalraliaReceiptPaymentTypeField>, IJalraliaReceiptTextProcessor
+    public class NeatReceiptTextProcessor : 
+        ReceiptTextProcessorBase<INeatReceiptTextProcessorResult, INeatReceiptTotalParser, 
+            INeatReceiptTotalField, INeatReceiptVendorParser, INeatReceiptVendorField, 
+            INeatReceiptTaxParser, INeatReceiptTaxField, INeatReceiptDateParser, 
+            INeatReceiptDateField, INeatReceiptExpenseCategoryParser, 
+            INeatReceiptExpenseCategoryField, INeatReceiptPaymentTypeParser, 
+            INeatReceiptPaymentTypeField>, INeatReceiptTextProcessor
     {
 
-        public JalraliaReceiptTextProcessor()
-            : this(new JalraliaReceiptParserFactory())
+        public NeatReceiptTextProcessor()
+            : this(new NeatReceiptParserFactory())
         {
         }
 
-        public JalraliaReceiptTextProcessor(IJalraliaReceiptParserFactory parserFactory)
+        public NeatReceiptTextProcessor(INeatReceiptParserFactory parserFactory)
             : base(parserFactory)
         {
         }
 
-        public override IJalraliaReceiptTextProcessorResult Process(string text)
+        public override INeatReceiptTextProcessorResult Process(string text)
         {
-            IJalraliaReceiptTextProcessorResult result = new JalraliaReceiptTextProcessorResult();
+            INeatReceiptTextProcessorResult result = new NeatReceiptTextProcessorResult();
 
             // Cleanup and phone blanking come first, so every parser sees normalised text with
             // phone numbers already replaced by spaces.

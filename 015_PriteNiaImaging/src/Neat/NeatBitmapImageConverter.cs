@@ -3,26 +3,26 @@ using System.Runtime.InteropServices;
 
 using PriteNia.Common;
 
-namespace PriteNia.Imaging.Jalralia
+namespace PriteNia.Imaging.Neat
 {
     /// <summary>
     /// An all encompassing object that handles the conversion of images from
     /// one image format to another.
     /// </summary>
-    public class JalraliaGifImageConverter : IImageConverter, IDisposable
+    public class NeatBitmapImageConverter : IImageConverter, IDisposable
     {
         //===================================================================
         // Fields
         //===================================================================
         /// <summary>
-        /// the HANDLE to the undelying C++ Jalralia SDK object
+        /// the HANDLE to the undelying C++ Neat SDK object
         /// </summary>
         private IntPtr m_interopObj = IntPtr.Zero;
 
         //===================================================================
         // Construction
         //===================================================================
-        public JalraliaGifImageConverter()
+        public NeatBitmapImageConverter()
         {
             // Each instance owns its own native engine object, which stays alive until Dispose or
             // the finalizer releases it.
@@ -35,11 +35,11 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public bool CanConvert(
             byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
             // Only the unknown format is refused. The image bytes are not inspected, so any other
             // declared format goes on to the engine.
-            if (currentFormat == JalraliaImageFormat.JALRALIA_IF_UNKNOWN)
+            if (currentFormat == NeatImageFormat.Unknown)
             {
                 return false;
             }
@@ -49,7 +49,7 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public byte[] Convert(
             byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
             // No copy is made here. The ref overload points this local at a new array, so the
             // caller's reference still points at its own array.
@@ -63,7 +63,7 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public void Convert(
             ref byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
             if (image == null)
             {
@@ -81,23 +81,23 @@ namespace PriteNia.Imaging.Jalralia
 
             int inImageBuffLen = (image != null) ? image.Length : 0;
 
-            // The output is always GIF. currentFormat only gates the CanConvert check and is not
+            // The output is always BMP. currentFormat only gates the CanConvert check and is not
             // passed to the engine.
-            JalraliaInteropWrapper.JalraliaInteropError returnedError =
+            NeatInteropWrapper.NeatInteropError returnedError =
                 ImagingInterop.Instance.ncConvertImageBufferFormat(
                     m_interopObj,
                     image,
                     inImageBuffLen,
-                    JalraliaImageFormat.JALRALIA_IF_GIF,
+                    NeatImageFormat.Bitmap,
                     out outImageBuff,
                     out outImageBuffLen);
 
-            //throw a JalraliaInteropException or do nothing
+            //throw a NeatInteropException or do nothing
             ImagingInterop.Instance.HandleInteropError(returnedError);
             // GC.AddMemoryPressure rejects a length of zero or less, so a successful engine call
-            // must report a positive length. The same length is removed again in the finally
-            // block.
+            // must report a positive length. The finally block removes the same amount.
             GC.AddMemoryPressure(outImageBuffLen);
+
             bool outOfMemException = false;
             try
             {
@@ -131,7 +131,7 @@ namespace PriteNia.Imaging.Jalralia
         }
 
         /// <inheritdoc />
-        public void Convert( string[] imageFiles, string outImageFile)
+        public void Convert(string[] imageFiles, string outImageFile)
         {
             //do nothing
         }
@@ -140,7 +140,7 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public void SetCompressionQuality(int desiredQuality)
         {
-            // GIF output takes no quality setting, so the value is ignored.
+            // BMP output takes no quality setting, so the value is ignored.
             return;
         }
 
@@ -171,7 +171,7 @@ namespace PriteNia.Imaging.Jalralia
         }
 
         //-------------------------------------------------------------------
-        ~JalraliaGifImageConverter()
+        ~NeatBitmapImageConverter()
         {
             // Releases the native object if Dispose was never called.
             Dispose(false);

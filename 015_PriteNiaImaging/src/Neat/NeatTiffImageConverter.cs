@@ -3,26 +3,26 @@ using System.Runtime.InteropServices;
 
 using PriteNia.Common;
 
-namespace PriteNia.Imaging.Jalralia
+namespace PriteNia.Imaging.Neat
 {
     /// <summary>
     /// An all encompassing object that handles the conversion of images from
     /// one image format to another.
     /// </summary>
-    public class JalraliaPngImageConverter : IImageConverter, IDisposable
+    public class NeatTiffImageConverter : IImageConverter, IDisposable
     {
         //===================================================================
         // Fields
         //===================================================================
         /// <summary>
-        /// the HANDLE to the undelying C++ Jalralia SDK object
+        /// the HANDLE to the undelying C++ Neat SDK object
         /// </summary>
         private IntPtr m_interopObj = IntPtr.Zero;
 
         //===================================================================
         // Construction
         //===================================================================
-        public JalraliaPngImageConverter()
+        public NeatTiffImageConverter()
         {
             // Each instance owns its own native engine object, which stays alive until Dispose or
             // the finalizer releases it.
@@ -35,11 +35,10 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public bool CanConvert(
             byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
-            // Only the unknown format is refused. The image bytes are not inspected, so any other
-            // declared format goes on to the engine.
-            if (currentFormat == JalraliaImageFormat.JALRALIA_IF_UNKNOWN)
+            // Only the unknown format is refused. The image bytes are not inspected.
+            if (currentFormat == NeatImageFormat.Unknown)
             {
                 return false;
             }
@@ -49,7 +48,7 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public byte[] Convert(
             byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
             // No copy is made here. The ref overload points this local at a new array, so the
             // caller's reference still points at its own array.
@@ -63,7 +62,7 @@ namespace PriteNia.Imaging.Jalralia
         /// <inheritdoc />
         public void Convert(
             ref byte[] image,
-            JalraliaImageFormat currentFormat)
+            NeatImageFormat currentFormat)
         {
             if (image == null)
             {
@@ -81,21 +80,21 @@ namespace PriteNia.Imaging.Jalralia
 
             int inImageBuffLen = (image != null) ? image.Length : 0;
 
-            // The output is always PNG. currentFormat only gates the CanConvert check and is not
+            // The output is always TIFF. currentFormat only gates the CanConvert check and is not
             // passed to the engine.
-            JalraliaInteropWrapper.JalraliaInteropError returnedError =
+            NeatInteropWrapper.NeatInteropError returnedError =
                 ImagingInterop.Instance.ncConvertImageBufferFormat(
                     m_interopObj,
                     image,
                     inImageBuffLen,
-                    JalraliaImageFormat.JALRALIA_IF_PNG,
+                    NeatImageFormat.Tiff,
                     out outImageBuff,
                     out outImageBuffLen);
 
-            //throw a JalraliaInteropException or do nothing
+            //throw a NeatInteropException or do nothing
             ImagingInterop.Instance.HandleInteropError(returnedError);
-            // GC.AddMemoryPressure rejects a length of zero or less, so a successful engine call
-            // must report a positive length. The finally block removes the same amount.
+            // GC.AddMemoryPressure rejects a length of zero or less, so the engine must report a
+            // positive length. The finally block removes the same amount.
             GC.AddMemoryPressure(outImageBuffLen);
 
             bool outOfMemException = false;
@@ -115,8 +114,8 @@ namespace PriteNia.Imaging.Jalralia
             }
             finally
             {
-                // The native buffer is freed whether or not the copy succeeded, and only after
-                // Marshal.Copy has read it.
+                // The native buffer is freed on both paths, and only after Marshal.Copy has read
+                // it.
                 ImagingInterop.Instance.ncFreeMemory(outImageBuff);
                 outImageBuff = IntPtr.Zero;
 
@@ -131,16 +130,28 @@ namespace PriteNia.Imaging.Jalralia
         }
 
         /// <inheritdoc />
-        public void Convert(string[] imageFiles, string outImageFile)
+        public void Convert( string[] imageFiles, string outImageFile)
         {
-            //do nothing
+
+            // Combines the listed files, in array order, into one multi-page TIFF at outImageFile.
+            // The count comes from imageFiles.Length, so a null array throws before the engine is
+            // called, and an empty one is passed with a count of zero.
+            NeatInteropWrapper.NeatInteropError returnedError =
+                ImagingInterop.Instance.ncCreateMultiPageImage(
+                    m_interopObj,
+                    imageFiles,
+                    imageFiles.Length,
+                    outImageFile);
+            // Engine errors are reported through HandleInteropError, as in the buffer conversion
+            // above.
+            ImagingInterop.Instance.HandleInteropError(returnedError);
         }
 
         //------------------------------------------------------------------
         /// <inheritdoc />
         public void SetCompressionQuality(int desiredQuality)
         {
-            // PNG output takes no quality setting, so the value is ignored.
+            // TIFF output here takes no quality setting, so the value is ignored.
             return;
         }
 
@@ -165,16 +176,17 @@ namespace PriteNia.Imaging.Jalralia
 
             if (bDisposing)
             {
-                // Only the explicit path suppresses finalization. The finalizer passes false.
+                // Only the explicit path suppresses finalization.
                 GC.SuppressFinalize(this);
             }
         }
 
         //-------------------------------------------------------------------
-        ~JalraliaPngImageConverter()
+        ~NeatTiffImageConverter()
         {
             // Releases the native object if Dispose was never called.
             Dispose(false);
         }
     }
+
 }
