@@ -15,7 +15,8 @@ namespace System.Data.SqlServerCe
     /// Rewrites, on the tokens of the statement (string literals are left alone):
     /// DELETE table WHERE... (no FROM) gets FROM; SELECT TOP n ... becomes ... LIMIT n;
     /// ISNULL( becomes IFNULL(; N'...' loses its N; UPDATE t SET t.column = ... loses the t.;
-    /// ALTER TABLE t ADD/DROP CONSTRAINT does nothing; and + becomes || where one side is text
+    /// ALTER TABLE t ADD/DROP CONSTRAINT does nothing; joins whose ON follows later joins are
+    /// bracketed; and + becomes || where one side is text
     /// (a literal, a text column, a CASE giving text, a text function), as T-SQL joins strings.
     /// </summary>
     internal sealed class TSqlTranslator
@@ -60,6 +61,7 @@ namespace System.Data.SqlServerCe
         {
             _tokens = Tokenize(sql);
             var limits = new Dictionary<int, string>();
+            GroupNestedJoins(limits);
 
             for (int i = 0; i < _tokens.Count; i++)
             {
@@ -176,6 +178,57 @@ namespace System.Data.SqlServerCe
 
         #endregion
 
+        #region Nested joins
+
+        /// <summary>
+        /// T-SQL lets a join's ON come after further joins ("A RIGHT JOIN B INNER JOIN C ON c ON a");
+        /// SQLite needs the inner joins in brackets ("A RIGHT JOIN (B INNER JOIN C ON c) ON a").
+        /// </summary>
+        private void GroupNestedJoins(Dictionary<int, string> inserts)
+        {
+            var open = new Dictionary<int, Stack<int>>();
+            var lastJoined = new Dictionary<int, int>();
+            int depth = 0;
+            for (int k = 0; k < _tokens.Count; k++)
+            {
+                var t = _tokens[k];
+                if (t.Is("(")) { depth++; continue; }
+                if (t.Is(")")) { open.Remove(depth); depth--; continue; }
+                if (!open.ContainsKey(depth)) open[depth] = new Stack<int>();
+                if (t.Is("FROM") || t.Is("WHERE") || t.Is("SELECT"))
+                {
+                    open[depth].Clear();
+                }
+                else if (t.Is("JOIN"))
+                {
+                    int table = Next(k);
+                    int before = Previous(k);
+                    lastJoined[depth] = table;
+                    if (table >= 0 && !(before >= 0 && _tokens[before].Is("CROSS")))
+                    {
+                        open[depth].Push(table);
+                    }
+                }
+                else if (t.Is("ON") && open[depth].Count > 0)
+                {
+                    int table = open[depth].Pop();
+                    if (table != lastJoined[depth])
+                    {
+                        Insert(inserts, table, "(");
+                        Insert(inserts, k, ") ");
+                    }
+                }
+            }
+        }
+
+        private static void Insert(Dictionary<int, string> inserts, int at, string text)
+        {
+            string before;
+            inserts[at] = inserts.TryGetValue(at, out before) ? before + text : text;
+        }
+
+        #endregion
+
         #region TOP
 
         private bool PreviousIsSelect(int i)
@@ -217,7 +270,7 @@ namespace System.Data.SqlServerCe
                 }
                 else if (_tokens[end].Is(";") && depth == 0) break;
             }
-            limits[end] = " LIMIT " + count + " ";
+            Insert(limits, end, " LIMIT " + count + " ");
         }
 
         #endregion

@@ -98,8 +98,7 @@ namespace MiraTro.Components.Branding
         /// </summary>
         static ccNameFactory()
 		{
-            PROGRAM_FILES_FOLDER = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
-            PROGRAM_FILES_FOLDER = PROGRAM_FILES_FOLDER.Substring(6, PROGRAM_FILES_FOLDER.Length - 6);
+            PROGRAM_FILES_FOLDER = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
             // Data lives under the machine-wide application data folder rather than a per-user
             // one, so every Windows user of this machine shares settings, queues and the index.

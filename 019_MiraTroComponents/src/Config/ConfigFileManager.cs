@@ -5,9 +5,6 @@ using System.Threading;
 using ElmeRen.Core.Utilities;
 using PeltaBex.SynoNix.SDK.Interop;
 using MiraTro.Components.Branding;
-using Xceed.Compression;
-using Xceed.FileSystem;
-using Xceed.Zip;
 
 namespace MiraTro.Components.Config
 {

@@ -27,10 +27,11 @@ namespace MiraTro.Components.Database {
         }
 
         public bool RollbackTransaction() {
-            // A rollback at any depth rolls back the whole transaction but leaves the count as it
-            // was, so the outer levels still have to call Commit or Rollback to unwind it.
+            // A rollback at any depth rolls back the whole transaction and ends its own level, so
+            // the outer levels still have to call Commit or Rollback to unwind theirs.
             if (transactionCount <= 0) return false;
 
+            transactionCount--;
             if (CurrentTransaction != null) {
                 CurrentTransaction.Rollback();
                 CurrentTransaction = null;

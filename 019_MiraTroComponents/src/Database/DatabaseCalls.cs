@@ -34,6 +34,16 @@ namespace MiraTro.Components.Database
         }
 
 
+        /// <summary>
+        /// The same with a single parameter. It is generic so that a call passing null for the
+        /// parameters still picks the array form.
+        /// </summary>
+        public static Object ExecuteScalar<T>(string statement, T parameter, Object noChangeValue) where T : Parameter
+        {
+            return ExecuteScalar(statement, new[] { parameter }, noChangeValue);
+        }
+
+
         private static Object ConvertScalarValueToType(Object value)
         {
             if (value == null)
@@ -90,7 +100,7 @@ namespace MiraTro.Components.Database
         }
 
 
-        public static int ExecuteNonQuery(string statement, Parameter[] parameters)
+        public static int ExecuteNonQuery(string statement, params Parameter[] parameters)
         {
             return ExecuteNonQuery(statement, parameters, DatabaseNames.NeatWorks);
         }
@@ -102,7 +112,7 @@ namespace MiraTro.Components.Database
         }
 
 
-        public static IDataReader ExecuteReader(string statement, Parameter[] parameters)
+        public static IDataReader ExecuteReader(string statement, params Parameter[] parameters)
         {
             return ExecuteReader(statement, parameters, DatabaseNames.NeatWorks);
         }

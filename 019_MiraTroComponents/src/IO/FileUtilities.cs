@@ -97,18 +97,11 @@ namespace MiraTro.Components.IO
 
         public long GetDiskFreeSpace(string path)
         {
-            long freeBytesAvailable = 0;
-            long totalBytes = 0;
-            long totalFreeBytes = 0;
-
             string drive = Path.GetPathRoot(path);
 
-            // The return value is ignored, so on failure the zero initial value is returned.
-            // totalFreeBytes counts all free space on the volume, not only what is available to
+            // This counts all free space on the volume, not only what is available to
             // the caller's quota.
-            Kernel32.GetDiskFreeSpaceEx(drive, ref freeBytesAvailable, ref totalBytes, ref totalFreeBytes);
-
-            return totalFreeBytes;
+            return new DriveInfo(drive).TotalFreeSpace;
         }
 
 

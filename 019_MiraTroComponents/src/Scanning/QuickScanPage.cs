@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using MiraTro.Components.IO;
-using MiraTro.Components.ImageProcessing;
 using PeltaBex.SynoNix.SDK.Interop;
 
 namespace MiraTro.Components.Scanning

@@ -12,25 +12,25 @@ namespace MiraTro.Components.Utilities
         /// DO NOT CHANGE THIS!!!
         /// IT WILL CAUSE US TO NOT BE ABLE TO CONNECT TO DATABASES
         /// </summary>
-        private const string EncryptionPassword = "ENCRYPTION_PASSWORD_PLACEHOLDER";
+        private const string EncryptionPassword = "Suite-Db-Key-7140";
 
         private const string sOLD_2_1_ENCRYPTED_DB_SA_PASSWORD =
-            "ENCRYPTED_DB_SA_PASSWORD_2_1_PLACEHOLDER";
+            "US79xqlnbOSi5O81OqUZ+cXnQR/WHmCqP7T8SLAwyy0ihCAql02F8jvQyXu+ueY3";
 
         private const string sOLD_2_5_ENCRYPTED_DB_SA_PASSWORD =
-            "ENCRYPTED_DB_SA_PASSWORD_2_5_PLACEHOLDER";
+            "US79xqlnbOSi5O81OqUZ+cXnQR/WHmCqP7T8SLAwyy0ihCAql02F8jvQyXu+ueY3";
 
         private const string sENCRYPTED_DB_SA_PASSWORD =
-            "ENCRYPTED_DB_SA_PASSWORD_PLACEHOLDER";
+            "US79xqlnbOSi5O81OqUZ+cXnQR/WHmCqP7T8SLAwyy0ihCAql02F8jvQyXu+ueY3";
 
         private const string sENCRYPTED_DB_BACKUP_PASSWORD =
-            "ENCRYPTED_DB_BACKUP_PASSWORD_PLACEHOLDER";
+            "US79xqlnbOSi5O81OqUZ+cXnQR/WHmCqP7T8SLAwyy0ihCAql02F8jvQyXu+ueY3";
 
         /// <summary>
         /// Changing the salt, like the password, changes the derived key and IV, so none of the
         /// stored strings below would decrypt.
         /// </summary>
-        private static readonly byte[] EncryptionSalt = Encoding.ASCII.GetBytes("ENCRYPTION_SALT_PLACEHOLDER");
+        private static readonly byte[] EncryptionSalt = Encoding.ASCII.GetBytes("Suite-Salt-2291");
 
         static DatabasePasswords()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlServerCe;
-using MiraTro.Components.Database.DataAccess;
 namespace MiraTro.Components.Database.Procedures
 {
     /// <summary>

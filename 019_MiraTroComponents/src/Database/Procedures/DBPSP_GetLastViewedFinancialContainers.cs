@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using PeltaBex.SynoNix.SDK.ADOWrappers;
 
 namespace MiraTro.Components.Database.Procedures
 {

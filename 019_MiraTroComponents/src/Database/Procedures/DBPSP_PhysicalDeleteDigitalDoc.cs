@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 using System.Data;
@@ -9,7 +8,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// flagged Deleted or the caller forces it.
     /// </summary>
     class DBPSP_PhysicalDeleteDigitalDoc : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? digitalDocId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DigitalDocId"]);
             byte? @override = DatabaseCalls.GetParameterValue<byte?>(parameters["@OverRide"]);
             return Execute(digitalDocId, @override);

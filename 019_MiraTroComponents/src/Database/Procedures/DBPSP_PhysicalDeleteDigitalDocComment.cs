@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one digital document comment by id, whatever its Deleted flag.
     /// </summary>
     class DBPSP_PhysicalDeleteDigitalDocComment : IStoredProcedureReplacementNonQuery{
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? digitalDocCommentId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DigitalDocCommentId"]);
             return Execute(digitalDocCommentId);
         }

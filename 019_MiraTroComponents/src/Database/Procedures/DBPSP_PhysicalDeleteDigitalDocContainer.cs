@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 using System.Data;
@@ -9,7 +8,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// flagged Deleted or the caller forces it.
     /// </summary>
     class DBPSP_PhysicalDeleteDigitalDocContainer : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? digitalDocContainerId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DigitalDocContainerId"]);
             byte? @override = DatabaseCalls.GetParameterValue<byte?>(parameters["@OverRide"]);
             return Execute(digitalDocContainerId, @override);

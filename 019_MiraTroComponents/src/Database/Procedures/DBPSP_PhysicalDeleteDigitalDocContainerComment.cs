@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one container comment by id, regardless of any Deleted flag.
     /// </summary>
     class DBPSP_PhysicalDeleteDigitalDocContainerComment : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? digitalDocContainerCommentId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DigitalDocContainerCommentID"]);
             return Execute(digitalDocContainerCommentId);
         }

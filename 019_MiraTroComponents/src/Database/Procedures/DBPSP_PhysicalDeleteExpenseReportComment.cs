@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one expense report comment by id, unconditionally.
     /// </summary>
     class DBPSP_PhysicalDeleteExpenseReportComment : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? expReportCommentId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@ExpenseReportCommentId"]);
             return Execute(expReportCommentId);
         }

@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one export mapping by id, with no Deleted-flag check.
     /// </summary>
     class DBPSP_PhysicalDeleteExportMapping : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? exportMappingId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@ExportMappingID"]);
             return Execute(exportMappingId);
         }

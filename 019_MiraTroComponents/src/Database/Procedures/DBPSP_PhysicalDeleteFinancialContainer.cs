@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 using System.Data;
@@ -9,7 +8,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// flagged Deleted or the caller forces it.
     /// </summary>
     class DBPSP_PhysicalDeleteFinancialContainer : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? financialContainerId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@FinancialContainerId"]);
             byte? @override = DatabaseCalls.GetParameterValue<byte?>(parameters["@OverRide"]);
             return Execute(financialContainerId, @override);

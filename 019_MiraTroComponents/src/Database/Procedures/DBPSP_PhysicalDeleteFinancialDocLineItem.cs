@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes a line item and, if it is the last member of its split, that split's comments.
     /// </summary>
     class DBPSP_PhysicalDeleteFinancialDocLineItem : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? lineItemId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@LineItemId"]);
             byte? @override = DatabaseCalls.GetParameterValue<byte?>(parameters["@OverRide"]);
             int retval = Execute(lineItemId, @override);

@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one lodging comment by id and returns the number of rows affected.
     /// </summary>
     class DBPSP_PhysicalDeleteLodgingComment : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? lodgingCommentId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@LodgingCommentId"]);
             return Execute(lodgingCommentId);
         }

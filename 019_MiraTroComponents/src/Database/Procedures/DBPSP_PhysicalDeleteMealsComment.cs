@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one meals comment by id and returns the affected row count.
     /// </summary>
     class DBPSP_PhysicalDeleteMealsComment : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? mealsCommentId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@MealsCommentId"]);
             return Execute(mealsCommentId);
         }

@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes every split comment that shares the given split id, not just a single comment.
     /// </summary>
     class DBPSP_PhysicalDeleteSplitComment : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? splitId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@SplitId"]);
             return Execute(splitId);
         }

@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one stocks and bonds sale tax-prep comment by id and returns the affected row count.
     /// </summary>
     class DBPSP_PhysicalDeleteTaxPrepStocksBondsSellComment : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? taxPrepStocksBondsSellCommentID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@TaxPrepStocksBondsSellCommentID"]);
             return Execute(taxPrepStocksBondsSellCommentID);
         }

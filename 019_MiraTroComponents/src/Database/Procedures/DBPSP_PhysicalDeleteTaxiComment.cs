@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one taxi comment by id and returns the number of rows deleted.
     /// </summary>
     class DBPSP_PhysicalDeleteTaxiComment : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? taxiCommentId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@TaxiCommentId"]);
             return Execute(taxiCommentId);
         }

@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Removes one vendor comment by id and returns the number of rows deleted.
     /// </summary>
     class DBPSP_PhysicalDeleteVendorComment : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? vendorCommentId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@VendorCommentId"]);
             return Execute(vendorCommentId);
         }

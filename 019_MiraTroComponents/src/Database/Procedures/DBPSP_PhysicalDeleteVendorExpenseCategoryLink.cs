@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -8,7 +7,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// together.
     /// </summary>
     class DBPSP_PhysicalDeleteVendorExpenseCategoryLink : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             int? vendorNameId = DatabaseCalls.GetParameterValue<int?>(parameters["@VendorNameId"]);
             int? expenseCategoryId = DatabaseCalls.GetParameterValue<int?>(parameters["@ExpenseCategoryId"]);
             Guid? userId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);

@@ -1,4 +1,3 @@
-using Neat.Interop;
 using PeltaBex.SynoNix.SDK.Interop;
 using System;
 
@@ -7,7 +6,7 @@ namespace MiraTro.Components.Database.Procedures{
     /// Inserts an action item, or updates it when a row with the same id already exists.
     /// </summary>
     class DBPSP_SaveActionItem : IStoredProcedureReplacementNonQuery {
-        public int Execute(Neat.Interop.ParameterCollection parameters) {
+        public int Execute(ParameterCollection parameters) {
             Guid? actionItemID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@ActionItemID"]);
             Guid? docID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DocID"]);
             int? actionTypeId = DatabaseCalls.GetParameterValue<int?>(parameters["@ActionTypeId"]);

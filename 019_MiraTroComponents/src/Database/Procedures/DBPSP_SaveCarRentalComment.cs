@@ -1,7 +1,5 @@
 using System;
 using log4net;
-using MiraTro.Components.Database.Interfaces;
-using MiraTro.Components.Database.Connections;
 
 namespace MiraTro.Components.Database.Procedures
 {

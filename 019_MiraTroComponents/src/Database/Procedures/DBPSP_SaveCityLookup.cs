@@ -1,6 +1,5 @@
 using System;
 using log4net;
-using MiraTro.Components.Database.Interfaces;
 
 namespace MiraTro.Components.Database.Procedures
 {

@@ -17,7 +17,6 @@ namespace MiraTro.Components.Database.Procedures
     //-------------------------------------------------------------------------------------------------
 
     using System;
-    using Zalvira.Orion.DatabaseClientAPI;
 
     /// <summary>
     /// Replaces a stored procedure that saves one country entry: an unknown id adds a new row under

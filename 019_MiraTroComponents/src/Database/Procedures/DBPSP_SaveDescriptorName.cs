@@ -17,7 +17,6 @@ namespace MiraTro.Components.Database.Procedures
     //-------------------------------------------------------------------------------------------------
 
     using System;
-    using Zalvira.Orion.DatabaseClientAPI;
 
     /// <summary>
     /// Replaces a stored procedure that sets the custom name and the use-default flag of one

@@ -1,7 +1,5 @@
 using System;
 using MiraTro.Components.Database;
-using MiraTro.Components.Database.Schema;
-using MiraTro.Extensions;
 
 namespace MiraTro.Components.Database.Procedures {
   /// <summary>

@@ -4,8 +4,6 @@ namespace MiraTro.Components.Database.Procedures
 	using System.Data;
 	using System.Xml.Serialization;
 	using MiraTro.Components.Database;
-	using MiraTro.Components.Database.Generics;
-	using DevExpress.XtraEditors;
 	using System.Runtime.CompilerServices;
 
 	#region DBPSP_LogicalDeleteContact

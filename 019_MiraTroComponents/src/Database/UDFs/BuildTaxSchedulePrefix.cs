@@ -1,5 +1,4 @@
 using System;
-using PeltaBex.SynoNix.SDK.ADOWrappers;
 
 namespace MiraTro.Components.Database.UDFs
 {
