@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using ElmeRen.Core.Utilities;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Branding;
 
 
