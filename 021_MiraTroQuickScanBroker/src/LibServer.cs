@@ -89,7 +89,7 @@ namespace MiraTro.QuickScanBroker
                     break;
 
                 case MessageTypes.ScanNormal:
-                    _scanNormalDelegate(SynoNixScannerButton.Standard);
+                    _scanNormalDelegate(NeatWorksScannerButton.Standard);
                     break;
 
                 case MessageTypes.LoadItem:

@@ -7,7 +7,7 @@ namespace MiraTro.QuickScanBroker
 {
     public delegate void SubscribeRequestDelegate();
 
-    public delegate void ScanNormalDelegate(SynoNixScannerButton button);
+    public delegate void ScanNormalDelegate(NeatWorksScannerButton button);
 
     public delegate void CalibrateDelegate(bool showQuickScanUI);
 

@@ -13,7 +13,21 @@ namespace MiraTro.Components.Scanning
         Export,
         PdfOnDisk,
         ImageOnDisk,
-        Reclassification
+        Reclassification,
+
+        /// <summary>
+        /// The same sources under the names Quick Scan and the main program use.
+        /// </summary>
+        Desktop = Scanner,
+        PDF = PdfOnDisk,
+        PDFImport = PdfOnDisk,
+        Image = ImageOnDisk,
+        ImageImport = ImageOnDisk,
+        PdfExport = Export,
+        AlreadyScannedPDF = Export,
+        MobileCapture = Export,
+        SendToQuickScan = Reclassification,
+        StateManagement = Reclassification
     }
 
     /// <summary>

@@ -9,8 +9,6 @@ using MiraTro.Components.Properties;
 
 namespace MiraTro.Components.Controls.Imaging
 {
-	public delegate void ImageSelectedDelegate(int imagePosition);
-
 	public class DalnoZo : UserControl, IDalnoZoView
 	{
 		#region Events

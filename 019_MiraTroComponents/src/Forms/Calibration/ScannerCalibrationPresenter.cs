@@ -7,7 +7,7 @@ using com.elmeren.utilities;
 using PeltaBex.SynoNix.SDK.Interop;
 using PeltaBex.SynoNix.SDK.Interop.Scanning;
 using PeltaBex.SynoNix.SDK.Interop.Scanning.Devices;
-using PeltaBex.SynoNix.SDK.Interop.Scanning.Delegates;
+using static PeltaBex.SynoNix.SDK.Interop.Scanning.Delegates;
 using PeltaBex.SynoNix.SDK.Interop.Scanning.Result;
 using MiraTro.Components.Branding;
 using MiraTro.Components.Controls.Calibration;
@@ -107,9 +107,9 @@ namespace MiraTro.Components.Forms.Calibration
                 reset.WaitOne();
                 ScannerManager.Instance.CalibrateComplete -= calibrateComplete;
 
-                // Only NEATWORKS_SCANNER_OK counts as success; every other result code collapses
-                // to NOT_OK, so the paper-missing message is never reached from here.
-                success = (calibrationResult.Code == DeviceResultCode.NEATWORKS_SCANNER_OK);
+                // Only Success counts as success; every other result code collapses
+                // to CalibrationFailed, so the paper-missing message is never reached from here.
+                success = (calibrationResult.Code == DeviceResultCode.Success);
             }
             catch (Exception ex)
             {
@@ -118,8 +118,8 @@ namespace MiraTro.Components.Forms.Calibration
             }
 
             NeatWorksScannerStatus result = success ?
-                                      NeatWorksScannerStatus.NEATWORKS_SCANNER_OK :
-                                      NeatWorksScannerStatus.NEATWORKS_SCANNER_NOT_OK;
+                                      NeatWorksScannerStatus.CalibrationSuccessful :
+                                      NeatWorksScannerStatus.CalibrationFailed;
             e.Result = result;
         }
 
@@ -153,13 +153,13 @@ namespace MiraTro.Components.Forms.Calibration
             string message;
             switch (result)
             {
-                case NeatWorksScannerStatus.NEATWORKS_SCANNER_OK:
+                case NeatWorksScannerStatus.CalibrationSuccessful:
                     // Only a successful run closes the dialog; on failure it stays open so the
                     // user can retry.
                     message = "The " + View.ScannerShortName + " has been successfully calibrated.";
                     View.ShowInfoMessage(message); View.CloseDialogSuccessfully();
                     break;
-                case NeatWorksScannerStatus.NEATWORKS_SCANNER_PAPER_MISSING:
+                case NeatWorksScannerStatus.NoPaper:
                     message = errorDetected;
                     View.ShowErrorMessage(message);
                     break;

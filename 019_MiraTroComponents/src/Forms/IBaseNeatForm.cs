@@ -1,0 +1,9 @@
+namespace MiraTro.Components.Forms
+{
+    /// <summary>
+    /// Base of the views that are shown as suite forms.
+    /// </summary>
+    public interface IBaseNeatForm
+    {
+    }
+}
