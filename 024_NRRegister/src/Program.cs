@@ -75,14 +75,14 @@ namespace NRRegister
             {
                 switch (licenseManager.GetLicenseState())
                 {
-                    case LicenseState.Activated:
+                    case LicenseState.Valid:
                         // ok to proceed
                         return true;
 
-                    case LicenseState.NotActivated:
-                        return licenseManager.GetLicenseInformationFromUser() == LicenseState.Activated;
+                    case LicenseState.NotEntered:
+                        return licenseManager.GetLicenseInformationFromUser() == LicenseState.Valid;
 
-                    case LicenseState.Failed:
+                    case LicenseState.Revoked:
                         licenseManager.ShowActivationFailedDialog();
                         return false;
 

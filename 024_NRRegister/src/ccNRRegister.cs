@@ -19,7 +19,7 @@ namespace NRRegister
         private const string BizEd = "BizCard";
         private const string ClaEd = "RunTimeValues";
         private const string EntEd = "Enterprise";
-        private const string ProEd = "Professional";
+        private const string ProEd = ccRegistryManager.ProEd;
 
         private const string sNRBiz = "Neat Business Cards";
         private const string sNRCla = "MiraTro Classic";

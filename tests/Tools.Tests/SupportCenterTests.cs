@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using SupportCenter;
+using SupportCenterServer;
+using Xunit;
+
+namespace Tools.Tests
+{
+    /// <summary>
+    /// 025's upload proxy against the replacement server, which the test's App.config points it at.
+    /// </summary>
+    public class SupportCenterTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "supportcenter-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void ProxyAuthenticatesSendsTwoFilesWholeAndQueriesTheConfigs()
+        {
+            var service = new SupportService(Path.Combine(_folder, "reports"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SupportCenterServer.configs.txt"));
+            service.Start(18462);
+            try
+            {
+                var proxy = new SupportCenterServiceProxy();
+                var errors = new List<Exception>();
+                proxy.OnError += errors.Add;
+                proxy.TryAuthenticate(SupportService.TestEmail, "WRONG-CODE");
+                Assert.IsType<AuthenticationException>(Assert.Single(errors));
+                errors.Clear();
+
+                // a file of three chunks (256K, 256K, the rest) and a small one
+                var large = new byte[600 * 1024];
+                new Random(7).NextBytes(large);
+                Directory.CreateDirectory(Path.Combine(_folder, "send"));
+                File.WriteAllBytes(Path.Combine(_folder, "send", "capture.bin"), large);
+                File.WriteAllText(Path.Combine(_folder, "send", "NEAT_Error.log"), "error log line\r\n");
+                var files = new List<ReportFileInfo> { new ReportFileInfo(Path.Combine(_folder, "send", "capture.bin")), new ReportFileInfo(Path.Combine(_folder, "send", "NEAT_Error.log")) };
+
+                var completed = new ManualResetEvent(false);
+                bool? success = null;
+                proxy.OnComplete += ok => { success = ok; completed.Set(); };
+                Assert.True(proxy.SendReport(SupportService.TestEmail, SupportService.TestUploadCode, files));
+                Assert.True(completed.WaitOne(30000));
+                Assert.True(success);
+                Assert.Empty(errors);
+                Assert.All(files, f => Assert.Equal(ReportFileInfo.TransferStatus.Succeeded, f.Status));
+
+                string report = Assert.Single(Directory.GetDirectories(Path.Combine(_folder, "reports", SupportService.TestEmail)));
+                Assert.Equal(large, File.ReadAllBytes(Path.Combine(report, "capture.bin")));
+                Assert.Equal("error log line\r\n", File.ReadAllText(Path.Combine(report, "NEAT_Error.log")));
+
+                Assert.Contains("UploadFileTypes", proxy.QueryConfigs().Select(c => c.Name));
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
+    }
+}
