@@ -10,7 +10,6 @@ using PeltaBex.SynoNix.SDK.Interop.Scanning.Utilities;
 
 namespace MiraTro.QuickScan
 {
-	public delegate void ScanItemSerializedDelegate(string filename, byte[] thumbnail, bool highPriority);
     /// <summary>
     /// When an image is serialized to disk this class signals that the image is good to go.
     /// This is done so the image capture applications don't have to know anything about when the scanning

@@ -4,7 +4,6 @@ using System.IO;
 using System.Threading;
 using MiraTro.Components;
 using MiraTro.Components.Branding;
-using MiraTro.Components.Constants;
 using MiraTro.Components.Logging;
 using MiraTro.Components.Scanning;
 using PeltaBex.SynoNix.SDK.Interop;

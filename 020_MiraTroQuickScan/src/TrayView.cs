@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 
 using MiraTro.QuickScan.Views;
-using MiraTro.Components.Diagnostics;
 using MiraTro.Components.Utilities;
 using MiraTro.QuickScanBroker;
 
@@ -59,7 +58,7 @@ namespace MiraTro.QuickScan
 
 		public event MethodInvoker ExitRequested = delegate { };
 
-		public event MethodInvoker ShowNeatWorks = delegate { };
+		public event MethodInvoker ShowSynoNix = delegate { };
 
 		#endregion
 
@@ -240,7 +239,7 @@ namespace MiraTro.QuickScan
 
 		private void GoToNeatWorksClickHandler(object sender, EventArgs e)
 		{
-			ShowNeatWorks();
+			ShowSynoNix();
 		}
 
 		private void BalloonTipClickedClosed(object sender, EventArgs e)

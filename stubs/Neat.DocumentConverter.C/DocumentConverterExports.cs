@@ -99,6 +99,8 @@ namespace Neat.DocumentConverter.C
             try
             {
                 string folder = string.IsNullOrEmpty(outImgFilePath) ? Path.GetDirectoryName(input_pdf_file) : outImgFilePath;
+                // pdftoppm sees the path as it is: Windows separators become the real ones here.
+                folder = folder.Replace('\\', Path.DirectorySeparatorChar);
                 Directory.CreateDirectory(folder);
                 string prefix = Path.GetFileNameWithoutExtension(input_pdf_file) + "_" + Guid.NewGuid().ToString("N").Substring(0, 8);
 

@@ -186,6 +186,19 @@ namespace PriteNia.Imaging.Neat
 		#region Load / Save
 		public void Load(string imagePath)
 		{
+			// The engine refuses a file that holds no image it can read.
+			IntPtr facade = ImagingInterop.Instance.ncCreateNCImageFacadeObj();
+			try
+			{
+				bool valid;
+				NeatImageFormat format;
+				ImagingInterop.Instance.HandleInteropError(ImagingInterop.Instance.ncValidateImageFormat(facade, imagePath, out valid, out format));
+				if (!valid) throw new InvalidDataException("The file is not an image: " + imagePath);
+			}
+			finally
+			{
+				ImagingInterop.Instance.ncDisposeNCImageFacadeObj(out facade);
+			}
 			Load(File.ReadAllBytes(imagePath));
 		}
 

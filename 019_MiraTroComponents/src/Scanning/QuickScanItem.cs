@@ -148,6 +148,7 @@ namespace MiraTro.Components.Scanning
             string text = (string)value;
             return String.IsNullOrEmpty(text) ? null : text;
         }
+
         #endregion
     }
 }

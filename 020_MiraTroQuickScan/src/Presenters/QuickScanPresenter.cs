@@ -151,7 +151,7 @@ namespace MiraTro.QuickScan.Presenters
             trayView.InitiatePDFImport += InitiatePdfImportFromTray;
             trayView.InitiateImageImport += InitiateImageImportFromTray;
             trayView.ScanRequested += StartNormalScan;
-            trayView.ShowNeatWorks += GoToNeatWorksClicked;
+            trayView.ShowSynoNix += GoToNeatWorksClicked;
             trayView.ShowUI += ShowScanningView;
             return trayView;
         }
@@ -184,7 +184,7 @@ namespace MiraTro.QuickScan.Presenters
             scanningView.SetPagesCompleted("0 Items completed");
             scanningView.SetPagesRemaining("0 Items in queue");
             scanningView.SetBlankPagesRemoved("0 Blank pages removed");
-            scanningView.ShowNeatWorks += GoToNeatWorksClicked;
+            scanningView.ShowSynoNix += GoToNeatWorksClicked;
             // Keeping Quick Scan minimized is the inverse of the stored ShowQuickScanUI setting,
             // and changes are written back to it.
             scanningView.KeepQSMinimized = !_showQuickScanUIConfig.ShowQuickScanUI;
@@ -483,7 +483,7 @@ namespace MiraTro.QuickScan.Presenters
 
             // While other items are still processing, a successful scan shows the Processing icon
             // instead of Ready. Any error status always shows the Error icon.
-            if (!_currentlyProcessing || scannerReturnStatus != NeatWorksScannerStatus.Ready)
+            if (!_currentlyProcessing || scannerReturnStatus != NeatWorksScannerStatus.Success)
             {
                 _trayView.TrayIcon = GetStatusIcon(scannerReturnStatus);
             }
@@ -493,7 +493,7 @@ namespace MiraTro.QuickScan.Presenters
             }
             
             _scanningView.SetScanLightOn();
-            if (scannerReturnStatus != NeatWorksScannerStatus.Ready)
+            if (scannerReturnStatus != NeatWorksScannerStatus.Success)
             {
                 string message = GetStatusMessage(device, scannerReturnStatus);
                 // Statuses with no mapped message fall back to the device's own description.
@@ -504,7 +504,7 @@ namespace MiraTro.QuickScan.Presenters
             // An uncalibrated scanner opens calibration with the UI visible and leaves scanning
             // disabled. NotifyThatScanningIsComplete below then recomputes the enabled state from
             // the connection.
-            if (scannerReturnStatus == NeatWorksScannerStatus.NotCalibrated)
+            if (scannerReturnStatus == NeatWorksScannerStatus.NoCalibrationData)
             {
                 HandleCalibration(true);
                 SetScanningEnabled(false);
@@ -605,8 +605,8 @@ namespace MiraTro.QuickScan.Presenters
         {
             switch (scannerReturnCode)
             {
-                case NeatWorksScannerStatus.Ready:
-                case NeatWorksScannerStatus.OperationSuccessful:
+                case NeatWorksScannerStatus.Success:
+                case NeatWorksScannerStatus.CalibrationSuccessful:
                     return StatusIcon.Ready;
                
                 default:
@@ -630,30 +630,30 @@ namespace MiraTro.QuickScan.Presenters
 
             switch (scannerReturnCode)
             {
-                case NeatWorksScannerStatus.OutOfPaper:
+                case NeatWorksScannerStatus.NoPaper:
                     return "Insert paper in the " + deviceName;
                 case NeatWorksScannerStatus.DoorOpened:
                     return "Door Opened";
-                case NeatWorksScannerStatus.DeviceOperationIsActive:
+                case NeatWorksScannerStatus.Busy:
                     return string.Format("The {0} is busy", deviceName);
                 case NeatWorksScannerStatus.PaperJam:
                     return string.Format("The {0} jammed", deviceName);
                 case NeatWorksScannerStatus.ScannerNotFound:
                     return "No Brightline Scanner has been found";
-                case NeatWorksScannerStatus.DriverError:
+                case NeatWorksScannerStatus.DriverVersionMismatch:
                     return deviceName + " driver failed";
-                case NeatWorksScannerStatus.OperationFailed:
-                case NeatWorksScannerStatus.CleaningNoPasses:
+                case NeatWorksScannerStatus.Failure:
+                case NeatWorksScannerStatus.GeneralError:
                     return string.Format("The {0} failed", deviceName);
-                case NeatWorksScannerStatus.NotCalibrated:
+                case NeatWorksScannerStatus.NoCalibrationData:
                     return string.Format("The {0} is not calibrated", deviceName);
-                case NeatWorksScannerStatus.CalibrateFailed:
+                case NeatWorksScannerStatus.CalibrationFailed:
                     return string.Format("Calibration of the {0} failed", deviceName);
-                case NeatWorksScannerStatus.OperationSuccessful:
+                case NeatWorksScannerStatus.CalibrationSuccessful:
                     return string.Format("The {0} is now calibrated", deviceName);
                 // Ready text for the tray notification differs slightly from the status text set
                 // in UpdateViewByScannerStatus.
-                case NeatWorksScannerStatus.Ready:
+                case NeatWorksScannerStatus.Success:
                     return "Ready to scan. Click'SCAN' or press scan button on your scanner";
                 default:
                     return string.Empty;

@@ -64,6 +64,8 @@ namespace MiraTro.QuickScan.Processing
 
         private static bool FileAssociationExists(string fileName)
         {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                return DesktopPdfApplicationExists();
             // The ANSI API expects a buffer of at least MAX_PATH characters for the executable
             // path.
             var sbResult = new StringBuilder(MAX_PATH);
@@ -73,6 +75,33 @@ namespace MiraTro.QuickScan.Processing
             return res != noAssoc;
         }
 
+        /// <summary>
+        /// On a Linux desktop the program for PDFs is the one xdg-mime names for application/pdf
+        /// (xdg-open then opens the file with it); without xdg-mime, or with no program named, there
+        /// is none.
+        /// </summary>
+        private static bool DesktopPdfApplicationExists()
+        {
+            try
+            {
+                var startInfo = new System.Diagnostics.ProcessStartInfo("xdg-mime", "query default application/pdf")
+                                    {
+                                        UseShellExecute = false,
+                                        RedirectStandardOutput = true
+                                    };
+                using (var query = System.Diagnostics.Process.Start(startInfo))
+                {
+                    string application = query.StandardOutput.ReadToEnd();
+                    query.WaitForExit();
+                    return application.Trim().Length > 0;
+                }
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return false;
+            }
+        }
+
         private void OpenPdf(string filename)
         {
             if (!File.Exists(filename))
@@ -80,7 +109,10 @@ namespace MiraTro.QuickScan.Processing
      
             if (FileAssociationExists(filename))
             {
-                System.Diagnostics.Process.Start(filename);
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + filename + "\"");
+                else
+                    System.Diagnostics.Process.Start(filename);
             }
             else
             {

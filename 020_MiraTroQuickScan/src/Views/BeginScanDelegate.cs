@@ -5,5 +5,5 @@ namespace MiraTro.QuickScan.Views
 	/// <summary>
 	/// Carries which scanner button started the scan.
 	/// </summary>
-	public delegate void BeginScanDelegate(SynoNixScannerButton button);
+	public delegate void BeginScanDelegate(NeatWorksScannerButton button);
 }

@@ -29,7 +29,7 @@ namespace MiraTro.QuickScan.Views
 		bool ProcessingQueueIsRunning { get; set; }
 		string StatusText { get; set; }
 		Cursor Cursor { get; set; }
-		void StartScan(SynoNixScannerButton button);
+		void StartScan(NeatWorksScannerButton button);
 		bool ProcessingSpinnerVisible { get; set; }
 		bool CleanScannerVisible { get; set; }
 		/// <summary>

@@ -14,9 +14,6 @@ using Application = System.Windows.Forms.Application;
 
 namespace MiraTro.QuickScan.Views
 {
-    public delegate void BeginScanDelegate(SynoNixScannerButton button);
-    public delegate void CancelQueueItem(int queuePosition);
-
     /// <summary>
     /// Main window of the quick-scan utility. Every public setter and method may be called from a
     /// worker thread; each marshals itself onto the UI thread with a synchronous Invoke before
@@ -358,12 +355,12 @@ namespace MiraTro.QuickScan.Views
 
         private void ScanButtonClickHandler(object sender, EventArgs e)
         {
-            StartScan(SynoNixScannerButton.Scan);
+            StartScan(NeatWorksScannerButton.Scan);
         }
 
         private void PDFButtonClickHandler(object sender, EventArgs e)
         {
-            StartScan(SynoNixScannerButton.Pdf);
+            StartScan(NeatWorksScannerButton.Pdf);
         }
 
         public void StartImageImport()
@@ -390,7 +387,7 @@ namespace MiraTro.QuickScan.Views
             PDFImportRequested(pdfFileLocationsSelectedByUser);
         }
 
-        public void StartScan(SynoNixScannerButton button)
+        public void StartScan(NeatWorksScannerButton button)
         {
             if (InvokeRequired)
             {
