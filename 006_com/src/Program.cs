@@ -10,20 +10,14 @@ using System.Diagnostics;
 using com.elmeren.state;
 using com.elmeren.user.security;
 using com.elmeren.gui;
-using com.elmeren.data;
-using com.elmeren.gui.documentmanagerscreen;
 using com.elmeren.utilities;
-using com.elmeren.office.outlook;
-using com.elmeren.plaxo;
+using com.elmeren.utilities.interop;
 using com.elmeren.gui.forms;
 using MiraTro.Components.Logging;
 using com.elmeren.gui.popupmessages;
 using MiraTro.Components.Database;
-using com.elmeren.gui.system;
 using MiraTro.Components.Utilities;
 using MiraTro.Components.Branding;
-using MiraTro.Components.LogReport;
-using MiraTro.Components.Database.DBToXMLConverter;
 using MiraTro.Components.Config;
 using MiraTro.Components.Properties;
 
@@ -257,6 +251,9 @@ internal static class Program
     /// </summary>
     private static void ValidateDatabaseFiles()
     {
+        // A new installation has no database: its files are made from the schema scripts first.
+        DatabaseCreator.CreateMissingDatabaseFiles();
+
         MiraTro.Components.Database.CompactDatabaseLocation databaseLocation_ = new CompactDatabaseLocation();
         MiraTro.Components.IO.IFileUtilities fileUtilities_ = new MiraTro.Components.IO.FileUtilities();
         MiraTro.Components.Database.IDatabaseConnection databaseConnection_ = new DatabaseConnection();

@@ -114,7 +114,7 @@ namespace DevExpress.XtraNavBar {
     /// <summary>
     /// The groups one under another, each a header that expands or collapses the group's control container.
     /// </summary>
-    public class NavBarControl : Panel {
+    public class NavBarControl : Panel, ISupportInitialize {
         private readonly NavBarGroupCollection groups;
         private readonly StyleCollection styles = new StyleCollection();
         private int lockUpdate;
@@ -132,6 +132,8 @@ namespace DevExpress.XtraNavBar {
         public new BorderStyles BorderStyle { get; set; }
         public ViewInfo.BaseViewInfoRegistrator View { get; set; }
 
+        public void BeginInit() { BeginUpdate(); }
+        public void EndInit() { EndUpdate(); }
         public void BeginUpdate() { lockUpdate++; SuspendLayout(); }
         public void EndUpdate() {
             lockUpdate--;

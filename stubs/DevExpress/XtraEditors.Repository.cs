@@ -174,11 +174,11 @@ namespace DevExpress.XtraEditors.Repository {
     }
 
     public class RepositoryItemDateEdit : RepositoryItemPopupBase {
-        private DateTime nullDate = DateTime.MinValue;
+        private object nullDate = DateTime.MinValue;
 
         public RepositoryItemDateEdit() { DisplayFormat.FormatType = FormatType.DateTime; DisplayFormat.FormatString = "d"; }
         public bool ShowClear { get; set; }
-        public DateTime NullDate { get { return nullDate; } set { nullDate = value; } }
+        public object NullDate { get { return nullDate; } set { nullDate = value; } }
         public DateOnError DateOnError { get; set; }
         protected override BaseEdit CreateEditorCore() { return new DateEdit(); }
     }

@@ -460,13 +460,13 @@ namespace DevExpress.XtraEditors {
         private DateTimePicker Picker { get { return (DateTimePicker)inner; } }
 
         public DateTime DateTime {
-            get { return EditValue is DateTime ? (DateTime)EditValue : Properties.NullDate; }
+            get { return EditValue is DateTime ? (DateTime)EditValue : Properties.NullDate is DateTime ? (DateTime)Properties.NullDate : DateTime.MinValue; }
             set { EditValue = value; }
         }
         public override object EditValue {
             get { return base.EditValue; }
             set {
-                if (value is DateTime && (DateTime)value == Properties.NullDate) value = null;
+                if (value is DateTime && value.Equals(Properties.NullDate)) value = null;
                 else if (value is string) {
                     DateTime parsed;
                     if (DateTime.TryParse((string)value, out parsed)) value = parsed;

@@ -307,7 +307,10 @@ namespace DevExpress.XtraGrid.Views.Base {
         public event MouseEventHandler MouseDown, MouseUp;
         public event EventHandler GotFocus, LostFocus, Click, DoubleClick;
 
-        public GridControl GridControl { get { return gridControl; } }
+        public GridControl GridControl {
+            get { return gridControl; }
+            set { if (value != null) value.MainView = this; else SetGridControl(null); }
+        }
         public string Name { get; set; }
         public BorderStyles BorderStyle { get; set; }
         public bool IsFocusedView { get { return gridControl != null && gridControl.IsFocused; } }

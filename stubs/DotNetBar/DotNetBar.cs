@@ -75,7 +75,7 @@ namespace DevComponents.DotNetBar {
         public ItemStyle StyleMouseOver { get; } = new ItemStyle();
         public ItemStyle StyleMouseDown { get; } = new ItemStyle();
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
-        public bool CanvasColor { get; set; }
+        public Color CanvasColor { get; set; }
         public bool ThemeAware { get; set; }
         public bool AntiAlias { get; set; }
         public override string Text { get { return base.Text; } set { base.Text = value; Invalidate(); } }
@@ -149,7 +149,7 @@ namespace DevComponents.DotNetBar {
         public bool Visible { get { return visible; } set { visible = value; if (Owner != null) Owner.OnTabsChanged(); } }
         /// <summary>Where the tab's header is on the tab strip.</summary>
         public Rectangle DisplayRectangle { get; internal set; }
-        public Rectangle CloseButtonBounds { get; internal set; }
+        public Rectangle CloseButtonBounds { get; set; }
         public override string ToString() { return text; }
     }
 

@@ -1,4 +1,4 @@
-namespace Properties {
+namespace NRActivationServer.Properties {
     
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]

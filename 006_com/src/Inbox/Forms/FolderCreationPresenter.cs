@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using com.elmeren.containers;
 using com.elmeren.gui.forms;
-using Inbox.Properties;
+using ElmeRen.Inbox.Properties;
 using com.elmeren.utilities.interfaces;
 
 namespace Inbox.Forms

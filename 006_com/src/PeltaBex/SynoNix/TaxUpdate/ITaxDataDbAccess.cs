@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using PeltaBex.SynoNix.Data;
 
 namespace PeltaBex.SynoNix.TaxUpdate
 {

@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using PeltaBex.SynoNix.Data;
 
 namespace PeltaBex.SynoNix.TaxUpdate
 {

@@ -1,5 +1,3 @@
-using PDFLibraryInterfaces;
-using PeltaBex.SynoNix.Data;
 
 namespace PeltaBex.SynoNix.TaxUpdate
 {

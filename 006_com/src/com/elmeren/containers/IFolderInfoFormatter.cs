@@ -1,5 +1,4 @@
 using com.elmeren.utilities;
-using com.elmeren.utilities.enumerations;
 using com.elmeren.utilities.interfaces;
 using com.elmeren.containers;
 using PeltaBex.SynoNix.SDK.Interop;

@@ -5,10 +5,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using PeltaBex.SynoNix.SDK.Interop.Database;
 
 using com.elmeren.database.sql;
-using com.elmeren.database.statement;
 using com.elmeren.database.utilities;
 using com.elmeren.datamodel;
 using com.elmeren.documents;
@@ -20,12 +18,9 @@ using com.elmeren.gui.utilities;
 using com.elmeren.io;
 using com.elmeren.io.datasource;
 using com.elmeren.state;
-using com.elmeren.state.usernavigation;
 using com.elmeren.user;
 using com.elmeren.utilities;
-using com.elmeren.utilities.dirtystate;
 using com.elmeren.utilities.events;
-using com.elmeren.utilities.extensions;
 using com.elmeren.utilities.import;
 
 #endregion

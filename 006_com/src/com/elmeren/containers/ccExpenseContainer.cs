@@ -1,11 +1,7 @@
 using com.elmeren.utilities;
 using com.elmeren.datamodel;
 using com.elmeren.gui.utilities;
-using com.elmeren.utilities.enumerations;
 using com.elmeren.utilities.interfaces;
-using com.elmeren.assemblyutils.reflection;
-using PeltaBex.SynoNix.Components.ErrorReporter;
-using com.elmeren.sapphire.data;
 using PeltaBex.SynoNix.SDK.Interop;
 
 namespace com.elmeren.containers

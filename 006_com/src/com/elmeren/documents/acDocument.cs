@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Runtime.Serialization;
 using com.elmeren.containers;
-using com.elmeren.exceptions;
 using com.elmeren.gui.forms;
 using com.elmeren.gui.utilities;
 using com.elmeren.io.datasource;

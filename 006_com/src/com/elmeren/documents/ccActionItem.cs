@@ -6,7 +6,6 @@ using com.elmeren.datamodel;
 using com.elmeren.gui.events;
 using com.elmeren.gui.forms;
 using com.elmeren.gui.utilities;
-using com.elmeren.logging;
 using com.elmeren.state;
 using com.elmeren.user;
 using com.elmeren.utilities;

@@ -3,17 +3,14 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Runtime.Serialization;
-using com.elmeren.dao;
 using com.elmeren.documents;
 using com.elmeren.documents.image;
 using com.elmeren.documents.lineitem;
 using com.elmeren.gui.events;
 using com.elmeren.gui.forms;
-using com.elmeren.gui.forms.customcontrols;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.utilities.events;
-using com.elmeren.utilities.lucene;
 using com.elmeren.datamodel;
 
 namespace com.elmeren.documents

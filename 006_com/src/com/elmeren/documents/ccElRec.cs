@@ -108,6 +108,14 @@ namespace com.elmeren.documents
         {
         }
 
+        /// <summary>
+        /// The receipt's line item as its own type.
+        /// </summary>
+        public new ccElRecLineItem getLineItem()
+        {
+            return (ccElRecLineItem)base.getLineItem();
+        }
+
         protected ccElRec(SerializationInfo info, StreamingContext context) : base(info, context)
         {
             iColumnCount = info.GetInt32("iColumnCount");

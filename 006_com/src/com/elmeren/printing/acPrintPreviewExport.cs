@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Windows.Forms;
 using DataDynamics.ActiveReports;
 using com.elmeren.containers;
 using com.elmeren.datamodel;
@@ -9,6 +10,7 @@ using com.elmeren.gui.controls.printing;
 using com.elmeren.gui.forms;
 using com.elmeren.gui.popupmessages;
 using com.elmeren.printing.reports;
+using com.elmeren.state;
 using com.elmeren.utilities;
 
 namespace com.elmeren.printing
@@ -160,7 +162,7 @@ namespace com.elmeren.printing
 
                 if (oUserChoices.bIncludeComments)
                 {
-                    if (oUserChoices.ePrintOptions == enumPrintOptions.GridOnly || oUserChoices.ePrintOptions == enumPrintOptions.GridAndImage)
+                    if (oUserChoices.ePrintOptions == enumPrintOptions.GridOnly || oUserChoices.ePrintOptions == enumPrintOptions.ImageWithGrid)
                     {
                         // Comment reports are numbered to continue after the pages already
                         // present, which is Count + 1 because pages are numbered from 1.
@@ -200,7 +202,7 @@ namespace com.elmeren.printing
                     }
                 }
 
-                if (oUserChoices.ePrintOptions == enumPrintOptions.GridAndImage || oUserChoices.ePrintOptions == enumPrintOptions.ImageOnly)
+                if (oUserChoices.ePrintOptions == enumPrintOptions.ImageWithGrid || oUserChoices.ePrintOptions == enumPrintOptions.ImageOnly)
                 {
                     // The image pages start after every earlier page, including the cover and
                     // comment pages.
@@ -351,6 +353,22 @@ namespace com.elmeren.printing
             }
 
             return report;
+        }
+
+        /// <summary>
+        /// Asks where to write an export. Returns an empty string when the user cancels.
+        /// </summary>
+        protected static string GetExportFileName(string sFilter, string sDefaultExtension)
+        {
+            using (SaveFileDialog oDialog = new SaveFileDialog())
+            {
+                oDialog.Filter = sFilter;
+                oDialog.FilterIndex = 1;
+                oDialog.DefaultExt = sDefaultExtension;
+                oDialog.AddExtension = true;
+                oDialog.OverwritePrompt = true;
+                return oDialog.ShowDialog(ccObjectManager.getActiveForm()) == DialogResult.OK ? oDialog.FileName : "";
+            }
         }
 
         protected acPrintPreviewExport()

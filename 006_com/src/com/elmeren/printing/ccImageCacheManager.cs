@@ -5,10 +5,8 @@ using System.Collections;
 using System.Text.RegularExpressions;
 using System.Drawing.Printing;
 
-using Com.Xheo.Licensing;
 
 using com.elmeren.documents;
-using MiraTro.Components.Util;
 using MiraTro.Components.Branding;
 using MiraTro.Components;
 using MiraTro.Components.Logging;

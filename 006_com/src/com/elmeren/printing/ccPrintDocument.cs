@@ -19,6 +19,8 @@ namespace com.elmeren.printing
         private int counter, reportCounter;
         private bool isSamePage;
         private Rectangle src;
+        // Page bitmaps are freed when printing ends: the printer reads them only as each page ends.
+        private readonly ArrayList printedBitmaps = new ArrayList();
 
         public ccPrintDocument(ArrayList imageNames)
         {
@@ -31,6 +33,27 @@ namespace com.elmeren.printing
             reportCounter = 0;
             b = null;
             base.OnBeginPrint(e);
+        }
+
+        protected override void OnEndPrint(PrintEventArgs e)
+        {
+            base.OnEndPrint(e);
+            foreach (Bitmap printedBitmap in printedBitmaps)
+            {
+                printedBitmap.Dispose();
+            }
+            printedBitmaps.Clear();
+        }
+
+        /// <summary>
+        /// Draws the src part of the page bitmap at the page's corner, at its size in inches (page
+        /// units are hundredths of an inch). The part is drawn as a bitmap of its own.
+        /// </summary>
+        private void DrawSlice(Graphics g, Bitmap page, Rectangle src, float dpix, float dpiy)
+        {
+            Bitmap slice = page.Clone(src, page.PixelFormat);
+            printedBitmaps.Add(slice);
+            g.DrawImage(slice, new RectangleF(0, 0, src.Width*100f/dpix, src.Height*100f/dpiy));
         }
 
         protected override void OnQueryPageSettings(QueryPageSettingsEventArgs e)
@@ -92,13 +115,13 @@ namespace com.elmeren.printing
                         src = new Rectangle(x, 0, (pageWidth*dpix - x > paperWidth*dpix ? (int) (paperWidth*dpix) : (int) (pageWidth*dpix) - x),
                                             (int) (pageHeight*dpiy));
 
-                        e.Graphics.DrawImage(b, 0, 0, src, GraphicsUnit.Pixel);
+                        DrawSlice(e.Graphics, b, src, dpix, dpiy);
                         // Last slice done: move to the next report page and free its bitmap.
                         if (pageWidth*dpix - x <= paperWidth*dpix)
                         {
                             reportCounter++;
                             isSamePage = false;
-                            b.Dispose();
+                            printedBitmaps.Add(b);
                             if (reportCounter%100 == 0) // garbage collection adaptation
                                 GC.Collect();
                         }
@@ -119,9 +142,9 @@ namespace com.elmeren.printing
                         Graphics tmpGr = Graphics.FromImage(b);
                         tmpGr.InterpolationMode = InterpolationMode.HighQualityBicubic;
                         tmpGr.FillRectangle(Brushes.White, new Rectangle(0, 0, b.Width, b.Height));
-                        oGridReport.Document.Pages[reportCounter].Draw(Graphics.FromImage(b), r);
+                        oGridReport.Document.Pages[reportCounter].Draw(tmpGr, r);
                         src = new Rectangle(0, 0, pageWidth*dpix > paperWidth*dpix ? (int) (paperWidth*dpix) : (int) (pageWidth*dpix), (int) (pageHeight*dpiy));
-                        e.Graphics.DrawImage(b, 0, 0, src, GraphicsUnit.Pixel);
+                        DrawSlice(e.Graphics, b, src, dpix, dpiy);
                         tmpGr.Dispose();
 
                         // Only landscape pages are split; a wide portrait page is cut off at the
@@ -134,13 +157,12 @@ namespace com.elmeren.printing
                         {
                             reportCounter++;
                             isSamePage = false;
-                            b.Dispose();
+                            printedBitmaps.Add(b);
 
                             if (reportCounter%100 == 0) // garbage collection adaptation
                                 GC.Collect();
                         }
                     } // end of if
-                    e.Graphics.Dispose();
                     // More pages follow while report pages or image files are left.
                     if (reportCounter == oGridReport.Document.Pages.Count && imageNames.Count == 0)
                     {
@@ -157,7 +179,6 @@ namespace com.elmeren.printing
                 var b1 = (Bitmap)Image.FromFile((string)imageNames[counter++]);
                 e.Graphics.DrawImage(b1,0,0);
                 b1.Dispose();
-                e.Graphics.Dispose();
 
                 if (counter == imageNames.Count)
                 {

@@ -6,11 +6,9 @@ using System.Xml.Xsl;
 using com.elmeren.gui.controls.printing;
 using com.elmeren.gui.forms;
 using com.elmeren.gui.popupmessages;
-using com.elmeren.globalisation;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.utilities.interfaces;
-using BalloonWindow;
 
 
 namespace com.elmeren.printing

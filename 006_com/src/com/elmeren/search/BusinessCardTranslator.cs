@@ -28,7 +28,7 @@ namespace com.elmeren.search
 			// UN_TOKENIZED keeps the whole ID as a single term, so an exact term match on "id"
 			// finds this entry. Stored so a search hit can be traced back to its record.
 			Lucene.Net.Documents.Field fieldId = new Lucene.Net.Documents.Field("id", container.ID.ToString(),
-				Lucene.Net.Documents.Field.Store.YES,Lucene.Net.Documents.Field.Index.UN_TOKENIZED,
+				Lucene.Net.Documents.Field.Store.YES,Lucene.Net.Documents.Field.Index.NOT_ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 
 			string fullName = nrDocLineItem.FullName;
@@ -71,91 +71,91 @@ namespace com.elmeren.search
 			// documents by an exact term match on "doctype". It must stay identical to what
 			// queries use.
 			Lucene.Net.Documents.Field fieldDocType = new Lucene.Net.Documents.Field("doctype", "contact",
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.UN_TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.NOT_ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			// The name is the only text field that is stored, so it is the only one a hit can show
 			// without reloading the card. All other fields are searchable but not retrievable from
 			// the index.
 			Lucene.Net.Documents.Field fieldFullName = new Lucene.Net.Documents.Field("name", fullName,
-				Lucene.Net.Documents.Field.Store.YES, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.YES, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			// The variable is called fieldSender, but the field it builds is "company"; queries
 			// must use the field name given here.
 			Lucene.Net.Documents.Field fieldSender = new Lucene.Net.Documents.Field("company", company,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldAddress = new Lucene.Net.Documents.Field("address", fullAddress,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldClient = new Lucene.Net.Documents.Field("client", client,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldProject = new Lucene.Net.Documents.Field("project", project,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldContactType = new Lucene.Net.Documents.Field("contacttype", contacttype,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldCity = new Lucene.Net.Documents.Field("city", city,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldState = new Lucene.Net.Documents.Field("state", state,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldCountry = new Lucene.Net.Documents.Field("country", country,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			// Street, phone and "other" values are passed straight from the line item with no null
 			// guard, unlike email and URL.
 			Lucene.Net.Documents.Field fieldStreet1 = new Lucene.Net.Documents.Field("street1", nrDocLineItem.Street1,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldStreet2 = new Lucene.Net.Documents.Field("street2", nrDocLineItem.Street2,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldPrefix = new Lucene.Net.Documents.Field("prefix", prefix,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldSuffix = new Lucene.Net.Documents.Field("suffix", suffix,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldTitle = new Lucene.Net.Documents.Field("title", title,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldMeetingPoint = new Lucene.Net.Documents.Field("meetingpoint", meetingpoint,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldWebsite = new Lucene.Net.Documents.Field("url", website,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldEmail = new Lucene.Net.Documents.Field("email", email,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldKeywords = new Lucene.Net.Documents.Field("other", nrDocLineItem.Other,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldPhone1 = new Lucene.Net.Documents.Field("phone1", nrDocLineItem.FullPhone1,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldPhone2 = new Lucene.Net.Documents.Field("phone2", nrDocLineItem.FullPhone2,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldPhone3 = new Lucene.Net.Documents.Field("phone3", nrDocLineItem.FullPhone3,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldPhone4 = new Lucene.Net.Documents.Field("phone4", nrDocLineItem.FullPhone4,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldPhone5 = new Lucene.Net.Documents.Field("phone5", nrDocLineItem.FullPhone5,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldUser = new Lucene.Net.Documents.Field("user", userName,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			// Full text and comments come from shared helpers so cards and documents index them
 			// under the same field names.
 			Lucene.Net.Documents.Field fieldFullText =
-				BaseTranslator.GetFullTextField(container.DocumentImageManager.getImageList());
+				BaseTranslator.GetFullTextField(nrDocLineItem.DocumentImageManager.getImageList());
 			Lucene.Net.Documents.Field fieldComment =
 				BaseTranslator.GetCommentField(nrDocLineItem.getCommentList());
 

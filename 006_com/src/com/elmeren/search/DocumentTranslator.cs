@@ -23,7 +23,7 @@ namespace com.elmeren.search
 			// exact-term lookup on "id" can therefore behave differently for documents and cards,
 			// so keep both in step with whatever queries read this field.
 			Lucene.Net.Documents.Field fieldId = new Lucene.Net.Documents.Field("id", nrDoc.ID.ToString(),
-				Lucene.Net.Documents.Field.Store.YES,Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.YES,Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.YES);
 
 			// A direct cast: a digital doc carrying another line-item type throws instead of
@@ -61,45 +61,45 @@ namespace com.elmeren.search
 			// The title is the only stored text field, so it is what result lists can show
 			// straight from the index.
 			Lucene.Net.Documents.Field fieldTitle = new Lucene.Net.Documents.Field("title", title,
-				Lucene.Net.Documents.Field.Store.YES, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.YES, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldUser1 = new Lucene.Net.Documents.Field("user1", user1,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldUser2 = new Lucene.Net.Documents.Field("user2", user2,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldCategory = new Lucene.Net.Documents.Field("category", category,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldClient = new Lucene.Net.Documents.Field("client", client,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			// The literal "document" is what separates these entries from "contact" entries; it
 			// must match the value searches filter on.
 			Lucene.Net.Documents.Field fieldDocType = new Lucene.Net.Documents.Field("doctype", "document",
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.UN_TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.NOT_ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldProject = new Lucene.Net.Documents.Field("project", project,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldAuthor = new Lucene.Net.Documents.Field("author", author,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldTopic = new Lucene.Net.Documents.Field("topic", topic,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldType = new Lucene.Net.Documents.Field("type", type,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldTaxCAT = new Lucene.Net.Documents.Field("taxcategory", taxcategory,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldActionType = new Lucene.Net.Documents.Field("actiontype", actiontype,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldUser = new Lucene.Net.Documents.Field("user", userName,
-				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.TOKENIZED,
+				Lucene.Net.Documents.Field.Store.NO, Lucene.Net.Documents.Field.Index.ANALYZED,
 				Lucene.Net.Documents.Field.TermVector.NO);
 			Lucene.Net.Documents.Field fieldFullText =
 				BaseTranslator.GetFullTextField(container.DocumentImageManager.getImageList());

@@ -386,7 +386,7 @@ namespace com.elmeren.user
 
             iPnlLeftWidthER = getInt16(userSessionDict, (int)enumUserSession_TableColumns.PnlLeftWidth, 0);
             iPnlExpenseReportHeight = getInt16(userSessionDict, (int)enumUserSession_TableColumns.PnlExpenseReportHeight, 0);
-            iPnlCommentBoxHeightER = getInt16(userSessionDict, (int)enumUserSession_TableColumns.PnlCommentBoxHeightER, 0);
+            iPnlCommentBoxHeightER = getInt16(userSessionDict, (int)enumUserSession_TableColumns.PnlCommentBoxHeight, 0);
 
             iProjectNameId = getInt(userSessionDict, (int)enumUserSession_TableColumns.ProjectNameId, 0);
             iClientNameId = getInt(userSessionDict, (int)enumUserSession_TableColumns.ClientNameId, 0);
@@ -426,8 +426,8 @@ namespace com.elmeren.user
             // The stored int is cast straight to the enum with no check that it is defined.
             eSyncDirection = (enumSyncDirection)getInt(userSessionDict, (int)enumUserSession_TableColumns.SyncDirection, 0);
 
-            iWhatToTransferFromNR = getInt(userSessionDict, (int)enumUserSession_TableColumns.WhatToTransferFromNR, 0);
-            sWhatToTransferFromOL = getString(userSessionDict, (int)enumUserSession_TableColumns.WhatToTransferFromOL, sSYNC_OUTLOOK_ALL);
+            iWhatToTransferFromNR = getInt(userSessionDict, (int)enumUserSession_TableColumns.WhatToSyncInNR, 0);
+            sWhatToTransferFromOL = getString(userSessionDict, (int)enumUserSession_TableColumns.WhatToSyncInOL, sSYNC_OUTLOOK_ALL);
             // Kept as a string and parsed further down, where a format error falls back to
             // DateTime.MinValue.
             string dtLastSyncTime = getString(userSessionDict, (int)enumUserSession_TableColumns.LastDateTimeSynced);
@@ -474,8 +474,8 @@ namespace com.elmeren.user
             bSplitSalesTaxInQuickenExport = getBool(userSessionDict, (int)enumUserSession_TableColumns.SplitSalesTaxInQuickenExport, false);
 
             //Load Custom folder fields
-            LoadFolderFieldIdsFromString(_receiptFolderFields, getString(userSessionDict, (int)enumUserSession_TableColumns.ReceiptFolderFields, ""));
-            LoadFolderFieldIdsFromString(_documentFolderFields, getString(userSessionDict, (int)enumUserSession_TableColumns.DocumentFolderFields, ""));
+            LoadFolderFieldIdsFromString(_receiptFolderFields, getString(userSessionDict, (int)enumUserSession_TableColumns.ReceiptFolderFieldIds, ""));
+            LoadFolderFieldIdsFromString(_documentFolderFields, getString(userSessionDict, (int)enumUserSession_TableColumns.DocumentFolderFieldIds, ""));
 
             _selectedReceiptFolderID = getGuid(userSessionDict, (int)enumUserSession_TableColumns.SelectedReceiptFolderID);
             _selectedDocumentFolderID = getGuid(userSessionDict, (int)enumUserSession_TableColumns.SelectedDocumentFolderID);
@@ -492,21 +492,21 @@ namespace com.elmeren.user
 			iPnlLeftWidthER = CheckSanity(enumUserSession_TableColumns.PnlLeftWidth, iPnlLeftWidthER);
 
 
-            ePrintOptions = (enumPrintOptions)getInt(userSessionDict, (int)enumUserSession_TableColumns.PrintOptions, 0);
+            ePrintOptions = (enumPrintOptions)getInt(userSessionDict, (int)enumUserSession_TableColumns.PrintOutputOption, 0);
             // Fallback numbers for enum columns are raw ints: 1 for image options and column
             // width, 3 for business card print options and 0 for print and size options. They only
             // match the named defaults in SetDefaultValues if the enums number them that way.
-            eImageOptions = (enumImageOptions)getInt(userSessionDict, (int)enumUserSession_TableColumns.ImageOptions, 1);
-            eColumnWidth = (enumColumnWidth)getInt(userSessionDict, (int)enumUserSession_TableColumns.ColumnWidth, 1);
-            bAlternatingLineColors = getBool(userSessionDict, (int)enumUserSession_TableColumns.AlternatingLineColors, false);
-            bIncludeImageCaption = getBool(userSessionDict, (int)enumUserSession_TableColumns.IncludeImageCaption, true);
-            bIncludeCoverPage = getBool(userSessionDict, (int)enumUserSession_TableColumns.IncludeCoverPage, true);
-            bIncludeComments = getBool(userSessionDict, (int)enumUserSession_TableColumns.IncludeComments, true);
-            bIncludePageNos = getBool(userSessionDict, (int)enumUserSession_TableColumns.IncludePageNos, true);
+            eImageOptions = (enumImageOptions)getInt(userSessionDict, (int)enumUserSession_TableColumns.PrintImageOptions, 1);
+            eColumnWidth = (enumColumnWidth)getInt(userSessionDict, (int)enumUserSession_TableColumns.PrintColOptions, 1);
+            bAlternatingLineColors = getBool(userSessionDict, (int)enumUserSession_TableColumns.PrintAlternatingLineColors, false);
+            bIncludeImageCaption = getBool(userSessionDict, (int)enumUserSession_TableColumns.PrintImageCaption, true);
+            bIncludeCoverPage = getBool(userSessionDict, (int)enumUserSession_TableColumns.PrintCoverPage, true);
+            bIncludeComments = getBool(userSessionDict, (int)enumUserSession_TableColumns.PrintComments, true);
+            bIncludePageNos = getBool(userSessionDict, (int)enumUserSession_TableColumns.PrintPageNos, true);
 
-            eBCPrintOptions = (enumBCPrintOptions)getInt(userSessionDict, (int)enumUserSession_TableColumns.BCPrintOptions, 3);
+            eBCPrintOptions = (enumBCPrintOptions)getInt(userSessionDict, (int)enumUserSession_TableColumns.PrintContactOptions, 3);
             ePrintSizeOptions = (enumPrintSizeOptions)getInt(userSessionDict, (int)enumUserSession_TableColumns.PrintSizeOptions, 0);
-            bPortrait = getBool(userSessionDict, (int)enumUserSession_TableColumns.PrintPortrait, true);
+            bPortrait = getBool(userSessionDict, (int)enumUserSession_TableColumns.PrintStyle, true);
 
             // A missing column gives an empty string, which Enum.Parse rejects. That exception,
             // like any unknown name, is caught, and Letter is used instead.

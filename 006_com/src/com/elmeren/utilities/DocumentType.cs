@@ -17,6 +17,10 @@ namespace com.elmeren.utilities
         iRECEIPT = 6,
         iEXPENSE_REPORT_DEFAULT = 7,
         iUSER_PROFILE = 8,
-        iDIGITAL_DOC = 11
+        iDIGITAL_DOC = 11,
+        /// <summary>
+        /// A type not listed; what an unreadable stored value is taken as.
+        /// </summary>
+        Other = 0
     }
 }

@@ -1,4 +1,3 @@
-using Xheo.Licensing;
 
 namespace com.elmeren.utilities
 {

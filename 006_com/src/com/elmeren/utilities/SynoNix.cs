@@ -540,6 +540,12 @@ namespace com.elmeren.utilities
 
         Inbox = 220,
 
+        /// <summary>Contact first and last name lists, kept with the contact name list</summary>
+        ContactFirstNameId = 221,
+        ContactFirstName = 222,
+        ContactLastNameId = 223,
+        ContactLastName = 224,
+
 
     }
 

@@ -7,7 +7,6 @@ using DevExpress.XtraBars;
 using System.Windows.Forms;
 using com.elmeren.utilities.interop;
 using com.elmeren.utilities.import;
-using com.elmeren.gui.mainui;
 using PeltaBex.SynoNix.SDK.Interop;
 
 namespace com.elmeren.utilities

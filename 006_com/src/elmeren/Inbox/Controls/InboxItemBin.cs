@@ -15,11 +15,9 @@ using MiraTro.Components.Forms;
 using MiraTro.Components.Logging;
 
 using com.elmeren.containers;
-using com.elmeren.gui.drawing;
 using com.elmeren.gui.popupmessages;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
-using com.elmeren.utilities.imageserializers;
 using com.elmeren.utilities.interfaces;
 
 using ElmeRen.Inbox.Data;

@@ -19,12 +19,9 @@ namespace ElmeRen.Inbox.Controls{
         internal delegate void dgtInboxItemInspectorClick(Guid inboxItemID);
         internal event dgtInboxItemInspectorClick InboxItemInspectorClick = delegate { };
 
-        internal delegate void dgtInboxItemThumbnailMouseDown(Guid inboxItemID, Guid imageID, PeltaBex.SynoNix.SDK.Interop.WorkflowDocumentType docType, MouseButtons button);
         internal event dgtInboxItemThumbnailMouseDown InboxItemThumbnailMouseDown = delegate { };
 
-        internal delegate void dgtInboxItemThumbnailMouseUp(Guid inboxItemID, Guid imageID, PeltaBex.SynoNix.SDK.Interop.WorkflowDocumentType docType, MouseButtons button);
         internal event dgtInboxItemThumbnailMouseUp InboxItemThumbnailMouseUp = delegate { };
-        internal delegate void dgtInboxItemThumbnailRightClicked(object sender, int x, int y, Guid inboxItemID, Guid imageID);
         internal event dgtInboxItemThumbnailRightClicked InboxItemThumbnailRightClicked = delegate { };
 
         #region FIELDS

@@ -7,6 +7,7 @@ using com.elmeren.gui.utilities;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using MiraTro.Components.Scanning;
+using PeltaBex.SynoNix.SDK.Interop;
 using ParsedData=PeltaBex.SynoNix.SDK.Interop.NeatWorksParsedData;
 
 namespace ElmeRen.Inbox.Data

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using com.elmeren.utilities;
-using com.elmeren.utilities.enumerations;
 using PeltaBex.SynoNix.SDK.Interop;
 using MiraTro.Components.Scanning;
+using com.elmeren.documents;
 using com.elmeren.documents.lineitem.comment;
 
 namespace ElmeRen.Inbox.Data

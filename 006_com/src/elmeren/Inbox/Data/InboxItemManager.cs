@@ -4,7 +4,6 @@ using com.elmeren.containers;
 using com.elmeren.database.utilities;
 using com.elmeren.documents;
 using com.elmeren.gui;
-using com.elmeren.render;
 using com.elmeren.utilities;
 using com.elmeren.utilities.interfaces;
 using ElmeRen.Inbox.Data.Persistence;

@@ -5,20 +5,15 @@ using com.elmeren.containers;
 using com.elmeren.database.utilities;
 using com.elmeren.documents;
 using com.elmeren.documents.lineitem.comment;
-using com.elmeren.exceptions;
 using com.elmeren.gui.forms;
-using com.elmeren.render;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.utilities.interfaces;
-using com.elmeren.utilities.search;
 using ElmeRen.Inbox.Data;
 using MiraTro.Components;
-using MiraTro.Components.IDs;
 using MiraTro.Components.IO;
 using MiraTro.Components.Logging;
 using MiraTro.Components.Scanning;
-using MiraTro.Components.Security;
 
 
 namespace ElmeRen.Inbox.Data

@@ -5,22 +5,19 @@ using System.Threading;
 using System.Windows.Forms;
 using PeltaBex.SynoNix.SDK.Interop;
 using MiraTro.Components.Controls;
-using MiraTro.Components.Exporting;
 using MiraTro.Components.Help;
 using MiraTro.Components.Interfaces;
 using MiraTro.Components.Logging;
-using MiraTro.Components.Persistence;
-using MiraTro.Components.Userprefs;
 using MiraTro.Components.Utilities;
 using com.elmeren.containers;
 using com.elmeren.gui;
+using com.elmeren.gui.forms;
 using com.elmeren.gui.forms.tips;
 using com.elmeren.gui.menus;
 using com.elmeren.gui.popupmessages;
 using com.elmeren.io;
 using com.elmeren.state;
 using com.elmeren.utilities;
-using com.elmeren.utilities.constants;
 using com.elmeren.utilities.interfaces;
 using Point=System.Drawing.Point;
 using Size=System.Drawing.Size;
@@ -1112,7 +1109,7 @@ namespace ElmeRen.Inbox.Forms
       this.importToolStripDropdownButton.DropDownItems.AddRange(new ToolStripItem[] {
             this.ImportPDFToolStripMenuItem,
             this.ImportImageToolStripMenuItem});
-      this.importToolStripDropdownButton.Image = com.elmeren.gui.ToolBarIcons.ImportButtonIcon;
+      this.importToolStripDropdownButton.Image = com.elmeren.gui.forms.ToolBarIcons.ImportButtonIcon;
       this.importToolStripDropdownButton.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.importToolStripDropdownButton.Margin = new System.Windows.Forms.Padding(7, 0, 7, 0);
       this.importToolStripDropdownButton.Name = "importToolStripDropdownButton";

@@ -1,6 +1,5 @@
 using MiraTro.Components.Scanning;
 using ElmeRen.Inbox.Data;
-using MiraTro.Components.Settings;
 
 namespace ElmeRen.Inbox.Processor
 {

@@ -1,6 +1,5 @@
 using DevExpress.Utils;
 using ElmeRen.Inbox.Data;
-using ElmeRen.Inbox.Scanning;
 using Inbox.Forms;
 using PeltaBex.SynoNix.SDK.Interop;
 using MiraTro.Components.Controls.Imaging;

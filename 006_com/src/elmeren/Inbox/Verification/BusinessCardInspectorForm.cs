@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ElmeRen.Inbox.Data;
-using ElmeRen.Inbox.Facade;
 using ElmeRen.Inbox.Utilities;
 using PeltaBex.SynoNix.SDK.Interop;
 using MiraTro.Components;

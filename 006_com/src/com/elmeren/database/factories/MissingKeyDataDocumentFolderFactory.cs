@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.elmeren.containers;
-using com.elmeren.database.tables;
 using com.elmeren.utilities;
 
 namespace com.elmeren.database.factories

@@ -383,8 +383,8 @@ namespace com.elmeren.database.factories
 
                 // create a where clause conditions where we ask all contacts marked as favorites
                 // get the contacts
-                utilities.ccMultiValueHashTable htSQLCriteria = new utilities.ccMultiValueHashTable();
-                gui.forms.ccGridDescriptor favoriteDescriptor = state.ccObjectManager.getGridDescriptorManager(utilities.enumObjectTypes.CMGridDescriptorManager).GetDescriptor("Favorite");
+                com.elmeren.utilities.ccMultiValueHashTable htSQLCriteria = new com.elmeren.utilities.ccMultiValueHashTable();
+                gui.forms.ccGridDescriptor favoriteDescriptor = state.ccObjectManager.getGridDescriptorManager(com.elmeren.utilities.enumObjectTypes.CMGridDescriptorManager).GetDescriptor("Favorite");
                 database.sql.ccSearchConditionCriteria objCriteria = new database.sql.ccSearchConditionCriteria();
                 objCriteria.Comparator = " (@col = @value) ";
                 objCriteria.DBOperations = database.sql.enumDBOperations.DBPStandardFindQuery;
@@ -504,8 +504,8 @@ namespace com.elmeren.database.factories
 
         public static ArrayList getContactsUsingIDs(ArrayList olstContactIDs)
         {
-            utilities.ccMultiValueHashTable htSQLCriteria = new utilities.ccMultiValueHashTable();
-            gui.forms.ccGridDescriptor gdNRIDDescriptor = state.ccObjectManager.getGridDescriptorManager(utilities.enumObjectTypes.CMGridDescriptorManager).GetDescriptor("ContactID");
+            com.elmeren.utilities.ccMultiValueHashTable htSQLCriteria = new com.elmeren.utilities.ccMultiValueHashTable();
+            gui.forms.ccGridDescriptor gdNRIDDescriptor = state.ccObjectManager.getGridDescriptorManager(com.elmeren.utilities.enumObjectTypes.CMGridDescriptorManager).GetDescriptor("ContactID");
             database.sql.ccSearchConditionCriteria objCriteria = new database.sql.ccSearchConditionCriteria();
             // Every ID in olstContactIDs goes into a single IN list.
             objCriteria.Comparator = " (@col IN (@value)) ";
@@ -527,7 +527,7 @@ namespace com.elmeren.database.factories
         /// Returns sync entries for the given contacts and product, caching each row under its
         /// first-column value.
         /// </summary>
-        public static ArrayList getContactSyncTable(System.Collections.Generic.List<utilities.ccID> olstNRIDs, enumProductToSyncWith eProductToSyncWith)
+        public static ArrayList getContactSyncTable(System.Collections.Generic.List<com.elmeren.utilities.ccID> olstNRIDs, enumProductToSyncWith eProductToSyncWith)
         {
             ArrayList oContactSyncList = new ArrayList();
             Hashtable oContactHashTable = new Hashtable();
@@ -587,7 +587,7 @@ namespace com.elmeren.database.factories
 
                 state.ccObjectManager.getDataCache(enumObjectTypes.Contact).addData(oContactID, oContactSyncRecord);
 
-                utilities.export.ccContactSync cContactSync = new utilities.export.ccContactSync(oContactID);
+                com.elmeren.utilities.export.ccContactSync cContactSync = new com.elmeren.utilities.export.ccContactSync(oContactID);
 
                 // add the doc to the contact list
                 oContactSyncList.Add(cContactSync);
@@ -657,7 +657,7 @@ namespace com.elmeren.database.factories
 
                 state.ccObjectManager.getDataCache(enumObjectTypes.Contact).addData(oContactID, oContactSyncRecord);
 
-                utilities.export.ccContactSync cContactSync = new utilities.export.ccContactSync(oContactID);
+                com.elmeren.utilities.export.ccContactSync cContactSync = new com.elmeren.utilities.export.ccContactSync(oContactID);
 
                 // add the doc to the contact list
                 oContactSyncList.Add(cContactSync);
@@ -713,7 +713,7 @@ namespace com.elmeren.database.factories
 
                 state.ccObjectManager.getDataCache(enumObjectTypes.Contact).addData(oContactID, oContactSyncRecord);
 
-                utilities.export.ccContactSync cContactSync = new utilities.export.ccContactSync(oContactID);
+                com.elmeren.utilities.export.ccContactSync cContactSync = new com.elmeren.utilities.export.ccContactSync(oContactID);
 
                 // add the doc to the contact list
                 oContactSyncList.Add(cContactSync);

@@ -183,6 +183,15 @@ namespace com.elmeren.database.sql
 			return sFieldsToSelect;
 		}
 		
+		/// <summary>
+		/// A DISTINCT select of the fields with the conditions, unordered, deleted rows left out.
+		/// </summary>
+		public static string		getSQLSelectStatement				(ArrayList		aoFieldsToSelect,
+																		 ccMultiValueHashTable htWhereCriteria)
+		{
+			return getSQLSelectStatement(aoFieldsToSelect, htWhereCriteria, new ArrayList(), false, true);
+		}
+
 		public static string		getSQLSelectStatement				(ArrayList		aoFieldsToSelect,
 			                                                             ccMultiValueHashTable htWhereCriteria,
 																		 ArrayList		aoOrderByFields,

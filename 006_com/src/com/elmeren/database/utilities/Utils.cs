@@ -4,23 +4,15 @@ using System.Collections.Generic;
 using System.Data;
 
 using com.elmeren.containers;
-using com.elmeren.containers.index;
 using com.elmeren.database.factories;
 using com.elmeren.database.sql;
 using com.elmeren.documents;
 using com.elmeren.documents.lineitem;
-using com.elmeren.documents.state;
 using com.elmeren.gui.forms;
-using com.elmeren.gui.gridview;
-using com.elmeren.gui.panels;
-using com.elmeren.gui.thumbnail;
-using com.elmeren.gui.thumbnail.cache;
 using com.elmeren.state;
-using com.elmeren.state.GridConfig;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
 using com.elmeren.utilities.import;
-using com.elmeren.utilities.lists;
 
 using DevExpress.XtraGrid;
 

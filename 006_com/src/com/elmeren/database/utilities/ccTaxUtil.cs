@@ -9,7 +9,6 @@ using MiraTro.Components.Database;
 using System.Windows.Forms;
 using PeltaBex.SynoNix.TaxUpdate;
 using com.elmeren.database.sql;
-using com.elmeren.utilities.export.txf;
 
 
 namespace com.elmeren.database.utilities

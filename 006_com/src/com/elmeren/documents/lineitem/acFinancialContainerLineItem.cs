@@ -9,8 +9,6 @@ using com.elmeren.utilities.events;
 
 
 using com.elmeren.database.utilities;
-using com.elmeren.database.connection;
-using com.elmeren.database.factory;
 
 using com.elmeren.state;
 

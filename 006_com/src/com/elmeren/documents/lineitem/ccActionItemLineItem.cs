@@ -10,8 +10,6 @@ using com.elmeren.utilities;
 using System.Data;
 
 using com.elmeren.database.utilities;
-using com.elmeren.database.connection;
-using com.elmeren.database.factory;
 
 using com.elmeren.state;
 

@@ -10,9 +10,6 @@ using com.elmeren.datamodel;
 using com.elmeren.documents.lineitem.comment;
 using com.elmeren.database;
 using com.elmeren.database.utilities;
-using com.elmeren.tasks.bills;
-using com.elmeren.tasks.lineitem;
-using com.elmeren.tasks.bills.vendors;
 using com.elmeren.state;
 using com.elmeren.io;
 

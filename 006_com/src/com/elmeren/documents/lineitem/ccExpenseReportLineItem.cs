@@ -2,15 +2,11 @@ using System;
 using System.Runtime.Serialization;
 using com.elmeren.datamodel;
 using com.elmeren.database.utilities;
-using com.elmeren.exception;
 using com.elmeren.utilities;
 using com.elmeren.state;
 using com.elmeren.utilities.events;
 using com.elmeren.gui.events;
 using com.elmeren.gui.controls.supplimental;
-using com.elmeren.utilities.reporting;
-using MiraTroPro4.API.Interface;
-using com.elmeren.gui.controls.nodes.doc;
 
 namespace com.elmeren.documents.lineitem 
 {

@@ -1,13 +1,9 @@
 using com.elmeren.containers;
 using com.elmeren.utilities;
 using MiraTro.QuickScanBroker;
-using com.elmeren.sapphire.data;
 using com.elmeren.datamodel;
-using com.elmeren.diagnostics;
 using com.elmeren.database.factories;
-using com.elmeren.database.mapping;
 using com.elmeren.documents.lineitem;
-using MiraTro.Components.ErrorReporter;
 using PeltaBex.SynoNix.SDK.Interop;
 
 namespace com.elmeren.documents.lineitem

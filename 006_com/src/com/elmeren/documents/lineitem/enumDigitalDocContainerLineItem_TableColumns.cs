@@ -1,14 +1,7 @@
 using com.elmeren.datamodel;
-using com.elmeren.database.mapping;
 using com.elmeren.documents;
 using com.elmeren.documents.image;
-using com.elmeren.gui.db.user;
 using com.elmeren.utilities;
-using com.elmeren.containers.folders.watermark ;
-using com.elmeren.sapphire.configuration ;
-using com.elmeren.containers.firs;
-using com.elmeren.utilities.enumerations;
-using PeltaBex.SynoNix.Components.ErrorReporter;
 using com.elmeren.utilities.interfaces;
 
 namespace com.elmeren.documents.lineitem

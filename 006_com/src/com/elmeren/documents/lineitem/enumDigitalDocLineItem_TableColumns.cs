@@ -1,14 +1,8 @@
 using com.elmeren.database.factories;
-using com.elmeren.database.mapping;
 using com.elmeren.datamodel;
 using com.elmeren.documents.image;
 using com.elmeren.gui.utilities;
-using com.elmeren.sapphire.configuration;
-using com.elmeren.sapphire.data;
 using com.elmeren.utilities;
-using com.elmeren.assemblyutils.reflection;
-using com.elmeren.utilities.command;
-using PeltaBex.SynoNix.Components.ErrorReporter;
 using com.elmeren.utilities.interfaces;
 
 namespace com.elmeren.documents.lineitem

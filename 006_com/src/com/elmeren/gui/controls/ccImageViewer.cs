@@ -266,7 +266,7 @@ namespace com.elmeren.gui.controls
             {
                 this.stripedHeader.Visible = false;
                 
-                dalnoZo.SizeMode = ViewerSizeMode.StretchLargeImages;
+                dalnoZo.SizeMode = ViewerSizeMode.BestFit;
 
                 this.btnFullScreen.Visible = false;
                 ccImageViewer.ConvertImageToByteArray(Properties.Resources.DefaultImageViewerGraphic,
@@ -1521,7 +1521,7 @@ namespace com.elmeren.gui.controls
 
         private void SetImageviewerBestFit()
         {
-            dalnoZo.SizeMode = ViewerSizeMode.StretchLargeImages;
+            dalnoZo.SizeMode = ViewerSizeMode.BestFit;
         }
 
         private void DisplayNoImage()
@@ -2189,7 +2189,7 @@ namespace com.elmeren.gui.controls
             this.btnFullScreen.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnFullScreen.BackColor = System.Drawing.Color.Transparent;
             this.btnFullScreen.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.btnFullScreen.Image = global::com.elmeren.gui.controls.Properties.Resources.FullScreenIcon;
+            this.btnFullScreen.Image = global::Properties.Resources.FullScreenIcon;
             this.btnFullScreen.Location = new System.Drawing.Point(316, 7);
             this.btnFullScreen.Name = "btnFullScreen";
             this.btnFullScreen.Size = new System.Drawing.Size(16, 16);
@@ -2205,7 +2205,7 @@ namespace com.elmeren.gui.controls
             this.stripedHeader.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.stripedHeader.Dock = System.Windows.Forms.DockStyle.Top;
             this.stripedHeader.ForeColor = System.Drawing.Color.White;
-            this.stripedHeader.Image = global::com.elmeren.gui.controls.Properties.Resources.PaperClipWhite;
+            this.stripedHeader.Image = global::Properties.Resources.PaperClipWhite;
             this.stripedHeader.LinksVisible = false;
             this.stripedHeader.Location = new System.Drawing.Point(0, 0);
             this.stripedHeader.Margin = new System.Windows.Forms.Padding(4);

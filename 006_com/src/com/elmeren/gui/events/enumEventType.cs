@@ -9,6 +9,11 @@ namespace com.elmeren.gui.events
         CellFocusChange,
         CellValueChange,
         CommentCallBack,
-        FetchCommentRequest
+        FetchCommentRequest,
+        LoseFocus,
+        /// <summary>
+        /// A cell took the focus (ccActionItem.CallBack passes it by).
+        /// </summary>
+        NEW_FOCUS
     }
 }

@@ -7,10 +7,8 @@ using com.elmeren.gui.controls;
 using com.elmeren.user;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
-using MiraTro.Components.Attributes;
 using MiraTro.Components.Forms;
 using MiraTro.Components.Help;
-using MiraTro.Components.Utility;
 using Microsoft.Office.Interop.Outlook;
 using Application = System.Windows.Forms.Application;
 using System.Drawing.Imaging;
@@ -1036,7 +1034,7 @@ namespace com.elmeren.gui.forms {
             // 
             this.pnlInfoIcon.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.pnlInfoIcon.BackColor = System.Drawing.Color.Transparent;
-            this.pnlInfoIcon.BackgroundImage = global::NeatWorks.Properties.Resources.HelpIcon;
+            this.pnlInfoIcon.BackgroundImage = global::Properties.Resources.HelpIcon;
             this.pnlInfoIcon.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.pnlInfoIcon.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pnlInfoIcon.ForeColor = System.Drawing.Color.Transparent;
@@ -1051,7 +1049,7 @@ namespace com.elmeren.gui.forms {
             // 
             this.pnlInfoIcon_ConfigPlaxo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.pnlInfoIcon_ConfigPlaxo.BackColor = System.Drawing.Color.Transparent;
-            this.pnlInfoIcon_ConfigPlaxo.BackgroundImage = global::NeatWorks.Properties.Resources.HelpIcon;
+            this.pnlInfoIcon_ConfigPlaxo.BackgroundImage = global::Properties.Resources.HelpIcon;
             this.pnlInfoIcon_ConfigPlaxo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.pnlInfoIcon_ConfigPlaxo.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pnlInfoIcon_ConfigPlaxo.ForeColor = System.Drawing.Color.Transparent;
@@ -1066,7 +1064,7 @@ namespace com.elmeren.gui.forms {
             // 
             this.pnlInfoIcon_Plaxo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.pnlInfoIcon_Plaxo.BackColor = System.Drawing.Color.Transparent;
-            this.pnlInfoIcon_Plaxo.BackgroundImage = global::NeatWorks.Properties.Resources.HelpIcon;
+            this.pnlInfoIcon_Plaxo.BackgroundImage = global::Properties.Resources.HelpIcon;
             this.pnlInfoIcon_Plaxo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.pnlInfoIcon_Plaxo.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pnlInfoIcon_Plaxo.ForeColor = System.Drawing.Color.Transparent;
@@ -1320,7 +1318,7 @@ namespace com.elmeren.gui.forms {
             // 
             this.pnlInfoIcon_ConfigOutlook.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.pnlInfoIcon_ConfigOutlook.BackColor = System.Drawing.Color.Transparent;
-            this.pnlInfoIcon_ConfigOutlook.BackgroundImage = global::NeatWorks.Properties.Resources.HelpIcon;
+            this.pnlInfoIcon_ConfigOutlook.BackgroundImage = global::Properties.Resources.HelpIcon;
             this.pnlInfoIcon_ConfigOutlook.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.pnlInfoIcon_ConfigOutlook.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pnlInfoIcon_ConfigOutlook.ForeColor = System.Drawing.Color.Transparent;

@@ -1,23 +1,15 @@
 using System.Windows.Forms;
 using com.elmeren.utilities;
 using MiraTro.Components.Forms;
-using com.elmeren.database.mapping;
 using com.elmeren.database.sql;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.db.user;
 using com.elmeren.gui.utilities;
 using com.elmeren.documents;
 using com.elmeren.documents.lineitem;
 using com.elmeren.datamodel;
-using com.elmeren.utilities.command;
 using PeltaBex.SynoNix.SDK.Interop;
-using PeltaBex.SynoNix.Data;
 using com.elmeren.database.factories;
-using com.elmeren.sapphire.configuration;
-using com.elmeren.ws.methods;
-using ElmeRen.IntegrationKit.Activation;
 using com.elmeren.database.utilities;
-using ActivationManager = ElmeRen.IntegrationKit.Activation.ActivationManager;
 
 namespace com.elmeren.gui.forms
 {

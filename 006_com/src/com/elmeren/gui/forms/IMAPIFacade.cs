@@ -1,15 +1,9 @@
 using System.Collections;
 using com.elmeren.containers;
-using com.elmeren.containers.batching;
 using com.elmeren.database.factories;
-using com.elmeren.database.mapping;
-using MiraTro.Components.ErrorReporter;
-using com.elmeren.gui.controls.mail;
 using com.elmeren.utilities;
 using com.elmeren.documents.lineitem;
 using com.elmeren.documents;
-using com.elmeren.mail.mapi;
-using ElmeRen.Inbox.SDK;
 
 namespace com.elmeren.gui.forms
 {

@@ -7,11 +7,9 @@ namespace com.elmeren.gui.forms
 
 	using MiraTro.Components.Forms;
 
-	using com.elmeren.licensing;
 	using com.elmeren.utilities;
 	using com.elmeren.gui.controls.printing;
 	using com.elmeren.database;
-	using com.elmeren.globals;
 	using com.elmeren.printing;
 
 	[DesignerCategory( "Form" )]

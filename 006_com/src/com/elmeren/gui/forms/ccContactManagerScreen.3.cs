@@ -13,8 +13,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraNavBar;
 
 using com.elmeren.state;
-using com.elmeren.data;
-using com.elmeren.security;
 
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
@@ -35,9 +33,9 @@ using com.elmeren.database.factories;
 
 using com.elmeren.printing;
 
-using com.elmeren.cabinetworks;
 
 using MiraTro.Components.Logging;
+using ExportType = com.elmeren.printing.ExportType;
 
 namespace com.elmeren.gui.forms
 {
@@ -338,7 +336,7 @@ namespace com.elmeren.gui.forms
     {
       try
       {
-        ccContactContainer container = ccObjectManager.getContactContainerCache().getContainerByDocID(oContactID);
+        ccContactContainer container = (ccContactContainer)ccObjectManager.getContactContainerCache().getContainerByDocID(oContactID);
         ccContact contact = (ccContact)container.getDocument(oContactID);
         this._contactImageViewer.SetImageList ( contact );
       }

@@ -4,32 +4,21 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 using com.elmeren.containers;
-using com.elmeren.contentprovider;
 using com.elmeren.database.factories;
 using com.elmeren.datamodel;
 using com.elmeren.documents;
-using com.elmeren.documents.imagedocuments;
 using com.elmeren.documents.lineitem;
-using com.elmeren.exceptions;
 using com.elmeren.gui.controls;
 using com.elmeren.gui.controls.findcontrol;
 using com.elmeren.gui.controls.supplimental;
-using com.elmeren.gui.listviewbinders.columnsetbinders;
 using com.elmeren.gui.menus;
-using com.elmeren.gui.messagebox;
-using com.elmeren.gui.toolstrips.standard;
-using com.elmeren.gui.tutorials;
 using com.elmeren.gui.utilities;
-using com.elmeren.gui.web;
 using com.elmeren.printing;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
 using com.elmeren.utilities.favorites;
-using com.elmeren.utilities.idgenerators;
 using com.elmeren.utilities.interfaces;
-using com.elmeren.utilities.progressbar;
-using com.elmeren.utilities.scripting;
 using MiraTro.Components.Controls;
 using MiraTro.Components.Help;
 using MiraTro.Components.Logging;
@@ -48,6 +37,13 @@ namespace com.elmeren.gui.forms
         #endregion
 
         #region ClickHandlers
+
+        private void toolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            // As on the other screens, a value still being edited in a grid cell is saved before
+            // the toolbar command acts.
+            ForceGridsCellSetToGuaranteeCellLostFocusAndDataBeingSaved();
+        }
 
         private void ClearGridClickHandler(object sender, EventArgs e)
         {

@@ -13,15 +13,12 @@ using com.elmeren.gui.controls.findcontrol;
 using com.elmeren.gui.utilities;
 using com.elmeren.state;
 using com.elmeren.utilities;
-using com.elmeren.utilities.color;
 using MiraTro.Components;
 using MiraTro.Components.Controls;
 using MiraTro.Components.Help;
 using MiraTro.Components.Interfaces;
 using MiraTro.Components.Logging;
-using MiraTro.Components.Xml;
 using com.elmeren.utilities.interfaces;
-using com.elmeren.gui.controls.findcontrol.fieldcontrols.CommandParameters;
 
 namespace com.elmeren.gui.forms
 {
@@ -260,7 +257,6 @@ namespace com.elmeren.gui.forms
         private DevExpress.XtraEditors.TextEdit teFullPhone3;
         private System.Windows.Forms.Label lblFullPhone3;
         private System.Windows.Forms.ToolStripSeparator toolStripSearchSeparator;
-        private static ccContactContainer _contactContainer;
         private bool bFirstTime = true;
 		#endregion
 
@@ -316,6 +312,9 @@ namespace com.elmeren.gui.forms
 		    _contactDelete = contactHeader.AddLink("Delete", CTDeleteLineHandler);
             EnableOrDisableControlsBasedOnNewState(com.elmeren.state.ccObjectManager.getMDI().ScanningAppState);
 
+            // The grids, find controls and image viewer are set up here, as the other screens
+            // set theirs up in their constructors.
+            Initialize();
 		}
 
 	    private void ShowAllLink_Click(object sender, EventArgs e)

@@ -1443,7 +1443,7 @@ namespace com.elmeren.gui.forms
             this.actionItemHeader.BackColor = System.Drawing.Color.DimGray;
             this.actionItemHeader.Dock = System.Windows.Forms.DockStyle.Top;
             this.actionItemHeader.ForeColor = System.Drawing.Color.White;
-            this.actionItemHeader.Image = global::com.elmeren.gui.forms.Properties.Resources.WhitePencilLarge;
+            this.actionItemHeader.Image = global::Properties.Resources.WhitePencilLarge;
             this.actionItemHeader.LinksVisible = false;
             this.actionItemHeader.Location = new System.Drawing.Point(0, 0);
             this.actionItemHeader.Name = "actionItemHeader";

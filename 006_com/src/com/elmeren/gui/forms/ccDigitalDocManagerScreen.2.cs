@@ -2,14 +2,12 @@ using System;
 using System.Windows.Forms;
 
 using MiraTro.Components;
-using MiraTro.Components.Common;
 using MiraTro.Components.Controls;
 using MiraTro.Components.Interfaces;
 
 using com.elmeren.gui.controls;
 using com.elmeren.printing;
 using com.elmeren.utilities;
-using com.elmeren.utilities.helpers;
 using com.elmeren.utilities.interfaces;
 
 namespace com.elmeren.gui.forms
@@ -221,7 +219,7 @@ namespace com.elmeren.gui.forms
             this.btnDigitalDoc.BackColor = System.Drawing.Color.DimGray;
             this.btnDigitalDoc.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDigitalDoc.ForeColor = System.Drawing.Color.White;
-            this.btnDigitalDoc.Image = global::com.elmeren.gui.forms.Properties.Resources.paper_16px;
+            this.btnDigitalDoc.Image = global::Properties.Resources.paper_16px;
             this.btnDigitalDoc.LinksVisible = false;
             this.btnDigitalDoc.Location = new System.Drawing.Point(1, 1);
             this.btnDigitalDoc.Name = "btnDigitalDoc";
@@ -419,7 +417,7 @@ namespace com.elmeren.gui.forms
             this.btnDigitalDocContainer.BackColor = System.Drawing.Color.DimGray;
             this.btnDigitalDocContainer.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDigitalDocContainer.ForeColor = System.Drawing.Color.White;
-            this.btnDigitalDocContainer.Image = global::com.elmeren.gui.forms.Properties.Resources.WhiteFolder;
+            this.btnDigitalDocContainer.Image = global::Properties.Resources.WhiteFolder;
             this.btnDigitalDocContainer.LinksVisible = false;
             this.btnDigitalDocContainer.Location = new System.Drawing.Point(1, 1);
             this.btnDigitalDocContainer.Name = "btnDigitalDocContainer";

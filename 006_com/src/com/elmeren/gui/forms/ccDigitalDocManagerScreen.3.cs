@@ -6,28 +6,22 @@ using System.Data;
 using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Rendering;
 using DevExpress.XtraGrid;
-using DevComponents.DotNetBar.Controls;
 using DevExpress.XtraGrid.Views.Base;
 using MiraTro.Components.Utilities;
 using MiraTro.Components.Database;
 using MiraTro.Components.Logging;
-using MiraTro.Components.Version.ws;
 using PeltaBex.SynoNix.SDK.Interop;
 using ElmeRen.Inbox.Forms;
 
 using com.elmeren.documents;
 using com.elmeren.documents.lineitem;
 using com.elmeren.utilities;
-using com.elmeren.utilities.fileformats.esbk;
 using com.elmeren.utilities.export;
 using com.elmeren.utilities.interfaces;
 using com.elmeren.state;
-using com.elmeren.qbexport;
 using com.elmeren.printing;
 using com.elmeren.documents.image;
-using com.elmeren.documents.comparer;
 using com.elmeren.database;
 using com.elmeren.database.factories;
 using com.elmeren.database.utilities;
@@ -35,8 +29,6 @@ using com.elmeren.containers;
 using com.elmeren.gui.controls;
 using com.elmeren.gui.utilities;
 using com.elmeren.gui.popupmessages;
-using com.elmeren.drawing;
-using ElmeRen.CollabFilingBroker;
 
 namespace com.elmeren.gui.forms
 {
@@ -511,7 +503,7 @@ namespace com.elmeren.gui.forms
                                 }
 
 
-                                oSpawnedExpense.DocumentImageManager.mergeImagesInto(oOriginalDoc.DocumentImageManager.getImageList());
+                                oSpawnedExpense.DocumentImageManager.mergeImagesInto(oOriginalDigitalDoc.DocumentImageManager.getImageList());
 
                                 spawnedDocs.Add(oSpawnedExpense);
                             }
@@ -672,7 +664,7 @@ namespace com.elmeren.gui.forms
 
             FolderInfo destFolderInfo = null;
 
-            FolderChooserPresenter presenter = new FolderChooserPresenter(this.ParentForm, new FolderChooserForm(chooserFormTitle));
+            FolderChooserPresenter presenter = new FolderChooserPresenter(this.ParentForm, new Inbox.Forms.FolderChooserForm(chooserFormTitle));
             destFolderInfo = presenter.GetSelectedFolderInfoFromUser(this.DocumentType, allowTypeChange);
 
             return destFolderInfo;

@@ -10,7 +10,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-using Lucene.Net.Documents;
 
 using log4net;
 
@@ -21,6 +20,7 @@ using MiraTro.Components.Logging;
 
 
 using com.elmeren.containers;
+using com.elmeren.datamodel;
 using com.elmeren.database;
 using com.elmeren.database.factories;
 using com.elmeren.documents;
@@ -29,14 +29,9 @@ using com.elmeren.documents.lineitem;
 using com.elmeren.documents.lineitem.comment;
 using com.elmeren.gui.controls;
 using com.elmeren.gui.events;
-using com.elmeren.gui.forms.gridui;
 using com.elmeren.gui.menus;
 using com.elmeren.gui.popupmessages;
-using com.elmeren.gui.tabs;
-using com.elmeren.gui.utility;
-using com.elmeren.historical;
 using com.elmeren.printing;
-using com.elmeren.sending;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.utilities.interfaces;

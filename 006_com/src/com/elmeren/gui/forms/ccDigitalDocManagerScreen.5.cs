@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
-using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
@@ -17,55 +16,35 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using com.elmeren.containers;
 using com.elmeren.database;
-using com.elmeren.database.datafactories.grids;
 using com.elmeren.database.factories;
 using com.elmeren.datamodel;
 using com.elmeren.documents;
 using com.elmeren.documents.lineitem;
 using com.elmeren.documents.lineitem.comment;
-using com.elmeren.dragdrop;
-using com.elmeren.events;
 using com.elmeren.gui.controls;
 using com.elmeren.gui.controls.findcontrol;
 using com.elmeren.gui.controls.supplimental;
 using com.elmeren.gui.controls.printing;
-using com.elmeren.gui.controls.viewers;
-using com.elmeren.gui.dataforms;
-using com.elmeren.gui.dataforms.crud;
-using com.elmeren.gui.forms.masterview;
-using com.elmeren.gui.forms.undomanager;
 using com.elmeren.gui.menus;
 using com.elmeren.gui.popupmessages;
-using com.elmeren.gui.popupmessages.messageForms.bulk;
-using com.elmeren.gui.screens;
-using com.elmeren.gui.screens.viewers;
-using com.elmeren.gui.user;
 using com.elmeren.gui.utilities;
-using com.elmeren.gui.utilities.nestings;
 using com.elmeren.io;
-using com.elmeren.models;
 using com.elmeren.printing;
-using com.elmeren.scangateway.printing;
 
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
 using com.elmeren.utilities.favorites;
-using com.elmeren.utilities.favorites.templatedefaults;
 using com.elmeren.utilities.interfaces;
 using com.elmeren.user;
-using com.elmeren.utils;
 
 using PeltaBex.SynoNix.SDK.Interop;
 
 using MiraTro.Components.Controls;
 using MiraTro.Components.Help;
 using MiraTro.Components.Interfaces;
-using MiraTro.Components.Licensing;
 using MiraTro.Components.Logging;
-using MiraTro.Components.Security.Licensing;
-using MiraTro.Components.TasksSystem;
-using MiraTro.Components.Update;
+using ExportType = com.elmeren.printing.ExportType;
 
 namespace com.elmeren.gui.forms
 {

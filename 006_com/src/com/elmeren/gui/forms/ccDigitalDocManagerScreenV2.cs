@@ -7,10 +7,8 @@ using System.Drawing;
 using System.Drawing.Printing;
 
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 
@@ -18,7 +16,6 @@ using com.elmeren.datamodel;
 using com.elmeren.containers;
 using com.elmeren.database;
 using com.elmeren.database.factories;
-using com.elmeren.database.statements;
 using com.elmeren.gui.controls;
 using com.elmeren.gui.utilities;
 using com.elmeren.gui.forms;
@@ -26,28 +23,15 @@ using com.elmeren.gui.menus;
 using com.elmeren.printing;
 using com.elmeren.state;
 using com.elmeren.utilities;
-using com.elmeren.utilities.exceptions;
 using com.elmeren.utilities.interfaces;
-using com.elmeren.fileFormats.nuance;
 using PeltaBex.SynoNix.SDK.Interop;
-using PeltaBex.SynoNix.SDK.Interop.Wrappers;
 using MiraTro.Components;
-using MiraTro.Components.Controls.Grid;
-using MiraTro.Components.Save;
 using MiraTro.Components.Interfaces;
 using MiraTro.Components.Logging;
-using MiraTro.Components.SharedDialogs;
-using com.elmeren.scanning.Services;
-using IntegratedOffice;
 using DevExpress.XtraBars;
 using DevComponents.DotNetBar;
-using com.elmeren.gui.forms.BusFinViews.Common;
 
 using MiraTro.Components.Controls;
-using NeatWorks.Licensing.UI;
-using NeatWorks.Licensing.Helpers;
-using MiraTro.Components.Region;
-using Xheo.Licensing;
 
 namespace com.elmeren.gui.forms
 {
@@ -402,7 +386,7 @@ namespace com.elmeren.gui.forms
                     btnDigitalDoc.Click += new EventHandler(btnDigitalDoc_Click);
 
                     btnDigitalDocContainer.Image = Properties.Resources.WhiteFolder;
-                    commentBoxHeader.Image = global::com.elmeren.gui.Properties.Resources.CommentIndicatorWhite;
+                    commentBoxHeader.Image = global::Properties.Resources.CommentIndicatorWhite;
                 }
 
             }
@@ -450,7 +434,7 @@ namespace com.elmeren.gui.forms
             DDCExportOptionMenu.Add(new ccMenuItem("Email " + sFolderName + "(s)", 2, this.DDCMailLineHandler, AppState.Multiple_Doc_Selected_Grid1));
             // Items with a sub-menu get a null handler, and their children carry the actions.
             DDCExportOptionMenu.Add(new ccMenuItem("Export " + sFolderName + "(s) to", 3, null, AppState.Multiple_Doc_Selected_Grid1, exportDDCMenuItems.ToArray()));
-            DDCExportOptionMenu.Add(new ccMenuItem("Archive Folder(s)", 4 , this.ArchiveHandler, AppState.Multiple_Doc_Selected_Grid1));
+            DDCExportOptionMenu.Add(new ccMenuItem("Archive Folder(s)", 4 , ArchiveHandler, AppState.Multiple_Doc_Selected_Grid1));
             DDCExportOptionMenu.Add(ccMenuItem.GetSeparatorItem(5));
             DDCExportOptionMenu.Add(new ccMenuItem("Delete " + sFolderName + "(s)", 6, this.DDCDeleteLineHandler, AppState.Multiple_Doc_Selected_Grid1));
             DDCExportOptionMenu.Add(ccMenuItem.GetSeparatorItem(7));

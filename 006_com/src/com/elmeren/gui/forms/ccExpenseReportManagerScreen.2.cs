@@ -11,61 +11,34 @@ using System.Windows.Forms;
 
 //  Our Components
 using MiraTro.Components.Controls;
-using MiraTro.Scan.QSInternal;
-using MiraTro.Scan.QSCalc;
-using MiraTro.Components.Gui.CustomDialogs;
-using com.elmeren.exchange;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.controls.LFGTree;
-using com.elmeren.gui.controls.neatGrid;
-using com.elmeren.gui.includes;
-using com.elmeren.gui.wizards;
-using com.elmeren.gui.wizards.Report;
 using com.elmeren.printing;
 using com.elmeren.utilities;
-using com.elmeren.utilities.controls;
 using com.elmeren.utilities.interfaces;
 
 using System.Xml.XPath;
 using System.Windows.Forms.Design;
 using DevComponents.DotNetBar;
 
-using NeatWorksDatabase           = com.elmeren.utilities.data.EntityDataModel.NeatWorksDatabase;
-using Folder                      = com.elmeren.utilities.data.EntityDataModel.Folder;
-using Receipt                     = com.elmeren.utilities.data.EntityDataModel.Receipt;
 using System.Runtime.InteropServices.ComTypes;
 using com.elmeren.gui.utilities;
 using ElmeRen.Plaxo.API;
-using com.elmeren.utilities.plaxo;
 using System.Xml.Xsl;
-using PlaxoAPI;
 using System.Threading;
-using Microsoft.Office.Interop.Outlook;
-using com.elmeren.gui.importExporters;
-using com.elmeren.utilities.win32;
 
 using DevExpress.XtraBars;
 using com.elmeren.gui.controls.findcontrol;
-using MiraTro.Components.Controls.reportsControls;
-using Xceed.FileSystem;
 using System.Net.Mail;
 
 using log4net;
-using com.elmeren.gui.controls.images;
 
-using Action = com.elmeren.utilities.Action;
-using com.elmeren.gui.driverInterface;
-using com.elmeren.gui.backup;
 using MiraTro.Components.Interfaces;
 using IPrintDocument = com.elmeren.printing.IPrintDocument;
 using System.Collections.Generic;
 using MiraTro.Components;
-using EWControls = EWSoftware.PDI.Objects.Controls;
 using System.Data.SqlTypes;
 
-using AppContext = MiraTro.Components.AppContext;
 using DevExpress.XtraEditors;
-using com.elmeren.gui.help;
 
 #endregion
 
@@ -335,7 +308,7 @@ namespace com.elmeren.gui.forms
             this.receiptHeader.BackColor = System.Drawing.Color.DimGray;
             this.receiptHeader.Dock = System.Windows.Forms.DockStyle.Top;
             this.receiptHeader.ForeColor = System.Drawing.Color.White;
-            this.receiptHeader.Image = global::com.elmeren.gui.forms.Properties.Resources.receipt_icon_120;
+            this.receiptHeader.Image = global::Properties.Resources.receipt_icon_120;
             this.receiptHeader.LinksVisible = false;
             this.receiptHeader.Location = new System.Drawing.Point(1, 1);
             this.receiptHeader.Margin = new System.Windows.Forms.Padding(4);
@@ -969,7 +942,7 @@ namespace com.elmeren.gui.forms
             this.commentBoxHeader.BackColor = System.Drawing.Color.DimGray;
             this.commentBoxHeader.Dock = System.Windows.Forms.DockStyle.Top;
             this.commentBoxHeader.ForeColor = System.Drawing.Color.White;
-            this.commentBoxHeader.Image = global::com.elmeren.gui.forms.Properties.Resources.whitepencil_16px;
+            this.commentBoxHeader.Image = global::Properties.Resources.whitepencil_16px;
             this.commentBoxHeader.LinksVisible = false;
             this.commentBoxHeader.Location = new System.Drawing.Point(1, 1);
             this.commentBoxHeader.Margin = new System.Windows.Forms.Padding(4);
@@ -1023,7 +996,7 @@ namespace com.elmeren.gui.forms
             this.folderHeader.BackColor = System.Drawing.Color.DimGray;
             this.folderHeader.Dock = System.Windows.Forms.DockStyle.Top;
             this.folderHeader.ForeColor = System.Drawing.Color.White;
-            this.folderHeader.Image = global::com.elmeren.gui.forms.Properties.Resources.folder_icon_120;
+            this.folderHeader.Image = global::Properties.Resources.folder_icon_120;
             this.folderHeader.LinksVisible = false;
             this.folderHeader.Location = new System.Drawing.Point(1, 1);
             this.folderHeader.Margin = new System.Windows.Forms.Padding(4);

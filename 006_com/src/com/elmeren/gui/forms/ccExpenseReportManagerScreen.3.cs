@@ -9,7 +9,6 @@ using DevComponents.DotNetBar;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors;
 
-using Xheo.Licensing;
 
 using PeltaBex.SynoNix.SDK.Interop;
 
@@ -17,24 +16,17 @@ using com.elmeren.containers;
 using com.elmeren.database.factories;
 using com.elmeren.datamodel;
 using com.elmeren.documents;
-using com.elmeren.documents.cannedreportdata;
 using com.elmeren.documents.lineitem;
-using com.elmeren.errorhandle;
-using com.elmeren.events.ccFileVerifier;
 using com.elmeren.gui.controls;
 using com.elmeren.gui.controls.findcontrol;
-using com.elmeren.gui.forms.ccEWSoftwareExportWizard.form;
 using com.elmeren.gui.menus;
 using com.elmeren.gui.popupmessages;
 using com.elmeren.gui.utilities;
-using com.elmeren.licensing;
 using com.elmeren.printing;
 using com.elmeren.state;
 using com.elmeren.user;
-using com.elmeren.userprofile;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
-using com.elmeren.utilities.export.quickbooks;
 using com.elmeren.utilities.interfaces;
 
 using MiraTro.Components.Controls;

@@ -17,7 +17,6 @@ using com.elmeren.utilities.export;
 using DevExpress.XtraGrid;
 using DevComponents.DotNetBar;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Demos.Filtering;
 using DevExpress.XtraGrid.Views.Base;
 using com.elmeren.utilities.interfaces;
 using DevExpress.Utils;

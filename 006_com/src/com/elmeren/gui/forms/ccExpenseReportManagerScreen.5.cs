@@ -14,17 +14,12 @@ namespace com.elmeren.gui.forms {
     using DevExpress.XtraGrid.Views.Grid;
     using com.elmeren.gui.controls;
     using com.elmeren.containers;
-    using com.elmeren.gui.gridmanagers;
-    using com.elmeren.remoting.entities;
     using com.elmeren.utilities.interfaces;
-    using com.elmeren.database.proxies;
-    using com.elmeren.gui.layouts;
     using MiraTro.Components.Logging;
     using com.elmeren.printing;
     using com.elmeren.user;
     using DevComponents.DotNetBar;
     using com.elmeren.database.factories;
-    using com.elmeren.account;
     using MiraTro.Components;
     using com.elmeren.documents;
     using com.elmeren.documents.lineitem;

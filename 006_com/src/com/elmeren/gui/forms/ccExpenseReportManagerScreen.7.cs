@@ -1,29 +1,13 @@
 using System;
 using System.Windows.Forms;
-using com.elmeren.configmanagement;
 using com.elmeren.containers;
-using com.elmeren.controls;
-using com.elmeren.globalization.locale;
-using com.elmeren.gui.classes;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.icons;
-using com.elmeren.logging;
-using com.elmeren.plugins;
 using com.elmeren.printing;
-using com.elmeren.settings.classes.@override;
-using com.elmeren.settings.interfaces;
 using com.elmeren.state;
-using com.elmeren.statuscheck;
 using com.elmeren.utilities;
 using com.elmeren.utilities.interfaces;
-using com.elmeren.workspaces;
-using com.digitalglobe.common.communication.plaxo.sdk.common;
-using com.obberix.neatworks.sdk.businessclasses.filemonitoring;
-using com.obberix.neatworks.sdk.interfaces;
 using MiraTro.Components.Interfaces;
-using MiraTro.Components.Toolbar;
 using MiraTro.QuickScanBroker;
-using DBP = com.elmeren.dataaccess;
 
 namespace com.elmeren.gui.forms
 {

@@ -5,38 +5,18 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 
 using com.elmeren.utilities;
-using com.elmeren.utilities.global;
-using com.elmeren.utilities.classes;
 using com.elmeren.utilities.interfaces;
-using com.elmeren.utilities.exceptions;
-using com.elmeren.utilities.personalization;
 
-using com.elmeren.csi;
 using com.elmeren.printing;
-using com.elmeren.searching;
 
-using com.elmeren.attachment;
 using com.elmeren.documents;
-using com.elmeren.documents.fields;
 
-using com.elmeren.controllers;
 
 using com.elmeren.reporting;
 
-using com.elmeren.gui.actions;
-using com.elmeren.gui.actions.ed;
-using com.elmeren.gui.actions.forms;
-using com.elmeren.gui.actions.menus;
-using com.elmeren.gui.actions.toolbars;
-using com.elmeren.gui.bars;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.controls.imageviewer;
 using com.elmeren.gui.controls.findcontrol;
-using com.elmeren.gui.controls.forexpensereports;
-using com.elmeren.gui.forms.messaging;
 using com.elmeren.gui.utilities;
-using com.elmeren.gui.actions.data;
-using com.elmeren.gui.screenmanagement;
 
 using DevExpress.Data;
 using DevExpress.Utils;
@@ -51,18 +31,13 @@ using DevExpress.XtraEditors;
 using DevComponents.DotNetBar;
 
 using MiraTro.Components;
-using MiraTro.Components.Util;
 using MiraTro.Components.Controls;
-using MiraTro.Components.Data;
 using MiraTro.Components.Interfaces;
 
 using System.ComponentModel.Design;
-using MiraTro.Components.Actions;
-using MiraTro.Components.Customizing;
 
 using PeltaBex.SynoNix.SDK.Interop;
 
-using Microsoft.Office.Interop.Outlook;
 
 
 namespace com.elmeren.gui.forms
@@ -232,7 +207,6 @@ namespace com.elmeren.gui.forms
 		private DevExpress.XtraBars.BarDockControl barDockControlLeft;
 		private DevExpress.XtraBars.BarDockControl barDockControlRight;
 		private DevExpress.XtraBars.BarDockControl barDockControlTop;
-		private IContainer components;
 		private ToolTip toolTip1;
 		private Panel pnlHeaderBackgroundFocus;
 		private Panel pnlHeaderBackgroundDefault;

@@ -7,70 +7,34 @@ using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
 using DevExpress.Utils;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 
 using com.elmeren.containers;
-using com.elmeren.database.connections;
 using com.elmeren.database.factories;
 using com.elmeren.documents;
 using com.elmeren.documents.lineitem;
 using com.elmeren.documents.lineitem.comment;
-using com.elmeren.documents.lineitemandheaderitems;
-using com.elmeren.gl;
-using com.elmeren.gui.categories;
 using com.elmeren.gui.controls;
 using com.elmeren.gui.controls.findcontrol;
-using com.elmeren.gui.custom_fields;
-using com.elmeren.gui.documentaccess;
-using com.elmeren.gui.dxunbound;
-using com.elmeren.gui.exporting;
-using com.elmeren.gui.grid;
 using com.elmeren.gui.menus;
 using com.elmeren.gui.popupmessages;
-using com.elmeren.gui.popupmessages.emailmessages;
-using com.elmeren.gui.processes.documentprocessing;
-using com.elmeren.gui.propertylistgridview;
-using com.elmeren.gui.tree;
 using com.elmeren.gui.utilities;
-using com.elmeren.gui.wizards;
-using com.elmeren.gui.wizards.InstalledWizards;
-using com.elmeren.indexing;
-using com.elmeren.lang;
-using com.elmeren.lineitem;
 using com.elmeren.printing;
 using com.elmeren.utilities;
 using com.elmeren.reporting;
-using com.elmeren.security.authentication;
-using com.elmeren.security.authentication.synonixdbauthorization;
-using com.elmeren.security.authentication.roles;
 using com.elmeren.state;
-using com.elmeren.gui.dialogs;
-using com.elmeren.mail;
-using com.elmeren.utilities.exceptions;
-using com.elmeren.gui.moving;
 using com.elmeren.utilities.interfaces;
 
 using MiraTro.Components.Interfaces;
 using MiraTro.Components.Logging;
 using MiraTro.Components.Help;
-using MiraTro.StandardReports.ReportViewers;
 
 using PeltaBex.SynoNix.SDK.Interop;
 using log4net;
-using MiraTro.Components.Export.QuickBooks;
-using com.elmeren.gui.popupmessages.dialogs;
-using com.elmeren.gui.forms.quickentry;
 using System.Data.SqlTypes;
-using com.elmeren.state.world;
-using com.elmeren.state.application;
-using com.elmeren.gui.popupmessages.messagebox;
 using MiraTro.Components.Export;
-using com.elmeren.workflow.acFolderTemplates;
-using com.elmeren.user.userprofile;
 
 namespace com.elmeren.gui.forms
 {
@@ -326,14 +290,6 @@ namespace com.elmeren.gui.forms
             get
             {
                 return oERManagerGridManager;
-            }
-        }
-
-        internal static ccERContainer ERContainer
-        {
-            get
-            {
-                return oERContainer;
             }
         }
 
@@ -687,7 +643,7 @@ namespace com.elmeren.gui.forms
         public ccID CreateNewDocument()
         {
             oReceiptGrid.Focus();
-            ccElRec oNewReceipt = createReceipt(true);
+            ccElRec oNewReceipt = (ccElRec)createReceipt(true);
             return oNewReceipt.ID;
         }
 

@@ -15,15 +15,6 @@ using com.elmeren.utilities;
 
 namespace com.elmeren.gui.forms
 {
-	#region Enums
-    //Determines whether the comparing function for ccGridDescriptor will sort based on displayName or orderByte
-    public enum enumGridDescriptor_SortTypes : byte
-	{
-		BY_VISIBLE_NAME=(byte)0,
-        BY_ORDER
-	}
-	#endregion 
-
 	#region ccGridDescriptor
 	
     //ccGridDescriptors are owned by ccGridDescriptorManagers
@@ -377,7 +368,7 @@ namespace com.elmeren.gui.forms
                     returnValue = 0;
                     switch (this.eSortType)
                     {
-                        case enumGridDescriptor_SortTypes.BY_VISIBLE_NAME:
+                        case enumGridDescriptor_SortTypes.BY_VISIBLENAME:
                             // Sorting by name throws if the first descriptor's DisplayName is
                             // null.
                             returnValue = oName1.DisplayName.CompareTo(oName2.DisplayName);
@@ -406,7 +397,7 @@ namespace com.elmeren.gui.forms
 		// Compares the visible names or orders..
 		public int CompareTo(object oToCompare)
 		{
-			// Sort mode comes from the static eSortType, not from the arguments; BY_VISIBLE_NAME
+			// Sort mode comes from the static eSortType, not from the arguments; BY_VISIBLENAME
 			// is the default.
 			if( !(oToCompare is ccGridDescriptor) )
 				throw new ArgumentException("Argument is not a ccGridDescriptor");
@@ -654,7 +645,7 @@ namespace com.elmeren.gui.forms
 
         public void columnChangedCallBack(enumColumnChangeType eColumnChangeType, ccGridColumn oGridColumn)
         {
-            if (eColumnChangeType == enumColumnChangeType.IndexChanged)
+            if (eColumnChangeType == enumColumnChangeType.VisibleIndexChanged)
             {
                 // VisibleIndex is -1 for a hidden column, so the order also records hidden columns
                 // as -1.

@@ -451,7 +451,7 @@ namespace com.elmeren.gui.forms
 		{
 			switch (eColumnChangeType)
 			{
-				case enumColumnChangeType.Order:
+				case enumColumnChangeType.VisibleIndexChanged:
                     foreach (ccGridDescriptor descriptor in aoAllSortedFields)
 						descriptor.resetVisibleIndex();
 					ResetVisibleFields();

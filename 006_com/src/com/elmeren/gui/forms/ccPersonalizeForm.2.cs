@@ -9,15 +9,11 @@ using DevExpress.XtraEditors;
 using MiraTro.Components.Forms;
 using MiraTro.Components.Logging;
 
-using NeatWorks.Utilities;
 
 using com.elmeren.containers;
-using com.elmeren.data.dbaccess;
-using com.elmeren.policy;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.classes;
 using com.elmeren.gui.controls.export;
 
 namespace com.elmeren.gui.forms

@@ -5,13 +5,11 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
 
 using com.elmeren.utilities;
 using com.elmeren.utilities.events;
 using com.elmeren.gui.controls;
 using com.elmeren.state;
-using MiraTro.Service.Communicator;
 
 namespace com.elmeren.gui.forms
 {
@@ -126,7 +124,7 @@ namespace com.elmeren.gui.forms
         {
             switch (eTab)
             {
-                case enumPersonalizeTabs.PersonalDetails:
+                case enumPersonalizeTabs.UserProfiles:
                 // Values that are not listed open the personal details tab.
                 default:
                     {
@@ -152,13 +150,13 @@ namespace com.elmeren.gui.forms
                         break;
                     }
 
-                case enumPersonalizeTabs.ExportMappings:
+                case enumPersonalizeTabs.UserExportMappings:
                     {
                         this.UserPreferenceTab.SelectedTab = tabUserExportMappings;
                         break;
                     }
 
-                case enumPersonalizeTabs.BackupAndRestore:
+                case enumPersonalizeTabs.ScheduleDatabaseBackups:
                     {
                         this.UserPreferenceTab.SelectedTab = tabBackup;
                         break;

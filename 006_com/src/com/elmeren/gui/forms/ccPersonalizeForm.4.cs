@@ -6,15 +6,11 @@ namespace com.elmeren.gui.forms {
     using MiraTro.Components.Help;
     using MiraTro.Components.Forms;
     using MiraTro.Components.Logging; //ccErrorLogger
-    using MiraTro.Components.Messages; //ccMessageCenter
-    using MiraTro.Components.Tracking; //ccEventTracker
 using com.elmeren.gui.forms;
 
-    using com.elmeren.management;
     using com.elmeren.state; //ccObjectManager
     using com.elmeren.gui.forms.tips;
 using com.elmeren.gui.controls;
-using MiraTro.Components.Preferences;
 using com.elmeren.gui.controls.listmanager;
 
     internal partial class ccPersonalizeForm : BaseNeatForm {

@@ -1524,7 +1524,7 @@ namespace com.elmeren.gui.forms
             // 
             // pnlInfoIcon
             // 
-            this.pnlInfoIcon.BackgroundImage = global::com.elmeren.gui.Properties.Resources.HelpIcon;
+            this.pnlInfoIcon.BackgroundImage = global::Properties.Resources.HelpIcon;
             this.pnlInfoIcon.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.pnlInfoIcon.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pnlInfoIcon.ForeColor = System.Drawing.Color.Transparent;

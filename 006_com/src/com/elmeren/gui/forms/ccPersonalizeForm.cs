@@ -2,17 +2,10 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using com.elmeren;
-using com.elmeren.core.Constants;
-using com.elmeren.core.Managers;
 using com.elmeren.gui;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.util;
-using com.elmeren.helpers;
-using com.elmeren.helpers.ExceptionHandling;
-using com.elmeren.preferences.preferencetypes;
 using MiraTro.Components;
 using MiraTro.Components.Forms;
-using com.elmeren.service;
 using com.elmeren.user;
 using com.elmeren.utilities;
 // ReSharper disable StringLiteralTypo

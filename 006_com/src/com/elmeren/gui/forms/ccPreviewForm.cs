@@ -4,7 +4,6 @@ namespace com.elmeren.gui.forms
 	using System.Drawing;
 	using System.Windows.Forms;
 
-	using com.elmeren.exceptions;
 	using com.elmeren.gui.controls.printing;
 	using com.elmeren.printing;
 	using com.elmeren.utilities;

@@ -8,7 +8,6 @@ using MiraTro.Components.Forms;
 
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Export.Pdf;
-using com.elmeren.globalisation;
 namespace com.elmeren.gui.forms
 {
 	[DesignerCategory("Form")]

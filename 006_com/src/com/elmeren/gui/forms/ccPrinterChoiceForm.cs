@@ -12,9 +12,7 @@ using System.Windows.Forms;
 
 using com.elmeren.gui.controls;
 using com.elmeren.gui.controls.printing;
-using com.elmeren.gui.DataSets.NeatReceiptDataSetTableAdapters;
 using com.elmeren.gui.popupmessages;
-using com.elmeren.http.exceptions;
 using com.elmeren.printing;
 using com.elmeren.state;
 using com.elmeren.utilities;
@@ -22,12 +20,10 @@ using com.elmeren.utilities;
 
 // Neat Components
 using MiraTro.Components.Controls.Buttons;
-using MiraTro.Components.Data.Database;
 using MiraTro.Components.Forms;
 using MiraTro.Components.Help;
 using MiraTro.Components.Interfaces;
 using MiraTro.Components.Logging;
-using MiraTro.Components.Resources;
 using System.ComponentModel;
 
 
@@ -219,7 +215,7 @@ namespace com.elmeren.gui.forms
          // 
          // pnlInfoIcon
          // 
-         this.pnlInfoIcon.BackgroundImage = global::NeatWorks.Properties.Resources.HelpIcon;
+         this.pnlInfoIcon.BackgroundImage = global::Properties.Resources.HelpIcon;
          this.pnlInfoIcon.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
          this.pnlInfoIcon.Cursor = System.Windows.Forms.Cursors.Hand;
          this.pnlInfoIcon.ForeColor = System.Drawing.Color.Transparent;

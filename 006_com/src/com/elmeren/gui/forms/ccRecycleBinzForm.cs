@@ -10,18 +10,14 @@ namespace com.elmeren.gui.forms
     using com.elmeren.containers;
     using com.elmeren.database.factories;
     using com.elmeren.database.utilities;
-    using com.elmeren.database.utilities.documentquery;
     using com.elmeren.documents;
     using com.elmeren.documents.lineitem;
     using com.elmeren.gui.controls;
-    using com.elmeren.gui.dialogs;
     using com.elmeren.gui.events;
-    using com.elmeren.gui.imports;
     using com.elmeren.gui.menus;
     using com.elmeren.gui.utilities;
     using com.elmeren.state;
     using com.elmeren.utilities;
-    using com.elmeren.utilities.errorlogger;
     using com.elmeren.utilities.favorites;
     using com.elmeren.utilities.interfaces;
     using DevComponents.DotNetBar;

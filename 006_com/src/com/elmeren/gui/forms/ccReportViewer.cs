@@ -27,7 +27,7 @@ namespace com.elmeren.gui.forms
         private Viewer viewer1;
         private StandardButton btnExport;
         private ComboBox cbxExport;
-        private Label lblExport;
+        private System.Windows.Forms.Label lblExport;
         private HtmlExport htmlExport1;
         private TextExport textExport1;
         private PdfExport pdfExport1;

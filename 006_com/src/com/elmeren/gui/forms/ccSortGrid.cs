@@ -225,7 +225,7 @@ namespace com.elmeren.gui.forms {
             // oInfoIconPanel
             // 
             this.oInfoIconPanel.BackColor = System.Drawing.Color.Transparent;
-            this.oInfoIconPanel.BackgroundImage = global::NeatWorks.Properties.Resources.HelpIcon;
+            this.oInfoIconPanel.BackgroundImage = global::Properties.Resources.HelpIcon;
             this.oInfoIconPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.oInfoIconPanel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.oInfoIconPanel.ForeColor = System.Drawing.Color.Transparent;

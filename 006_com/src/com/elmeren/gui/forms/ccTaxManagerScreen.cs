@@ -10,7 +10,6 @@ using com.elmeren.state;
 using MiraTro.Components.Help;
 using com.elmeren.utilities;
 using com.elmeren.utilities.interfaces;
-using MiraTro.Components.LogicalResults;
 using MiraTro.Components.Logging;
 using MiraTro.Components.Interfaces;
 namespace com.elmeren.gui.forms

@@ -13,12 +13,12 @@ namespace com.elmeren.gui.menus
         /// </summary>
         public const string sSEPARATOR_TEXT = "-";
 
-        public ccMenuItem(string sCaption, int iIndex, System.EventHandler oEventHandler, AppState enableOnState, ccMenuItem[] aoSubMenuItems)
+        public ccMenuItem(string sCaption, int iIndex, System.EventHandler oEventHandler, AppState enableOnState, ccMenuItem[] aoSubMenuItems = null)
             : this(string.Empty, sCaption, iIndex, oEventHandler, enableOnState, aoSubMenuItems)
         {
         }
 
-        public ccMenuItem(string columnName, string sCaption, int iIndex, System.EventHandler oEventHandler, AppState enableOnState, ccMenuItem[] aoSubMenuItems)
+        public ccMenuItem(string columnName, string sCaption, int iIndex, System.EventHandler oEventHandler, AppState enableOnState, ccMenuItem[] aoSubMenuItems = null)
             : base(sCaption, aoSubMenuItems)
         {
             this.Checked = false;

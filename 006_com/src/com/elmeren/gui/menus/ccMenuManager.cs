@@ -1,13 +1,9 @@
-using MiraTro.Components.Messaging;
 using com.elmeren.datamodel;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.controls.manager;
 using com.elmeren.gui.controls.printing;
-using com.elmeren.gui.controls.search;
 using com.elmeren.gui.forms;
 using com.elmeren.io;
 using com.elmeren.printing;
-using com.elmeren.quickfind;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.utilities.import;

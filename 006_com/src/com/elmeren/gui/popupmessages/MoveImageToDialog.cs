@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
 using MiraTro.Components.Logging;
-using MiraTro.Components.Drawing;
 using MiraTro.Components.Help;
 using MiraTro.Components.Forms;
 using MiraTro.Components.Controls;
@@ -103,7 +102,7 @@ namespace com.elmeren.gui.popupmessages
         {
             switch( _eMoveImageRequestingControl )
             {
-                case enumMoveImageRequestingControl.InboxImageViewer:
+                case enumMoveImageRequestingControl.Inbox:
                     HelpPresenter.ShowHelpTopic( this, HelpTopic.Inbox_MovingImagePositions );
                     break;
                 case enumMoveImageRequestingControl.OrganizerImageViewer:
@@ -179,7 +178,7 @@ namespace com.elmeren.gui.popupmessages
             // 
             this.pnlInfoIcon.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.pnlInfoIcon.BackColor = System.Drawing.Color.Transparent;
-            this.pnlInfoIcon.BackgroundImage = global::ElmeRen.Inbox.Processor.Properties.Resources.HelpIcon;
+            this.pnlInfoIcon.BackgroundImage = global::Properties.Resources.HelpIcon;
             this.pnlInfoIcon.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.pnlInfoIcon.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pnlInfoIcon.ForeColor = System.Drawing.Color.Transparent;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using MiraTro.Components.Util;
 using MiraTro.Components;
 using MiraTro.Components.Controls;
 using MiraTro.Components.Forms;
@@ -12,11 +11,6 @@ using MiraTro.Components.Config;
 using com.elmeren.utilities;
 using com.elmeren.gui.forms;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.controls.menu;
-using com.elmeren.gui.controls.datalist;
-using com.elmeren.gui.controls.navigator;
-using com.elmeren.gui.controls.googlesearch;
-using com.elmeren.gui.controls.externalvendorlookup;
 using MiraTro.Components.Controls.Buttons;
 
 namespace com.elmeren.gui.popupmessages

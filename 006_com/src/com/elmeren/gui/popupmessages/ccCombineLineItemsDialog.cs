@@ -169,7 +169,7 @@ namespace com.elmeren.gui.popupmessages
             // 
             this.pnlInfoIcon.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.pnlInfoIcon.BackColor = System.Drawing.Color.Transparent;
-            this.pnlInfoIcon.BackgroundImage = global::NeatWorks.MiraTro.QuickScanBroker.Properties.Resources.HelpIcon;
+            this.pnlInfoIcon.BackgroundImage = global::Properties.Resources.HelpIcon;
             this.pnlInfoIcon.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.pnlInfoIcon.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pnlInfoIcon.ForeColor = System.Drawing.Color.Transparent;

@@ -10,13 +10,8 @@ using com.elmeren.gui.controls.export;
 using com.elmeren.gui.forms;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
-using com.elmeren.constants;
 using com.elmeren.state;
 using com.elmeren.utilities.interfaces;
-using com.elmeren.utilities.data;
-using com.elmeren.gui.listboxitems;
-using com.elmeren.synchronization;
-using com.elmeren.exception;
 using com.elmeren.database.utilities;
 
 using MiraTro.Components.Logging;
@@ -558,7 +553,7 @@ namespace com.elmeren.gui.popupmessages
 						// QIF stores its choice in the user session, not in ExportSetupData.
 						if(_oQuickenAccountsControl != null)
 						{
-							UserSessionSingleton userSession = ccObjectManager.getUserSession();
+							com.elmeren.user.ccUserSession userSession = ccObjectManager.getUserSession();
 							userSession.QuickenAccountId = _oQuickenAccountsControl.SelectedQuickenAccountId;
 						}
 

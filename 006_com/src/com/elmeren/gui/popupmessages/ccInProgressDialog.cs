@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using MiraTro.Components.Forms;
 using MiraTro.Components.Logging;
 using MiraTro.Components.Utilities;
-using NeatWorks.MiraTro.QuickScanBroker.Properties;
 using com.elmeren.utilities;
 
 using ThreadState = System.Threading.ThreadState;
@@ -881,7 +880,7 @@ namespace com.elmeren.gui.popupmessages
             // 
             this.picFolderOpening.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.picFolderOpening.BackColor = System.Drawing.Color.Transparent;
-            this.picFolderOpening.Image = global::NeatWorks.MiraTro.QuickScanBroker.Properties.Resources.LoadingAnimation;
+            this.picFolderOpening.Image = global::Properties.Resources.LoadingAnimation;
             this.picFolderOpening.Location = new System.Drawing.Point(233, 10);
             this.picFolderOpening.Margin = new System.Windows.Forms.Padding(3, 10, 3, 3);
             this.picFolderOpening.Name = "picFolderOpening";

@@ -64,7 +64,7 @@ namespace com.elmeren.gui.popupmessages
 			// pnlInfoIcon
 			// 
 			this.pnlInfoIcon.BackColor = System.Drawing.Color.Transparent;
-			this.pnlInfoIcon.BackgroundImage = com.elmeren.gui.popupmessages.Properties.Resources.HelpIcon;
+			this.pnlInfoIcon.BackgroundImage = global::Properties.Resources.HelpIcon;
 			this.pnlInfoIcon.BackgroundImageLayout = ImageLayout.Zoom;
 			this.pnlInfoIcon.Cursor = Cursors.Hand;
 			this.pnlInfoIcon.ForeColor = System.Drawing.Color.Transparent;
@@ -164,7 +164,7 @@ namespace com.elmeren.gui.popupmessages
 			InitializeComponent();
 			
 			this.txtWarningMessage.Text = "Restoring will REPLACE all data currently stored in " + Application.ProductName + " with the data saved in the Backup file.";
-			lblNote.Text = ccTokenManager.DeTokenize(com.elmeren.gui.popupmessages.Properties.Resources.DBRestoreNote);
+			lblNote.Text = ccTokenManager.DeTokenize(global::Properties.Resources.DBRestoreNote);
 			this.Text = Application.ProductName + ": Restore Database";
 
 			if (ccDPIUtil.ScalingRequired())

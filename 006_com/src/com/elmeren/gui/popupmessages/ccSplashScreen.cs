@@ -5,12 +5,11 @@ using System.Drawing;
 using Microsoft.Win32;
 using System.Threading;
 using System.Diagnostics;
-using elmeren.com.elmeren.gui.utilities;
+using com.elmeren.gui.utilities;
 using com.elmeren.gui.forms;
 using MiraTro.Components.Controls;
 using MiraTro.Components.Controls.Buttons;
 using MiraTro.Components.Forms;
-using MiraTro.Components.Resources;
 using Button=MiraTro.Components.Controls.Buttons.StandardButton;
 using com.elmeren.user;
 using System.Security.Permissions;
@@ -531,8 +530,11 @@ namespace com.elmeren.gui.popupmessages
             /// </summary>
             protected override void OnFontChanged(EventArgs e)
             {
-                // Do not allow changes.
-                Font = new Font("Arial", FONT_SIZE, GraphicsUnit.Pixel);
+                // Do not allow changes. Setting the same font again would raise this event again
+                // where the Font setter compares fonts by reference (Windows Forms on Mono).
+                Font fixedFont = new Font("Arial", FONT_SIZE, GraphicsUnit.Pixel);
+                if (!fixedFont.Equals(Font))
+                    Font = fixedFont;
             }
 
             public override void ResetFont()

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using com.elmeren.containers;
 using com.elmeren.documents.lineitem;
-using com.elmeren.documents.templates;
 using com.elmeren.datamodel;
 using com.elmeren.gui.events;
 using com.elmeren.gui.menus;

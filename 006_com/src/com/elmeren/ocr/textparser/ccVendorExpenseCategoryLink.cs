@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Runtime.Serialization;
-using com.elmeren.exceptions;
 using com.elmeren.utilities;
 using com.elmeren.utilities.events;
 using com.elmeren.utilities.interfaces;

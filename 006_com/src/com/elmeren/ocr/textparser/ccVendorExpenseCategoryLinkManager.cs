@@ -9,7 +9,6 @@ using com.elmeren.state;
 using com.elmeren.io.datasource;
 using com.elmeren.gui.forms;
 using MiraTro.Components.Database;
-using com.elmeren.io.textparser;
 
 namespace com.elmeren.ocr.textparser
 {

@@ -397,7 +397,7 @@ namespace com.elmeren.printing.reports
                         }
                     }
                 }
-                if (oDescrip.ControlTypeId == (int)com.elmeren.utilities.Enums.eControlTypes.CHECKBOX)
+                if (oDescrip.ControlTypeId == (int)com.elmeren.gui.utilities.FieldMapper.FieldTypes.CheckBox)
                 {
                     // The stored value is compared with the text a boxed bool gives from ToString,
                     // so only an exact "True" prints a check mark. Any other value, including

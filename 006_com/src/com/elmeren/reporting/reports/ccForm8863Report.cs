@@ -1,13 +1,10 @@
 using System;
 using System.Collections;
 using log4net;
-using PeltaBex.Logging;
 using com.elmeren.utilities;
 using com.elmeren.utilities.interfaces;
 using DataDynamics.ActiveReports;
-using DataDynamics.ActiveReports.SectionReportModel;
 using com.elmeren.state;
-using com.elmeren.memory;
 using MiraTro.Components.Logging;
 
 namespace com.elmeren.reporting.reports

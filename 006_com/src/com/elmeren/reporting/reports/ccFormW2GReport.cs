@@ -3,9 +3,7 @@ using System.Collections;
 using com.elmeren.utilities;
 using com.elmeren.utilities.interfaces;
 using DataDynamics.ActiveReports;
-using DataDynamics.ActiveReports.SectionReportModel;
 using com.elmeren.state;
-using com.elmeren.memory;
 
 namespace com.elmeren.reporting.reports
 {

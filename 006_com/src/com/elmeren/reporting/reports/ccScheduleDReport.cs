@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
-using DataDynamics.ActiveReports.Toc;
 
 using com.elmeren.utilities.interfaces;
 using com.elmeren.reporting.reports;
 using com.elmeren.utilities;
-using com.elmeren.utilities.taxes;
 
 namespace com.elmeren.reporting.reports
 {

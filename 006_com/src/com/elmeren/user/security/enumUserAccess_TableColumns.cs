@@ -1,5 +1,3 @@
-using com.elmeren.database_access;
-using com.elmeren.user_local;
 using com.elmeren.utilities;
 
 namespace com.elmeren.user.security

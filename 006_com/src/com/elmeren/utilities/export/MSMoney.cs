@@ -8,8 +8,6 @@ using System.Runtime.InteropServices;		// DllImport
 
 using com.elmeren;
 using com.elmeren.state;
-using com.elmeren.state.db;
-using com.elmeren.bos;
 
 namespace com.elmeren.utilities.export
 {

@@ -10,7 +10,6 @@ using ElmeRen.Plaxo.API;
 using MiraTro.Components.Logging;
 using PeltaBex.Core;
 using com.elmeren.database.factories;
-using com.elmeren.imaging.ccImageFactory;
 using com.elmeren.user;
 using com.elmeren.documents;
 using com.elmeren.documents.image;
@@ -169,7 +168,7 @@ namespace com.elmeren.utilities.export
 							case PlaxoContactSyncAction.Add:
                                 ++numAdd;
 								break;
-							case PlaxoContactSyncAction.Update:
+							case PlaxoContactSyncAction.Replace:
 								++numReplace;
 								break;
 							case PlaxoContactSyncAction.Delete:
@@ -828,7 +827,7 @@ namespace com.elmeren.utilities.export
 					imageBytes = webClient.DownloadData(imageURI);
 				}
 
-				acDocumentImageManager newImageManager = contactLineItem.DocumentImageManager;
+				ccDocumentImageManager newImageManager = contactLineItem.DocumentImageManager;
 				IImageData newImage = newImageManager.getNewImageData();
 
 				newImage.setImageBuffer(imageBytes, false);
@@ -897,7 +896,7 @@ namespace com.elmeren.utilities.export
 			// finds that row and marks the contact as an Update.
 			if (HasContactSyncEntry(contactLineItem))
 			{
-				plaxoContact.SyncAction = PlaxoContactSyncAction.Update;
+				plaxoContact.SyncAction = PlaxoContactSyncAction.Replace;
 			}
 			else
 			{

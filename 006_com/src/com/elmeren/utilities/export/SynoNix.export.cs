@@ -16,8 +16,9 @@ namespace com.elmeren.utilities.export
     public enum ExportType
     {
         /// <summary>
-        /// Numbering starts at 1, so a zero value is not a valid export type.
+        /// No export type: what an unreadable stored value is taken as.
         /// </summary>
+        NONE = 0,
         QUICKEN = 1,
         QUICKBOOKS = 2,
         MONEY = 3

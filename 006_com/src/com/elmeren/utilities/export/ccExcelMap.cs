@@ -10,14 +10,12 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using com.elmeren.state;
-using com.elmeren.processor;
 using com.elmeren.documents;
 using com.elmeren.gui;
 using com.elmeren.gui.forms;
 using com.elmeren.utilities;
 using com.elmeren.utilities.events;
 
-using MiraTro.Components.Data;
 
 using DevExpress.Utils;
 using DevExpress.XtraGrid;

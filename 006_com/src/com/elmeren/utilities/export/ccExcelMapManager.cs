@@ -4,11 +4,9 @@ using System.Windows.Forms;
 
 using com.elmeren.state;
 using com.elmeren.documents;
-using com.elmeren.processor;
 using com.elmeren.utilities;
 using com.elmeren.gui.forms;
 
-using MiraTro.Components.Data;
 using MiraTro.Components.Database;
 
 namespace com.elmeren.utilities.export {

@@ -7,8 +7,6 @@ using com.elmeren.containers;
 using com.elmeren.documents;
 using com.elmeren.documents.lineitem;
 using com.elmeren.documents.lineitem.comment;
-using com.elmeren.documents.images;
-using com.elmeren.documents.images.kofax;
 using com.elmeren.gui.forms;
 using com.elmeren.gui.popupmessages;
 using com.elmeren.state;

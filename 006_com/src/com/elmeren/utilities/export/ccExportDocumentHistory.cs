@@ -2,7 +2,6 @@ using System;
 using com.elmeren.utilities.events;
 using com.elmeren.gui.forms;
 using com.elmeren.utilities;
-using com.elmeren.database.documents;
 using com.elmeren.database;
 using com.elmeren.database.utilities;
 using com.elmeren.state;

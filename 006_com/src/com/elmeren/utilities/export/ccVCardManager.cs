@@ -211,11 +211,8 @@ namespace com.elmeren.utilities.export
 					{
                         // Only the first image of the contact is exported.
                         ccImageData oImage = (ccImageData)olContactLineItem.DocumentImageManager.getImageList()[0];
-						System.Text.ASCIIEncoding AscEncode = new System.Text.ASCIIEncoding();
-
-						// The image bytes are turned into text with ASCII encoding and set as the
-						// already-encoded photo value.
-						ovCard.Photo.EncodedValue = AscEncode.GetString(oImage.ImageBuffer);
+						// The image bytes are written base 64 encoded, as ENCODING=b says.
+						ovCard.Photo.EncodedValue = Convert.ToBase64String(oImage.ImageBuffer);
 						ovCard.Photo.ImageType = "BITMAP";
 					}
 					//map notes

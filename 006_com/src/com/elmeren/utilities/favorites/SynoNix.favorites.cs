@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using com.elmeren.user.contacts;
-using com.elmeren.utilities.properties.datastore;
 using com.elmeren.gui.controls;
 
 namespace com.elmeren.utilities.favorites

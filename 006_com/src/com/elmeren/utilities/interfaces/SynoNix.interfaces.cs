@@ -5,8 +5,6 @@ using com.elmeren.gui.controls;
 using com.elmeren.gui.events;
 using com.elmeren.gui.utilities;
 using com.elmeren.reporting;
-using com.elmeren.sync;
-using com.elmeren.utilities.data.query;
 using DataDynamics.ActiveReports;
 using DataDynamics.ActiveReports.Document;
 using DevComponents.DotNetBar;
@@ -112,7 +110,9 @@ namespace com.elmeren.utilities.interfaces
 
     enum ContainerAction
     {
-        Save, Delete, Restore
+        Save, Delete, Restore,
+        // A saved folder may have a new name, so the inbox refreshes the folder it shows.
+        Rename = Save
     }
 
     interface IDataStoreSubscriber
@@ -142,7 +142,7 @@ namespace com.elmeren.utilities.interfaces
     }
 }
 
-namespace elmeren.com.elmeren.gui.utilities
+namespace com.elmeren.gui.utilities
 {
     /// <summary>
     /// Gives the next tip to show, as RTF text.

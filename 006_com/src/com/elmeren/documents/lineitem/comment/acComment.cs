@@ -419,26 +419,26 @@ namespace com.elmeren.documents.lineitem.comment
 					// The names of the expense categories come from the list manager's fixed item
 					// IDs, so renaming a list item renames the comment.
 					return ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(-595).ItemValue;
-				case enumObjectTypes.AutoComment:
+				case enumObjectTypes.CarRentalComment:
 					return ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(-596).ItemValue;
 				case enumObjectTypes.DigitalDocContainerComment:
 				case enumObjectTypes.ExpenseReportComment:
 					return ccObjectManager.getContainerName() + " Comment";
 				case enumObjectTypes.DigitalDocComment:
 					return "Document Comment";
-				case enumObjectTypes.EntertainmentComment:
+				case enumObjectTypes.FuelComment:
 					return ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(-598).ItemValue;
 				case enumObjectTypes.GeneralComment:
 					return "General Comment";
-				case enumObjectTypes.HotelComment:
+				case enumObjectTypes.LodgingComment:
 					return ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(-601).ItemValue;
-				case enumObjectTypes.MealComment:
+				case enumObjectTypes.MealsComment:
 					return ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(-602).ItemValue;
-				case enumObjectTypes.ParkComment:
+				case enumObjectTypes.PhoneComment:
 					return ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(-605).ItemValue;
 				case enumObjectTypes.SplitComment:
 					return "Split Comment";
-				case enumObjectTypes.TransportationComment:
+				case enumObjectTypes.TaxiComment:
 					return ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(-609).ItemValue;
 				case enumObjectTypes.TaxPrepGeneralComment:
 					return ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager).GetDescriptor("TaxScheduleId").DisplayName + " General Comment";

@@ -129,9 +129,9 @@ namespace com.elmeren.documents.lineitem.comment
 		{
 			// Each element name is tied to a setter, so reading goes through the properties and
 			// marks the comment dirty when a value changes.
-			reader.SetupRead(enumPhoneComment_TableColumns.StartDate.ToString(),		new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadStartDate)		);
-			reader.SetupRead(enumPhoneComment_TableColumns.EndDate.ToString(),			new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadEndDate)		);
-			reader.SetupRead(enumPhoneComment_TableColumns.Other.ToString(),			new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadOther)		);
+			reader.SetupRead<string>(enumPhoneComment_TableColumns.StartDate.ToString(),		new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadStartDate)		);
+			reader.SetupRead<string>(enumPhoneComment_TableColumns.EndDate.ToString(),			new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadEndDate)		);
+			reader.SetupRead<string>(enumPhoneComment_TableColumns.Other.ToString(),			new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadOther)		);
 		}
 
 		override public string getWhoIAm()

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 
 using com.elmeren.database.utilities;
 using com.elmeren.gui.controls.supplimental;
-using com.elmeren.gui.dialogs.supplemental;
 using com.elmeren.gui.events;
 using com.elmeren.utilities;
 
@@ -157,10 +156,10 @@ namespace com.elmeren.documents.lineitem.comment
 
 		override public void ReadCommentDataFromXml(CustomXmlReader<ccCommentFactory.CommentDataEntry> reader)
 		{
-			reader.SetupRead(	enumSplitComment_TableColumns.OriginalAmount.ToString(),	new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadOriginalAmount)		);
-			reader.SetupRead(	enumSplitComment_TableColumns.DateOfSplit.ToString(),		new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadDateOfSplit)		);
-			reader.SetupRead(	enumSplitComment_TableColumns.NumberOfSplits.ToString(),	new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadNumberOfSplits)		);
-			reader.SetupRead(	enumSplitComment_TableColumns.Other.ToString(),				new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadOther)		);
+			reader.SetupRead<string>(	enumSplitComment_TableColumns.OriginalAmount.ToString(),	new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadOriginalAmount)		);
+			reader.SetupRead<string>(	enumSplitComment_TableColumns.DateOfSplit.ToString(),		new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadDateOfSplit)		);
+			reader.SetupRead<string>(	enumSplitComment_TableColumns.NumberOfSplits.ToString(),	new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadNumberOfSplits)		);
+			reader.SetupRead<string>(	enumSplitComment_TableColumns.Other.ToString(),				new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadOther)		);
 		}
 
 		override public string getWhoIAm()

@@ -120,9 +120,9 @@ namespace com.elmeren.documents.lineitem.comment
 
 		override public void ReadCommentDataFromXml(CustomXmlReader<ccCommentFactory.CommentDataEntry> reader)
 		{
-			reader.SetupRead(enumTaxiComment_TableColumns.FromLocation.ToString(),		new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadFromLocation)		);
-			reader.SetupRead(enumTaxiComment_TableColumns.ToLocation.ToString(),		new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadToLocation)		);
-			reader.SetupRead(enumTaxiComment_TableColumns.Other.ToString(),				new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadOther)		);
+			reader.SetupRead<string>(enumTaxiComment_TableColumns.FromLocation.ToString(),		new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadFromLocation)		);
+			reader.SetupRead<string>(enumTaxiComment_TableColumns.ToLocation.ToString(),		new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadToLocation)		);
+			reader.SetupRead<string>(enumTaxiComment_TableColumns.Other.ToString(),				new CustomXmlReader<ccCommentFactory.CommentDataEntry>.ReadDelegate(ReadOther)		);
 		}
 
 		override public string getWhoIAm()

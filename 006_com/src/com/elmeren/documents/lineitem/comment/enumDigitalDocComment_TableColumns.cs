@@ -11,5 +11,7 @@ namespace com.elmeren.documents.lineitem.comment
         ,Address
         ,Attendees
         ,LAST_ELEMENT
+        // The names the comment classes use for the ID slots.
+        ,CommentID = DigitalDocCommentId, LineItemID = DigitalDocId
     }
 }

@@ -9,5 +9,7 @@ namespace com.elmeren.documents.lineitem.comment
         ,DigitalDocContainerId
         ,DigitalDocContainerComment
         ,LAST_ELEMENT
+        // The names the comment classes use for the ID slots.
+        ,CommentID = DigitalDocContainerCommentId, LineItemID = DigitalDocContainerId
     }
 }

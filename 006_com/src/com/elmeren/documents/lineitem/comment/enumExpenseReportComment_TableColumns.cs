@@ -10,5 +10,7 @@ namespace com.elmeren.documents.lineitem.comment
         ,ExpenseReportComment
         ,DescriptorId
         ,LAST_ELEMENT
+        // The names the comment classes use for the ID slots.
+        ,CommentID = ExpenseReportCommentId, LineItemID = FinancialContainerId, DescriptorID = DescriptorId
     }
 }

@@ -12,5 +12,7 @@ namespace com.elmeren.documents.lineitem.comment
         ,Other
         ,OtherCharges
         ,LAST_ELEMENT
+        // The names the comment classes use for the ID slots.
+        ,CommentID = FuelCommentId, LineItemID = LineItemId
     }
 }

@@ -10,5 +10,7 @@ namespace com.elmeren.documents.lineitem.comment
         ,CareProviderId
         ,Comment
         ,LAST_ELEMENT
+        // The names the comment classes use for the ID slots.
+        ,TaxPrepGeneralCommentID = TaxPrepChildCareCommentID
     }
 }

@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using com.elmeren.utilities;
-using com.elmeren.utilities.enumerations;
-using com.elmeren.utilities.data;
 using com.elmeren.utilities.export;
 using com.elmeren.utilities.events;
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.IO;
 using DevExpress.XtraEditors.Controls;
 using Keys = System.Windows.Forms.Keys;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace com.elmeren.gui.controls.export
 {

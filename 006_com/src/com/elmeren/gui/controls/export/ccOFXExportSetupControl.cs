@@ -4,10 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using com.elmeren.state;
-using com.elmeren.security;
-using com.elmeren.gui.forms.events;
 using com.elmeren.gui.controls;
-using com.elmeren.gui.unmanaged;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
 using MiraTro.Components.Logging;

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using com.elmeren.gui.forms;
 
 namespace com.elmeren.gui.controls.findcontrol
 {

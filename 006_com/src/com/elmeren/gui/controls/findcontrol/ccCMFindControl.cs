@@ -271,7 +271,7 @@ namespace com.elmeren.gui.controls.findcontrol
             // 
             // pbStep2
             // 
-            this.pbStep2.Image = global::MiraTro.Properties.Resources.LittleTwoIcon;
+            this.pbStep2.Image = global::Properties.Resources.LittleTwoIcon;
             this.pbStep2.Location = new System.Drawing.Point(3, 36);
             this.pbStep2.Name = "pbStep2";
             this.pbStep2.Size = new System.Drawing.Size(20, 20);
@@ -291,7 +291,7 @@ namespace com.elmeren.gui.controls.findcontrol
             // 
             // pbStep1
             // 
-            this.pbStep1.Image = global::MiraTro.Properties.Resources.LittleOneIcon;
+            this.pbStep1.Image = global::Properties.Resources.LittleOneIcon;
             this.pbStep1.Location = new System.Drawing.Point(3, 3);
             this.pbStep1.Margin = new System.Windows.Forms.Padding(3, 3, 0, 3);
             this.pbStep1.Name = "pbStep1";
@@ -374,7 +374,7 @@ namespace com.elmeren.gui.controls.findcontrol
             this.stripedHeader1.BackColor = System.Drawing.Color.DimGray;
             this.stripedHeader1.Dock = System.Windows.Forms.DockStyle.Top;
             this.stripedHeader1.ForeColor = System.Drawing.Color.White;
-            this.stripedHeader1.Image = global::MiraTro.Properties.Resources.AdvancedSearchIcon;
+            this.stripedHeader1.Image = global::Properties.Resources.AdvancedSearchIcon;
             this.stripedHeader1.LinksVisible = false;
             this.stripedHeader1.Location = new System.Drawing.Point(0, 0);
             this.stripedHeader1.Name = "stripedHeader1";
@@ -727,7 +727,7 @@ namespace com.elmeren.gui.controls.findcontrol
         public void RestoreControl()
         {
             _minimized = false;
-            orangeImageButton1.Image = global::MiraTro.Properties.Resources.CollapseIconTransparent;
+            orangeImageButton1.Image = global::Properties.Resources.CollapseIconTransparent;
 
             // OnMaximized is raised before the panels are shown again.
             OnMaximized(null, null);
@@ -741,7 +741,7 @@ namespace com.elmeren.gui.controls.findcontrol
         void MinimizeControl()
         {
             _minimized = true;
-            orangeImageButton1.Image = global::MiraTro.Properties.Resources.ExpandIconTransparent;
+            orangeImageButton1.Image = global::Properties.Resources.ExpandIconTransparent;
 
             //for space issues when resizing the form
             this.AutoScroll = false;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using com.elmeren.sapphire.data;
 using com.elmeren.utilities;
 
 namespace com.elmeren.gui.controls.findcontrol

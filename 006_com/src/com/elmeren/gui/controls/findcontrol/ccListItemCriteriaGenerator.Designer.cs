@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using MiraTro.Properties;
 using com.elmeren.database.sql;
 using com.elmeren.utilities;
 using MiraTro.Components.Logging;
@@ -583,11 +582,11 @@ namespace com.elmeren.gui.controls.findcontrol
         {
             this.cbeCriteriaType = new DevExpress.XtraEditors.ComboBoxEdit();
             this.pccListItems = new DevExpress.XtraEditors.PopupContainerControl();
-            this.oListItemsCheckedListBox = new com.elmeren.gui.controls.findcontrol.ccCheckedListBox();
+            this.oListItemsCheckedListBox = new com.elmeren.gui.controls.ccCheckedListBox();
             this.pceListItems = new DevExpress.XtraEditors.PopupContainerEdit();
             this.tbxTextValue = new System.Windows.Forms.TextBox();
             this.lblText1 = new System.Windows.Forms.Label();
-            this.clbListItems = new com.elmeren.gui.controls.findcontrol.ccCheckedListBox();
+            this.clbListItems = new com.elmeren.gui.controls.ccCheckedListBox();
             this.chkSelectAll = new System.Windows.Forms.CheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.cbeCriteriaType.Properties)).BeginInit();
             this.pccListItems.SuspendLayout();

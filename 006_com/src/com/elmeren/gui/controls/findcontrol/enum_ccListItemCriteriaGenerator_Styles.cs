@@ -1,18 +1,12 @@
 using System.Windows.Forms;
 using MiraTro.QuickScanBroker;
 using com.elmeren.datamodel;
-using com.elmeren.sapphire.data;
 using com.elmeren.utilities;
-using com.elmeren.sapphire.configuration;
 using com.elmeren.gui.controls.findcontrol;
 using com.elmeren.gui.controls.listmanager;
 using com.elmeren.database.factories;
-using com.elmeren.database.mapping;
-using com.elmeren.gui.utilities.grid;
-using com.elmeren.assemblyutils.reflection;
 using com.elmeren.database.sql;
 using PeltaBex.SynoNix.SDK.Interop;
-using PeltaBex.SynoNix.Data.UDOU;
 
 namespace com.elmeren.gui.controls.findcontrol
 {    

@@ -1688,18 +1688,7 @@ namespace com.elmeren.gui.controls.printing
 		private class ConvertScale
 		{
 			private readonly int      _pixelX;
-			private const uint LOGPIXELSX = 88;
 			private const float MMINCH    = 25.4f;
-
-			[DllImport( "gdi32.dll" )] 
-			private static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
-    
-			[DllImport( "user32.dll" )]
-			private static extern IntPtr GetDC(IntPtr hwnd);
-
-			[DllImport( "user32.dll" )]
-			private static extern int ReleaseDC(IntPtr hwnd, IntPtr hdc);
-
 
 			/// <summary>
 			/// Reads the screen DPI once, when the control is created. A later DPI change is not
@@ -1707,9 +1696,10 @@ namespace com.elmeren.gui.controls.printing
 			/// </summary>
 			public ConvertScale()
 			{
-				IntPtr hdc = GetDC(IntPtr.Zero);
-				_pixelX = GetDeviceCaps(hdc, (int)LOGPIXELSX);
-				ReleaseDC(IntPtr.Zero, hdc); 
+				using (Graphics screen = Graphics.FromHwnd(IntPtr.Zero))
+				{
+					_pixelX = (int)screen.DpiX;
+				}
 			}
 
 

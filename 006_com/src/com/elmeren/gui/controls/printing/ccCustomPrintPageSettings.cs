@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using com.elmeren.sapphire.data;
 
 namespace com.elmeren.gui.controls.printing
 {
@@ -8,7 +7,7 @@ namespace com.elmeren.gui.controls.printing
     /// </summary>
     internal enum ExportSelectionType { Containers, Items }
 
-    internal interface IPrinterForm
+    internal interface IPrinterForm : System.IDisposable
     {
         /// <summary>
         /// Returns what the user chose on the form.

@@ -17,9 +17,6 @@ using Process=System.Diagnostics.Process;
 
 namespace com.elmeren.gui.controls.quickbooks
 {
-    internal delegate void BusyStateChangedHandler(object sender, bool isBusy);
-    internal delegate void QBCompanyChangedHandler(object sender, QBCompanyChangedEventArgs oEA);
-
     internal partial class ccQBCompanySelectionControl : UserControl
     {
         #region Constants

@@ -19,6 +19,7 @@ using com.elmeren.utilities;
 using com.elmeren.reporting;
 using com.elmeren.database.factories;
 using com.elmeren.database.sql;
+using com.elmeren.datamodel;
 using com.elmeren.gui.popupmessages;
 
 namespace com.elmeren.gui.controls.reports {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using com.elmeren.database.sql;
 using com.elmeren.gui.controls.findcontrol;
 using com.elmeren.gui.forms;
-using com.elmeren.gui.main;
 using com.elmeren.reporting;
 using com.elmeren.state;
 using com.elmeren.utilities;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using com.elmeren.documents.collection;
 using com.elmeren.documents.lineitem.comment;
 
 namespace com.elmeren.gui.controls.supplimental

@@ -9,10 +9,8 @@ using com.elmeren.documents.lineitem;
 using com.elmeren.documents.lineitem.comment;
 using com.elmeren.state;
 using com.elmeren.utilities;
-using com.elmeren.constants;
 using DevComponents.DotNetBar;
 
-using acFormMDI = com.elmeren.gui.forms.acFormMDI;
 
 namespace com.elmeren.gui.controls.supplimental
 {

@@ -4,6 +4,7 @@ using com.elmeren.documents;
 using com.elmeren.utilities;
 using System.Drawing;
 using MiraTro.Components.Controls.Buttons;
+using Rilling.Common.UI.Forms;
 namespace com.elmeren.gui.forms.tips
 {
     /// <summary>
@@ -89,7 +90,7 @@ namespace com.elmeren.gui.forms.tips
             // Only the ccFormTip constructors can persist "don't show again", so the checkbox is
             // hidden here.
             ckeDontShowMeAgain.Visible = false; //we are hiding this since we aren't allowing dont show me again from the transient tips since the transient ones can repeat
-            SetTipText(utilities.ccTokenManager.DeTokenize(sTipText));
+            SetTipText(com.elmeren.utilities.ccTokenManager.DeTokenize(sTipText));
         }
         public ccBalloonTip(ccFormTip oTip)
         {
@@ -99,7 +100,7 @@ namespace com.elmeren.gui.forms.tips
             }
             InitializeComponent();
             this.oTip = oTip;
-            SetTipText(utilities.ccTokenManager.DeTokenize(oTip.FormMessage.Replace("<br>", "\n")));
+            SetTipText(com.elmeren.utilities.ccTokenManager.DeTokenize(oTip.FormMessage.Replace("<br>", "\n")));
         }
         /// <summary>
         /// Unlike the single-tip constructor, oTip is not checked for null, so the tip can never be
@@ -109,7 +110,7 @@ namespace com.elmeren.gui.forms.tips
         {
             InitializeComponent();
             this.oTip = oTip;
-            SetTipText(utilities.ccTokenManager.DeTokenize(sTipOverride.Replace("<br>","\n")));
+            SetTipText(com.elmeren.utilities.ccTokenManager.DeTokenize(sTipOverride.Replace("<br>","\n")));
         }
         private void SetTipText(string sText)
         {
@@ -186,7 +187,7 @@ namespace com.elmeren.gui.forms.tips
                 // Modal. The lines below run only after the balloon closes and put the owning
                 // window back in front.
                 ShowDialog(form);
-                if (form is utilities.interfaces.IManagerScreen)
+                if (form is com.elmeren.utilities.interfaces.IManagerScreen)
                 {
                     state.ccObjectManager.getMDI().BringToFront();
                 }

@@ -19,7 +19,7 @@ namespace com.elmeren.gui.forms.tips
 	    private readonly string sLink;
 		private readonly string sFormDescription = "";
 		
-        public ccFormTip(utilities.ccID oFormID, string sFormName, string sFormDescription, string sFormMessage, bool bDisplay) : base(oFormID, utilities.enumObjectTypes.FormTips)
+        public ccFormTip(com.elmeren.utilities.ccID oFormID, string sFormName, string sFormDescription, string sFormMessage, bool bDisplay) : base(oFormID, com.elmeren.utilities.enumObjectTypes.FormTips)
         {
             this.sFormName = sFormName;
             this.sFormDescription = sFormDescription;
@@ -31,7 +31,7 @@ namespace com.elmeren.gui.forms.tips
 
         #region Properties
 
-        public utilities.ccID FormID
+        public com.elmeren.utilities.ccID FormID
         {
             get { return ID; }
         }

@@ -50,7 +50,7 @@ namespace com.elmeren.gui.forms.tips
                     Close();
                     return;
                 }
-                String sTip = utilities.ccTokenManager.DeTokenize(oFormTip.FormMessage);
+                String sTip = com.elmeren.utilities.ccTokenManager.DeTokenize(oFormTip.FormMessage);
                 sTip = sTip.Replace("<br>", Environment.NewLine);
                 lblTip.Text = sTip;
                 

@@ -5,7 +5,7 @@ using System.IO;
 using System.Xml;
 using MiraTro.Components.Branding;
 
-namespace elmeren.com.elmeren.gui.utilities
+namespace com.elmeren.gui.utilities
 {
     /// <summary>
     /// Loads rich-text tips from an XML file and hands one back at random, falling back to

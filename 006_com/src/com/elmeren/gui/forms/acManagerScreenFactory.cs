@@ -1,0 +1,31 @@
+using System;
+using com.elmeren.utilities;
+using ElmeRen.Inbox.Forms;
+
+namespace com.elmeren.gui.forms
+{
+    /// <summary>
+    /// Makes the screen of a module; ccObjectManager keeps the one instance of each.
+    /// </summary>
+    internal abstract class acManagerScreenFactory
+    {
+        public static object CreateManagerScreen(enumObjectTypes eManagerScreenObjectType)
+        {
+            switch (eManagerScreenObjectType)
+            {
+                case enumObjectTypes.ExpenseReportManagerScreen:
+                    return new ccExpenseReportManagerScreen();
+                case enumObjectTypes.DigitalDocManagerScreen:
+                    return new ccDigitalDocManagerScreen();
+                case enumObjectTypes.ContactManagerScreen:
+                    return new ccContactManagerScreen();
+                case enumObjectTypes.TaxManagerScreen:
+                    return new ccTaxManagerScreen();
+                case enumObjectTypes.Inbox:
+                    return new InboxForm();
+                default:
+                    throw new ArgumentException("No manager screen for " + eManagerScreenObjectType);
+            }
+        }
+    }
+}
