@@ -21,7 +21,7 @@ namespace Reports.Tests
 			string[] classes = new[] { "printing", "reporting" }
 				.SelectMany(area => Directory.GetFiles(Path.Combine(root, "006_com/src/com/elmeren", area, "reports"), "*.cs"))
 				.Where(file => File.ReadAllText(file).Contains("LoadLayout(")).ToArray();
-			Assert.Equal(21, classes.Length);
+			Assert.Equal(24, classes.Length);
 			int casts = 0;
 			foreach (string file in classes)
 			{
