@@ -39,11 +39,11 @@ namespace DevExpress.XtraEditors.Repository {
         public FormatInfo EditFormat { get { return editFormat; } }
         public string NullText { get { return nullText; } set { nullText = value ?? ""; OnPropertiesChanged(); } }
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
-        public ViewStyle Style { get; set; }
-        public ViewStyle StyleDisabled { get; set; }
-        public ViewStyle StyleFocused { get; set; }
-        public ViewStyle StyleReadOnly { get; set; }
-        public ViewStyle StyleBorder { get; set; }
+        public ViewStyle Style { get; set; } = new ViewStyle();
+        public ViewStyle StyleDisabled { get; set; } = new ViewStyle();
+        public ViewStyle StyleFocused { get; set; } = new ViewStyle();
+        public ViewStyle StyleReadOnly { get; set; } = new ViewStyle();
+        public ViewStyle StyleBorder { get; set; } = new ViewStyle();
         /// <summary>The editor that last used this item.</summary>
         public BaseEdit OwnerEdit { get { return ownerEdit; } }
 

@@ -754,7 +754,7 @@ namespace DevExpress.XtraEditors {
     /// A list box; ListBoxControl is a Windows Forms ListBox.
     /// </summary>
     public class ListBoxControl : ListBox, ISupportInitialize {
-        public ViewStyle Style { get; set; }
+        public ViewStyle Style { get; set; } = new ViewStyle();
         public BorderStyles BorderStyle2 { get; set; }
         public void BeginInit() {}
         public void EndInit() {}
@@ -825,7 +825,7 @@ namespace DevExpress.XtraEditors {
     }
 
     public class SimpleButton : Button {
-        public ViewStyle Style { get; set; }
+        public ViewStyle Style { get; set; } = new ViewStyle();
         public BorderStyles ButtonStyle { get; set; }
         private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }

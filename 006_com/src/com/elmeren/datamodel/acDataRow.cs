@@ -42,6 +42,10 @@ namespace com.elmeren.datamodel
                             _oDataRow[oColumn] = oDocument;
                         break;
                     default:
+                        // A property the record can only be given (a receipt line item passes its
+                        // date on to the receipt) is filled from the record that keeps it.
+                        if (IsWriteOnly(oDocument, oColumn.ColumnName))
+                            break;
                         object oValue = oDocument.getValue(oColumn.ColumnName);
                         if (oValue != null)
                             setColumnValue(oColumn, oValue);
@@ -49,6 +53,16 @@ namespace com.elmeren.datamodel
                 }
             }
             populateSpecialColumns(oDocument);
+        }
+
+        private static bool IsWriteOnly(acNRBase oDocument, string sPropertyName)
+        {
+            foreach (System.Reflection.PropertyInfo oProperty in oDocument.GetType().GetProperties())
+            {
+                if (oProperty.Name == sPropertyName && oProperty.GetIndexParameters().Length == 0)
+                    return !oProperty.CanRead;
+            }
+            return false;
         }
 
         /// <summary>

@@ -834,8 +834,16 @@ namespace com.elmeren.state
 			}
 		}
 
+		/// <summary>
+		/// Made on first use when the grid columns are not loaded yet (the first login makes the
+		/// user's profile, whose columns are named, before InitializeGridDescriptors runs).
+		/// </summary>
 		public static ccDescriptorNameManager getDescriptorNameManager()
 		{
+			if (oDescriptorNameManager == null)
+			{
+				oDescriptorNameManager = new ccDescriptorNameManager();
+			}
 			return oDescriptorNameManager;
 		}
 

@@ -177,6 +177,17 @@ namespace com.elmeren.database.utilities
 				}
 			}
 		}
+		/// <summary>
+		/// The name the receipts grid shows for the field; the given name while the grid columns
+		/// are not loaded yet (the first login sets up the tax categories before they are).
+		/// </summary>
+		private static string ReceiptColumnName(string sFieldName, string sDefaultName)
+		{
+			ccGridDescriptorManager oManager = ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager);
+			ccGridDescriptor oDescriptor = oManager == null ? null : oManager.GetDescriptor(sFieldName);
+			return oDescriptor == null || oDescriptor.DisplayName == null ? sDefaultName : oDescriptor.DisplayName;
+		}
+
 		private void LoadTaxScheduleYearlyInfo(){
 			NeatCommand spGetTaxScheduleYearlyInfo = new NeatCommand("DBPSP_GetTaxScheduleYearlyInfo",DBConnection.GetConnection());
 			using(IDataReader reader = spGetTaxScheduleYearlyInfo.ExecuteReader())
@@ -192,10 +203,10 @@ namespace com.elmeren.database.utilities
 					// Placeholders in the tip text are replaced with the current display names of
 					// the grid columns, so renamed columns show up in tips; this requires those
 					// descriptors to be loaded before construction.
-					temp = temp.Replace("{{EXPENSECATEGORY}}", ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager).GetDescriptor(enumObjectTypes.ExpenseCategoryId.ToString()).DisplayName);
-					temp = temp.Replace("{{VENDOR}}", ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager).GetDescriptor(enumObjectTypes.VendorNameId.ToString()).DisplayName);
-					temp = temp.Replace("{{DATE}}", ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager).GetDescriptor("DocDate").DisplayName);
-					temp = temp.Replace("{{AMOUNT}}", ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager).GetDescriptor("TotalAmount").DisplayName);
+temp = temp.Replace("{{EXPENSECATEGORY}}", ReceiptColumnName(enumObjectTypes.ExpenseCategoryId.ToString(), "Category"));
+					temp = temp.Replace("{{VENDOR}}", ReceiptColumnName(enumObjectTypes.VendorNameId.ToString(), "Vendor"));
+					temp = temp.Replace("{{DATE}}", ReceiptColumnName("DocDate", "Date"));
+					temp = temp.Replace("{{AMOUNT}}", ReceiptColumnName("TotalAmount", "Amount"));
 					temp = ccTokenManager.DeTokenize(temp);
 					taxScheduleYearlyInfo.sQuickTip = temp;
 					taxScheduleYearlyInfo.sLine = (string) currentRow[3];

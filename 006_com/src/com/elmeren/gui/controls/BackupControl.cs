@@ -230,6 +230,8 @@ namespace com.elmeren.gui.controls
         {
             base.OnLoad(e);
             LoadSettings();
+            // suggests a file in the folder of the last backup
+            Presenter.GetDefaultBackupFile();
         }
 
         /// <summary>
@@ -332,7 +334,6 @@ namespace com.elmeren.gui.controls
                                                              logger,
                                                              new ReadOnlyDatabaseCheck(dbLocation, fileUtilities),
                                                              dbLocation);
-                    _presenter.GetDefaultBackupFile();
                 }
                 return _presenter;
             }

@@ -71,6 +71,12 @@ namespace com.elmeren.io.datasource
                 if (alIDs.Count > 0)
                     return alIDs;
             }
+            // A profile without columns of its own takes the system user's template columns.
+            if (oProfileID != null)
+            {
+                return ReadIDs("SELECT GRIDDESCRIPTORID FROM GRIDDESCRIPTOR WHERE DESCRIPTORTYPEID = @TYPE AND USERID = @USER AND GROUPID IS NULL ORDER BY COLUMNORDER",
+                               "@TYPE", iDescriptorType, "@USER", ccObjectManager.getSystemUserID());
+            }
             return new ArrayList();
         }
 

@@ -19,7 +19,7 @@ namespace com.elmeren.gui.controls.findcontrol
     internal class ccBasicCMFindControl : UserControl
     {
         private const int iBUTTON_WIDTH = 24;
-        private const int iBUTTON_HEIGHT = 21;
+        private const int iBUTTON_HEIGHT = 25;
         private const int iALL_BUTTON_WIDTH = 36;
         private const int iSPACING = 2;
 
@@ -74,6 +74,7 @@ namespace com.elmeren.gui.controls.findcontrol
             this.btnAll.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnAll.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnAll.Name = "btnAll";
+            this.btnAll.Padding = new System.Windows.Forms.Padding(0);
             this.btnAll.Size = new System.Drawing.Size(iALL_BUTTON_WIDTH, iBUTTON_HEIGHT);
             this.btnAll.TabIndex = 27;
             this.btnAll.Text = "All";
@@ -104,6 +105,7 @@ namespace com.elmeren.gui.controls.findcontrol
                 {
                     Button btnLetter = new Button();
                     btnLetter.FlatStyle = FlatStyle.Flat;
+                    btnLetter.Padding = new Padding(0);
                     btnLetter.Name = "btn" + cLetter;
                     btnLetter.Size = new Size(iBUTTON_WIDTH, iBUTTON_HEIGHT);
                     btnLetter.TabIndex = cLetter - 'A' + 1;
