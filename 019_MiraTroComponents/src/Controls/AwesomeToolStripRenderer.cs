@@ -157,12 +157,13 @@ namespace MiraTro.Components.Controls
     /// <summary>
     /// Chooses a fade direction on every paint: it fades in while the item is pressed, hovered or
     /// checked and not yet fully opaque, and fades out otherwise until fully transparent. The
-    /// animator's current Alpha then tints all three paths below, so the button fades with it. The
-    /// item must have gone through InitializeItem first, or the dictionary lookup throws
-    /// KeyNotFoundException.
+    /// animator's current Alpha then tints all three paths below, so the button fades with it. An
+    /// item the tool strip never handed to InitializeItem (Mono's does not) gets its animator here.
     /// </summary>
     private void RenderNormal(ToolStripItem item, Graphics g)
     {
+        if (!_buttonAnimators.ContainsKey(item))
+            InitializeItem(item);
         if ((item.Pressed || item.Selected || ItemIsACheckedButton(item)) &&
             _buttonAnimators[item].Alpha != COMPLETELY_OPAQUE)
             _buttonAnimators[item].AnimateIn();

@@ -127,7 +127,7 @@ namespace com.elmeren.io
 				{
 					return "";
 				}
-				sFilePath = oSaveFileDialog.FileName;
+				sFilePath = bZip ? Path.ChangeExtension(oSaveFileDialog.FileName, sZIP_EXTENSION) : oSaveFileDialog.FileName;
 			}
 			else
 			{
@@ -167,7 +167,7 @@ namespace com.elmeren.io
 		/// </summary>
 		public static ArrayList ReadContainers(string sFilePath)
 		{
-			if (Path.GetExtension(sFilePath).ToLower() == sZIP_EXTENSION)
+			if (IsZipFile(sFilePath))
 			{
 				string sTempFolder = Path.Combine(ccNameFactory.PROGRAM_TEMP_FOLDER, Guid.NewGuid().ToString());
 				new XceedZipFacade().Unzip(sFilePath, sTempFolder);
@@ -180,6 +180,18 @@ namespace com.elmeren.io
 			using (FileStream oStream = new FileStream(sFilePath, FileMode.Open, FileAccess.Read))
 			{
 				return (ArrayList)new BinaryFormatter().Deserialize(oStream);
+			}
+		}
+
+		/// <summary>
+		/// A zip file starts with "PK", whatever its name.
+		/// </summary>
+		private static bool IsZipFile(string sFilePath)
+		{
+			byte[] abHeader = new byte[2];
+			using (FileStream oStream = new FileStream(sFilePath, FileMode.Open, FileAccess.Read))
+			{
+				return oStream.Read(abHeader, 0, 2) == 2 && abHeader[0] == (byte)'P' && abHeader[1] == (byte)'K';
 			}
 		}
 

@@ -365,8 +365,11 @@ namespace com.elmeren.gui.forms
                 {
                     oScreen.MdiParent = this;
                     oScreen.FormBorderStyle = FormBorderStyle.None;
-                    oScreen.WindowState = FormWindowState.Maximized;
                 }
+                // Windows Forms on X11 keeps a screen "maximized" at its old size once another
+                // screen was maximized after it: it is restored and maximized again
+                oScreen.WindowState = FormWindowState.Normal;
+                oScreen.WindowState = FormWindowState.Maximized;
                 ccObjectManager.setActiveForm(oScreen);
                 IMakeScreenVisible oVisibleScreen = oScreen as IMakeScreenVisible;
                 if (oVisibleScreen != null)

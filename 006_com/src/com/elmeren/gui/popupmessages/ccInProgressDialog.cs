@@ -211,6 +211,13 @@ namespace com.elmeren.gui.popupmessages
         {
             try
             {
+                // The window belongs to its own thread, which must hide it (Mono waits forever on
+                // a hide made from another thread).
+                if (InvokeRequired)
+                {
+                    Invoke(new MethodInvoker(ThreadSuspend));
+                    return;
+                }
                 // Removing the handler freezes the dots and the bar while the window is hidden,
                 // but the timer keeps running. ThreadResume adds one handler back, so the two
                 // calls must alternate to keep a single subscription.
@@ -230,6 +237,11 @@ namespace com.elmeren.gui.popupmessages
         {
             try
             {
+                if (InvokeRequired)
+                {
+                    Invoke(new MethodInvoker(ThreadResume));
+                    return;
+                }
                 Application.DoEvents();
                 BringToFront();
                 if (bRequiresInitialization)

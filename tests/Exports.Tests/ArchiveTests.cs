@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using com.elmeren.containers;
+using com.elmeren.io;
+using com.elmeren.state;
+using com.elmeren.utilities;
+using com.elmeren.utilities.import;
+using MiraTro.Components.Database;
+using Xunit;
+
+namespace Exports.Tests
+{
+    /// <summary>
+    /// The suite's own file: folders archived (and exported) to an NR file and imported into
+    /// another database.
+    /// </summary>
+    public class ArchiveTests
+    {
+        private static int Count(string sql, ccID id)
+        {
+            NeatCommand command = new NeatCommand(sql, DBConnection.GetConnection());
+            command.Parameters.Add(Parameter.New("@ID", id.ToGuid()));
+            return Convert.ToInt32(command.ExecuteScalar());
+        }
+
+        [Fact]
+        public void ArchivedFolderLeavesTheDatabaseAndImportsIntoAnEmptyOne()
+        {
+            acContainer folder = ExportsFixture.FileReceipts("Harbor Hotel", "Lodging", 210m, new DateTime(2024, 4, 2), "Harbor Hotel", "Meals", 31.5m, new DateTime(2024, 4, 3));
+            string archive = Path.Combine(ExportsFixture.TempFolder("nr"), "April.nrx");
+            ExportsFixture.Dialogs.On("ccNRExportDialog", form => DialogDriver.Click(form, "Continue"));
+            ExportsFixture.Dialogs.Expect(archive);
+
+            string written = NativeFileFormatManager.ArchiveDocuments(enumObjectTypes.ExpenseReport, new List<ccID> { folder.ID });
+
+            Assert.Equal(Path.ChangeExtension(archive, ".zip"), written);
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM FINANCIALCONTAINER WHERE FINANCIALCONTAINERID = @ID", folder.ID));
+            // the e-mail export writes the same file, to a temporary folder and without asking
+            string forMail = NativeFileFormatManager.ExportDocuments(enumObjectTypes.ExpenseReport, new List<ccID>(), false);
+            Assert.True(File.Exists(forMail));
+
+            ExportsFixture.UseNewDatabase();
+            Assert.Null(ccObjectManager.getListManager().getList(enumObjectTypes.VendorNameId).GetIDByValue("Harbor Hotel"));
+            new ImportManager().ImportNRFile(written);
+
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM FINANCIALCONTAINER WHERE FINANCIALCONTAINERID = @ID", folder.ID));
+            Assert.Equal(2, Count("SELECT COUNT(*) FROM FINANCIALDOC WHERE FINANCIALCONTAINERID = @ID", folder.ID));
+            Assert.NotNull(ccObjectManager.getListManager().getList(enumObjectTypes.VendorNameId).GetIDByValue("Harbor Hotel"));
+        }
+    }
+}

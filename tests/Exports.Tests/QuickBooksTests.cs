@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using com.elmeren.containers;
+using com.elmeren.gui.forms.quickbooks;
+using Interop.QBFC7;
+using Xunit;
+
+namespace Exports.Tests
+{
+    /// <summary>
+    /// Receipts exported to a QuickBooks company file through the export wizard: each category and
+    /// payment type used is mapped once to a QuickBooks account, then each receipt becomes a bill.
+    /// </summary>
+    public class QuickBooksTests
+    {
+        private static void Map(Control mappingControl, int row, string account)
+        {
+            ComboBox combo = mappingControl.Controls.Find("cmbQBItem" + row, true).OfType<ComboBox>().Single();
+            combo.SelectedIndex = combo.Items.IndexOf(account);
+        }
+
+        [Fact]
+        public void ReceiptsBecomeBillsOnTheMappedAccounts()
+        {
+            acContainer folder = ExportsFixture.FileReceipts("Corner Cafe", "Meals", 18.89m, new DateTime(2024, 3, 5),
+                                                             "Harbor Deli", "Meals", 7.25m, new DateTime(2024, 3, 6));
+            string companyFile = Path.Combine(ExportsFixture.TempFolder("qb"), "Company.qbw");
+            File.WriteAllText(companyFile, "");
+            QBSessionManager session = new QBSessionManagerClass();
+            session.OpenConnection2("", "Suite", ENConnectionType.ctLocalQBD);
+            session.BeginSession(companyFile, ENOpenMode.omMultiUser);
+
+            using (ccQBExportForm wizard = new ccQBExportForm())
+            {
+                // what the company step hands the wizard once the file is open
+                typeof(ccQBExportForm).GetField("_oSessionManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, session);
+                wizard.SelectedQBCompanyFile = new FileInfo(companyFile);
+                wizard.SelectedDocuments = ExportsFixture.Documents(folder);
+                wizard.WizardStep = 2;
+
+                // the two receipts share one category: it is mapped once
+                Control categories = wizard.Controls.Find("oExpenseCategoryMappingControl", true).Single();
+                Assert.Empty(categories.Controls.Find("cmbQBItem1", true));
+                Map(categories, 0, "Meals and Entertainment");
+                Map(wizard.Controls.Find("oPaymentTypeMappingControl", true).Single(), 0, "Credit Card");
+                wizard.WizardStep = 3;
+            }
+
+            XElement company = XElement.Load(companyFile);
+            XElement[] bills = company.Elements("Bill").ToArray();
+            Assert.Equal(2, bills.Length);
+            Assert.Equal(new[] { "18.89", "7.25" }, bills.Select(b => (string)b.Element("ExpenseLine").Attribute("Amount")));
+            Assert.All(bills, b => Assert.Equal("Meals and Entertainment", (string)b.Element("ExpenseLine").Attribute("AccountFullName")));
+            Assert.Equal(new[] { "Corner Cafe", "Harbor Deli" }, company.Elements("Vendor").Select(v => (string)v.Attribute("Name")));
+        }
+    }
+}
