@@ -14,7 +14,7 @@ namespace Data.Tests
         {
             TestDatabase.Fresh();
             Guid contact = Guid.NewGuid(), address = Guid.NewGuid(), report = Guid.NewGuid(), receipt = Guid.NewGuid(), item = Guid.NewGuid();
-            TestDatabase.Execute("INSERT INTO ContactAddress (ContactAddressId, Street1, Street2, CityId, StateId, Zip, CountryId) VALUES (@Id, '12 Main St', '', 0, 31, '08608', 1)", new Parameter("@Id", address));
+            TestDatabase.Execute("INSERT INTO ContactAddress (ContactAddressId, Street1, Street2, CityId, StateId, Zip, CountryId) VALUES (@Id, '12 Main St', '', 0, 31, '08608', -865)", new Parameter("@Id", address));
             TestDatabase.Execute("INSERT INTO Contact (ContactId, PrefixId, FirstName, MiddleName, LastName, SuffixId, Company, AddressId, UserId, Deleted) VALUES (@Id, 1, 'Ann', '', 'Lee', 1, 'Acme', @Address, @User, 0)",
                 new Parameter("@Id", contact), new Parameter("@Address", address), new Parameter("@User", SystemUser));
             TestDatabase.Execute("INSERT INTO FinancialContainer (FinancialContainerId, UserId, ERName, Deleted) VALUES (@Id, @User, 'Trip', 0)", new Parameter("@Id", report), new Parameter("@User", SystemUser));
@@ -22,7 +22,7 @@ namespace Data.Tests
                 new Parameter("@Id", receipt), new Parameter("@Report", report), new Parameter("@User", SystemUser), new Parameter("@Date", new DateTime(2024, 3, 7)));
             TestDatabase.Execute("INSERT INTO FinancialDocLineItem (LineItemId, FinancialDocId, TotalAmount, SalesTax, GST, PST, Personal, Reimbursable, Billable, PaidByCo, Taxable, Deleted) VALUES (@Id, @Receipt, 12.5, 1, 0, 0, 1, 0, 0, 0, 1, 0)",
                 new Parameter("@Id", item), new Parameter("@Receipt", receipt));
-            TestDatabase.Execute("INSERT INTO VendorComment (VendorCommentId, LineItemId, PoBox, Street, City, StateId, PostalCode, CountryId) VALUES (@Id, @Item, '', '5 Elm Rd', 'Camden', 31, '08101', 1)",
+            TestDatabase.Execute("INSERT INTO VendorComment (VendorCommentId, LineItemId, PoBox, Street, City, StateId, PostalCode, CountryId) VALUES (@Id, @Item, '', '5 Elm Rd', 'Camden', 31, '08101', -865)",
                 new Parameter("@Id", Guid.NewGuid()), new Parameter("@Item", item));
 
             DataTable contacts = TestDatabase.Table("SELECT FullName, FullAddress FROM CompleteContactView WHERE ContactId = @Id", new Parameter("@Id", contact));
