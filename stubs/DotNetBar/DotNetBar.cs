@@ -350,7 +350,7 @@ namespace DevComponents.DotNetBar {
                 selectedIndexToApply = -1;
                 SelectTab(tabs[index], eEventSource.Code);
             }
-            else if (selectedTab == null || !tabs.Contains(selectedTab)) {
+            else if (selectedTab == null || !tabs.Contains(selectedTab) || !selectedTab.Visible) {
                 selectedTab = null;
                 foreach (TabItem t in tabs) if (t.Visible) { SelectTab(t, eEventSource.Code); break; }
             }

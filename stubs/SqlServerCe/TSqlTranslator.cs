@@ -15,7 +15,7 @@ namespace System.Data.SqlServerCe
     /// Rewrites, on the tokens of the statement (string literals are left alone):
     /// DELETE table WHERE... (no FROM) gets FROM; SELECT TOP n ... becomes ... LIMIT n;
     /// ISNULL( becomes IFNULL(; N'...' loses its N; UPDATE t SET t.column = ... loses the t.;
-    /// ALTER TABLE t ADD/DROP CONSTRAINT does nothing; joins whose ON follows later joins are
+    /// ALTER TABLE t ADD/DROP CONSTRAINT does nothing; CONVERT's type becomes text; joins whose ON follows later joins are
     /// bracketed; and + becomes || where one side is text
     /// (a literal, a text column, a CASE giving text, a text function), as T-SQL joins strings.
     /// </summary>
@@ -82,6 +82,10 @@ namespace System.Data.SqlServerCe
                         t.Text = t.Text + " FROM";
                     }
                 }
+                else if (t.Is("CONVERT") && Next(i) >= 0 && _tokens[Next(i)].Is("("))
+                {
+                    QuoteConvertType(Next(Next(i)));
+                }
                 else if (t.Is("TOP") && PreviousIsSelect(i))
                 {
                     RewriteTop(i, limits);
@@ -131,6 +135,31 @@ namespace System.Data.SqlServerCe
             result.Text = text.ToString();
             return result;
         }
+
+        #region CONVERT(type, ...)
+
+        /// <summary>
+        /// "CONVERT(VARCHAR(19), x, 120)" becomes "CONVERT('VARCHAR(19)', x, 120)": the type is
+        /// handed to the CONVERT function (TSqlFunctions) as text.
+        /// </summary>
+        private void QuoteConvertType(int type)
+        {
+            if (type < 0 || _tokens[type].Kind != Kind.Word) return;
+            var text = new StringBuilder(_tokens[type].Text);
+            int k = Next(type);
+            if (k >= 0 && _tokens[k].Is("("))
+            {
+                int close = Match(k);
+                for (; k <= close; k++)
+                {
+                    text.Append(_tokens[k].Text);
+                    _tokens[k].Text = "";
+                }
+            }
+            _tokens[type].Text = "'" + text + "'";
+        }
+
+        #endregion
 
         #region UPDATE ... SET table.column
 

@@ -59,7 +59,13 @@ namespace com.elmeren.containers
         {
             if (oID != null && oDocumentTable.ContainsKey(oID))
             {
-                return getDocument(oID);
+                // A screen that cleared its cache finds the folder again through it.
+                acContainer oHeld = (acContainer)getDocument(oID);
+                if (!ContainerCache.isContainerExists(oID))
+                {
+                    ContainerCache.addContainer(oHeld);
+                }
+                return oHeld;
             }
             acContainer oFolder = newFolder(oID);
             addDocument(oFolder);

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Runtime.Serialization;
 using com.elmeren.datamodel;
 using com.elmeren.documents;
+using com.elmeren.documents.image;
 using com.elmeren.documents.lineitem;
 using com.elmeren.gui.events;
 using com.elmeren.gui.forms;
@@ -19,7 +20,7 @@ namespace com.elmeren.containers
     /// row (CompleteContactView's columns) and the rows of its action items.
     /// </summary>
     [Serializable]
-    internal class ccContact : acContainer, ISerializable, IFocusCallBack
+    internal class ccContact : acContainer, ISerializable, IFocusCallBack, IDocumentWithImage
     {
         [NonSerialized]
         public const string sFILE_EXTENSION = "nrt";
@@ -37,7 +38,7 @@ namespace com.elmeren.containers
         {
             ID = getLineItem().ID;
             getLineItem().DocumentID = ID;
-            UserID = getLineItem().UserID;
+            UserID = getLineItem().UserID = ccObjectManager.getCurrentUserID();
             getLineItem().DirtyEvents.onDirtyBitSet += DirtyBitSet;
             DirtyEvents.SendDirtyEventIfClean(this);
             if (bLOAD_INTO_GRID)
@@ -258,6 +259,20 @@ namespace com.elmeren.containers
         #endregion
 
         #region Descriptions
+
+        /// <summary>
+        /// The card's images are kept by the contact's line item.
+        /// </summary>
+        public ccDocumentImageManager DocumentImageManager
+        {
+            get { return ((ccContactLineItem)getLineItem()).DocumentImageManager; }
+            set { ((ccContactLineItem)getLineItem()).DocumentImageManager = value; }
+        }
+
+        public bool HasImage
+        {
+            get { return ((ccContactLineItem)getLineItem()).HasImage; }
+        }
 
         public string DisplayName
         {

@@ -27,6 +27,12 @@ namespace com.elmeren.datamodel
 
         public void populateDataRow(acNRBase oDocument)
         {
+            // The grids find a row's record by the document's ID (the line item's may differ), so
+            // the row a document fills is keyed by it.
+            if (oDocument is acDocument)
+            {
+                populateKeyField(oDocument.ID);
+            }
             foreach (DataColumn oColumn in _oDataRow.Table.Columns)
             {
                 switch (oColumn.ColumnName)

@@ -26,6 +26,7 @@ namespace com.elmeren.reporting
 		#region Variables
 		private readonly enumReportSelectionTypes _eReportType;
 		private readonly enumReceiptReports _eReport;
+		private bool _bHasDetailChoice;
 
 		private Label lblTitle;
 		private Label lblStep1;
@@ -51,7 +52,7 @@ namespace com.elmeren.reporting
 		#region Properties
 		public bool IsSummary
 		{
-			get { return rdbSummary.Visible && rdbSummary.Checked; }
+			get { return _bHasDetailChoice && rdbSummary.Checked; }
 			set { rdbSummary.Checked = value; rdbDetail.Checked = !value; }
 		}
 		#endregion
@@ -78,10 +79,10 @@ namespace com.elmeren.reporting
 
 			oDateCriteriaGenerator.GridDescriptor = ccObjectManager.getGridDescriptorManager(FormType.Receipt).GetDescriptor("DocDate");
 
-			bool bHasDetailChoice = acStandardReportDefinitions.getDoesReportHaveDetailChoice(_eReport);
-			lblStep3.Visible = bHasDetailChoice;
-			rdbSummary.Visible = bHasDetailChoice;
-			rdbDetail.Visible = bHasDetailChoice;
+			_bHasDetailChoice = acStandardReportDefinitions.getDoesReportHaveDetailChoice(_eReport);
+			lblStep3.Visible = _bHasDetailChoice;
+			rdbSummary.Visible = _bHasDetailChoice;
+			rdbDetail.Visible = _bHasDetailChoice;
 			IsSummary = true;
 
 			// Stack the steps below the criteria control, whatever size it has.
@@ -90,7 +91,7 @@ namespace com.elmeren.reporting
 			lblStep3.Top = oDateCriteriaGenerator.Bottom + 12;
 			rdbSummary.Top = lblStep3.Bottom + 4;
 			rdbDetail.Top = rdbSummary.Top;
-			sbtnGenerate.Top = (bHasDetailChoice ? rdbSummary.Bottom : oDateCriteriaGenerator.Bottom) + 16;
+			sbtnGenerate.Top = (_bHasDetailChoice ? rdbSummary.Bottom : oDateCriteriaGenerator.Bottom) + 16;
 			sbtnCancel.Top = sbtnGenerate.Top;
 			ClientSize = new Size(Math.Max(ClientSize.Width, Math.Max(oCategoryCriteriaGenerator.Right, oDateCriteriaGenerator.Right) + 12),
 				sbtnGenerate.Bottom + 12);

@@ -875,15 +875,12 @@ namespace ElmeRen.Inbox.Controls
         {
             Control returnControl = null;
 
-            // Returns null when the field has no editor in this view. Read-only mode never has
-            // editors.
-            if (
-                _gridDescriptorControlDic.ContainsKey(
-                    ccObjectManager.getGridDescriptorManager(descriptorManagerType).GetDescriptorByID(descriptorID)))
+            // Returns null when the field has no editor in this view, or the kind has no such
+            // field. Read-only mode never has editors.
+            ccGridDescriptor descriptor = ccObjectManager.getGridDescriptorManager(descriptorManagerType).GetDescriptorByID(descriptorID);
+            if (descriptor != null && _gridDescriptorControlDic.ContainsKey(descriptor))
             {
-                returnControl =
-                    _gridDescriptorControlDic[
-                        ccObjectManager.getGridDescriptorManager(descriptorManagerType).GetDescriptorByID(descriptorID)];
+                returnControl = _gridDescriptorControlDic[descriptor];
             }
 
             return returnControl;

@@ -61,11 +61,14 @@ namespace com.elmeren.utilities
             }
         }
         /// <summary>
-        /// Returns an empty string when the Version value is missing from the product key.
+        /// Returns an empty string when the product key or its Version value is missing (no
+        /// installer wrote them, as on Mono), as getVersion does.
         /// </summary>
         public static string getRegistryVersion()
         {
             RegistryKey key = getMiraTroKey();
+            if (key == null)
+                return "";
             Object o = key.GetValue(sVersion);
             if (o != null)
             {

@@ -20,7 +20,10 @@ namespace com.elmeren.gui.forms
                 case enumObjectTypes.ContactManagerScreen:
                     return new ccContactManagerScreen();
                 case enumObjectTypes.TaxManagerScreen:
-                    return new ccTaxManagerScreen();
+                    // the tax screen fills its report setup (periods, report types, folder types) once
+                    ccTaxManagerScreen oTaxScreen = new ccTaxManagerScreen();
+                    oTaxScreen.Initialize();
+                    return oTaxScreen;
                 case enumObjectTypes.Inbox:
                     return new InboxForm();
                 default:

@@ -187,7 +187,9 @@ namespace com.elmeren.gui.forms
     /// </summary>
     internal bool ClearAllData(bool bRefreshInfoPanelsEnabledState)
     {      
-      ContactContainer.save();
+      // the first search of the screen finds no container yet
+      if (ContactContainer != null)
+        ContactContainer.save();
       // clear out the cache
       ccObjectManager.getContainerCache(enumObjectTypes.Contact).clearCache();
       ccObjectManager.getDataCache(enumObjectTypes.Contact).clearCache();    

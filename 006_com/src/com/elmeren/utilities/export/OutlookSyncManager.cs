@@ -97,7 +97,7 @@ namespace com.elmeren.utilities.export
 						ccContactSync contactSync = GetContactSync(outlookContact.EntryID);
 						if (contactSync == null)
 						{
-							ccContact newContact = new ccContact();
+							ccContact newContact = (ccContact)gui.forms.ccContactManagerScreen.ContactContainer.createDocument();
 							UpdateNRContactFromOutlookContact((ccContactLineItem)newContact.getLineItem(), outlookContact);
 							newContact.save();
 

@@ -626,7 +626,7 @@ namespace com.elmeren.utilities.export
 
 			try
 			{
-				ccContact newNRContact = new ccContact();
+				ccContact newNRContact = (ccContact)gui.forms.ccContactManagerScreen.ContactContainer.createDocument();
 				ccContactLineItem newContactLineItem = (ccContactLineItem)newNRContact.getLineItem();
 
 				newContactLineItem = UpdateNRContactFromPlaxoContact(newContactLineItem, plaxoContact);

@@ -43,6 +43,8 @@ namespace com.elmeren.gui.controls.reports
         private MiraTro.Components.Controls.Buttons.StandardButton sbtnTXF;
         private MiraTro.Components.Controls.Buttons.StandardButton sbtnGenerateReports;
         private System.Windows.Forms.Label lblStep4Line;
+        private bool _bInitialized;
+        private bool _bListsShown;
 
         /// <summary>
         /// Designer errors are logged and swallowed, so a failed build still returns a partly built
@@ -60,6 +62,22 @@ namespace com.elmeren.gui.controls.reports
             }
         }
 
+
+        /// <summary>
+        /// The report type and folder type lists are filled only while they are visible (see
+        /// ccListItemCriteriaGenerator), so a setup initialized before its screen is shown fills
+        /// them when it first becomes visible.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (_bInitialized && !_bListsShown && Visible)
+            {
+                _bListsShown = true;
+                RefreshLists();
+                EnableOrDisableButtons();
+            }
+        }
 
         private void oListItemCriteriaGenerator_ValuesChanged(object sender, EventArgs e)
         {
@@ -106,6 +124,8 @@ namespace com.elmeren.gui.controls.reports
             // Sets the buttons explicitly, because any change raised while the list was being
             // built came before the handler was attached.
             EnableOrDisableButtons();
+            _bInitialized = true;
+            _bListsShown = Visible;
         }
 
         public void RefreshLists()
