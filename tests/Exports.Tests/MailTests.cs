@@ -18,7 +18,7 @@ namespace Exports.Tests
     /// </summary>
     public class MailTests
     {
-        [Fact(Skip = "Hiding the progress dialog calls user32's SetForegroundWindow (ApplicationProcessWindowUtility.BringApplicationToFront), which Mono lacks: the second mail fails until that call is mended")]
+        [Fact]
         public void ExpenseReportAndDocumentAreMailedToAContact()
         {
             acContainer report = ExportsFixture.FileReceipts("Harbor Hotel", "Lodging", 210m, new DateTime(2024, 4, 2));
