@@ -1,6 +1,7 @@
 // Stand-in for the native Neat.DocumentConverter.C.dll: images are written to PDF with NuGet
 // PDFsharp (one page per image, sized by the image's resolution), and PDF pages are turned into
-// JPEG images with Debian's poppler-utils (pdftoppm). The other output formats (Word, Excel,
+// JPEG images with Debian's poppler-utils (pdftoppm). A PDF with text under the image
+// (PDF_IMAGE_ON_TEXT) takes each page from tesseract-ocr's PDF output. The other output formats (Word, Excel,
 // PowerPoint, HTML, XPS, text) are not offered by this stand-in.
 using System;
 using System.Collections.Generic;
@@ -65,6 +66,11 @@ namespace Neat.DocumentConverter.C
                                 data = Encode(bitmap, NeatImageFormat.Png, 90);
                         }
 
+                        if (output_format == NCConverterOutputFormat.PDF_IMAGE_ON_TEXT)
+                        {
+                            AddSearchablePage(document, data, dpiX);
+                        }
+                        else
                         using (var stream = new MemoryStream(data))
                         using (XImage image = XImage.FromStream(stream))
                         {
@@ -81,6 +87,42 @@ namespace Neat.DocumentConverter.C
                 }
                 return NeatInteropWrapper.NeatInteropError.None;
             });
+        }
+
+        /// <summary>
+        /// tesseract writes the image with its recognized text, invisible, under it.
+        /// </summary>
+        private static void AddSearchablePage(PdfDocument document, byte[] image, float dpi)
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllBytes(file, image);
+                var info = new ProcessStartInfo("tesseract")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                    CreateNoWindow = true,
+                    Arguments = "\"" + file + "\" \"" + file + "\" --dpi " + (int)dpi + " pdf"
+                };
+                using (Process process = Process.Start(info))
+                {
+                    process.OutputDataReceived += (sender, e) => { };
+                    process.BeginOutputReadLine();
+                    string errors = process.StandardError.ReadToEnd();
+                    process.WaitForExit();
+                    if (process.ExitCode != 0)
+                        throw new IOException("tesseract could not write the page: " + errors);
+                }
+                using (PdfDocument page = PdfSharp.Pdf.IO.PdfReader.Open(file + ".pdf", PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                    document.AddPage(page.Pages[0]);
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(file + ".pdf");
+            }
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace Exports.Tests
         }
 
         [Fact]
-        public void DocumentExportsToAPdfOfItsPages()
+        public void DocumentExportsToASearchablePdfOfItsPages()
         {
             ccDigitalDoc document = FileScan("HARBOR HOTEL 210.00");
             string pdf = Path.Combine(ExportsFixture.TempFolder("pdf"), "hotel.pdf");
@@ -84,6 +84,11 @@ namespace Exports.Tests
             string info = pdfinfo.StandardOutput.ReadToEnd();
             pdfinfo.WaitForExit();
             Assert.Matches(@"Pages:\s+1\n", info);
+            // searchable: the page's text lies under its image
+            Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+            string text = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            Assert.Contains("HARBOR", text);
         }
     }
 }

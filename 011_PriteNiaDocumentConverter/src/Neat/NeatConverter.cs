@@ -40,9 +40,10 @@ namespace PriteNia.DocumentConverter.Neat
         ImageOnly,
         ImageOnText,
         /// <summary>
-        /// The archive form the SDK interop asks for: page images.
+        /// The archive form the SDK interop asks for (the "PDF (Searchable)" exports): it has no
+        /// case in NeatPDFConverter, so it is written as PDF_IMAGE_ON_TEXT.
         /// </summary>
-        PdfA = ImageOnly
+        PdfA
     }
 
     /// <summary>
