@@ -103,8 +103,25 @@ namespace DevExpress.XtraEditors {
             Properties.RaiseEditValueChanging(this, e);
         }
         protected virtual void OnEditValueChanged(EventArgs e) {
-            if (EditValueChanged != null) EditValueChanged(this, e);
+            if (EditValueChanged != null) {
+                foreach (EventHandler handler in EditValueChanged.GetInvocationList()) {
+                    // Mono's Binding writes the value back to its source on every change, also on the one it
+                    // makes itself to show the source's value (Windows Forms does not); that write, made while
+                    // the source list is still updating its indexes, breaks them. A bound value is not written back.
+                    if (handler.Target is Binding && ShowsBoundValue((Binding)handler.Target)) continue;
+                    handler(this, e);
+                }
+            }
             Properties.RaiseEditValueChanged(this, e);
+        }
+        private bool ShowsBoundValue(Binding binding) {
+            BindingManagerBase manager = binding.BindingManagerBase;
+            if (manager == null || manager.Position < 0 || manager.Position >= manager.Count) return false;
+            object current = manager.Current;
+            PropertyDescriptor field = TypeDescriptor.GetProperties(current).Find(binding.BindingMemberInfo.BindingField, true);
+            if (field == null) return false;
+            object value = field.GetValue(current);
+            return Equals(value == DBNull.Value ? null : value, editValue == DBNull.Value ? null : editValue);
         }
 
         /// <summary>Shows EditValue in the inner control.</summary>

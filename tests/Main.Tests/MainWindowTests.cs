@@ -63,7 +63,7 @@ namespace Main.Tests
             Assert.Empty(Main.Errors);
         }
 
-        [Fact(Skip = "The tax screen's report setup reads a grid descriptor name the seed lacks (ccDescriptorNameManager key 102)")]
+        [Fact]
         public void EachModuleTabOpensItsScreen()
         {
             Type[] aoScreens = { typeof(ccExpenseReportManagerScreen), typeof(ccDigitalDocManagerScreen), typeof(ccContactManagerScreen), typeof(ccTaxManagerScreen), typeof(InboxForm) };

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using com.elmeren.gui.controls;
+using com.elmeren.gui.forms;
+using MiraTro.Components.Backup;
+using Xunit;
+
+namespace Screens.Tests
+{
+    public class PreferencesTests
+    {
+        private static App App { get { return App.Instance; } }
+
+        [Fact]
+        public void BackupTabKeepsTheReminderAndBacksUpNow()
+        {
+            string file = Path.Combine(App.DataFolder, "now.nwbak");
+            BackupControl control = null;
+            Form host = null;
+            bool remind = false;
+            int days = 0;
+            App.Run(() =>
+            {
+                host = new Form();
+                control = new BackupControl();
+                host.Controls.Add(control);
+                host.Show();
+
+                // the opposite of what the config holds, so the tab has a change to keep
+                var check = (CheckBox)App.Find(control, "chkReminder");
+                var number = (NumericUpDown)App.Find(control, "nudReminderDays");
+                remind = !check.Checked;
+                days = number.Value == 14 ? 21 : 14;
+                check.Checked = remind;
+                number.Value = days;
+                Assert.True(control.IsDirty);
+                control.Save();
+                Assert.False(control.IsDirty);
+
+                control.BackupFilePath = file;
+                control.BackupEnabled = true;
+                App.Click(control, "btnBackup");
+            });
+            var config = new BackupConfig();
+            Assert.Equal(remind, config.ReminderEnabled);
+            Assert.Equal(days, config.ReminderIntervalDays);
+
+            // the backup runs on its own thread and reports through the view
+            for (int i = 0; i < 300 && App.Run(() => control.BackupIsRunning || !App.Find(control, "btnBackup").Enabled); i++)
+            {
+                Thread.Sleep(100);
+            }
+            App.Run(() => Assert.Contains("backed up", App.Find(control, "lblStatus").Text));
+            Assert.True(new FileInfo(file).Length > 0);
+            Assert.Equal(Path.GetFileName(file), config.LastBackupFile);
+            App.Run(() => host.Close());
+        }
+
+        [Fact]
+        public void FormsReadTheirImageListsFromTheirResources()
+        {
+            App.Run(() =>
+            {
+                using (var form = new ccImageListForm())
+                {
+                    Assert.Equal(5, form.getPaperClipIconsImageList().Images.Count);
+                    Assert.Equal(3, form.getThumTacksIconsImageList().Images.Count);
+                }
+                Assert.NotNull(ToolBarIcons.SearchButtonIcon);
+            });
+        }
+    }
+}
