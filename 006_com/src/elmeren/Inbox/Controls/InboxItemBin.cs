@@ -246,6 +246,7 @@ namespace ElmeRen.Inbox.Controls
             {
                 _documentType = value;
                 this.folderSelectionControl.DocumentType = value;
+                this.folderSelectionControl.FormatterFactory = FolderInfoFormatter.GetDelegate( _documentType );
                 this.UpdateBinItemStatistics();
             }
         }
