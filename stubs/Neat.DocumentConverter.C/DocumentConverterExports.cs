@@ -71,14 +71,16 @@ namespace Neat.DocumentConverter.C
                             AddSearchablePage(document, data, dpiX);
                         }
                         else
-                        using (var stream = new MemoryStream(data))
-                        using (XImage image = XImage.FromStream(stream))
                         {
-                            PdfPage page = document.AddPage();
-                            page.Width = XUnit.FromPoint(image.PixelWidth * 72.0 / dpiX);
-                            page.Height = XUnit.FromPoint(image.PixelHeight * 72.0 / dpiY);
-                            using (XGraphics graphics = XGraphics.FromPdfPage(page))
-                                graphics.DrawImage(image, 0, 0, page.Width.Point, page.Height.Point);
+                            using (var stream = new MemoryStream(data))
+                            using (XImage image = XImage.FromStream(stream))
+                            {
+                                PdfPage page = document.AddPage();
+                                page.Width = XUnit.FromPoint(image.PixelWidth * 72.0 / dpiX);
+                                page.Height = XUnit.FromPoint(image.PixelHeight * 72.0 / dpiY);
+                                using (XGraphics graphics = XGraphics.FromPdfPage(page))
+                                    graphics.DrawImage(image, 0, 0, page.Width.Point, page.Height.Point);
+                            }
                         }
                         if (callback != null)
                             callback(i + 1, (int)file_count, 0);
