@@ -63,6 +63,8 @@ namespace Exports.Tests
             }
             DBConnection.CloseConnections();
             ccNameFactory.DEFAULT_DB_DATA_FOLDER = TempFolder("db") + Path.DirectorySeparatorChar;
+            // the keyword index of the test's own, not the machine's
+            typeof(ccNameFactory).GetField("LUCENE_INDEX_FOLDER").SetValue(null, TempFolder("idx") + Path.DirectorySeparatorChar);
             DatabaseCreator.CreateMissingDatabaseFiles();
             if (Dialogs == null)
             {

@@ -77,6 +77,7 @@ namespace Main.Tests
                 DBConnection.CloseConnections();
                 DataFolder = Path.Combine(Path.GetTempPath(), "MainTests", Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
                 ccNameFactory.DEFAULT_DB_DATA_FOLDER = DataFolder;
+                typeof(ccNameFactory).GetField("LUCENE_INDEX_FOLDER").SetValue(null, Path.Combine(DataFolder, "idx") + Path.DirectorySeparatorChar);
                 DatabaseCreator.CreateMissingDatabaseFiles();
                 ProductConfiguration.DefaultModule = ProductModule.Inbox;
                 ProductConfiguration.EnabledModules = ProductModule.Tax | ProductModule.Document | ProductModule.Receipt | ProductModule.BusinessCard | ProductModule.Inbox;

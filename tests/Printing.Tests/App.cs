@@ -112,6 +112,7 @@ namespace Printing.Tests
             Unanswered = Dialogs.Background();
             Folder = Path.Combine(Path.GetTempPath(), "PrintingTests", Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             ccNameFactory.DEFAULT_DB_DATA_FOLDER = Folder;
+            typeof(ccNameFactory).GetField("LUCENE_INDEX_FOLDER").SetValue(null, Path.Combine(Folder, "idx") + Path.DirectorySeparatorChar);
             DatabaseCreator.CreateMissingDatabaseFiles();
             TestData.AddTaxCategories();
 

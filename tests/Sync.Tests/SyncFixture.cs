@@ -94,6 +94,7 @@ namespace Sync.Tests
             {
                 DBConnection.CloseConnections();
                 ccNameFactory.DEFAULT_DB_DATA_FOLDER = Path.Combine(Path.GetTempPath(), "SyncTests", Guid.NewGuid().ToString("N"), "db") + Path.DirectorySeparatorChar;
+                typeof(ccNameFactory).GetField("LUCENE_INDEX_FOLDER").SetValue(null, Path.Combine(ccNameFactory.DEFAULT_DB_DATA_FOLDER, "idx") + Path.DirectorySeparatorChar);
                 DatabaseCreator.CreateMissingDatabaseFiles();
                 Program.SetupUserSession();
                 MDIParent main = new MDIParent();
