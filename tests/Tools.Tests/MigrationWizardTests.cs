@@ -112,6 +112,12 @@ namespace Tools.Tests
         }
 
         [Fact]
+        public void LocalFolderIsNotOnANetworkDrive()
+        {
+            Assert.False(new FileUtilities().IsDirectoryOnNetworkDrive(_folder));
+        }
+
+        [Fact]
         public void NwbakBackupWritesPasswordZipOfDatabasesIndexAndVersion()
         {
             var databases = new CompactDatabaseLocation(Path.Combine(_folder, "db"));

@@ -367,7 +367,8 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO
         {
             var pathDirInfo = new DirectoryInfo(path);
             var winPath = Environment.GetEnvironmentVariable("windir");
-            return Path2IsSubFolderOfPath1(winPath, pathDirInfo.FullName);
+            // Only Windows sets windir; elsewhere no folder lies in a Windows folder.
+            return winPath != null && Path2IsSubFolderOfPath1(winPath, pathDirInfo.FullName);
         }
 
         public string GetFolderFromFullPath(string path)
