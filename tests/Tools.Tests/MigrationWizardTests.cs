@@ -112,9 +112,10 @@ namespace Tools.Tests
         }
 
         [Fact]
-        public void LocalFolderIsNotOnANetworkDrive()
+        public void LocalFolderIsNotOnANetworkDriveNorInTheWindowsFolder()
         {
             Assert.False(new FileUtilities().IsDirectoryOnNetworkDrive(_folder));
+            Assert.False(new FileUtilities().IsDirectoryInWindowsPath(_folder));
         }
 
         [Fact]
