@@ -177,7 +177,7 @@ namespace Inbox.Tests
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM FinancialContainer WHERE ERName = 'Trip to Boston'")));
         }
 
-        [Fact(Skip = "Under Mono the progress dialog's window thread may end after a filing; a second filing in the process then waits forever in its Invoke (ccInProgressDialog.ThreadResume)")]
+        [Fact]
         public void AReceiptFiledIntoAFolderShowsOnTheReceiptsScreen()
         {
             IInboxItem receipt = _app.Import(_app.ReceiptImage(), WorkflowDocumentType.Receipt);
@@ -194,7 +194,7 @@ namespace Inbox.Tests
             Assert.Equal(18.89m, Convert.ToDecimal(Scalar("SELECT TotalAmount FROM FinancialDocLineItem INNER JOIN FinancialDoc ON FinancialDoc.FinancialDocId = FinancialDocLineItem.FinancialDocId INNER JOIN FinancialContainer ON FinancialContainer.FinancialContainerId = FinancialDoc.FinancialContainerId WHERE ERName = 'Hardware'")));
         }
 
-        [Fact(Skip = "Under Mono, opening Contacts after filing hangs: the progress dialog's window thread takes the X event the main thread's ScrollWindow waits for")]
+        [Fact]
         public void ACardFiledIntoContactsShowsOnTheContactsScreen()
         {
             IInboxItem card = _app.Import(_app.CardImage(), WorkflowDocumentType.BusinessCard);

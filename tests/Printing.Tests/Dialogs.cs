@@ -64,7 +64,9 @@ namespace Printing.Tests
                     }
                     _answered.Add(form);
                     Seen.Add(name);
-                    answer(form);
+                    // answered after the tick: Mono's timer ticks no more while a tick runs, so a
+                    // dialog the answer opens (the Print dialog) would never be answered
+                    form.BeginInvoke((MethodInvoker)(() => answer(form)));
                 }
             };
             _timer.Start();

@@ -24,7 +24,13 @@ namespace Printing.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        [Fact(Skip = "Under Mono, once a job's progress dialog (ccInProgressDialog) has started its window thread, that thread takes the X event a screen's ScrollWindow waits for, so opening a screen hangs (seen: Documents screen after the contacts preview)")]
+        /// <summary>Clicks Continue, which the dialog names after the job (Run Report, Print or Export).</summary>
+        private static void Continue(Form form)
+        {
+            ((IButtonControl)Dialogs.Find<Control>(form, "oContinueButton")).PerformClick();
+        }
+
+        [Fact]
         public void PreviewShowsTheGridOfContactsDocumentsAndReceipts()
         {
             App.Run(() =>
@@ -59,7 +65,7 @@ namespace Printing.Tests
             });
         }
 
-        [Fact(Skip = "Under Mono, once a job's progress dialog (ccInProgressDialog) has started its window thread, that thread takes the X event a screen's ScrollWindow waits for, so opening a screen hangs (a 4-minute hang after the preview test; not rerun: the machine-wide Lucene index under /usr/share was corrupted by concurrent runs)")]
+        [Fact]
         public void ExportsTheReceiptGridToPdfHtmlRtfAndCsv()
         {
             App.Run(() =>
@@ -69,7 +75,7 @@ namespace Printing.Tests
                 {
                     string file = Output.NewFile("." + type);
                     using (new Dialogs()
-                        .On("ccPrinterChoiceForm", form => Dialogs.Click(form, "Continue"))
+                        .On("ccPrinterChoiceForm", form => Continue(form))
                         .On("Save As", Dialogs.SaveAs(file)))
                     {
                         ccMenuManager.importExportPrintInitiator(type, enumObjectTypes.ExpenseReportManagerScreen);
@@ -85,7 +91,7 @@ namespace Printing.Tests
             });
         }
 
-        [Fact(Skip = "Under Mono, once a job's progress dialog (ccInProgressDialog) has started its window thread, that thread takes the X event a screen's ScrollWindow waits for, so opening a screen hangs (opens the receipts screen after other jobs; not rerun: machine-wide Lucene index corrupted by concurrent runs)")]
+        [Fact]
         public void PrintsTheReceiptImagesWithACoverPage()
         {
             App.Run(() =>
@@ -97,7 +103,7 @@ namespace Printing.Tests
                     {
                         Choose(form, "btnImagesOnly");
                         Choose(form, "btnCoverPage");
-                        Dialogs.Click(form, "Continue");
+                        Continue(form);
                     })
                     .On("Print", form => Dialogs.Click(form, "OK")))
                 {

@@ -36,7 +36,7 @@ namespace Printing.Tests
             Field<DevExpress.XtraEditors.ComboBoxEdit>(dates, "cbeYear").SelectedItem = TestData.TaxYear;
         }
 
-        [Fact(Skip = "Under Mono, once a job's progress dialog (ccInProgressDialog) has started its window thread, that thread takes the X event a screen's ScrollWindow waits for, so opening a screen hangs (opens the receipts screen after other jobs; not rerun: machine-wide Lucene index corrupted by concurrent runs)")]
+        [Fact]
         public void EachReceiptReportShowsItsGroupsAndTotals()
         {
             string grandTotal = TestData.Receipts.Sum(r => r.Amount).ToString("c");
@@ -82,7 +82,7 @@ namespace Printing.Tests
             return text.Contains("$" + amount) || text.Contains(amount.ToString("c"));
         }
 
-        [Fact(Skip = "Under Mono, once a job's progress dialog (ccInProgressDialog) has started its window thread, that thread takes the X event a screen's ScrollWindow waits for, so opening a screen hangs (opens the tax screen after other jobs; not rerun: machine-wide Lucene index corrupted by concurrent runs)")]
+        [Fact]
         public void TaxFormsShowTheAmountsOfTheirCategoriesAndPrintAndExport()
         {
             App.Run(() =>

@@ -5,8 +5,8 @@ namespace com.elmeren.utilities
 {
     /// <summary>
     /// Names the program's threads (for the logs) and runs the few objects that live on a
-    /// thread of their own (the progress dialog): created once, then shown and hidden through
-    /// their inThreadedObject methods.
+    /// thread of their own (the progress dialog, except under Mono, where it keeps its window on
+    /// the UI thread): created once, then shown and hidden through their inThreadedObject methods.
     /// </summary>
     internal static class ccThreadManager
     {

@@ -42,8 +42,17 @@ namespace com.elmeren.gui.popupmessages
             bRequiresInitialization = false;
 
         /// <summary>
+        /// Under Mono one X display serves every thread's message loop, and a second loop takes
+        /// the X events the UI thread's scrolling waits for, which then hangs. There the window
+        /// lives on the UI thread that asks for it and runs no message loop of its own; on .NET
+        /// it runs on the dialog's own thread.
+        /// </summary>
+        private static readonly bool
+            bOnCallersThread = Type.GetType("Mono.Runtime") != null;
+
+        /// <summary>
         /// iInstantiationCounter counts RunInProgressDialog calls not yet matched by
-        /// StopInProgressDialog, and the thread is stopped only when it falls back to 0. For
+        /// StopInProgressDialog, and the dialog is hidden only when it falls back to 0. For
         /// example, two runs and one stop leave it at 1 with the dialog still up.
         /// </summary>
         private static int
@@ -71,7 +80,7 @@ namespace com.elmeren.gui.popupmessages
 
         /// <summary>
         /// Captured by RunInProgressDialog on the caller's thread and applied by
-        /// InitializeInProgressDialog on the dialog thread.
+        /// InitializeInProgressDialog on the thread that holds the window.
         /// </summary>
         private static string
             sInitialMessageText  = "",
@@ -99,7 +108,8 @@ namespace com.elmeren.gui.popupmessages
             Text = Application.ProductName + " Is Processing...";
             // This is a static setting, so it turns off the cross-thread check for every control
             // in the process. That lets callers on other threads set this dialog's labels and bar
-            // directly, although its window runs on the dialog thread's message loop.
+            // directly, although its window runs on the dialog thread's message loop (under Mono,
+            // on the UI thread's).
             CheckForIllegalCrossThreadCalls = false;
         }
 
@@ -183,18 +193,25 @@ namespace com.elmeren.gui.popupmessages
         #region Thread-Related Methods
 
         /// <summary>
-        /// This function starts the thread.
+        /// This function starts the thread (under Mono, shows the window on the caller's thread).
         /// </summary>
         public void ThreadStart()
         {
             try
             {
-                ccThreadManager.NameMyThread("ProgressDialog");
+                if (!bOnCallersThread)
+                    ccThreadManager.NameMyThread("ProgressDialog");
                 InitializeInProgressDialog();
                 // Cleared here so that a following ThreadResume does not initialize the window a
                 // second time.
                 bRequiresInitialization = false;
                 GenerateTimer();
+                if (bOnCallersThread)
+                {
+                    // The caller's own message loop runs the window and the timer.
+                    Show();
+                    return;
+                }
                 // Blocks this thread in the dialog's message loop until that loop is exited. The
                 // timer created just before ticks on this loop.
                 Application.Run(this);
@@ -211,8 +228,8 @@ namespace com.elmeren.gui.popupmessages
         {
             try
             {
-                // The window belongs to its own thread, which must hide it (Mono waits forever on
-                // a hide made from another thread).
+                // The window belongs to the thread that created it, which must hide it (Mono
+                // waits forever on a hide made from another thread).
                 if (InvokeRequired)
                 {
                     Invoke(new MethodInvoker(ThreadSuspend));
@@ -358,13 +375,15 @@ namespace com.elmeren.gui.popupmessages
                         bRequiresInitialization = true;
 
                         // If the InProgressDialog thread has not yet started
-                        if (!ccThreadManager.DoesThreadExist(enumThreads.InProgress))
+                        if (bOnCallersThread ? oInProgress == null || oInProgress.IsDisposed : !ccThreadManager.DoesThreadExist(enumThreads.InProgress))
                         {
                             // Create it and launch it
                             oInProgress = new ccInProgressDialog();
                             // The thread and dialog are created once and reused by every later
-                            // call, because creation is skipped while the thread exists.
-                            ccThreadManager.CreateThread(enumThreads.InProgress, oInProgress, true);
+                            // call, because creation is skipped while the thread exists (under
+                            // Mono, while the dialog exists).
+                            if (!bOnCallersThread)
+                                ccThreadManager.CreateThread(enumThreads.InProgress, oInProgress, true);
                         }
 
                         // Show the progress dialog
@@ -417,8 +436,9 @@ namespace com.elmeren.gui.popupmessages
         public static void UnHideInProgressDialog()
         {
             // Equals compares the whole flags value, so this matches only a state of exactly
-            // Background and not Background combined with another flag.
-            if (ThreadState.Background.Equals(ccThreadManager.GetStateOfThread(enumThreads.InProgress)))
+            // Background and not Background combined with another flag. Under Mono the dialog
+            // counts as started once its window was shown.
+            if (bOnCallersThread ? oInProgress != null && oTimer1 != null : ThreadState.Background.Equals(ccThreadManager.GetStateOfThread(enumThreads.InProgress)))
             {
                 if (!oInProgress.Visible)
                 {
@@ -450,7 +470,12 @@ namespace com.elmeren.gui.popupmessages
             if ( IsInProgressDialogRunning() == false )
             { 
                 // Set it to run
-                ccThreadManager.RunThread(enumThreads.InProgress);
+                if (!bOnCallersThread)
+                    ccThreadManager.RunThread(enumThreads.InProgress);
+                else if (oTimer1 == null)
+                    oInProgress.ThreadStart();
+                else
+                    oInProgress.ThreadResume();
             }
         }
 
@@ -513,7 +538,10 @@ namespace com.elmeren.gui.popupmessages
                         {
                             ApplicationProcessWindowUtility.BringApplicationToFront(Process.GetCurrentProcess());
                             // Stop the thread
-                            ccThreadManager.StopThread(enumThreads.InProgress);
+                            if (bOnCallersThread)
+                                oInProgress.ThreadSuspend();
+                            else
+                                ccThreadManager.StopThread(enumThreads.InProgress);
                         }
                     }
                 }
@@ -625,10 +653,11 @@ namespace com.elmeren.gui.popupmessages
                 ThreadState oThreadState = ccThreadManager.GetStateOfThread(enumThreads.InProgress);
                 // ThreadState is a flags value, so its text can read like "Background, Stopped",
                 // and matching on the name catches such combinations. A dialog that exists but is
-                // hidden also counts as not running, and any exception reads as not running.
-                if (oThreadState.ToString().Contains(ThreadState.Stopped.ToString()) ||
+                // hidden also counts as not running, and any exception reads as not running. Under
+                // Mono only the window answers.
+                if (!bOnCallersThread && (oThreadState.ToString().Contains(ThreadState.Stopped.ToString()) ||
                     oThreadState.ToString().Contains(ThreadState.Suspended.ToString()) ||
-                    oThreadState.ToString().Contains(ThreadState.Unstarted.ToString()) ||
+                    oThreadState.ToString().Contains(ThreadState.Unstarted.ToString())) ||
                     ProgressDialog == null)
                 {
                     return false;
@@ -689,7 +718,7 @@ namespace com.elmeren.gui.popupmessages
                 // Create the timer
                 oTimer1 = new Timer();
                 // A Windows Forms timer raises Tick on the thread that created it, so ticks run on
-                // the dialog's message loop.
+                // the dialog's message loop (under Mono, when the UI thread pumps messages).
                 oTimer1.Interval = TIMER_INTERVAL;
                 oTimer1.Tick += new EventHandler(oTimer1_Tick);
                 oTimer1.Start();

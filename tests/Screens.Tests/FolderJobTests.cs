@@ -16,8 +16,7 @@ namespace Screens.Tests
     /// <summary>
     /// One test per job of the documents and receipts screens, through the screens' own menu and
     /// grid handlers in the main window; results are read back from the grids and the database.
-    /// Each starts from cleared grids, so that they need no scrolling: Mono's X11 driver can wait
-    /// forever scrolling a grid while the progress dialog's thread reads the X events.
+    /// Each starts from cleared grids.
     /// </summary>
     public class FolderJobTests
     {
