@@ -109,12 +109,13 @@ namespace Printing.Tests
                 {
                     ccMenuManager.importExportPrintInitiator(ExportType.Print, enumObjectTypes.ExpenseReportManagerScreen);
                 }
+                // the cover page with the receipts' sum, then a page with the two scanned receipts
                 string printed = Output.Printed(start);
-                string text = Output.Pdf(printed);
-                // the cover page sums the receipts; the image page shows the scanned receipt
-                Assert.Contains(TestData.Receipts.Sum(r => r.Amount).ToString("c"), text);
-                Assert.Contains("Cover Page", text);
                 Assert.Equal(2, Output.PdfPages(printed));
+                string text = Output.PrintedText(printed);
+                Assert.Contains(TestData.Receipts.Sum(r => r.Amount).ToString("c"), text);
+                Assert.Contains(TestData.Receipts[0].Vendor, text);
+                Assert.Contains(TestData.Receipts[1].Vendor, text);
             });
         }
     }

@@ -11,8 +11,8 @@ using DataDynamics.ActiveReports.Export.Text;
 namespace Printing.Tests
 {
     /// <summary>
-    /// Reads the jobs' output back: report documents as text, PDF files through pdftotext, the
-    /// newest file the CUPS-PDF printer wrote, and screenshots of the display.
+    /// Reads the jobs' output back: report documents as text, PDF files through pdftotext (printed
+    /// ones through OCR), the newest file the CUPS-PDF printer wrote, and screenshots of the display.
     /// </summary>
     internal static class Output
     {
@@ -43,6 +43,22 @@ namespace Printing.Tests
         public static int PdfPages(string file)
         {
             return int.Parse(Regex.Match(Run("pdfinfo", "\"" + file + "\""), @"Pages:\s+(\d+)").Groups[1].Value);
+        }
+
+        /// <summary>
+        /// The text of a printed PDF, whose pages are images (printing sends each page as an image):
+        /// each page rendered by pdftoppm and read by tesseract.
+        /// </summary>
+        public static string PrintedText(string file)
+        {
+            string text = "";
+            for (int page = 1; page <= PdfPages(file); page++)
+            {
+                string image = NewFile("");
+                Run("pdftoppm", "-r 150 -f " + page + " -l " + page + " -singlefile -png \"" + file + "\" \"" + image + "\"");
+                text += Run("tesseract", "\"" + image + ".png\" -");
+            }
+            return text;
         }
 
         /// <summary>Words of an HTML or RTF file, without the markup.</summary>

@@ -184,6 +184,9 @@ namespace Printing.Tests
                 line.setValue("ExpenseCategoryId", categories.GetIDByValue(receipt.ExpenseCategory, true).ToInt());
                 line.setValue("TaxScheduleId", receipt.TaxCategory);
                 line.setValue("TotalAmount", receipt.Amount);
+                // the first two receipts have a scanned image each
+                if (receipt == Receipts[0] || receipt == Receipts[1])
+                    ((IDocumentWithImage)document).DocumentImageManager.getNewImageData().setImageBuffer(File.ReadAllBytes(ReceiptImage(receipt.Vendor)), false);
             }
             folder.save();
 

@@ -668,7 +668,9 @@ namespace com.elmeren.printing {
 					i++;
 
 					// save the prepared image to a temporary file
-					string pngFileName = Path.Combine(ccNameFactory.PRINT_EXPORT_RESIZEDIMAGES_FOLDER, "image" + i + ".jpg");
+					// GDI+ takes the name as it is: with the platform's separators, it names the file
+					// in the folder made above also where '\' is no separator.
+					string pngFileName = Path.Combine(ccNameFactory.PRINT_EXPORT_RESIZEDIMAGES_FOLDER, "image" + i + ".jpg").Replace('\\', Path.DirectorySeparatorChar);
 					oneImage.Save(pngFileName);
 					imageFiles.Add(pngFileName);
 
@@ -694,7 +696,7 @@ namespace com.elmeren.printing {
 		{
 			string prefix = "NRImg";
 			Image img = System.Drawing.Image.FromStream(ms);
-			string fileName = Path.Combine(ccNameFactory.PRINT_EXPORT_IMAGE_FOLDER, prefix + (count + 1) + ".jpg");
+			string fileName = Path.Combine(ccNameFactory.PRINT_EXPORT_IMAGE_FOLDER, prefix + (count + 1) + ".jpg").Replace('\\', Path.DirectorySeparatorChar);
 			img.Save(fileName);
 			img.Dispose();
 			ms.Dispose();
