@@ -39,6 +39,7 @@ namespace Printing.Tests
         {
             Start();
             Exception failure = null;
+            Dialogs.Unexpected.Clear();
             _host.Invoke((MethodInvoker)delegate
             {
                 try
@@ -50,8 +51,11 @@ namespace Printing.Tests
                     failure = ex;
                 }
             });
+            // a job on good input shows no window it does not ask for (an error report)
+            if (failure == null && Dialogs.Unexpected.Count > 0)
+                failure = new Exception("A window showed that the job does not open");
             if (failure != null)
-                throw new Exception("The job failed: " + failure.Message + "\nWindows closed unanswered: " + string.Join("\n", Unanswered.Unexpected)
+                throw new Exception("The job failed: " + failure.Message + "\nWindows closed unanswered: " + string.Join("\n", Dialogs.Unexpected)
                     + "\nExceptions in window messages: " + string.Join("\n", UiExceptions), failure);
         }
 

@@ -17,7 +17,8 @@ namespace Printing.Tests
         private readonly Timer _timer = new Timer { Interval = 300 };
         private readonly HashSet<Form> _waiting = new HashSet<Form>();
         public readonly List<string> Seen = new List<string>();
-        public readonly List<string> Unexpected = new List<string>();
+        /// <summary>The windows closed unanswered (by any closer) during the job that runs.</summary>
+        public static readonly List<string> Unexpected = new List<string>();
 
         private static int _active;
 

@@ -96,9 +96,17 @@ namespace Printing.Tests
                 ((IButtonControl)Field<Control>(setup, "sbtnGenerateReports")).PerformClick();
 
                 var reports = Field<Hashtable>(screen, "htTaxReports");
-                string all = "";
+                string all = "", salesTax = "";
                 foreach (DictionaryEntry entry in reports)
-                    all += entry.Key + "\n" + Output.Text(((INeatReport)entry.Value).Document) + "\n";
+                {
+                    string text = Output.Text(((INeatReport)entry.Value).Document);
+                    all += entry.Key + "\n" + text + "\n";
+                    if (entry.Key.ToString().Contains(acTaxReportDefinitions.sSALES_TAX_NAME))
+                        salesTax = text;
+                }
+                // the sales tax summary totals the sales taxes, each receipt's a share of them
+                Assert.True(salesTax.Contains(TestData.Receipts.Sum(r => r.SalesTax).ToString("c")) && salesTax.Contains("100.00%")
+                    && salesTax.Contains(TestData.Receipts[0].SalesTax.ToString("c")), "Sales tax summary:\n" + salesTax);
                 Output.Screenshot("taxform");
                 foreach (TestData.Receipt receipt in TestData.Receipts)
                     Assert.True(Shows(all, receipt.Amount), "$" + receipt.Amount + " is not on the tax forms:\n" + all);

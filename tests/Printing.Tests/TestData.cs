@@ -151,6 +151,7 @@ namespace Printing.Tests
             public readonly string Vendor, ExpenseCategory;
             public readonly decimal Amount;
             public readonly DateTime Date;
+            public decimal SalesTax { get { return Math.Round(Amount * 0.05m, 2); } }
 
             public Receipt(int taxCategory, string vendor, string expenseCategory, decimal amount, int month, int day)
             {
@@ -184,6 +185,7 @@ namespace Printing.Tests
                 line.setValue("ExpenseCategoryId", categories.GetIDByValue(receipt.ExpenseCategory, true).ToInt());
                 line.setValue("TaxScheduleId", receipt.TaxCategory);
                 line.setValue("TotalAmount", receipt.Amount);
+                line.setValue("SalesTax", receipt.SalesTax);
                 // the first two receipts have a scanned image each
                 if (receipt == Receipts[0] || receipt == Receipts[1])
                     ((IDocumentWithImage)document).DocumentImageManager.getNewImageData().setImageBuffer(File.ReadAllBytes(ReceiptImage(receipt.Vendor)), false);

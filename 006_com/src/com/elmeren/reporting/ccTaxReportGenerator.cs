@@ -164,6 +164,9 @@ namespace com.elmeren.reporting
                 INeatReport oReport = oGenerator.CreateFormReport(sFormName);
                 if (oReport != null)
                 {
+                    // a form report reads its generator's grouped data (a few forms make it again
+                    // at their report start)
+                    oGenerator.GenerateGroupedReportData();
                     oReport.IsSubReport = bIsSubReport;
                     lstReports.Add(oReport);
                     continue;
@@ -364,18 +367,14 @@ namespace com.elmeren.reporting
 
         /// <summary>
         /// The receipt descriptor of a tax view column; the tax view's own columns have their own
-        /// descriptors.
+        /// descriptors. The sales taxes (SalesTax, GST, PST) are the receipt's amounts, which the
+        /// reports total and take shares of (the tax definitions' descriptors of them have no data
+        /// type).
         /// </summary>
         private static ccGridDescriptor GetReceiptDescriptor(ccGridDescriptorManager oReceiptDescriptors, string sFieldName)
         {
             switch (sFieldName)
             {
-                case "SalesTax":
-                    return acTaxReportDefinitions.oUSSalesTaxDescriptor;
-                case "GST":
-                    return acTaxReportDefinitions.oGSTDescriptor;
-                case "PST":
-                    return acTaxReportDefinitions.oPSTDescriptor;
                 case "TaxScheduleId":
                     return acTaxReportDefinitions.oTaxReportScheduleIdDescriptor;
                 default:
