@@ -157,10 +157,13 @@ namespace Inbox.Tests
 
         private void FileSelected(IInboxItemBin bin, IInboxItem item)
         {
+            string logged = TestSession.NewErrors();
             _app.Select(bin, item);
             ((Button)Dialogs.Field(bin, "fileSelectedButton")).PerformClick();
             Assert.True(InboxFixture.WaitFor(() => InboxItemManager.Instance.GetInboxItem(item.ID) == null, 60), "not filed; logged: " + TestSession.NewErrors());
             Assert.Null(bin.GetThumbnailContainerForItem(item.ID));
+            // filing (which keeps the keyword index) logs no error
+            Assert.Equal(logged, TestSession.NewErrors());
         }
 
         private static System.Data.DataRow[] Rows(com.elmeren.datamodel.ccDataView view)
@@ -198,6 +201,8 @@ namespace Inbox.Tests
         public void ACardFiledIntoContactsShowsOnTheContactsScreen()
         {
             IInboxItem card = _app.Import(_app.CardImage(), WorkflowDocumentType.BusinessCard);
+            // as for a new user, the keyword index is built at its first use: this filing
+            typeof(MiraTro.Components.Branding.ccNameFactory).GetField("LUCENE_INDEX_FOLDER").SetValue(null, TestSession.DataFolder + "idx-card" + System.IO.Path.DirectorySeparatorChar);
 
             FileSelected(_app.Bin(WorkflowDocumentType.BusinessCard), card);
             _app.OpenModule("tabContacts");

@@ -166,6 +166,12 @@ namespace com.elmeren.search
 						AddToIndex(document);
 					}
 				}
+				// the contacts are made in the contacts screen's container, which is there only
+				// once that screen was opened
+				if (com.elmeren.gui.forms.ccContactManagerScreen.ContactContainer == null)
+				{
+					com.elmeren.gui.forms.ccContactManagerScreen.createContactContainer();
+				}
 				foreach (acNRBase contact in new AllContactFactory().LoadContacts())
 				{
 					AddToIndex(contact);
