@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using com.elmeren.gui.controls.findcontrol;
 using com.elmeren.gui.controls.reports;
@@ -76,10 +77,14 @@ namespace Printing.Tests
             });
         }
 
-        /// <summary>An amount as the forms print it ($2000.00) or as the lists do ($2,000.00).</summary>
+        /// <summary>
+        /// An amount as the forms print it ($2000.00, or $80 as the database gives it back) or as
+        /// the lists do ($2,000.00).
+        /// </summary>
         private static bool Shows(string text, decimal amount)
         {
-            return text.Contains("$" + amount) || text.Contains(amount.ToString("c"));
+            return text.Contains("$" + amount) || text.Contains(amount.ToString("c"))
+                || Regex.IsMatch(text, @"\$" + Regex.Escape(amount.ToString("0.##")) + @"(?![\d.])");
         }
 
         [Fact]
@@ -96,14 +101,20 @@ namespace Printing.Tests
                 ((IButtonControl)Field<Control>(setup, "sbtnGenerateReports")).PerformClick();
 
                 var reports = Field<Hashtable>(screen, "htTaxReports");
-                string all = "", salesTax = "";
+                string all = "", salesTax = "", form2106 = "", form3903 = "";
                 foreach (DictionaryEntry entry in reports)
                 {
                     string text = Output.Text(((INeatReport)entry.Value).Document);
                     all += entry.Key + "\n" + text + "\n";
                     if (entry.Key.ToString().Contains(acTaxReportDefinitions.sSALES_TAX_NAME))
                         salesTax = text;
+                    if (entry.Key.ToString().Contains("Form 2106"))
+                        form2106 = text;
+                    if (entry.Key.ToString().Contains("Form 3903"))
+                        form3903 = text;
                 }
+                // a form shows each of its categories' totals on its line
+                Assert.True(Shows(form2106, TestData.Receipts[7].Amount) && Shows(form3903, TestData.Receipts[9].Amount), form2106 + form3903);
                 // the sales tax summary totals the sales taxes, each receipt's a share of them
                 Assert.True(salesTax.Contains(TestData.Receipts.Sum(r => r.SalesTax).ToString("c")) && salesTax.Contains("100.00%")
                     && salesTax.Contains(TestData.Receipts[0].SalesTax.ToString("c")), "Sales tax summary:\n" + salesTax);

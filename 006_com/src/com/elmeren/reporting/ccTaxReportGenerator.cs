@@ -350,7 +350,11 @@ namespace com.elmeren.reporting
                 }
                 else
                 {
-                    ccGridDescriptor oDescriptor = TaxViewDescriptor(GetReceiptDescriptor(oReceiptDescriptors, asTableField[1]), asTableField[1]);
+                    // the receipt's own descriptor of the column: the sales taxes are amounts, which
+                    // the reports total and take shares of, and the tax category is a list, shown
+                    // (and grouped, as the forms look their lines up) by its text (the tax
+                    // definitions' descriptors of these columns have no data type and no list)
+                    ccGridDescriptor oDescriptor = TaxViewDescriptor(oReceiptDescriptors.GetDescriptor(asTableField[1]), asTableField[1]);
                     oField = new ccReportField(oDescriptor, true, true, iNextSelectIndex, false, -1, false, -1, false);
                 }
 
@@ -363,23 +367,6 @@ namespace com.elmeren.reporting
                 iNextSelectIndex++;
             }
             return lstFields;
-        }
-
-        /// <summary>
-        /// The receipt descriptor of a tax view column; the tax view's own columns have their own
-        /// descriptors. The sales taxes (SalesTax, GST, PST) are the receipt's amounts, which the
-        /// reports total and take shares of (the tax definitions' descriptors of them have no data
-        /// type).
-        /// </summary>
-        private static ccGridDescriptor GetReceiptDescriptor(ccGridDescriptorManager oReceiptDescriptors, string sFieldName)
-        {
-            switch (sFieldName)
-            {
-                case "TaxScheduleId":
-                    return acTaxReportDefinitions.oTaxReportScheduleIdDescriptor;
-                default:
-                    return oReceiptDescriptors.GetDescriptor(sFieldName);
-            }
         }
 
         /// <summary>
