@@ -157,10 +157,13 @@ namespace Inbox.Tests
 
         private void FileSelected(IInboxItemBin bin, IInboxItem item)
         {
+            string logged = TestSession.NewErrors();
             _app.Select(bin, item);
             ((Button)Dialogs.Field(bin, "fileSelectedButton")).PerformClick();
             Assert.True(InboxFixture.WaitFor(() => InboxItemManager.Instance.GetInboxItem(item.ID) == null, 60), "not filed; logged: " + TestSession.NewErrors());
             Assert.Null(bin.GetThumbnailContainerForItem(item.ID));
+            // filing (which keeps the keyword index) logs no error
+            Assert.Equal(logged, TestSession.NewErrors());
         }
 
         private static System.Data.DataRow[] Rows(com.elmeren.datamodel.ccDataView view)
@@ -177,7 +180,7 @@ namespace Inbox.Tests
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM FinancialContainer WHERE ERName = 'Trip to Boston'")));
         }
 
-        [Fact(Skip = "Under Mono the progress dialog's window thread may end after a filing; a second filing in the process then waits forever in its Invoke (ccInProgressDialog.ThreadResume)")]
+        [Fact]
         public void AReceiptFiledIntoAFolderShowsOnTheReceiptsScreen()
         {
             IInboxItem receipt = _app.Import(_app.ReceiptImage(), WorkflowDocumentType.Receipt);
@@ -194,10 +197,12 @@ namespace Inbox.Tests
             Assert.Equal(18.89m, Convert.ToDecimal(Scalar("SELECT TotalAmount FROM FinancialDocLineItem INNER JOIN FinancialDoc ON FinancialDoc.FinancialDocId = FinancialDocLineItem.FinancialDocId INNER JOIN FinancialContainer ON FinancialContainer.FinancialContainerId = FinancialDoc.FinancialContainerId WHERE ERName = 'Hardware'")));
         }
 
-        [Fact(Skip = "Under Mono, opening Contacts after filing hangs: the progress dialog's window thread takes the X event the main thread's ScrollWindow waits for")]
+        [Fact]
         public void ACardFiledIntoContactsShowsOnTheContactsScreen()
         {
             IInboxItem card = _app.Import(_app.CardImage(), WorkflowDocumentType.BusinessCard);
+            // as for a new user, the keyword index is built at its first use: this filing
+            typeof(MiraTro.Components.Branding.ccNameFactory).GetField("LUCENE_INDEX_FOLDER").SetValue(null, TestSession.DataFolder + "idx-card" + System.IO.Path.DirectorySeparatorChar);
 
             FileSelected(_app.Bin(WorkflowDocumentType.BusinessCard), card);
             _app.OpenModule("tabContacts");

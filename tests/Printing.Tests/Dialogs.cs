@@ -17,7 +17,8 @@ namespace Printing.Tests
         private readonly Timer _timer = new Timer { Interval = 300 };
         private readonly HashSet<Form> _waiting = new HashSet<Form>();
         public readonly List<string> Seen = new List<string>();
-        public readonly List<string> Unexpected = new List<string>();
+        /// <summary>The windows closed unanswered (by any closer) during the job that runs.</summary>
+        public static readonly List<string> Unexpected = new List<string>();
 
         private static int _active;
 
@@ -64,7 +65,9 @@ namespace Printing.Tests
                     }
                     _answered.Add(form);
                     Seen.Add(name);
-                    answer(form);
+                    // answered after the tick: Mono's timer ticks no more while a tick runs, so a
+                    // dialog the answer opens (the Print dialog) would never be answered
+                    form.BeginInvoke((MethodInvoker)(() => answer(form)));
                 }
             };
             _timer.Start();

@@ -24,7 +24,13 @@ namespace Printing.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        [Fact(Skip = "Under Mono, once a job's progress dialog (ccInProgressDialog) has started its window thread, that thread takes the X event a screen's ScrollWindow waits for, so opening a screen hangs (seen: Documents screen after the contacts preview)")]
+        /// <summary>Clicks Continue, which the dialog names after the job (Run Report, Print or Export).</summary>
+        private static void Continue(Form form)
+        {
+            ((IButtonControl)Dialogs.Find<Control>(form, "oContinueButton")).PerformClick();
+        }
+
+        [Fact]
         public void PreviewShowsTheGridOfContactsDocumentsAndReceipts()
         {
             App.Run(() =>
@@ -59,7 +65,7 @@ namespace Printing.Tests
             });
         }
 
-        [Fact(Skip = "Under Mono, once a job's progress dialog (ccInProgressDialog) has started its window thread, that thread takes the X event a screen's ScrollWindow waits for, so opening a screen hangs (a 4-minute hang after the preview test; not rerun: the machine-wide Lucene index under /usr/share was corrupted by concurrent runs)")]
+        [Fact]
         public void ExportsTheReceiptGridToPdfHtmlRtfAndCsv()
         {
             App.Run(() =>
@@ -69,7 +75,7 @@ namespace Printing.Tests
                 {
                     string file = Output.NewFile("." + type);
                     using (new Dialogs()
-                        .On("ccPrinterChoiceForm", form => Dialogs.Click(form, "Continue"))
+                        .On("ccPrinterChoiceForm", form => Continue(form))
                         .On("Save As", Dialogs.SaveAs(file)))
                     {
                         ccMenuManager.importExportPrintInitiator(type, enumObjectTypes.ExpenseReportManagerScreen);
@@ -85,7 +91,7 @@ namespace Printing.Tests
             });
         }
 
-        [Fact(Skip = "Under Mono, once a job's progress dialog (ccInProgressDialog) has started its window thread, that thread takes the X event a screen's ScrollWindow waits for, so opening a screen hangs (opens the receipts screen after other jobs; not rerun: machine-wide Lucene index corrupted by concurrent runs)")]
+        [Fact]
         public void PrintsTheReceiptImagesWithACoverPage()
         {
             App.Run(() =>
@@ -97,18 +103,19 @@ namespace Printing.Tests
                     {
                         Choose(form, "btnImagesOnly");
                         Choose(form, "btnCoverPage");
-                        Dialogs.Click(form, "Continue");
+                        Continue(form);
                     })
                     .On("Print", form => Dialogs.Click(form, "OK")))
                 {
                     ccMenuManager.importExportPrintInitiator(ExportType.Print, enumObjectTypes.ExpenseReportManagerScreen);
                 }
+                // the cover page with the receipts' sum, then a page with the two scanned receipts
                 string printed = Output.Printed(start);
-                string text = Output.Pdf(printed);
-                // the cover page sums the receipts; the image page shows the scanned receipt
-                Assert.Contains(TestData.Receipts.Sum(r => r.Amount).ToString("c"), text);
-                Assert.Contains("Cover Page", text);
                 Assert.Equal(2, Output.PdfPages(printed));
+                string text = Output.PrintedText(printed);
+                Assert.Contains(TestData.Receipts.Sum(r => r.Amount).ToString("c"), text);
+                Assert.Contains(TestData.Receipts[0].Vendor, text);
+                Assert.Contains(TestData.Receipts[1].Vendor, text);
             });
         }
     }
