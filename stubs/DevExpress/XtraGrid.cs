@@ -809,7 +809,7 @@ namespace DevExpress.XtraGrid.Views.Grid {
             grid.CellValueNeeded += grid_CellValueNeeded;
             grid.CurrentCellChanged += grid_CurrentCellChanged;
             grid.SelectionChanged += grid_SelectionChanged;
-            grid.CellMouseDown += grid_CellMouseDown;
+            grid.MouseDown += grid_MouseDown;
             grid.CellMouseClick += grid_CellMouseClick;
             grid.CellDoubleClick += grid_CellDoubleClick;
             grid.CellPainting += grid_CellPainting;
@@ -826,7 +826,7 @@ namespace DevExpress.XtraGrid.Views.Grid {
             grid.CellValueNeeded -= grid_CellValueNeeded;
             grid.CurrentCellChanged -= grid_CurrentCellChanged;
             grid.SelectionChanged -= grid_SelectionChanged;
-            grid.CellMouseDown -= grid_CellMouseDown;
+            grid.MouseDown -= grid_MouseDown;
             grid.CellMouseClick -= grid_CellMouseClick;
             grid.CellDoubleClick -= grid_CellDoubleClick;
             grid.CellPainting -= grid_CellPainting;
@@ -900,12 +900,17 @@ namespace DevExpress.XtraGrid.Views.Grid {
                 grid.AllowUserToOrderColumns = optionsCustomization.AllowColumnMoving;
                 grid.AutoSizeColumnsMode = optionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 GridColumnReadOnlyCollection visible = VisibleColumns;
-                grid.Columns.Clear();
+                // Columns shown already are kept: new ones would lose the grid's current cell (a click on a row
+                // lays the view out again while the grid still handles the click).
+                bool same = grid.Columns.Count == visible.Count;
+                for (int i = 0; same && i < visible.Count; i++) same = grid.Columns[i].Tag == visible[i] && grid.Columns[i] is DataGridViewCheckBoxColumn == visible[i].ColumnEdit is RepositoryItemCheckEdit && grid.Columns[i] is DataGridViewImageColumn == visible[i].ColumnEdit is RepositoryItemPictureEdit;
+                if (!same) grid.Columns.Clear();
                 for (int i = 0; i < visible.Count; i++) {
                     GridColumn column = visible[i];
                     column.SetVisibleIndexCore(i);
                     DataGridViewColumn gc;
-                    if (column.ColumnEdit is RepositoryItemCheckEdit) gc = new DataGridViewCheckBoxColumn { ThreeState = true };
+                    if (same) gc = grid.Columns[i];
+                    else if (column.ColumnEdit is RepositoryItemCheckEdit) gc = new DataGridViewCheckBoxColumn { ThreeState = true };
                     else if (column.ColumnEdit is RepositoryItemPictureEdit) gc = new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
                     else gc = new DataGridViewTextBoxColumn();
                     gc.HeaderText = column.Caption;
@@ -915,7 +920,7 @@ namespace DevExpress.XtraGrid.Views.Grid {
                     gc.SortMode = DataGridViewColumnSortMode.NotSortable;
                     gc.Resizable = (column.Options & ColumnOptions.CanResized) != 0 ? DataGridViewTriState.True : DataGridViewTriState.False;
                     gc.Tag = column;
-                    grid.Columns.Add(gc);
+                    if (!same) grid.Columns.Add(gc);
                 }
                 grid.RowCount = grid.Columns.Count > 0 ? RowCount : 0;
             }
@@ -1012,9 +1017,11 @@ namespace DevExpress.XtraGrid.Views.Grid {
             foreach (int handle in selected.Keys) if (!dataManager.IsRowSelected(handle)) { dataManager.AddSelected(handle); changed = true; }
             if (changed) RaiseSelectionChanged(CollectionChangeAction.Refresh, InvalidRowHandle);
         }
-        private void grid_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e) {
+        /// <summary>Mono's grid moves its current cell to the clicked one before CellMouseDown: the click is seen first.</summary>
+        private void grid_MouseDown(object sender, MouseEventArgs e) {
+            DataGridView.HitTestInfo hit = GridControl.Grid.HitTest(e.X, e.Y);
             DataGridViewCell cell = GridControl.Grid.CurrentCell;
-            cellWasFocused = cell != null && cell.RowIndex == e.RowIndex && cell.ColumnIndex == e.ColumnIndex;
+            cellWasFocused = cell != null && cell.RowIndex == hit.RowIndex && cell.ColumnIndex == hit.ColumnIndex;
         }
         private void grid_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e) {
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.Button != MouseButtons.Left || Control.ModifierKeys != Keys.None) return;
