@@ -58,9 +58,21 @@ namespace com.elmeren.datamodel
             insertIntoFilter(sID, -1, false, true);
         }
 
-        public void insertIntoFilter(string sID, bool bGetFinalFilter)
+        /// <summary>
+        /// Adds the row to the shown rows and applies the filter, leaving the row where it is; with
+        /// bResetSortOrder the rows are placed by the last sort.
+        /// </summary>
+        public void insertIntoFilter(string sID, bool bResetSortOrder)
         {
-            insertIntoFilter(sID, -1, false, bGetFinalFilter);
+            if (!_filterIDs.Contains(sID))
+            {
+                _filterIDs.Add(sID);
+            }
+            if (bResetSortOrder)
+            {
+                NumberRows(_sLastSort);
+            }
+            setFinalFilter();
         }
 
         /// <summary>
