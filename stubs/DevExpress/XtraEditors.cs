@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraEditors: editors on Windows Forms controls. Each editor holds its value in
 // EditValue, shows it in an inner Windows Forms control, and raises EditValueChanging/EditValueChanged (and
-// the same events of its Properties) when the value changes, by code or by the user.
+// the same events of its Properties), then TextChanged, when the value changes, by code or by the user.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -113,6 +113,7 @@ namespace DevExpress.XtraEditors {
                 }
             }
             Properties.RaiseEditValueChanged(this, e);
+            OnTextChanged(EventArgs.Empty);
         }
         private bool ShowsBoundValue(Binding binding) {
             BindingManagerBase manager = binding.BindingManagerBase;
