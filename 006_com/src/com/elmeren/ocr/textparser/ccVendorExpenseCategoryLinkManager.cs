@@ -282,7 +282,7 @@ namespace com.elmeren.ocr.textparser
         }
 
         /// <summary>
-        /// A link whose ID does not parse as an integer (ToInt throws) is resolved by name. The
+        /// A link whose ID is not an integer (a new item's temporary GUID) is resolved by name. The
         /// name comes from htNewVendors or htNewCategories, looked up by the old ccID.
         /// </summary>
         public void syncWithListManager(Hashtable htNewVendors, Hashtable htNewCategories)
@@ -295,11 +295,9 @@ namespace com.elmeren.ocr.textparser
             while (it.MoveNext())
             {
                 ccVendorExpenseCategoryLink link = it.Value as ccVendorExpenseCategoryLink;
-                try
-                {
-                    link.VendorNameID.ToInt();
-                }
-                catch (Exception)
+                // A vendor added in the dialog still has its temporary GUID; the list's save gave
+                // it its number.
+                if (!link.VendorNameID.IsInt())
                 {
                     // The old vendor ID is recorded because the table key still holds it.
                     // Re-keying must wait until enumeration ends, since changing the table
@@ -310,11 +308,7 @@ namespace com.elmeren.ocr.textparser
                     link.VendorNameID = oVendorList.GetIDByValue(htNewVendors[link.VendorNameID] as string);
                 }
 
-                try
-                {
-                    link.ExpenseCategoryID.ToInt();
-                }
-                catch (Exception)
+                if (!link.ExpenseCategoryID.IsInt())
                 {
                     ccList oExpenseCategoryList = ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId);
                     link.ExpenseCategoryID = oExpenseCategoryList.GetIDByValue(htNewCategories[link.ExpenseCategoryID] as string);
@@ -331,7 +325,7 @@ namespace com.elmeren.ocr.textparser
                 // The entry is still keyed by the old ID string, so this lookup finds the link
                 // whose vendor ID was already replaced above.
                 ccVendorExpenseCategoryLink link = getVendorsExpenseCategoryLink(id);
-                if (UserVendorExpenseCategoryLinks.ContainsKey(id))
+                if (UserVendorExpenseCategoryLinks.ContainsKey(id.ToString()))
                 {
                     deleteVendorExpenseCategoryLink(id);
                 }
