@@ -66,13 +66,28 @@ namespace com.elmeren.gui.forms
 		public string CustomName
 		{
 			get { return sCustomName; }
-			set { sCustomName = value ?? ""; }
+			set
+			{
+				value = value ?? "";
+				if (!sCustomName.Equals(value))
+				{
+					sCustomName = value;
+					DirtyEvents.SendDirtyEventIfClean(this);
+				}
+			}
 		}
 
 		public bool UseDefault
 		{
 			get { return bUseDefault; }
-			set { bUseDefault = value; }
+			set
+			{
+				if (bUseDefault != value)
+				{
+					bUseDefault = value;
+					DirtyEvents.SendDirtyEventIfClean(this);
+				}
+			}
 		}
 
 		public bool IsEditable
