@@ -361,7 +361,9 @@ namespace com.elmeren.database.factories
                 " FROM CompleteContactView LEFT OUTER JOIN DocImageLink ON CompleteContactView.ContactID = DocImageLink.DocId WHERE CompleteContactView.Deleted = 1", true);
             foreach (acContainer oContact in alContacts)
             {
-                htContacts[oContact.ID] = oContact;
+                // The contact stays the Contacts screen's, so restoring gives it back there; the bin's
+                // grid shows a recycle bin copy of it.
+                htContacts[oContact.ID] = new ccContact(oContact.ID, enumObjectTypes.RecycleBinContact);
             }
             return htContacts;
         }
