@@ -241,7 +241,7 @@ namespace com.elmeren.gui.forms
             // pnlBasicFindControl
             // 
             this.pnlBasicFindControl.AutoScroll = true;
-            this.pnlBasicFindControl.AutoSize = true;
+            this.pnlBasicFindControl.AutoSize = false;
             this.pnlBasicFindControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.pnlBasicFindControl.BackColor = System.Drawing.Color.WhiteSmoke;
             this.pnlBasicFindControl.BorderColor = System.Drawing.Color.DimGray;

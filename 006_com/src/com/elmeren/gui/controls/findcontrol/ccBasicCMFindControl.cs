@@ -29,14 +29,21 @@ namespace com.elmeren.gui.controls.findcontrol
         private readonly ArrayList alLetterButtons = new ArrayList();
 
         /// <summary>
-        /// Right edge of the "All" button, the rightmost control, once Initialize has run.
+        /// Right edge of the "All" button, the rightmost control, as laid out now (the screen's
+        /// scaling moves the buttons after Initialize).
         /// </summary>
-        public int iBtnAllRightPosition;
+        public int iBtnAllRightPosition
+        {
+            get { return btnAll.Right; }
+        }
 
         /// <summary>
-        /// Bottom edge of the lowest control, once Initialize has run.
+        /// Bottom edge of the lowest control, as laid out now.
         /// </summary>
-        public int iBottomMostControl;
+        public int iBottomMostControl
+        {
+            get { return btnAll.Bottom; }
+        }
 
         public ccBasicCMFindControl()
         {
@@ -123,9 +130,6 @@ namespace com.elmeren.gui.controls.findcontrol
                 iLeft += iBUTTON_WIDTH + iSPACING;
             }
             btnAll.Location = new Point(iLeft + 4, 1);
-
-            iBtnAllRightPosition = btnAll.Right;
-            iBottomMostControl = btnAll.Bottom;
             ResumeLayout(false);
         }
 
