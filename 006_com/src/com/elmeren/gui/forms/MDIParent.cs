@@ -366,6 +366,9 @@ namespace com.elmeren.gui.forms
                     oScreen.MdiParent = this;
                     oScreen.FormBorderStyle = FormBorderStyle.None;
                 }
+                // Mono does not activate an MDI child brought to the front: the screen's OnActivated
+                // makes it the one that prints
+                oScreen.Activate();
                 // Windows Forms on X11 keeps a screen "maximized" at its old size once another
                 // screen was maximized after it: it is restored and maximized again
                 oScreen.WindowState = FormWindowState.Normal;
