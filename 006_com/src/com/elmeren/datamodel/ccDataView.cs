@@ -176,8 +176,9 @@ namespace com.elmeren.datamodel
         }
 
         /// <summary>
-        /// Numbers the rows by the sorted columns and returns where the row shown at iSelectedRow
-        /// is after the sort (-1 when there was none).
+        /// Numbers the rows by the sorted columns, gives each row shown its line number (the "#"
+        /// column) through its record, and returns where the row shown at iSelectedRow is after
+        /// the sort (-1 when there was none).
         /// </summary>
         public int sortGrid(ccSortedHashTable oSortedColumns, int iSelectedRow)
         {
@@ -201,6 +202,14 @@ namespace com.elmeren.datamodel
             }
             _sLastSort = sbSort.ToString();
             NumberRows(_sLastSort);
+            for (int i = 0; i < Count; i++)
+            {
+                IFocusCallBack oRecord = this[i][SystemColumnNames.NR_CALL_BACK] as IFocusCallBack;
+                if (oRecord != null)
+                {
+                    oRecord.SetLineNumber(i + 1);
+                }
+            }
 
             if (oSelectedID == null)
             {
