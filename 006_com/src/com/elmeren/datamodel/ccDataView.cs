@@ -58,9 +58,21 @@ namespace com.elmeren.datamodel
             insertIntoFilter(sID, -1, false, true);
         }
 
-        public void insertIntoFilter(string sID, bool bGetFinalFilter)
+        /// <summary>
+        /// Adds the row to the shown rows and applies the filter, leaving the row where it is; with
+        /// bResetSortOrder the rows are placed by the last sort.
+        /// </summary>
+        public void insertIntoFilter(string sID, bool bResetSortOrder)
         {
-            insertIntoFilter(sID, -1, false, bGetFinalFilter);
+            if (!_filterIDs.Contains(sID))
+            {
+                _filterIDs.Add(sID);
+            }
+            if (bResetSortOrder)
+            {
+                NumberRows(_sLastSort);
+            }
+            setFinalFilter();
         }
 
         /// <summary>
@@ -164,8 +176,9 @@ namespace com.elmeren.datamodel
         }
 
         /// <summary>
-        /// Numbers the rows by the sorted columns and returns where the row shown at iSelectedRow
-        /// is after the sort (-1 when there was none).
+        /// Numbers the rows by the sorted columns, gives each row shown its line number (the "#"
+        /// column) through its record, and returns where the row shown at iSelectedRow is after
+        /// the sort (-1 when there was none).
         /// </summary>
         public int sortGrid(ccSortedHashTable oSortedColumns, int iSelectedRow)
         {
@@ -189,6 +202,14 @@ namespace com.elmeren.datamodel
             }
             _sLastSort = sbSort.ToString();
             NumberRows(_sLastSort);
+            for (int i = 0; i < Count; i++)
+            {
+                IFocusCallBack oRecord = this[i][SystemColumnNames.NR_CALL_BACK] as IFocusCallBack;
+                if (oRecord != null)
+                {
+                    oRecord.SetLineNumber(i + 1);
+                }
+            }
 
             if (oSelectedID == null)
             {
