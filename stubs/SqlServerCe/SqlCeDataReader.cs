@@ -97,9 +97,22 @@ namespace System.Data.SqlServerCe
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// Key columns are reported only when KeyInfo is asked for, as SQL Server Compact does
+        /// (Mono.Data.Sqlite otherwise marks the key columns of the tables a query reads, and
+        /// DataTable.Load would then merge rows sharing such a value).
+        /// </summary>
         public override DataTable GetSchemaTable()
         {
-            return _inner.GetSchemaTable();
+            DataTable schema = _inner.GetSchemaTable();
+            if ((_behavior & CommandBehavior.KeyInfo) == 0)
+            {
+                foreach (DataRow column in schema.Rows)
+                {
+                    column["IsKey"] = false;
+                }
+            }
+            return schema;
         }
 
         public override string GetName(int ordinal)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using com.elmeren.containers;
 using com.elmeren.documents;
@@ -86,10 +87,14 @@ namespace Exports.Tests
             Assert.Contains("3/5/2024", lines[1]);
         }
 
+        /// <summary>
+        /// Every receipt of the tax year is written, not one per year.
+        /// </summary>
         [Fact]
         public void ReceiptsExportToTxf()
         {
-            acContainer folder = ExportsFixture.FileReceipts("Corner Cafe", "Meals", 18.89m, new DateTime(2024, 3, 5));
+            acContainer folder = ExportsFixture.FileReceipts("Corner Cafe", "Meals", 18.89m, new DateTime(2024, 3, 5),
+                "Corner Cafe", "Meals", 7.50m, new DateTime(2024, 6, 1), "Corner Cafe", "Meals", 12.00m, new DateTime(2024, 9, 9));
             foreach (acDocument receipt in ExportsFixture.Documents(folder))
             {
                 receipt.getLineItem().setValue("TaxScheduleId", -2387);
@@ -104,10 +109,11 @@ namespace Exports.Tests
             com.elmeren.database.utilities.ccTaxUtil.CreateTXFExport(new List<int> { -2387 }, new List<int> { Convert.ToInt32(folder.getValue("CabinetNameId")) },
                 new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), file, out exported, out notExported);
 
-            Assert.Equal(1, exported);
+            Assert.Equal(3, exported);
             string[] lines = System.IO.File.ReadAllLines(file);
             Assert.Equal("V042", lines[0]);
-            Assert.Equal(new[] { "TD", "N294", "C1", "L1", "$18.89", "XCorner Cafe", "^" }, new ArraySegment<string>(lines, 4, 7));
+            Assert.Equal(new[] { "TD", "N294", "C1", "L1" }, new ArraySegment<string>(lines, 4, 4));
+            Assert.Equal(new[] { "$12.00", "$18.89", "$7.50" }, lines.Where(l => l.StartsWith("$")).OrderBy(l => l));
         }
     }
 }
