@@ -24,16 +24,22 @@ namespace Exports.Tests
             line.FirstName = "Ada";
             line.LastName = "Lovelace";
             line.Company = "Analytical Engines";
+            // a new contact's first two phones are Work and Mobile
+            line.FullPhone1 = "555-0100";
+            line.FullPhone2 = "555-0101";
             string file = Path.Combine(ExportsFixture.TempFolder("vcf"), "contacts.vcf");
 
             Assert.True(ccVCardManager.writeVCards(new ArrayList { ada }, file, true));
             Assert.Contains("N:Lovelace;Ada", File.ReadAllText(file));
+            Assert.Contains("TEL;TYPE=WORK:555-0100\r\nTEL;TYPE=CELL:555-0101", File.ReadAllText(file));
 
             ArrayList read = ccVCardManager.readVCards(new ccContactContainer(enumObjectTypes.ContactContainer), file);
             ccContactLineItem readLine = (ccContactLineItem)((ccContact)Assert.Single(read)).getLineItem();
             Assert.Equal("Ada", readLine.FirstName);
             Assert.Equal("Lovelace", readLine.LastName);
             Assert.Equal("Analytical Engines", readLine.Company);
+            Assert.Equal("555-0100", readLine.FullPhone1);
+            Assert.Equal("555-0101", readLine.FullPhone2);
         }
     }
 }
