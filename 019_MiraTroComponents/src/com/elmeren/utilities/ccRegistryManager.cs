@@ -299,6 +299,11 @@ namespace com.elmeren.utilities
 
             RegistryKey shellFoldersKey = key.OpenSubKey(sShellFoldersKey, false);
 
+            // Mono's registry has no shell folders: there the platform names the folder.
+            if (shellFoldersKey == null)
+            {
+                return Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+            }
 
              string result = shellFoldersKey.GetValue(sCommonDocumentsPath).ToString();
 
