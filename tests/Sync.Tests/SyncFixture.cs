@@ -170,11 +170,11 @@ namespace Sync.Tests
         }
 
         /// <summary>
-        /// A contact as the contacts screen saves one.
+        /// A contact as the contacts screen saves one; returns its id.
         /// </summary>
-        public static void MakeContact(string firstName, string lastName, string company, string contactType = "")
+        public static string MakeContact(string firstName, string lastName, string company, string contactType = "")
         {
-            Run(() =>
+            return Run(() =>
             {
                 ccContact contact = (ccContact)ccContactManagerScreen.ContactContainer.createDocument();
                 ccContactLineItem lineItem = (ccContactLineItem)contact.getLineItem();
@@ -183,6 +183,7 @@ namespace Sync.Tests
                 lineItem.Company = company;
                 lineItem.ContactTypeId = ccObjectManager.getListManager().getList(enumObjectTypes.ContactTypeId).GetIDByValue(contactType, true).ToInt();
                 contact.save();
+                return lineItem.ID.ToString();
             });
         }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using com.elmeren.database.factories;
 using com.elmeren.gui.forms;
 using com.elmeren.state;
@@ -10,6 +12,7 @@ using com.elmeren.utilities;
 using com.elmeren.utilities.export;
 using DevComponents.DotNetBar;
 using ElmeRen.Plaxo.API;
+using MiraTro.Components.Database;
 using Microsoft.Office.Interop.Outlook;
 using PlaxoServer;
 using Xunit;
@@ -179,6 +182,22 @@ namespace Sync.Tests
                 Assert.Contains("Number added to Plaxo: 1", fixture.Messages.Last());
                 Assert.Equal(1, SyncFixture.SyncRows(enumProductToSyncWith.Plaxo));
                 Assert.Single(SyncFixture.Contacts());
+                // the contact went with the id the server knows: it holds it once
+                Assert.Single(XElement.Load(Path.Combine(fixture.Folder, "Plaxo.xml")).Descendants("Contact"));
+            }
+        }
+
+        /// <summary>
+        /// A contact's id read back from the database is the text it was made with.
+        /// </summary>
+        [Fact]
+        public void ContactIdReadBackEqualsTheOneMade()
+        {
+            using (new SyncFixture())
+            {
+                string made = SyncFixture.MakeContact("Ann", "Lee", "Acme");
+                string readBack = SyncFixture.Run(() => new NeatCommand("SELECT ContactId FROM Contact WHERE Deleted = 0", DBConnection.GetConnection()).ExecuteScalar().ToString());
+                Assert.Equal(made, readBack);
             }
         }
         #endregion

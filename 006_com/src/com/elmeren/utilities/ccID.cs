@@ -33,12 +33,14 @@ namespace com.elmeren.utilities
         }
 
         /// <summary>
-        /// A new, unique ID for a record of the given type. It is a GUID for every type; list
-        /// items keep it only until their first save gives them a number.
+        /// A new, unique ID for a record of the given type. It is a GUID for every type, written
+        /// as a uniqueidentifier read back from the database is (a Guid's lower-case text), so
+        /// the record's ID is the same text before and after it is read back; list items keep it
+        /// only until their first save gives them a number.
         /// </summary>
         public ccID(enumObjectTypes eObjectType)
         {
-            sID = Guid.NewGuid().ToString().ToUpper();
+            sID = Guid.NewGuid().ToString();
         }
 
         public ccID(string sMyID, enumObjectTypes eObjectType)
