@@ -1,7 +1,8 @@
 // Stand-in for the native Neat.OCR.C.dll: recognition hands on to Debian's tesseract-ocr
 // (`tesseract image stdout tsv`), whose word boxes give the page text (lines rebuilt from the
-// boxes, \r\n between lines) and the character boxes. Orientation comes from tesseract's
-// orientation detection (--psm 0), skew from the projection profile of the dark pixels.
+// boxes, \r\n between lines) and the character boxes. Quarter turns come from tesseract's
+// orientation detection (--psm 0), upright or upside down from the way up in which the words read
+// with more confidence, skew from the projection profile of the dark pixels.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -123,16 +124,41 @@ namespace Neat.OCR.C
             string osd = RunTesseract(image, "--psm", "0");
             Match rotate = Regex.Match(osd, @"Rotate:\s*(\d+)");
             Match confidence = Regex.Match(osd, @"Orientation confidence:\s*([\d.]+)");
-            if (!rotate.Success || !confidence.Success || double.Parse(confidence.Groups[1].Value, CultureInfo.InvariantCulture) < 0.5)
-                return ImageRotation.None;
-            // Tesseract tells the clockwise turn that makes the page upright.
-            switch (int.Parse(rotate.Groups[1].Value))
+            if (rotate.Success && confidence.Success && double.Parse(confidence.Groups[1].Value, CultureInfo.InvariantCulture) >= 0.5)
             {
-                case 90: return ImageRotation.Right;
-                case 180: return ImageRotation.Down;
-                case 270: return ImageRotation.Left;
-                default: return ImageRotation.None;
+                // Tesseract tells the clockwise turn that makes the page upright.
+                switch (int.Parse(rotate.Groups[1].Value))
+                {
+                    case 90: return ImageRotation.Right;
+                    case 270: return ImageRotation.Left;
+                }
             }
+            // Between upright and upside down its guess can't be trusted for capitals (an upright
+            // receipt in capitals comes back as "Rotate: 180", one upside down as "Rotate: 0"), so
+            // the way up in which the words read with more confidence wins.
+            using (Bitmap bitmap = Decode(image))
+            using (Bitmap turned = RotateBy(bitmap, 180))
+            {
+                return WordConfidence(Encode(turned, NeatImageFormat.Png, 0)) > WordConfidence(image) ? ImageRotation.Down : ImageRotation.None;
+            }
+        }
+
+        /// <summary>
+        /// The mean confidence tesseract gives the words it reads; 0 for a page without words.
+        /// </summary>
+        private static double WordConfidence(byte[] image)
+        {
+            double sum = 0;
+            int count = 0;
+            foreach (string row in RunTesseract(image, "--psm", "6", "tsv").Split('\n'))
+            {
+                string[] cells = row.TrimEnd('\r').Split('\t');
+                if (cells.Length < 12 || cells[0] != "5" || cells[11].Trim() == string.Empty)
+                    continue;
+                sum += double.Parse(cells[10], CultureInfo.InvariantCulture);
+                count++;
+            }
+            return count == 0 ? 0 : sum / count;
         }
 
         private static double DegreesOf(ImageRotation rotation)

@@ -102,5 +102,15 @@ namespace Engines.Tests
             using (var after = Image.FromStream(new MemoryStream(processed)))
                 Assert.True(after.Width < before.Width && after.Height < before.Height);
         }
+
+        [Fact]
+        public void PostScanProcessingTurnsAReceiptScannedUpsideDownAndLeavesAnUprightOneAsItIs()
+        {
+            byte[] upright = ProcessingServices.PostScanImageProcessing(TestImages.Render(TestImages.Receipt, 1100, 48), true);
+            byte[] upsideDown = ProcessingServices.PostScanImageProcessing(TestImages.Render(TestImages.Receipt, 1100, 48, 180f), true);
+
+            Assert.Contains("SUBTOTAL", ProcessingServices.ProcessDocument(upright).Ascii);
+            Assert.Contains("SUBTOTAL", ProcessingServices.ProcessDocument(upsideDown).Ascii);
+        }
     }
 }
