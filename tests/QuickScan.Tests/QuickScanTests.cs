@@ -38,6 +38,24 @@ namespace QuickScan.Tests
         }
 
         [Fact]
+        public void ScanningWindowKeepsItsDesignedSizeWithItsLinksInside()
+        {
+            ScanningView view = _quickScan.Field<ScanningView>("_scanningView");
+            Control links = (Control)Dialogs.Field(view, "bottomTableLayoutPanel");
+            _quickScan.OnUi(() => view.SetVisibility(true));
+            try
+            {
+                Thread.Sleep(1000);
+                Assert.Equal(new System.Drawing.Size(588, 369), _quickScan.OnUi(() => view.ClientSize));
+                Assert.InRange(_quickScan.OnUi(() => view.PointToClient(links.PointToScreen(new System.Drawing.Point(0, links.Height))).Y), 300, 369);
+            }
+            finally
+            {
+                _quickScan.OnUi(() => view.SetVisibility(false));
+            }
+        }
+
+        [Fact]
         public void ScannerStateReachesASubscribedClient()
         {
             bool? available = null, calibrated = null;

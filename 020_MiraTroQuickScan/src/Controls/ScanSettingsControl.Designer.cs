@@ -411,7 +411,7 @@ namespace MiraTro.QuickScan.Controls
             // 
             // documentTypeGroupBox
             // 
-            this.documentTypeGroupBox.AutoSize = true;
+            this.documentTypeGroupBox.AutoSize = false;
             this.documentTypeGroupBox.Controls.Add(this.classificationOverrideComboBox);
             this.documentTypeGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.documentTypeGroupBox.Location = new System.Drawing.Point(0, 0);
@@ -425,7 +425,7 @@ namespace MiraTro.QuickScan.Controls
             // 
             // scanOptionsGroupBox
             // 
-            this.scanOptionsGroupBox.AutoSize = true;
+            this.scanOptionsGroupBox.AutoSize = false;
             this.scanOptionsGroupBox.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.scanOptionsGroupBox.Controls.Add(this.scanOptionsLayoutPanel);
             this.scanOptionsGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -458,7 +458,7 @@ namespace MiraTro.QuickScan.Controls
             // 
             // advancedSettingsGroupBox
             // 
-            this.advancedSettingsGroupBox.AutoSize = true;
+            this.advancedSettingsGroupBox.AutoSize = false;
             this.advancedSettingsGroupBox.Controls.Add(this.advancedSettingsPanel);
             this.advancedSettingsGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.advancedSettingsGroupBox.Location = new System.Drawing.Point(376, 0);

@@ -1028,7 +1028,7 @@ namespace MiraTro.QuickScan.Views
             // 
             // processingGroupBox
             // 
-            this.processingGroupBox.AutoSize = true;
+            this.processingGroupBox.AutoSize = false;
             this.processingGroupBox.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.processingGroupBox.Controls.Add(this.processingTableLayoutPanel);
             this.processingGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1411,7 +1411,7 @@ namespace MiraTro.QuickScan.Views
             // ScanningView
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.AutoSize = true;
+            this.AutoSize = false;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(588, 369);
             this.Controls.Add(this.backgroundPanel);
