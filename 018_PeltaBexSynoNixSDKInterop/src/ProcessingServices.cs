@@ -236,8 +236,11 @@ namespace PeltaBex.SynoNix.SDK.Interop
 			{
 				var dataSet = new DataSet();
 				ReadXmlSafely(dataSet, paymentTypeListXmlFile);
-				// Tables[0] assumes the XML produced at least one table; a file with no rows
-				// element throws here.
+				// An empty list is written as its root element alone, which reads as no table.
+				if (dataSet.Tables.Count == 0)
+				{
+					return result;
+				}
 				foreach (DataRow row in dataSet.Tables[0].Rows)
 				{
 					// Note hidden fields in the spreadsheet do not appear in the xml export.  Thus row[1] to 
@@ -258,6 +261,11 @@ namespace PeltaBex.SynoNix.SDK.Interop
 			{
 				var dataSet = new DataSet();
 				ReadXmlSafely(dataSet, vendorListXmlFile);
+				// An empty list is written as its root element alone, which reads as no table.
+				if (dataSet.Tables.Count == 0)
+				{
+					return result;
+				}
 				foreach (DataRow row in dataSet.Tables[0].Rows)
 				{
 					// Note hidden fields in the spreadsheet do not appear in the xml export.  Thus row[1] to 
