@@ -1,10 +1,13 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
 using MiraTro.Components.Branding;
 using MiraTro.Components.Logging;
 
@@ -32,10 +35,30 @@ namespace MiraTro.QuickScanBroker
             {
                 if (SharedComponentInstance == null)
                 {
+                    RegisterChannelIfNeeded();
                     SharedComponentInstance = (SharedComponent)Activator.GetObject(typeof(SharedComponent), "ipc://QuickScanBroker/SharedComponent");
                 }
                 return SharedComponentInstance;
             }
+        }
+
+        /// <summary>
+        /// Messages are passed by reference, so Quick Scan calls back into the process that sent
+        /// them. A process that hosts no IPC channel yet (the main program) gets one on a port of
+        /// its own.
+        /// </summary>
+        private static void RegisterChannelIfNeeded()
+        {
+            foreach (IChannel channel in ChannelServices.RegisteredChannels)
+            {
+                if (channel is IpcChannel)
+                {
+                    return;
+                }
+            }
+            IDictionary properties = new Hashtable();
+            properties["portName"] = MainServerPortName + "Client" + Process.GetCurrentProcess().Id;
+            ChannelServices.RegisterChannel(new IpcChannel(properties, null, null), false);
         }
 
         public static string ServerAppName = "Quick Scan";
@@ -62,7 +85,24 @@ namespace MiraTro.QuickScanBroker
             get
             {
                 Process[] runningQuickScans = Process.GetProcessesByName(ccNameFactory.QUICKSCAN_PROCESS_NAME);
-                return runningQuickScans.Length > 0;
+                return runningQuickScans.Length > 0 || BrokerAnswers();
+            }
+        }
+
+        /// <summary>
+        /// Under Mono a Quick Scan started as "mono MiraTro.QuickScan.exe" is not listed by its
+        /// name, but the broker it hosts answers while it runs.
+        /// </summary>
+        private static bool BrokerAnswers()
+        {
+            try
+            {
+                Instance.ToString();
+                return true;
+            }
+            catch (RemotingException)
+            {
+                return false;
             }
         }
 

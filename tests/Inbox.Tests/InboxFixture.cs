@@ -22,10 +22,9 @@ namespace Inbox.Tests
     /// <summary>
     /// The main program after the licence check and the first login, its window open on the
     /// Inbox, and Quick Scan running beside it to read the files the user imports and hand the
-    /// items back through the batch queue. (The program does not see Quick Scan running here, as
-    /// it looks for a process of that name, so each import also starts a second Quick Scan from
-    /// the program's folder, which under the test host is the host's: a program that ends at once
-    /// stands for it, and the import waits its 15 seconds.) Holds the test files: a receipt and a business
+    /// items back through the batch queue. (The program sees Quick Scan running by its broker, so
+    /// it starts no second one; the program's folder, where it would start one, is the test
+    /// host's here, and a program that ends at once stands for it.) Holds the test files: a receipt and a business
     /// card as images, a two-page letter as a PDF. Screenshots go to the folder named by the
     /// environment variable INBOX_SCREENSHOTS.
     /// </summary>
