@@ -1,10 +1,14 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using com.elmeren.state;
 using com.elmeren.utilities;
+using ElmeRen.Inbox.Data;
+using MiraTro.Components.Branding;
 using PeltaBex.SynoNix.SDK.Interop;
+using UI.Tests;
 using Xunit;
 
 namespace Main.Tests
@@ -24,6 +28,41 @@ namespace Main.Tests
         {
             // as Program.Main does before the main window opens
             ProcessingServices.Initialize();
+        }
+
+        [Fact]
+        public void ImportedImageReachesTheInboxThroughQuickScanStartedAsItsOwnProgramAndTheUsersFileStays()
+        {
+            string sImage = Path.Combine(Main.DataFolder, "receipt.png");
+            File.WriteAllBytes(sImage, Receipt());
+            byte[] abImage = File.ReadAllBytes(sImage);
+            int iReceipts = Main.Run(() => InboxItemManager.Instance.GetInboxItemsOfType(WorkflowDocumentType.Receipt).Count);
+            // the program's folder, which under the test host is the test's
+            typeof(ccNameFactory).GetField("QUICKSCAN_EXECUTABLE").SetValue(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MiraTro.QuickScan.exe"));
+            Main.OnDialog = oForm =>
+            {
+                if (Dialogs.IsFileDialog(oForm))
+                {
+                    Main.OnDialog = null;
+                    Dialogs.ChooseFiles(oForm, sImage);
+                }
+            };
+            try
+            {
+                Main.Run(() => Main.Menu("File", "Import Image"));
+                for (int i = 0; i < 300 && Main.Run(() => InboxItemManager.Instance.GetInboxItemsOfType(WorkflowDocumentType.Receipt).Count) == iReceipts; i++)
+                {
+                    System.Threading.Thread.Sleep(1000);
+                }
+            }
+            finally
+            {
+                EndQuickScan();
+            }
+
+            Assert.Equal(iReceipts + 1, Main.Run(() => InboxItemManager.Instance.GetInboxItemsOfType(WorkflowDocumentType.Receipt).Count));
+            Assert.Equal(abImage, File.ReadAllBytes(sImage));
+            Assert.Empty(Main.Errors);
         }
 
         [Fact]
@@ -56,6 +95,35 @@ namespace Main.Tests
                 }
                 oBitmap.Save(oStream, ImageFormat.Png);
                 return oStream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Ends the Quick Scan the main program started: the child process of this one that runs
+        /// its executable.
+        /// </summary>
+        private static void EndQuickScan()
+        {
+            string sThisProcess = Process.GetCurrentProcess().Id.ToString();
+            foreach (string sFolder in Directory.GetDirectories("/proc"))
+            {
+                int iProcess;
+                if (!int.TryParse(Path.GetFileName(sFolder), out iProcess))
+                {
+                    continue;
+                }
+                try
+                {
+                    string sStat = File.ReadAllText(Path.Combine(sFolder, "stat"));
+                    if (sStat.Substring(sStat.LastIndexOf(')') + 2).Split(' ')[1] == sThisProcess &&
+                        File.ReadAllText(Path.Combine(sFolder, "cmdline")).Contains(ccNameFactory.QUICKSCAN_EXECUTABLE))
+                    {
+                        Process.GetProcessById(iProcess).Kill();
+                    }
+                }
+                catch (IOException)
+                {
+                }
             }
         }
     }

@@ -79,7 +79,7 @@ namespace MiraTro.Components.Export
             }
         }
 
-        private static string MakeATempCopyOfTheFile(string file)
+        public static string MakeATempCopyOfTheFile(string file)
         {
             // GetTempFileName creates an empty file in the temp folder; only its unique name is
             // reused here, inside the quick-scan folder.

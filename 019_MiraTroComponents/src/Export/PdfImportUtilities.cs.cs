@@ -218,7 +218,7 @@ namespace MiraTro.Components.Export
         /// <summary>
         /// Read source pdf and save a copy into temp location, remove any drm using our password, return temp location
         /// </summary>
-        private static string CopyPdfAndRemoveDRM(string pdfFilename, string password)
+        public static string CopyPdfAndRemoveDRM(string pdfFilename, string password)
         {
             // Stays null for unprotected files, which are then opened with no owner password.
             byte[] oOwnerPassword = null;

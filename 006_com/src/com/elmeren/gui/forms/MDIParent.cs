@@ -22,12 +22,14 @@ using MiraTro.Components.Backup;
 using MiraTro.Components.Backup.UI;
 using MiraTro.Components.Branding;
 using MiraTro.Components.Database;
+using MiraTro.Components.Export;
 using MiraTro.Components.Forms;
 using MiraTro.Components.Help;
 using MiraTro.Components.Interfaces;
 using MiraTro.Components.Logging;
 using MiraTro.Components.Utilities;
 using MiraTro.QuickScanBroker;
+using PeltaBex.SynoNix.SDK.Interop;
 
 namespace com.elmeren.gui.forms
 {
@@ -581,32 +583,23 @@ namespace com.elmeren.gui.forms
 
         /// <summary>
         /// PDF files chosen by the user go to Quick Scan, which files them through the Inbox.
+        /// Quick Scan is handed copies, which it takes away when done; the user's files stay.
         /// </summary>
         public void DoPdfImport()
         {
-            ImportFiles("PDF files (*.pdf)|*.pdf");
+            List<PdfFileInfo> lstPdfFiles = PdfImportUtilities.GetPdfFileLocationsFromUser();
+            if (lstPdfFiles.Count > 0)
+            {
+                ImportManager.SendToQuickScan(new ImportPdfMessage(lstPdfFiles));
+            }
         }
 
         public void DoImageImport()
         {
-            ImportFiles("Image files (*.jpg;*.jpeg;*.png;*.tif;*.tiff;*.bmp;*.gif)|*.jpg;*.jpeg;*.png;*.tif;*.tiff;*.bmp;*.gif");
-        }
-
-        private void ImportFiles(string sFilter)
-        {
-            using (OpenFileDialog oOpenFileDialog = new OpenFileDialog())
+            List<FileInfo> lstImageFiles = ImageImportUtilities.GetImageFileLocationsFromUser(ImageProcessing.Instance);
+            if (lstImageFiles.Count > 0)
             {
-                oOpenFileDialog.Filter = sFilter;
-                oOpenFileDialog.Multiselect = true;
-                oOpenFileDialog.RestoreDirectory = true;
-                if (oOpenFileDialog.ShowDialog(this) != DialogResult.OK)
-                {
-                    return;
-                }
-                foreach (string sFileName in oOpenFileDialog.FileNames)
-                {
-                    ImportManager.ImportDocuments(sFileName);
-                }
+                ImportManager.SendToQuickScan(new ImportImageMessage(lstImageFiles));
             }
         }
 

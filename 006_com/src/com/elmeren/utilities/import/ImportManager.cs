@@ -20,8 +20,8 @@ namespace com.elmeren.utilities.import
 	/// <summary>
 	/// Brings files into the database: the suite's own NR files (folders or contacts with their
 	/// documents) are read and saved, merging a folder into one of the same ID that already exists
-	/// when the user wants that; PDFs and images are handed to Quick Scan, which files them through
-	/// the Inbox.
+	/// when the user wants that; copies of PDFs and images are handed to Quick Scan, which files
+	/// them through the Inbox and then takes the copies away.
 	/// </summary>
 	internal class ImportManager : IDocumentExistsChecker, IDocumentMerge
 	{
@@ -70,11 +70,11 @@ namespace com.elmeren.utilities.import
 			}
 			else if (PdfImportUtilities.FileIsAPdf(sFullPathName))
 			{
-				SendToQuickScan(new ImportPdfMessage(new List<PdfFileInfo>(new PdfFileInfo[] { new PdfFileInfo(sFullPathName, null) })));
+				SendToQuickScan(new ImportPdfMessage(new List<PdfFileInfo>(new PdfFileInfo[] { new PdfFileInfo(PdfImportUtilities.CopyPdfAndRemoveDRM(sFullPathName, null), null) })));
 			}
 			else
 			{
-				SendToQuickScan(new ImportImageMessage(new List<FileInfo>(new FileInfo[] { new FileInfo(sFullPathName) })));
+				SendToQuickScan(new ImportImageMessage(new List<FileInfo>(new FileInfo[] { new FileInfo(ImageImportUtilities.MakeATempCopyOfTheFile(sFullPathName)) })));
 			}
 		}
 
@@ -187,7 +187,7 @@ namespace com.elmeren.utilities.import
 		/// Quick Scan turns PDFs and images into Inbox items. A Quick Scan that is not running is
 		/// started first.
 		/// </summary>
-		private static void SendToQuickScan(IMessage oMessage)
+		public static void SendToQuickScan(IMessage oMessage)
 		{
 			try
 			{
