@@ -41,6 +41,7 @@ namespace Printing.Tests
         public void EachReceiptReportShowsItsGroupsAndTotals()
         {
             string grandTotal = TestData.Receipts.Sum(r => r.Amount).ToString("c");
+            string recentTotal = TestData.Receipts.OrderByDescending(r => r.Date).Take(10).Sum(r => r.Amount).ToString("c");
             string cityHotel = TestData.Receipts.Where(r => r.Vendor == "City Hotel").Sum(r => r.Amount).ToString("c");
             App.Run(() =>
             {
@@ -57,7 +58,11 @@ namespace Printing.Tests
                     }))
                     using (var setup = new ccBasicReceiptReportSetupForm(enumReportSelectionTypes.DocumentReport, report))
                     {
-                        ChooseTaxYear(Field<ccDateCriteriaGenerator>(setup, "oDateCriteriaGenerator"));
+                        // one report is restricted to the 10 most recent receipts instead
+                        if (report == enumReceiptReports.SpendingByExpenseCategory)
+                            Field<RadioButton>(Field<ccDateCriteriaGenerator>(setup, "oDateCriteriaGenerator"), "rdbLastX").Checked = true;
+                        else
+                            ChooseTaxYear(Field<ccDateCriteriaGenerator>(setup, "oDateCriteriaGenerator"));
                         // a report by report period is restricted to the periods of the tax year
                         var periods = Field<object>(setup, "oCategoryCriteriaGenerator") as ccDateCriteriaGenerator;
                         if (periods != null)
@@ -70,7 +75,7 @@ namespace Printing.Tests
                         }
                     }
                     Assert.True(text != null, report + " was not shown");
-                    Assert.True(text.Contains("Grand Total") && text.Contains(grandTotal), report + ":\n" + text);
+                    Assert.True(text.Contains("Grand Total") && text.Contains(report == enumReceiptReports.SpendingByExpenseCategory ? recentTotal : grandTotal), report + ":\n" + text);
                     if (report == enumReceiptReports.SpendingByVendor)
                         Assert.Contains(cityHotel, text);
                 }

@@ -237,7 +237,6 @@ namespace com.elmeren.database.sql
 				
 					if (oTopCondition != null)
 					{
-						htWhereCriteria.Remove(oTopCondition.Descriptor, oTopCondition);
 						break;
 					}
 				}
@@ -267,6 +266,12 @@ namespace com.elmeren.database.sql
 			#region SELECT ... FROM
 
 			string sFrom = getSQLFromClause(aoFieldsToSelect, htWhereCriteria);
+
+			// the TOP condition is no WHERE condition; it stays in the criteria until here so that its table is joined
+			if (oTopCondition != null)
+			{
+				htWhereCriteria.Remove(oTopCondition.Descriptor, oTopCondition);
+			}
 			
 			#endregion
 
