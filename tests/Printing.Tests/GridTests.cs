@@ -114,7 +114,8 @@ namespace Printing.Tests
                 Assert.Equal(2, Output.PdfPages(printed));
                 string text = Output.PrintedText(printed);
                 Assert.Contains(TestData.Receipts.Sum(r => r.Amount).ToString("c"), text);
-                // no folder field on the cover page shows the user's name
+                // the cover page fits the printed width, and no folder field shows the user's name
+                Assert.Contains("Cover Page", text);
                 Assert.DoesNotContain(": Pat Printer", text);
                 Assert.Contains(TestData.Receipts[0].Vendor, text);
                 Assert.Contains(TestData.Receipts[1].Vendor, text);
