@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using com.elmeren.gui.menus;
 using com.elmeren.printing;
@@ -39,7 +40,8 @@ namespace Printing.Tests
                 {
                     Tuple.Create(enumObjectTypes.ContactManagerScreen, TestData.Contacts[1][1]),
                     Tuple.Create(enumObjectTypes.DigitalDocManagerScreen, TestData.Documents[0]),
-                    Tuple.Create(enumObjectTypes.ExpenseReportManagerScreen, TestData.Receipts[2].Vendor)
+                    // a receipt's vendor and its sales tax, as money
+                    Tuple.Create(enumObjectTypes.ExpenseReportManagerScreen, TestData.Receipts[2].Vendor + ".*" + Regex.Escape(TestData.Receipts[2].SalesTax.ToString("c")))
                 };
                 foreach (var screen in screens)
                 {
@@ -60,7 +62,7 @@ namespace Printing.Tests
                         ccMenuManager.importExportPrintInitiator(ExportType.Print, screen.Item1);
                     }
                     Assert.True(preview != null, screen.Item1 + ": no preview was shown");
-                    Assert.Contains(screen.Item2, preview);
+                    Assert.Matches(screen.Item2, preview);
                 }
             });
         }

@@ -297,6 +297,8 @@ namespace com.elmeren.printing
 
 				if (eType == enumColumnType.iMONEY_VALUE)
 				{
+					// amounts are bound as numbers and print as currency, like the amount column and the totals
+					oColumn.ColumnRowText.OutputFormat = "c";
 					oColumn.Alignment = TextAlignment.Right;
 					oColumn.ColumnHeaderLabel.Alignment = TextAlignment.Right;
 					if (oDescriptor.FieldName.Equals(sAMOUNT_FIELD))
