@@ -78,6 +78,11 @@ namespace Printing.Tests
                     Assert.True(text.Contains("Grand Total") && text.Contains(report == enumReceiptReports.SpendingByExpenseCategory ? recentTotal : grandTotal), report + ":\n" + text);
                     if (report == enumReceiptReports.SpendingByVendor)
                         Assert.Contains(cityHotel, text);
+                    // the reports by client, payment type and project are titled with those fields' names
+                    string field = report == enumReceiptReports.SpendingByClient ? "Client" : report == enumReceiptReports.SpendingByPaymentType ? "Payment Type"
+                        : report == enumReceiptReports.SpendingByProject ? "Project" : null;
+                    if (field != null)
+                        Assert.Contains("Spending by " + field + " (Summary Report)", text);
                 }
             });
         }
