@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using com.elmeren.gui.menus;
 using com.elmeren.printing;
@@ -39,7 +40,8 @@ namespace Printing.Tests
                 {
                     Tuple.Create(enumObjectTypes.ContactManagerScreen, TestData.Contacts[1][1]),
                     Tuple.Create(enumObjectTypes.DigitalDocManagerScreen, TestData.Documents[0]),
-                    Tuple.Create(enumObjectTypes.ExpenseReportManagerScreen, TestData.Receipts[2].Vendor)
+                    // a receipt's vendor and its sales tax, as money
+                    Tuple.Create(enumObjectTypes.ExpenseReportManagerScreen, TestData.Receipts[2].Vendor + ".*" + Regex.Escape(TestData.Receipts[2].SalesTax.ToString("c")))
                 };
                 foreach (var screen in screens)
                 {
@@ -60,7 +62,7 @@ namespace Printing.Tests
                         ccMenuManager.importExportPrintInitiator(ExportType.Print, screen.Item1);
                     }
                     Assert.True(preview != null, screen.Item1 + ": no preview was shown");
-                    Assert.Contains(screen.Item2, preview);
+                    Assert.Matches(screen.Item2, preview);
                 }
             });
         }
@@ -114,6 +116,9 @@ namespace Printing.Tests
                 Assert.Equal(2, Output.PdfPages(printed));
                 string text = Output.PrintedText(printed);
                 Assert.Contains(TestData.Receipts.Sum(r => r.Amount).ToString("c"), text);
+                // the cover page fits the printed width, and no folder field shows the user's name
+                Assert.Contains("Cover Page", text);
+                Assert.DoesNotContain(": Pat Printer", text);
                 Assert.Contains(TestData.Receipts[0].Vendor, text);
                 Assert.Contains(TestData.Receipts[1].Vendor, text);
             });
