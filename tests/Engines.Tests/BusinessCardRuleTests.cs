@@ -39,5 +39,14 @@ namespace Engines.Tests
             Assert.Equal(postalCode, result.Address.PostalCode.Text);
             Assert.Equal("Doe Consulting LLC", result.Company.Text);
         }
+
+        [Fact]
+        public void ATitleWithACompanyWordStaysTheTitle()
+        {
+            var result = Parse("Dana Whitfield", "Chief Technology Officer", "Brightline Robotics LLC", "dana@brightline-robotics.com");
+
+            Assert.Equal("Chief Technology Officer", result.Name.Title.Text);
+            Assert.Equal("Brightline Robotics LLC", result.Company.Text);
+        }
     }
 }

@@ -119,9 +119,12 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
             if (index < 0 || index >= lines.Count)
                 return null;
             Match line = lines[index];
-            if (line.Value.Trim() == string.Empty || Regex.IsMatch(line.Value, @"[0-9@]") || Regex.IsMatch(line.Value, CompanyWords, RegexOptions.IgnoreCase))
+            if (line.Value.Trim() == string.Empty || Regex.IsMatch(line.Value, @"[0-9@]"))
                 return null;
-            return Regex.IsMatch(line.Value, TitleWords, RegexOptions.IgnoreCase) ? line : null;
+            // A title may hold a company word ("Chief Technology Officer"): the line is a title
+            // when it has more title words than company words.
+            int titleWords = Regex.Matches(line.Value, TitleWords, RegexOptions.IgnoreCase).Count;
+            return titleWords > Regex.Matches(line.Value, CompanyWords, RegexOptions.IgnoreCase).Count ? line : null;
         }
 
         private static string Whiteout(string text, Match line)
