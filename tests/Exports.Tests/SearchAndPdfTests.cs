@@ -7,6 +7,7 @@ using System.IO;
 using com.elmeren.containers;
 using com.elmeren.documents;
 using com.elmeren.documents.image;
+using com.elmeren.documents.lineitem;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using MiraTro.Components.Export;
@@ -66,6 +67,20 @@ namespace Exports.Tests
             Assert.True(ccObjectManager.GetIndexManager().CreateIndex());
 
             Assert.Contains(document.ID, ccObjectManager.GetIndexManager().Search("zanzibar", WorkflowDocumentType.wdtDigitalDoc));
+        }
+
+        [Fact]
+        public void FiledCardIsIndexedWhenTheContactsScreenWasNeverOpened()
+        {
+            ExportsFixture.Start();
+            ccContact card = new ccContact();
+            ((ccContactLineItem)card.getLineItem()).Company = "Brightline Robotics";
+            card.save();
+
+            Assert.True(ccObjectManager.GetIndexManager().DeleteIndex());
+            Assert.True(ccObjectManager.GetIndexManager().CreateIndex());
+
+            Assert.Contains(card.ID, ccObjectManager.GetIndexManager().Search("brightline", WorkflowDocumentType.Contact));
         }
 
         [Fact]

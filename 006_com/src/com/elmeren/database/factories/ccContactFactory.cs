@@ -190,6 +190,10 @@ namespace com.elmeren.database.factories
                 // second document for the same ID.
                 if (oDoc == null)
                 {
+                    // The contacts screen makes the contact container when it first searches;
+                    // contacts loaded before it was opened (the keyword index) get it made here.
+                    if (gui.forms.ccContactManagerScreen.ContactContainer == null)
+                        gui.forms.ccContactManagerScreen.createContactContainer();
                     // create a doc for this contact
                     oDoc = gui.forms.ccContactManagerScreen.ContactContainer.createDocument(oDocId);
                 }
