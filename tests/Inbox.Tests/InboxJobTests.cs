@@ -80,6 +80,32 @@ namespace Inbox.Tests
         }
 
         [Fact]
+        public void TheInspectorOpensOnAReceiptAtItsFirstFieldAndClosesWithoutError()
+        {
+            IInboxItem receipt = _app.Import(_app.ReceiptImage(), WorkflowDocumentType.Receipt);
+            IInboxItemBin bin = _app.Bin(WorkflowDocumentType.Receipt);
+            string errorsBefore = TestSession.NewErrors();
+            short focused = -1;
+
+            using (Dialogs.Answer(f => f is DocumentInspectorForm, f =>
+            {
+                // the field the inspector gives the focus to gets it (the window system's part)
+                var viewer = (GridDescriptorViewer)Dialogs.Field(f, "gridDescriptorViewer");
+                viewer.GetType().GetMethod("control_GotFocus", BindingFlags.Instance | BindingFlags.NonPublic)
+                      .Invoke(viewer, new[] { Dialogs.Field(viewer, "_firstAvailableControlToFocus"), EventArgs.Empty });
+                focused = (short)Dialogs.Field(f, "_currentGridDescriptorViewerDescriptorId");
+                f.Close();
+            }))
+            {
+                bin.GetType().GetMethod("itemContainer_InboxItemInspectorClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                   .Invoke(bin, new object[] { receipt.ID });
+            }
+
+            Assert.Equal(35, focused);
+            Assert.Equal(errorsBefore, TestSession.NewErrors());
+        }
+
+        [Fact]
         public void AFieldCorrectedInTheInspectorIsKept()
         {
             IInboxItem receipt = _app.Import(_app.ReceiptImage(), WorkflowDocumentType.Receipt);
