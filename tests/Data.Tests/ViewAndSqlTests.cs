@@ -37,7 +37,7 @@ namespace Data.Tests
             Assert.Equal("5 Elm Rd, Camden, New Jersey 08101 United States", tax.Rows[0]["VENDORADDRESS"]);
 
             DataTable tips = TestDatabase.Table("SELECT FormName FROM UserFormTipsView");
-            Assert.Equal(4, tips.Rows.Count);
+            Assert.Equal(16, tips.Rows.Count);
         }
 
         [Fact]

@@ -33,6 +33,7 @@ namespace Inbox.Tests
     {
         private string _batchQueue;
         private QuickScanPresenter _quickScan;
+        private readonly System.Windows.Forms.Timer _tips;
         internal readonly MDIParent Main;
         public readonly string Folder;
 
@@ -69,6 +70,8 @@ namespace Inbox.Tests
             com.elmeren.utilities.ProductConfiguration.DefaultModule = com.elmeren.utilities.ProductModule.Inbox;
             Application.ThreadException += (sender, e) => MiraTro.Components.Logging.ccErrorLogger.logError("InboxFixture", "ThreadException", e.Exception);
             Main = new MDIParent();
+            // A new user's tips (the inspectors', the fields') are closed as they come, as he reads them.
+            _tips = Dialogs.Answer(f => f is com.elmeren.gui.forms.tips.ccFormTipForm || f is com.elmeren.gui.forms.tips.ccBalloonTip, f => f.Close());
             Main.Show();
             Pump();
         }
@@ -233,6 +236,7 @@ namespace Inbox.Tests
         {
             Main.Close();
             Main.Dispose();
+            _tips.Dispose();
             _quickScan.Quit();
             // The broker's socket, which Mono leaves behind, would keep the next Quick Scan from
             // listening.

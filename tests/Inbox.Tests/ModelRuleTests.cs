@@ -16,7 +16,7 @@ namespace Inbox.Tests
     /// <summary>
     /// Rules of the model: a change marks an object dirty and a save cleans it; an Inbox item
     /// comes back from its XML as it was; a deleted receipt goes to the recycle bin (its row
-    /// stays, flagged) and comes back on restore.
+    /// stays, flagged) and comes back on restore; the form tips the code names are seeded.
     /// </summary>
     public class ModelRuleTests
     {
@@ -144,6 +144,19 @@ namespace Inbox.Tests
             folder.save();
 
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM FinancialDoc WHERE FinancialDocId = '" + receipt.ID + "'")));
+        }
+
+        [Fact]
+        public void EveryFormTipTheCodeAsksForIsThere()
+        {
+            string[] names =
+            {
+                "RECEIPT_INSPECTOR", "DOCUMENT_INSPECTOR", "BUSINESSCARD_INSPECTOR", "RECLASSIFICATION", "SAVE_VENDOR_NAME_INFO",
+                "PAYMENT_TYPE_CC_DIGITS", "TAX_CATEGORY_INFO", "SENT_TO_RECEIVED_FROM", "MULTIPLE_ITEM_DELETION", "ARCHIVING",
+                "PDF_EXPORT", "VIEW_TAX_REPORT_RECEIPTS", "EDITING_CRITERIA", "ER_PROFILE_LISTS", "IMPORT_VCARD", "EXPORT_VCARD"
+            };
+
+            Assert.Empty(names.Where(n => ccObjectManager.getFormTipManager().getFormTipByFormName(n) == null));
         }
     }
 }
