@@ -373,7 +373,8 @@ namespace DevExpress.XtraEditors {
         protected override Control CreateInnerControl() {
             ComboBox box = new ComboBox();
             box.DropDownStyle = ComboBoxStyle.DropDown;
-            box.SelectedIndexChanged += delegate { if (box.SelectedIndex >= 0) InnerChanged(box.SelectedItem); };
+            // An item picked in the open list is taken when the list closes (CloseUp first), as DevExpress does.
+            box.SelectedIndexChanged += delegate { if (box.SelectedIndex >= 0 && !popupOpen) InnerChanged(box.SelectedItem); };
             box.TextChanged += delegate { if (box.SelectedIndex < 0 && !TextEditorDisabled) InnerChanged(box.Text); };
             box.KeyPress += delegate(object s, KeyPressEventArgs e) { if (TextEditorDisabled || Properties.ReadOnly) e.Handled = true; };
             box.DropDown += delegate { if (!InnerLocked) ShowPopup(); };

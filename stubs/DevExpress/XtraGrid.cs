@@ -695,6 +695,7 @@ namespace DevExpress.XtraGrid.Views.Grid {
         private static object ConvertValue(object value, Type type) {
             if (value == null || value is DBNull || type == null || type == typeof(object) || type.IsInstanceOfType(value)) return value;
             if (value is string && ((string)value).Length == 0 && type != typeof(string)) return null;
+            if (type == typeof(string)) return value.ToString();  // as a DataTable's text column takes any value
             return Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, System.Globalization.CultureInfo.CurrentCulture);
         }
         #endregion

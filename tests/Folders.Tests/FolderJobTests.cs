@@ -126,6 +126,31 @@ namespace Screens.Tests
         }
 
         [Fact]
+        public void ListCellsShowTheNamesOfTheirItemsAndATypedVendorJoinsItsList()
+        {
+            var screen = App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            App.Run(() =>
+            {
+                screen.ClearAllNow();
+                var reports = screen.GridManager.ContainerGridView;
+                var receipts = screen.GridManager.DocumentGridView;
+                ccID reportId = ClickNewRow(reports, screen.InsertExpenseReportLine);
+                ccID receiptId = ClickNewRow(receipts, () => screen.createNewExpenseReportAndDocument(true));
+                Type(receipts, "VendorNameId", "Harbor Hotel");
+                screen.saveExpenseReports(false);
+                // saving the lists fills every row again from its record
+                ccObjectManager.getListManager().save();
+
+                int vendorId = Convert.ToInt32(Scalar("SELECT VENDORNAMEID FROM FINANCIALDOCLINEITEM WHERE FINANCIALDOCID = @Id", "@Id", receiptId.ToString()));
+                Assert.Equal("Harbor Hotel", ccObjectManager.getListManager().getList(enumObjectTypes.VendorNameId).GetItemById(vendorId).ItemValue);
+                Assert.Equal("Harbor Hotel", receipts.GetRowCellValue(receipts.FocusedRowHandle, "VendorNameId"));
+                int typeId = Convert.ToInt32(Scalar("SELECT CABINETNAMEID FROM FINANCIALCONTAINER WHERE FINANCIALCONTAINERID = @Id", "@Id", reportId.ToString()));
+                Assert.Equal(ccObjectManager.getListManager().getList(enumObjectTypes.CabinetNameId).GetItemById(typeId).ItemValue, reports.GetRowCellValue(reports.FocusedRowHandle, "CabinetNameId"));
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
+
+        [Fact]
         public void ReceiptIsSplitIntoTheAmountsOfTheSplitDialog()
         {
             var screen = App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using com.elmeren.documents;
+using com.elmeren.state;
 using com.elmeren.utilities;
 
 namespace com.elmeren.datamodel
@@ -54,7 +55,7 @@ namespace com.elmeren.datamodel
                             break;
                         object oValue = oDocument.getValue(oColumn.ColumnName);
                         if (oValue != null)
-                            setColumnValue(oColumn, oValue);
+                            setColumnValue(oColumn, getListItemName(oColumn, oValue));
                         break;
                 }
             }
@@ -69,6 +70,20 @@ namespace com.elmeren.datamodel
                     return !oProperty.CanRead;
             }
             return false;
+        }
+
+        /// <summary>
+        /// A list field's text cell shows the name of its item, as acNRBase.CallBack takes a name
+        /// typed or picked there back to its id through the list named like the field; an id the
+        /// list does not hold is shown as it is.
+        /// </summary>
+        private static object getListItemName(DataColumn oColumn, object oValue)
+        {
+            if (oColumn.DataType != typeof(string))
+                return oValue;
+            ccList oList = ccObjectManager.getListManager().getList(oColumn.ColumnName);
+            ccListItem oItem = oList == null ? null : oList.getValueById(new ccID(oValue.ToString()));
+            return oItem == null ? oValue : oItem.ItemValue;
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace com.elmeren.gui.forms
                         continue;
                     }
                     int iIndex = cmbValues.Items.Add(oListItem);
-                    if (oCurrentValue != null && oCurrentValue != DBNull.Value && oListItem.ID.ToString().Equals(oCurrentValue.ToString()))
+                    if (oCurrentValue != null && oCurrentValue != DBNull.Value && oListItem.ItemValue.Equals(oCurrentValue.ToString()))
                     {
                         cmbValues.SelectedIndex = iIndex;
                     }
