@@ -60,6 +60,7 @@ namespace DevExpress.XtraEditors {
                 isModified = true;
                 UpdateInner();
                 OnEditValueChanged(EventArgs.Empty);
+                OnTextChanged(EventArgs.Empty);
             }
         }
         public override string Text {
@@ -177,11 +178,12 @@ namespace DevExpress.XtraEditors {
             c.MouseWheel += delegate(object s, MouseEventArgs e) { OnMouseWheel(e); };
             c.Click += delegate(object s, EventArgs e) { OnClick(e); };
             c.DoubleClick += delegate(object s, EventArgs e) { OnDoubleClick(e); };
+            c.GotFocus += delegate(object s, EventArgs e) { base.OnGotFocus(e); };
         }
 
+        /// <summary>The inner control takes the focus; its GotFocus (a click or Tab into it) is the editor's.</summary>
         protected override void OnGotFocus(EventArgs e) {
-            base.OnGotFocus(e);
-            if (inner != null && inner.CanFocus) inner.Focus();
+            if (inner == null || !inner.CanFocus || !inner.Focus()) base.OnGotFocus(e);
         }
         protected override void OnEnter(EventArgs e) { base.OnEnter(e); Properties.RaiseEnter(this, e); }
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); Properties.RaiseLeave(this, e); }

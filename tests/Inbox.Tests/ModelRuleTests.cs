@@ -4,6 +4,7 @@ using com.elmeren.containers;
 using com.elmeren.database.utilities;
 using com.elmeren.documents;
 using com.elmeren.documents.lineitem;
+using com.elmeren.documents.lineitem.comment;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using MiraTro.Components.Database;
@@ -16,7 +17,8 @@ namespace Inbox.Tests
     /// <summary>
     /// Rules of the model: a change marks an object dirty and a save cleans it; an Inbox item
     /// comes back from its XML as it was; a deleted receipt goes to the recycle bin (its row
-    /// stays, flagged) and comes back on restore; the form tips the code names are seeded.
+    /// stays, flagged) and comes back on restore; the seed rows the code names (expense categories
+    /// with comment panels of their own, form tips) are there.
     /// </summary>
     public class ModelRuleTests
     {
@@ -144,6 +146,12 @@ namespace Inbox.Tests
             folder.save();
 
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM FinancialDoc WHERE FinancialDocId = '" + receipt.ID + "'")));
+        }
+
+        [Fact]
+        public void AnExpenseCategoryWithAPanelOfItsOwnGetsItsComment()
+        {
+            Assert.IsType<ccLodgingComment>(ccCommentFactory.getComment(enumObjectTypes.ElRec, 33, "Lodging", null));
         }
 
         [Fact]
