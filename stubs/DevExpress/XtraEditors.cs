@@ -60,6 +60,7 @@ namespace DevExpress.XtraEditors {
                 isModified = true;
                 UpdateInner();
                 OnEditValueChanged(EventArgs.Empty);
+                OnTextChanged(EventArgs.Empty);
             }
         }
         public override string Text {
@@ -178,11 +179,12 @@ namespace DevExpress.XtraEditors {
             c.MouseWheel += delegate(object s, MouseEventArgs e) { OnMouseWheel(e); };
             c.Click += delegate(object s, EventArgs e) { OnClick(e); };
             c.DoubleClick += delegate(object s, EventArgs e) { OnDoubleClick(e); };
+            c.GotFocus += delegate(object s, EventArgs e) { base.OnGotFocus(e); };
         }
 
+        /// <summary>The inner control takes the focus; its GotFocus (a click or Tab into it) is the editor's.</summary>
         protected override void OnGotFocus(EventArgs e) {
-            base.OnGotFocus(e);
-            if (inner != null && inner.CanFocus) inner.Focus();
+            if (inner == null || !inner.CanFocus || !inner.Focus()) base.OnGotFocus(e);
         }
         protected override void OnEnter(EventArgs e) { base.OnEnter(e); Properties.RaiseEnter(this, e); }
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); Properties.RaiseLeave(this, e); }
@@ -374,7 +376,8 @@ namespace DevExpress.XtraEditors {
         protected override Control CreateInnerControl() {
             ComboBox box = new ComboBox();
             box.DropDownStyle = ComboBoxStyle.DropDown;
-            box.SelectedIndexChanged += delegate { if (box.SelectedIndex >= 0) InnerChanged(box.SelectedItem); };
+            // An item picked in the open list is taken when the list closes (CloseUp first), as DevExpress does.
+            box.SelectedIndexChanged += delegate { if (box.SelectedIndex >= 0 && !popupOpen) InnerChanged(box.SelectedItem); };
             box.TextChanged += delegate { if (box.SelectedIndex < 0 && !TextEditorDisabled) InnerChanged(box.Text); };
             box.KeyPress += delegate(object s, KeyPressEventArgs e) { if (TextEditorDisabled || Properties.ReadOnly) e.Handled = true; };
             box.DropDown += delegate { if (!InnerLocked) ShowPopup(); };
