@@ -1,6 +1,8 @@
 // Stand-in for SQL Server Compact 3.5 (System.Data.SqlServerCe.SqlCeDataReader): reads the rows of a
 // SQLite statement; the typed getters convert SQLite's storage classes to the types asked for.
+// The rows are read when the statement runs, so a computed column's type can follow all its values.
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SqlTypes;
 using System.Globalization;
@@ -14,6 +16,9 @@ namespace System.Data.SqlServerCe
         private readonly SqliteDataReader _inner;
         private readonly CommandBehavior _behavior;
         private readonly SqlCeConnection _connection;
+        private readonly List<object[]> _rows = new List<object[]>();
+        private Type[] _types;
+        private int _row;
 
         internal SqlCeDataReader(SqliteCommand command, SqliteDataReader inner, CommandBehavior behavior, SqlCeConnection connection)
         {
@@ -21,6 +26,41 @@ namespace System.Data.SqlServerCe
             _inner = inner;
             _behavior = behavior;
             _connection = connection;
+            ReadRows();
+        }
+
+        /// <summary>
+        /// Reads the rows of the current result. SQLite types each value on its own, so a computed
+        /// column (a decimal column times an int) holds whole numbers in some rows and reals in
+        /// others: its type is Decimal if any row holds a real, as T-SQL types such a column.
+        /// </summary>
+        private void ReadRows()
+        {
+            _rows.Clear();
+            _row = -1;
+            _types = new Type[_inner.FieldCount];
+            for (int i = 0; i < _types.Length; i++)
+            {
+                _types[i] = _inner.GetFieldType(i);
+            }
+            try
+            {
+                while (_inner.Read())
+                {
+                    var values = new object[_types.Length];
+                    for (int i = 0; i < values.Length; i++)
+                    {
+                        values[i] = ReadValue(i);
+                        if (IsComputed(i) && values[i] is double) _types[i] = typeof(decimal);
+                        else if (IsComputed(i) && values[i] is long && _types[i] == typeof(object)) _types[i] = typeof(long);
+                    }
+                    _rows.Add(values);
+                }
+            }
+            catch (SqliteException e)
+            {
+                throw new SqlCeException(e);
+            }
         }
 
         public override int Depth
@@ -35,7 +75,7 @@ namespace System.Data.SqlServerCe
 
         public override bool HasRows
         {
-            get { return _inner.HasRows; }
+            get { return _rows.Count > 0; }
         }
 
         public override bool IsClosed
@@ -60,19 +100,17 @@ namespace System.Data.SqlServerCe
 
         public override bool Read()
         {
-            try
-            {
-                return _inner.Read();
-            }
-            catch (SqliteException e)
-            {
-                throw new SqlCeException(e);
-            }
+            return ++_row < _rows.Count;
         }
 
         public override bool NextResult()
         {
-            return _inner.NextResult();
+            if (!_inner.NextResult())
+            {
+                return false;
+            }
+            ReadRows();
+            return true;
         }
 
         public override void Close()
@@ -105,12 +143,13 @@ namespace System.Data.SqlServerCe
         public override DataTable GetSchemaTable()
         {
             DataTable schema = _inner.GetSchemaTable();
-            if ((_behavior & CommandBehavior.KeyInfo) == 0)
+            foreach (DataRow column in schema.Rows)
             {
-                foreach (DataRow column in schema.Rows)
+                if ((_behavior & CommandBehavior.KeyInfo) == 0)
                 {
                     column["IsKey"] = false;
                 }
+                column["DataType"] = GetFieldType(schema.Rows.IndexOf(column));
             }
             return schema;
         }
@@ -132,7 +171,7 @@ namespace System.Data.SqlServerCe
 
         public override Type GetFieldType(int ordinal)
         {
-            Type type = _inner.GetFieldType(ordinal);
+            Type type = _types[ordinal];
             if (IsComputed(ordinal))
             {
                 if (type == typeof(long)) return typeof(int);
@@ -149,7 +188,7 @@ namespace System.Data.SqlServerCe
 
         public override bool IsDBNull(int ordinal)
         {
-            return _inner.IsDBNull(ordinal);
+            return _rows[_row][ordinal] == DBNull.Value;
         }
 
         /// <summary>
@@ -158,6 +197,17 @@ namespace System.Data.SqlServerCe
         /// large), other numbers as Decimal (the schema's fractional columns are all decimal).
         /// </summary>
         public override object GetValue(int ordinal)
+        {
+            object value = _rows[_row][ordinal];
+            if (IsComputed(ordinal))
+            {
+                if (value is long && (long)value >= int.MinValue && (long)value <= int.MaxValue && _types[ordinal] == typeof(long)) return (int)(long)value;
+                if (value is double || (value is long && _types[ordinal] == typeof(decimal))) return Convert.ToDecimal(value);
+            }
+            return value;
+        }
+
+        private object ReadValue(int ordinal)
         {
             object value;
             try
@@ -169,11 +219,6 @@ namespace System.Data.SqlServerCe
                 // A value that does not match its declared type (e.g. a date kept as other text)
                 // is returned as it is stored.
                 value = _inner.GetString(ordinal);
-            }
-            if (IsComputed(ordinal))
-            {
-                if (value is long && (long)value >= int.MinValue && (long)value <= int.MaxValue) return (int)(long)value;
-                if (value is double) return Convert.ToDecimal((double)value);
             }
             return value;
         }
