@@ -152,6 +152,11 @@ namespace Screens.Tests
                                       : buttons == MessageBoxButtons.RetryCancel || buttons == MessageBoxButtons.AbortRetryIgnore ? DialogResult.Cancel
                                       : DialogResult.OK;
                 }
+                else if (form is com.elmeren.gui.forms.tips.ccFormTipForm || form is com.elmeren.gui.forms.tips.ccBalloonTip)
+                {
+                    // a new user's tips are closed as they come, as he reads them
+                    form.Close();
+                }
                 else if (form.Name == "ccErrorForm")
                 {
                     // the program's error dialog: its detail is kept for the failing test
@@ -160,7 +165,16 @@ namespace Screens.Tests
                 }
                 else if (OnDialog != null)
                 {
-                    OnDialog(form);
+                    try
+                    {
+                        OnDialog(form);
+                    }
+                    catch (Exception e)
+                    {
+                        // a check that fails while a dialog is answered fails the test, not leaves the dialog open
+                        Errors.Add(e.ToString());
+                        form.Close();
+                    }
                 }
             }
         }

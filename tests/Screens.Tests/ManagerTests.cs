@@ -128,6 +128,8 @@ namespace Screens.Tests
                         listTypes.SelectedIndex = listTypes.Properties.Items.IndexOf("Vendor");
                         App.Click(lists, "sbnAdd");
                         lists.Save();
+                        // the Lists dialog ends the lists' edit session as it closes
+                        lists.Cancel(false);
                     }
                 });
             }
