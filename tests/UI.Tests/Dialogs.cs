@@ -37,7 +37,18 @@ namespace UI.Tests
         {
             object dialog = Field(fileDialog, "owner");
             ((ComboBox)Field(dialog, "fileNameComboBox")).Text = files.Length == 1 ? files[0] : string.Join(" ", files.Select(f => "\"" + f + "\""));
-            ((Button)Field(dialog, "openSaveButton")).PerformClick();
+            // Mono's file view makes thumbnails of the folder's images on a thread that, holding a lock
+            // the Open button takes, waits for this thread: it is stopped, and Open is pressed once the
+            // message loop has run what it still waits for.
+            object thumbnails = Field(Field(dialog, "mwfFileView"), "thumbCreator");
+            if (thumbnails != null) thumbnails.GetType().GetField("stopped", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(thumbnails, true);
+            var open = new Timer { Interval = 300 };
+            open.Tick += delegate
+            {
+                open.Dispose();
+                ((Button)Field(dialog, "openSaveButton")).PerformClick();
+            };
+            open.Start();
         }
 
         public static object Field(object target, string name)
