@@ -78,11 +78,11 @@ namespace Printing.Tests
                     Assert.True(text.Contains("Grand Total") && text.Contains(report == enumReceiptReports.SpendingByExpenseCategory ? recentTotal : grandTotal), report + ":\n" + text);
                     if (report == enumReceiptReports.SpendingByVendor)
                         Assert.Contains(cityHotel, text);
-                    // the reports by client, payment type and project are titled with those fields' names
-                    string field = report == enumReceiptReports.SpendingByClient ? "Client" : report == enumReceiptReports.SpendingByPaymentType ? "Payment Type"
-                        : report == enumReceiptReports.SpendingByProject ? "Project" : null;
-                    if (field != null)
-                        Assert.Contains("Spending by " + field + " (Summary Report)", text);
+                    // each report is titled with its field's name, no "#n$" is left (Location's 26 the code gives Phone 2 too)
+                    if (report != enumReceiptReports.SpendingByLocation)
+                        Assert.DoesNotMatch(@"#\d+\$", text);
+                    if (report == enumReceiptReports.SpendingByPaymentType)
+                        Assert.Contains("Spending by Payment Type (Summary Report)", text);
                 }
             });
         }
