@@ -18,6 +18,7 @@ namespace System.Data.SqlServerCe
         private readonly SqlCeConnection _connection;
         private readonly List<object[]> _rows = new List<object[]>();
         private Type[] _types;
+        private bool[] _computed;
         private int _row;
 
         internal SqlCeDataReader(SqliteCommand command, SqliteDataReader inner, CommandBehavior behavior, SqlCeConnection connection)
@@ -39,9 +40,11 @@ namespace System.Data.SqlServerCe
             _rows.Clear();
             _row = -1;
             _types = new Type[_inner.FieldCount];
+            _computed = new bool[_types.Length];
             for (int i = 0; i < _types.Length; i++)
             {
                 _types[i] = _inner.GetFieldType(i);
+                _computed[i] = string.IsNullOrEmpty(_inner.GetDataTypeName(i));
             }
             try
             {
@@ -143,13 +146,13 @@ namespace System.Data.SqlServerCe
         public override DataTable GetSchemaTable()
         {
             DataTable schema = _inner.GetSchemaTable();
-            foreach (DataRow column in schema.Rows)
+            for (int i = 0; i < schema.Rows.Count; i++)
             {
                 if ((_behavior & CommandBehavior.KeyInfo) == 0)
                 {
-                    column["IsKey"] = false;
+                    schema.Rows[i]["IsKey"] = false;
                 }
-                column["DataType"] = GetFieldType(schema.Rows.IndexOf(column));
+                schema.Rows[i]["DataType"] = GetFieldType(i);
             }
             return schema;
         }
@@ -183,7 +186,7 @@ namespace System.Data.SqlServerCe
         /// <summary>A computed column (COUNT(*), COALESCE(...), a sum) has no declared type.</summary>
         private bool IsComputed(int ordinal)
         {
-            return string.IsNullOrEmpty(_inner.GetDataTypeName(ordinal));
+            return _computed[ordinal];
         }
 
         public override bool IsDBNull(int ordinal)
