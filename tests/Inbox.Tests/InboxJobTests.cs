@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -103,6 +104,41 @@ namespace Inbox.Tests
 
             Assert.Equal(35, focused);
             Assert.Equal(errorsBefore, TestSession.NewErrors());
+        }
+
+        [Fact]
+        public void TheInspectorShowsTheReceiptsImageEachTimeItOpens()
+        {
+            IInboxItem receipt = _app.Import(_app.ReceiptImage(), WorkflowDocumentType.Receipt);
+            IInboxItemBin bin = _app.Bin(WorkflowDocumentType.Receipt);
+            var paperShown = new System.Collections.Generic.List<double>();
+
+            for (int opening = 0; opening < 2; opening++)
+                using (Dialogs.Answer(f => f is DocumentInspectorForm, f =>
+                {
+                    InboxFixture.WaitFor(() => !Application.OpenForms.OfType<com.elmeren.gui.forms.tips.ccFormTipForm>().Any(), 10);
+                    InboxFixture.Pump();
+                    // what the screen shows where the picture box is: the receipt's white paper
+                    var picture = (Control)Dialogs.Field(Dialogs.Field(Dialogs.Field(f, "neatImageViewer"), "neatPictureBox"), "imagePictureBox");
+                    using (var shot = new Bitmap(picture.Width, picture.Height))
+                    {
+                        using (Graphics g = Graphics.FromImage(shot))
+                            g.CopyFromScreen(picture.PointToScreen(Point.Empty), Point.Empty, picture.Size);
+                        int white = 0;
+                        for (int x = 0; x < shot.Width; x++)
+                            for (int y = 0; y < shot.Height; y++)
+                                if (shot.GetPixel(x, y).GetBrightness() > 0.95f) white++;
+                        paperShown.Add((double)white / (shot.Width * shot.Height));
+                    }
+                    InboxFixture.Screenshot("4-inspector-opening-" + (opening + 1));
+                    f.Close();
+                }))
+                {
+                    bin.GetType().GetMethod("itemContainer_InboxItemInspectorClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                       .Invoke(bin, new object[] { receipt.ID });
+                }
+
+            Assert.All(paperShown, part => Assert.True(part > 0.25, "the receipt's paper shows on " + part.ToString("P0") + " of the picture box"));
         }
 
         [Fact]

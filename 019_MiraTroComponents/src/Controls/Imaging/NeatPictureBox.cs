@@ -537,6 +537,11 @@ namespace MiraTro.Components.Controls.Imaging
                     PaintForOtherSizeModes(args);
                     break;
             }
+
+            // The box paints into a back buffer that is copied to the window once Paint returns.
+            // Under Mono the image drawn here can still be held back in the Graphics then, and the
+            // window would keep the bare background, so it is flushed into the buffer first.
+            args.Graphics.Flush();
         }
 
         private void PaintForOtherSizeModes(PaintEventArgs args)
