@@ -1051,9 +1051,10 @@ namespace DevExpress.XtraGrid.Views.Grid {
             if (activeEditor != null || char.IsControl(e.KeyChar)) return;
             ShowEditor();
             TextEdit text = activeEditor as TextEdit;
-            if (text != null && !text.Properties.ReadOnly && !(text is ComboBoxEdit) && !(text is PopupBaseEdit)) {
-                text.EditValue = e.KeyChar.ToString();
-                text.SelectionStart = 1;
+            if (text != null && !text.Properties.ReadOnly && !(text is ComboBoxEdit) && (!(text is PopupBaseEdit) || text is CalcEdit)) {
+                // the key replaces the text in the editor's box, which reads it as the editor does a typed one
+                text.SelectAll();
+                text.SelectedText = e.KeyChar.ToString();
                 e.Handled = true;
             }
         }
