@@ -563,6 +563,8 @@ namespace DevExpress.XtraEditors {
             spin.Minimum = decimal.MinValue;
             spin.Maximum = decimal.MaxValue;
             spin.ValueChanged += delegate { InnerChanged(spin.Value); };
+            // Mono's NumericUpDown does not take typed text as its Value when left: the text is read here
+            spin.Leave += delegate { InnerChanged(CalcEdit.ParseNumber(spin.Text)); };
             return spin;
         }
         protected override bool HasButtonPanel { get { return false; } }

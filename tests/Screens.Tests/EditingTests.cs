@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using com.elmeren.gui.forms;
 using com.elmeren.state;
 using com.elmeren.utilities;
+using MiraTro.Components.Database;
 using Xunit;
 
 namespace Screens.Tests
@@ -38,6 +39,16 @@ namespace Screens.Tests
             typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs(key) });
         }
 
+        /// <summary>Lets the grid's focus timer run, as it does between a user's clicks.</summary>
+        private static void Settle()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                App.Pump();
+            }
+        }
+
         [Fact]
         public void AmountTypedOnACellThatIsNotBeingEditedIsKeptWhole()
         {
@@ -53,6 +64,38 @@ namespace Screens.Tests
 
                 Assert.Equal(12.50m, receipts.GetRowCellValue(receipts.FocusedRowHandle, "TotalAmount"));
             });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
+
+        [Fact]
+        public void NightsTypedInTheLodgingPanelAreSaved()
+        {
+            var screen = NewFolderAndReceipt();
+            var receipts = screen.GridManager.DocumentGridView;
+            App.Run(() =>
+            {
+                receipts.SetRowCellValue(receipts.FocusedRowHandle, "ExpenseCategoryId", "Lodging");
+                screen.GridManager.ContainerGridView.GridControl.Focus();
+                receipts.GridControl.Focus();
+                receipts.FocusedColumn = receipts.Columns["ExpenseCategoryId"];
+            });
+            Settle();
+            App.Run(() =>
+            {
+                Control nights = App.Find(screen, "seNumberNights").Controls[0];
+                nights.Focus();
+                nights.Text = "2";
+                receipts.FocusedColumn = receipts.Columns["TotalAmount"];
+                receipts.GridControl.Focus();
+            });
+            Settle();
+
+            Assert.Equal(2L, App.Run(() =>
+            {
+                var command = new NeatCommand("SELECT C.NUMBERNIGHTS FROM LODGINGCOMMENT C JOIN FINANCIALDOCLINEITEM L ON L.LINEITEMID = C.LINEITEMID WHERE L.FINANCIALDOCID = @Id", DBConnection.GetConnection());
+                command.Parameters.Add(Parameter.New("@Id", receipts.FocusedRowId.ToString()));
+                return Convert.ToInt64(command.ExecuteScalar());
+            }));
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
     }
