@@ -98,5 +98,22 @@ namespace Screens.Tests
             }));
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
+
+        [Fact]
+        public void FolderTotalIsTheSumOfTheAmountsTyped()
+        {
+            var screen = NewFolderAndReceipt();
+            App.Run(() =>
+            {
+                var receipts = screen.GridManager.DocumentGridView;
+                receipts.SetRowCellValue(receipts.FocusedRowHandle, "TotalAmount", 2.50m);
+                receipts.selectRowByID(screen.createNewExpenseReportAndDocument(true).ID, true);
+                receipts.SetRowCellValue(receipts.FocusedRowHandle, "TotalAmount", 40m);
+
+                var folders = screen.GridManager.ContainerGridView;
+                Assert.Equal(42.50m, Convert.ToDecimal(folders.GetRowCellValue(folders.FocusedRowHandle, "Total")));
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
     }
 }

@@ -351,6 +351,10 @@ namespace com.elmeren.documents
             {
                 ccExpenseReportManagerScreen.ERContainer.save();                
             }
+            // A value typed into a receipt's cell is in its line item now: its folder sums its totals again.
+            containers.acContainer oContainer = outOfFocus.EventType == enumEventType.CellValueChange ? ccObjectManager.getERContainerCache().getContainerByDocID(ID) : null;
+            if (oContainer != null)
+                oContainer.documentCellChangeHandler(outOfFocus);
             // The base handler runs only when the line item did not handle the event.
             if ( !bBubbled )
                 return base.CallBack(outOfFocus);
