@@ -1,0 +1,119 @@
+using System;
+using System.Windows.Forms;
+using com.elmeren.gui.forms;
+using com.elmeren.state;
+using com.elmeren.utilities;
+using MiraTro.Components.Database;
+using Xunit;
+
+namespace Screens.Tests
+{
+    /// <summary>
+    /// What is typed on the receipts screen is kept: into a grid cell, into a panel's number box,
+    /// and in the folder's totals. Each starts from cleared grids with a new folder and receipt.
+    /// </summary>
+    public class EditingTests
+    {
+        private static App App { get { return App.Instance; } }
+
+        public EditingTests()
+        {
+            App.Errors.Clear();
+        }
+
+        private static ccExpenseReportManagerScreen NewFolderAndReceipt()
+        {
+            var screen = App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            App.Run(() =>
+            {
+                screen.ClearAllNow();
+                screen.InsertExpenseReportLine();
+                screen.GridManager.DocumentGridView.selectRowByID(screen.createNewExpenseReportAndDocument(true).ID, true);
+            });
+            return screen;
+        }
+
+        /// <summary>A key typed on the grid, as its window hands it on.</summary>
+        private static void Press(Control grid, char key)
+        {
+            typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs(key) });
+        }
+
+        /// <summary>Lets the grid's focus timer run, as it does between a user's clicks.</summary>
+        private static void Settle()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                App.Pump();
+            }
+        }
+
+        [Fact]
+        public void AmountTypedOnACellThatIsNotBeingEditedIsKeptWhole()
+        {
+            var screen = NewFolderAndReceipt();
+            App.Run(() =>
+            {
+                var receipts = screen.GridManager.DocumentGridView;
+                receipts.GridControl.Focus();
+                receipts.FocusedColumn = receipts.Columns["TotalAmount"];
+                Press(receipts.GridControl.Controls[0], '1');
+                ((DevExpress.XtraEditors.TextEdit)receipts.ActiveEditor).SelectedText = "2.50";
+                receipts.CloseEditor();
+
+                Assert.Equal(12.50m, receipts.GetRowCellValue(receipts.FocusedRowHandle, "TotalAmount"));
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
+
+        [Fact]
+        public void NightsTypedInTheLodgingPanelAreSaved()
+        {
+            var screen = NewFolderAndReceipt();
+            var receipts = screen.GridManager.DocumentGridView;
+            App.Run(() =>
+            {
+                receipts.SetRowCellValue(receipts.FocusedRowHandle, "ExpenseCategoryId", "Lodging");
+                screen.GridManager.ContainerGridView.GridControl.Focus();
+                receipts.GridControl.Focus();
+                receipts.FocusedColumn = receipts.Columns["ExpenseCategoryId"];
+            });
+            Settle();
+            App.Run(() =>
+            {
+                Control nights = App.Find(screen, "seNumberNights").Controls[0];
+                nights.Focus();
+                nights.Text = "2";
+                receipts.FocusedColumn = receipts.Columns["TotalAmount"];
+                receipts.GridControl.Focus();
+            });
+            Settle();
+
+            Assert.Equal(2L, App.Run(() =>
+            {
+                var command = new NeatCommand("SELECT C.NUMBERNIGHTS FROM LODGINGCOMMENT C JOIN FINANCIALDOCLINEITEM L ON L.LINEITEMID = C.LINEITEMID WHERE L.FINANCIALDOCID = @Id", DBConnection.GetConnection());
+                command.Parameters.Add(Parameter.New("@Id", receipts.FocusedRowId.ToString()));
+                return Convert.ToInt64(command.ExecuteScalar());
+            }));
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
+
+        [Fact]
+        public void FolderTotalIsTheSumOfTheAmountsTyped()
+        {
+            var screen = NewFolderAndReceipt();
+            App.Run(() =>
+            {
+                var receipts = screen.GridManager.DocumentGridView;
+                receipts.SetRowCellValue(receipts.FocusedRowHandle, "TotalAmount", 2.50m);
+                receipts.selectRowByID(screen.createNewExpenseReportAndDocument(true).ID, true);
+                receipts.SetRowCellValue(receipts.FocusedRowHandle, "TotalAmount", 40m);
+
+                var folders = screen.GridManager.ContainerGridView;
+                Assert.Equal(42.50m, Convert.ToDecimal(folders.GetRowCellValue(folders.FocusedRowHandle, "Total")));
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
+    }
+}
