@@ -4,6 +4,8 @@ using System.Threading;
 using System.Windows.Forms;
 using com.elmeren.gui.controls;
 using com.elmeren.gui.forms;
+using com.elmeren.utilities;
+using DevExpress.XtraEditors;
 using MiraTro.Components.Backup;
 using Xunit;
 
@@ -70,6 +72,27 @@ namespace Screens.Tests
                 }
                 Assert.NotNull(ToolBarIcons.SearchButtonIcon);
             });
+        }
+
+        [Fact]
+        public void PreferencesOkAfterTheReceiptsScreenShowsNoError()
+        {
+            var screen = App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            App.Errors.Clear();
+            App.Run(() =>
+            {
+                screen.InsertExpenseReportLine();
+                var form = new ccPersonalizeForm();
+                form.setTabFocus(enumPersonalizeTabs.UserRules);
+                form.Show(App.Main);
+                // a rule ticked and unticked leaves the preferences changed for OK to save
+                var taxable = (CheckEdit)App.Find(form, "chkTaxable");
+                taxable.Checked = !taxable.Checked;
+                taxable.Checked = !taxable.Checked;
+                App.Click(form, "btnOk");
+                Assert.False(form.Visible);
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
     }
 }
