@@ -1,10 +1,13 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using com.elmeren.containers;
+using com.elmeren.gui.controls.quickbooks;
 using com.elmeren.gui.forms.quickbooks;
 using Interop.QBFC7;
 using Xunit;
@@ -56,6 +59,31 @@ namespace Exports.Tests
             Assert.Equal(new[] { "18.89", "7.25" }, bills.Select(b => (string)b.Element("ExpenseLine").Attribute("Amount")));
             Assert.All(bills, b => Assert.Equal("Meals and Entertainment", (string)b.Element("ExpenseLine").Attribute("AccountFullName")));
             Assert.Equal(new[] { "Corner Cafe", "Harbor Deli" }, company.Elements("Vendor").Select(v => (string)v.Attribute("Name")));
+        }
+
+        [Fact]
+        public void TheRunningQuickBooksCheckOfBrowseSkipsProcessesThatEndMeanwhile()
+        {
+            MethodInfo check = typeof(ccQBCompanySelectionControl).GetMethod("IsQuickBooksAlreadyRunning", BindingFlags.NonPublic | BindingFlags.Static);
+            bool stop = false;
+            // short-lived processes start and end while the check lists the processes and reads their names
+            var churn = new Thread(() =>
+            {
+                while (!stop)
+                    using (Process p = Process.Start(new ProcessStartInfo("true") { UseShellExecute = false }))
+                        p.WaitForExit();
+            });
+            churn.Start();
+            try
+            {
+                for (int i = 0; i < 50; i++)
+                    Assert.False((bool)check.Invoke(null, null));
+            }
+            finally
+            {
+                stop = true;
+                churn.Join();
+            }
         }
     }
 }

@@ -234,11 +234,12 @@ namespace com.elmeren.gui.controls.quickbooks
         }
         private static bool IsQuickBooksAlreadyRunning()
         {
-            foreach (Process p in Process.GetProcesses())
+            // Listed by name: a process that ends while the list is read is left out.
+            foreach (Process p in Process.GetProcessesByName("QBW32"))
             {
                 // Only processes in the same Windows session as this one count, so other logged-on
                 // users' QuickBooks instances are ignored.
-                if (p.ProcessName.Contains("QBW32") && p.SessionId == Process.GetCurrentProcess().SessionId)
+                if (p.SessionId == Process.GetCurrentProcess().SessionId)
                 {
                     return true;
                 }
