@@ -43,8 +43,8 @@ namespace DataDynamics.ActiveReports.Document
 		public Printer Printer { get { return _printer; } }
 
 		/// <summary>
-		/// Prints every page (or the range picked in the print dialog) on Printer.PrinterName, each page in its
-		/// own orientation. Returns false when the dialog is cancelled.
+		/// Prints every page (or the range picked in the print dialog) on Printer.PrinterName, on the paper of
+		/// the first page. Returns false when the dialog is cancelled.
 		/// </summary>
 		public bool Print(bool showPrintDialog, bool showPrintProgressDialog, bool usePrintingThread)
 		{
@@ -77,22 +77,28 @@ namespace DataDynamics.ActiveReports.Document
 				if (iFirst > iLast)
 					return true;
 
+				// Mono prints every page of a job on the paper the job starts with (it takes no page's own settings),
+				// and a landscape job comes out of CUPS with its pages after the first turned: the job goes on the
+				// first page's paper upright, and a landscape page is turned onto it, as printers print landscape.
 				int iCurrent = iFirst;
-				oPrintDocument.QueryPageSettings += (sender, e) =>
-				{
-					Page oPage = _pages[iCurrent];
-					e.PageSettings.Landscape = oPage.Orientation == PageOrientation.Landscape;
-					e.PageSettings.PaperSize = e.PageSettings.Landscape
-						? new PaperSize("Report", (int)(oPage.Height * 100), (int)(oPage.Width * 100))
-						: new PaperSize("Report", (int)(oPage.Width * 100), (int)(oPage.Height * 100));
-				};
+				SizeF oPaper = new SizeF(Math.Min(_pages[iFirst].Width, _pages[iFirst].Height), Math.Max(_pages[iFirst].Width, _pages[iFirst].Height));
+				oPrintDocument.DefaultPageSettings.Landscape = false;
+				oPrintDocument.DefaultPageSettings.PaperSize = new PaperSize("Report", (int)(oPaper.Width * 100), (int)(oPaper.Height * 100));
 				oPrintDocument.PrintPage += (sender, e) =>
 				{
 					// The page goes to the printer as a 200 dpi image, in the printer graphics' hundredths of an
 					// inch, pulled back from the printable area's corner to the paper's corner.
 					Page oPage = _pages[iCurrent];
+					GraphicsState oState = e.Graphics.Save();
+					e.Graphics.TranslateTransform(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY);
+					if (oPage.Orientation == PageOrientation.Landscape)
+					{
+						e.Graphics.TranslateTransform(0, oPaper.Height * 100f);
+						e.Graphics.RotateTransform(-90);
+					}
 					using (Bitmap oImage = oPage.ToBitmap(200))
-						e.Graphics.DrawImage(oImage, new RectangleF(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY, oPage.Width * 100f, oPage.Height * 100f));
+						e.Graphics.DrawImage(oImage, new RectangleF(0, 0, oPage.Width * 100f, oPage.Height * 100f));
+					e.Graphics.Restore(oState);
 					iCurrent++;
 					e.HasMorePages = iCurrent <= iLast;
 				};

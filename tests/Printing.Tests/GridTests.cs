@@ -94,6 +94,30 @@ namespace Printing.Tests
         }
 
         [Fact]
+        public void PrintsTheReceiptGridWithItsLastColumn()
+        {
+            App.Run(() =>
+            {
+                App.Open(enumObjectTypes.ExpenseReportManagerScreen);
+                DateTime start = DateTime.Now;
+                using (new Dialogs()
+                    .On("ccPrinterChoiceForm", form =>
+                    {
+                        Choose(form, "btnColsOnly");
+                        Choose(form, "btnCoverPage");
+                        Continue(form);
+                    })
+                    .On("Print", form => Dialogs.Click(form, "OK")))
+                {
+                    ccMenuManager.importExportPrintInitiator(ExportType.Print, enumObjectTypes.ExpenseReportManagerScreen);
+                }
+                // the cover page, then the landscape grid with its last column, titled and totalled
+                string text = Output.PrintedText(Output.Printed(start));
+                Assert.True(Regex.Matches(text, "Billable").Count == 2, text);
+            });
+        }
+
+        [Fact]
         public void PrintsTheReceiptImagesWithACoverPage()
         {
             App.Run(() =>

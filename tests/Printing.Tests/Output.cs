@@ -47,7 +47,8 @@ namespace Printing.Tests
 
         /// <summary>
         /// The text of a printed PDF, whose pages are images (printing sends each page as an image):
-        /// each page rendered by pdftoppm and read by tesseract.
+        /// each page rendered by pdftoppm (at the 200 dpi reports are printed at) and read by tesseract,
+        /// which turns a page first where it lies on its side (a landscape page printed turned).
         /// </summary>
         public static string PrintedText(string file)
         {
@@ -55,8 +56,8 @@ namespace Printing.Tests
             for (int page = 1; page <= PdfPages(file); page++)
             {
                 string image = NewFile("");
-                Run("pdftoppm", "-r 150 -f " + page + " -l " + page + " -singlefile -png \"" + file + "\" \"" + image + "\"");
-                text += Run("tesseract", "\"" + image + ".png\" -");
+                Run("pdftoppm", "-r 200 -f " + page + " -l " + page + " -singlefile -png \"" + file + "\" \"" + image + "\"");
+                text += Run("tesseract", "\"" + image + ".png\" - --psm 1");
             }
             return text;
         }

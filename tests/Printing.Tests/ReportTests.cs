@@ -142,7 +142,11 @@ namespace Printing.Tests
                     print.Initialize(ccReportPrintExportForm.enumModes.Print, ccExportEnabledReportViewer.enumExportTypes.NOTHING, reports, null);
                     print.ShowDialog(screen);
                 }
-                Assert.True(Output.PdfPages(Output.Printed(start)) >= reports.Count);
+                string printed = Output.Printed(start);
+                Assert.True(Output.PdfPages(printed) >= reports.Count);
+                // the sales tax summary's last column is printed whole: the largest receipt's share of the sales tax
+                decimal share = TestData.Receipts.Max(r => r.SalesTax) / TestData.Receipts.Sum(r => r.SalesTax);
+                Assert.Contains(share.ToString("0.00%"), Output.PrintedText(printed));
 
                 string file = Output.NewFile(".pdf");
                 using (new Dialogs()

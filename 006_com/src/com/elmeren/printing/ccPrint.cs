@@ -52,9 +52,6 @@ namespace com.elmeren.printing
 						break;
 					}
 				}
-				// The job starts in the orientation of its first page; each page then asks for its own.
-				oPrintDocument.DefaultPageSettings.Landscape = oReport.Document.Pages.Count > 0
-					&& oReport.Document.Pages[0].Orientation == DataDynamics.ActiveReports.Document.PageOrientation.Landscape;
 
 				oPrintDialog.Document = oPrintDocument;
 				oPrintDialog.UseEXDialog = true;

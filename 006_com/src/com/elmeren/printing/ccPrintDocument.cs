@@ -47,13 +47,24 @@ namespace com.elmeren.printing
 
         /// <summary>
         /// Draws the src part of the page bitmap at the page's corner, at its size in inches (page
-        /// units are hundredths of an inch). The part is drawn as a bitmap of its own.
+        /// units are hundredths of an inch). The part is drawn as a bitmap of its own. Mono prints
+        /// every page on the paper the job starts with, upright (a job started landscape comes out
+        /// of CUPS with its later pages turned), and takes no page's own orientation: there a
+        /// landscape page is turned onto the paper, as printers print landscape.
         /// </summary>
         private void DrawSlice(Graphics g, Bitmap page, Rectangle src, float dpix, float dpiy)
         {
             Bitmap slice = page.Clone(src, page.PixelFormat);
             printedBitmaps.Add(slice);
+            GraphicsState state = g.Save();
+            if (Type.GetType("Mono.Runtime") != null && oGridReport.Document.Pages[reportCounter].Orientation ==
+                DataDynamics.ActiveReports.Document.PageOrientation.Landscape)
+            {
+                g.TranslateTransform(0, DefaultPageSettings.PaperSize.Height);
+                g.RotateTransform(-90);
+            }
             g.DrawImage(slice, new RectangleF(0, 0, src.Width*100f/dpix, src.Height*100f/dpiy));
+            g.Restore(state);
         }
 
         protected override void OnQueryPageSettings(QueryPageSettingsEventArgs e)
