@@ -101,7 +101,7 @@ namespace DataDynamics.ActiveReports
 		}
 
 		/// <summary>
-		/// Reads a layout: &lt;ActiveReportLayout PrintWidth=".."&gt; holding &lt;Section Type="Detail" Name=".." Height=".."&gt;
+		/// Reads a layout: &lt;ActiveReportLayout PrintWidth=".."&gt; holding the page's &lt;Margins Left=".." .../&gt; and &lt;Section Type="Detail" Name=".." Height=".."&gt;
 		/// elements, each holding controls (&lt;TextBox Name=".." Left=".." Top=".." .../&gt;) in index order. Every other
 		/// attribute sets the property of that name.
 		/// </summary>
@@ -111,6 +111,8 @@ namespace DataDynamics.ActiveReports
 			oXml.Load(stream);
 			_sections.Clear();
 			SetProperties(this, oXml.DocumentElement, "");
+			foreach (XmlElement oMarginsElement in oXml.DocumentElement.SelectNodes("Margins"))
+				SetProperties(PageSettings.Margins, oMarginsElement, "");
 			foreach (XmlElement oSectionElement in oXml.DocumentElement.SelectNodes("Section"))
 			{
 				Section oSection = (Section)Create(oSectionElement.GetAttribute("Type"));

@@ -460,8 +460,6 @@ namespace com.elmeren.reporting.reports
 		public void InitializeReport()
 		{
 			this.LoadLayout(this.GetType(), "com.elmeren.reporting.reports.ccBasicReport.rpx");
-			this.PageSettings.Margins.Left = 0.5F;
-			this.PageSettings.Margins.Right = 0.5F;
 			this.PageHeader = (PageHeader)this.Sections["PageHeader"];
 			this.ColumnHeader = (GroupHeader)this.Sections["ColumnHeader"];
 			this.Detail = (Detail)this.Sections["Detail"];
