@@ -120,6 +120,8 @@ namespace Printing.Tests
             DatabaseCreator.CreateMissingDatabaseFiles();
             TestData.AddTaxCategories();
 
+            // the modules Program.Main enables, each with its tab
+            ProductConfiguration.EnabledModules = ProductModule.Tax | ProductModule.Document | ProductModule.Receipt | ProductModule.BusinessCard | ProductModule.Inbox;
             Program.SetupUserSession();
             using (var dialogs = new Dialogs().On("FirstTimeLoginForm", TestData.AnswerFirstLogin))
             {

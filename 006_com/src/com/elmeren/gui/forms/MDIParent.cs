@@ -368,9 +368,13 @@ namespace com.elmeren.gui.forms
                     oScreen.MdiParent = this;
                     oScreen.FormBorderStyle = FormBorderStyle.None;
                 }
-                // Mono does not activate an MDI child brought to the front: the screen's OnActivated
-                // makes it the one that prints
-                oScreen.Activate();
+                // Mono activates an MDI child when it is shown, not when it is brought to the front
+                // with its focus inside: the screen in front is hidden, so the one shown below is
+                // activated and its OnActivated makes it the one that prints
+                if (ActiveMdiChild != null && ActiveMdiChild != oScreen)
+                {
+                    ActiveMdiChild.Hide();
+                }
                 // Windows Forms on X11 keeps a screen "maximized" at its old size once another
                 // screen was maximized after it: it is restored and maximized again
                 oScreen.WindowState = FormWindowState.Normal;
