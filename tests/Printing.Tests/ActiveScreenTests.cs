@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -28,19 +27,7 @@ namespace Printing.Tests
                 {
                     Dialogs.All<ToolStrip>(App.Main).SelectMany(s => s.Items.OfType<ToolStripButton>()).First(b => b.Text == tab).PerformClick();
                     Application.DoEvents();
-                    string preview = null;
-                    Action<Form> choices = form => Dialogs.Click(form, preview == null ? "Preview" : "Cancel");
-                    using (new Dialogs()
-                        .On("ccPrinterChoiceForm", choices)
-                        .On("ccBCPrinterChoiceForm", choices)
-                        .On("ccPreviewForm", form =>
-                        {
-                            preview = Output.Text(Output.ReportOf(form, "report").Document);
-                            form.Close();
-                        }))
-                    {
-                        print.PerformClick();
-                    }
+                    string preview = GridTests.Preview(print.PerformClick);
                     Assert.True(preview != null, tab + ": no preview was shown");
                     Assert.Contains(shown[tab], preview);
                 }

@@ -31,6 +31,48 @@ namespace Printing.Tests
             ((IButtonControl)Dialogs.Find<Control>(form, "oContinueButton")).PerformClick();
         }
 
+        /// <summary>
+        /// The text of the preview that print's choices dialog shows when Preview is pressed (null when none
+        /// is shown); the preview is kept as a screenshot.
+        /// </summary>
+        internal static string Preview(Action print)
+        {
+            string preview = null;
+            Action<Form> choices = form => Dialogs.Click(form, preview == null ? "Preview" : "Cancel");
+            using (new Dialogs()
+                .On("ccPrinterChoiceForm", choices)
+                .On("ccBCPrinterChoiceForm", choices)
+                .On("ccPreviewForm", form =>
+                {
+                    preview = Output.Text(Output.ReportOf(form, "report").Document);
+                    Output.Screenshot("preview");
+                    form.Close();
+                }))
+            {
+                print();
+            }
+            return preview;
+        }
+
+        /// <summary>Prints the receipts screen with the cover page and one other choice; the printed PDF.</summary>
+        private static string PrintReceipts(string choice)
+        {
+            App.Open(enumObjectTypes.ExpenseReportManagerScreen);
+            DateTime start = DateTime.Now;
+            using (new Dialogs()
+                .On("ccPrinterChoiceForm", form =>
+                {
+                    Choose(form, choice);
+                    Choose(form, "btnCoverPage");
+                    Continue(form);
+                })
+                .On("Print", form => Dialogs.Click(form, "OK")))
+            {
+                ccMenuManager.importExportPrintInitiator(ExportType.Print, enumObjectTypes.ExpenseReportManagerScreen);
+            }
+            return Output.Printed(start);
+        }
+
         [Fact]
         public void PreviewShowsTheGridOfContactsDocumentsAndReceipts()
         {
@@ -46,21 +88,7 @@ namespace Printing.Tests
                 foreach (var screen in screens)
                 {
                     App.Open(screen.Item1);
-                    string preview = null;
-                    Action<Form> choices = form => Dialogs.Click(form, preview == null ? "Preview" : "Cancel");
-                    using (new Dialogs()
-                        .On("ccPrinterChoiceForm", choices)
-                        .On("ccBCPrinterChoiceForm", choices)
-                        .On("ccPreviewForm", form =>
-                        {
-                            preview = Output.Text(Output.ReportOf(form, "report").Document);
-                            if (screen.Item1 == enumObjectTypes.ExpenseReportManagerScreen)
-                                Output.Screenshot("preview");
-                            form.Close();
-                        }))
-                    {
-                        ccMenuManager.importExportPrintInitiator(ExportType.Print, screen.Item1);
-                    }
+                    string preview = Preview(() => ccMenuManager.importExportPrintInitiator(ExportType.Print, screen.Item1));
                     Assert.True(preview != null, screen.Item1 + ": no preview was shown");
                     Assert.Matches(screen.Item2, preview);
                 }
@@ -98,21 +126,8 @@ namespace Printing.Tests
         {
             App.Run(() =>
             {
-                App.Open(enumObjectTypes.ExpenseReportManagerScreen);
-                DateTime start = DateTime.Now;
-                using (new Dialogs()
-                    .On("ccPrinterChoiceForm", form =>
-                    {
-                        Choose(form, "btnColsOnly");
-                        Choose(form, "btnCoverPage");
-                        Continue(form);
-                    })
-                    .On("Print", form => Dialogs.Click(form, "OK")))
-                {
-                    ccMenuManager.importExportPrintInitiator(ExportType.Print, enumObjectTypes.ExpenseReportManagerScreen);
-                }
                 // the cover page, then the landscape grid with its last column, titled and totalled
-                string text = Output.PrintedText(Output.Printed(start));
+                string text = Output.PrintedText(PrintReceipts("btnColsOnly"));
                 Assert.True(Regex.Matches(text, "Billable").Count == 2, text);
             });
         }
@@ -122,21 +137,8 @@ namespace Printing.Tests
         {
             App.Run(() =>
             {
-                App.Open(enumObjectTypes.ExpenseReportManagerScreen);
-                DateTime start = DateTime.Now;
-                using (new Dialogs()
-                    .On("ccPrinterChoiceForm", form =>
-                    {
-                        Choose(form, "btnImagesOnly");
-                        Choose(form, "btnCoverPage");
-                        Continue(form);
-                    })
-                    .On("Print", form => Dialogs.Click(form, "OK")))
-                {
-                    ccMenuManager.importExportPrintInitiator(ExportType.Print, enumObjectTypes.ExpenseReportManagerScreen);
-                }
                 // the cover page with the receipts' sum, then a page with the two scanned receipts
-                string printed = Output.Printed(start);
+                string printed = PrintReceipts("btnImagesOnly");
                 Assert.Equal(2, Output.PdfPages(printed));
                 string text = Output.PrintedText(printed);
                 Assert.Contains(TestData.Receipts.Sum(r => r.Amount).ToString("c"), text);

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using com.elmeren.gui.forms;
-using com.elmeren.state;
 using com.elmeren.utilities;
-using MiraTro.Components.Database;
 using Xunit;
 
 namespace Screens.Tests
@@ -90,12 +88,8 @@ namespace Screens.Tests
             });
             Settle();
 
-            Assert.Equal(2L, App.Run(() =>
-            {
-                var command = new NeatCommand("SELECT C.NUMBERNIGHTS FROM LODGINGCOMMENT C JOIN FINANCIALDOCLINEITEM L ON L.LINEITEMID = C.LINEITEMID WHERE L.FINANCIALDOCID = @Id", DBConnection.GetConnection());
-                command.Parameters.Add(Parameter.New("@Id", receipts.FocusedRowId.ToString()));
-                return Convert.ToInt64(command.ExecuteScalar());
-            }));
+            Assert.Equal(2L, App.Run(() => Convert.ToInt64(FolderJobTests.Scalar(
+                "SELECT C.NUMBERNIGHTS FROM LODGINGCOMMENT C JOIN FINANCIALDOCLINEITEM L ON L.LINEITEMID = C.LINEITEMID WHERE L.FINANCIALDOCID = @Id", "@Id", receipts.FocusedRowId.ToString()))));
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
 

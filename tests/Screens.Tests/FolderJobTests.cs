@@ -27,7 +27,7 @@ namespace Screens.Tests
             App.Errors.Clear();
         }
 
-        private static object Scalar(string sql, string name, object value)
+        internal static object Scalar(string sql, string name, object value)
         {
             var command = new NeatCommand(sql, DBConnection.GetConnection());
             command.Parameters.Add(Parameter.New(name, value));
