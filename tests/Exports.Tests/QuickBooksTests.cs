@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,6 +10,7 @@ using System.Xml.Linq;
 using com.elmeren.containers;
 using com.elmeren.gui.controls.quickbooks;
 using com.elmeren.gui.forms.quickbooks;
+using com.elmeren.utilities;
 using Interop.QBFC7;
 using Xunit;
 
@@ -59,6 +61,40 @@ namespace Exports.Tests
             Assert.Equal(new[] { "18.89", "7.25" }, bills.Select(b => (string)b.Element("ExpenseLine").Attribute("Amount")));
             Assert.All(bills, b => Assert.Equal("Meals and Entertainment", (string)b.Element("ExpenseLine").Attribute("AccountFullName")));
             Assert.Equal(new[] { "Corner Cafe", "Harbor Deli" }, company.Elements("Vendor").Select(v => (string)v.Attribute("Name")));
+        }
+
+        [Fact]
+        public void TheFirstStepShowsTheCompanyFileBoxAndBrowseBelowTheSelectionSummary()
+        {
+            acContainer folder = ExportsFixture.FileReceipts("Corner Cafe", "Meals", 18.89m, new DateTime(2024, 3, 5),
+                                                             "Harbor Deli", "Meals", 7.25m, new DateTime(2024, 3, 6),
+                                                             "Office Depot", "Office Supplies", 42.10m, new DateTime(2024, 3, 7));
+            Rectangle summary = Rectangle.Empty, company = Rectangle.Empty, browse = Rectangle.Empty, step = Rectangle.Empty;
+            using (ccQBExportForm wizard = new ccQBExportForm())
+            {
+                // as the QuickBooks (Direct) export shows it once the selection is confirmed
+                wizard.SelectionSource = GridSelectionSource.DocumentGrid;
+                wizard.SelectedDocuments = ExportsFixture.Documents(folder);
+                wizard.Shown += delegate
+                {
+                    wizard.BeginInvoke((Action)delegate
+                    {
+                        Control panel = wizard.Controls.Find("pnlStep1", true).Single();
+                        summary = panel.Controls["oSelectionSummary"].Bounds;
+                        company = panel.Controls["oQBCompanySelectionControl"].Bounds;
+                        Control button = panel.Controls.Find("btnBrowse", true).Single();
+                        browse = panel.RectangleToClient(button.RectangleToScreen(button.ClientRectangle));
+                        step = panel.ClientRectangle;
+                        wizard.Close();
+                    });
+                };
+                wizard.ShowDialog();
+            }
+
+            // the company control keeps the size the wizard's designer gives it, below the summary
+            Assert.Equal(new Size(410, 214), company.Size);
+            Assert.False(company.IntersectsWith(summary), summary + " covers " + company);
+            Assert.True(step.Contains(browse) && !browse.IntersectsWith(summary), "Browse... at " + browse);
         }
 
         [Fact]

@@ -1472,6 +1472,7 @@ namespace com.elmeren.gui.forms.quickbooks
             // 
             // oSelectionSummary
             // 
+            this.oSelectionSummary.AutoSize = false;
             this.oSelectionSummary.BackColor = System.Drawing.Color.Transparent;
             this.oSelectionSummary.Dock = System.Windows.Forms.DockStyle.Top;
             this.oSelectionSummary.Location = new System.Drawing.Point(0, 0);
@@ -1484,7 +1485,7 @@ namespace com.elmeren.gui.forms.quickbooks
             // oQBCompanySelectionControl
             // 
             this.oQBCompanySelectionControl.AutoSize = true;
-            this.oQBCompanySelectionControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.oQBCompanySelectionControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowOnly;
             this.oQBCompanySelectionControl.BackColor = System.Drawing.Color.Transparent;
             this.oQBCompanySelectionControl.Location = new System.Drawing.Point(0, 91);
             this.oQBCompanySelectionControl.Margin = new System.Windows.Forms.Padding(2);
