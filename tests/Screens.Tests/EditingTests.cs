@@ -28,6 +28,9 @@ namespace Screens.Tests
                 screen.InsertExpenseReportLine();
                 screen.GridManager.DocumentGridView.selectRowByID(screen.createNewExpenseReportAndDocument(true).ID, true);
             });
+            // the folder grid's focus timer, started while the new folder had the focus, runs now
+            // and not after the test's own clicks
+            Settle();
             return screen;
         }
 
