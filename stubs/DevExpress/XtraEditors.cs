@@ -565,6 +565,8 @@ namespace DevExpress.XtraEditors {
             spin.ValueChanged += delegate { InnerChanged(spin.Value); };
             // Mono's NumericUpDown does not take typed text as its Value when left: the text is read here
             spin.Leave += delegate { InnerChanged(CalcEdit.ParseNumber(spin.Text)); };
+            // nor does it select its text when entered, as a TextBox does: it is selected here, so typing replaces it
+            spin.GotFocus += delegate { spin.Select(0, spin.Text.Length); };
             return spin;
         }
         protected override bool HasButtonPanel { get { return false; } }

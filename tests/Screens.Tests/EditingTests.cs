@@ -37,6 +37,14 @@ namespace Screens.Tests
             typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs(key) });
         }
 
+        /// <summary>A key message handed to the control as the message loop hands it on.</summary>
+        private static void Key(Control control, int msg, Keys key)
+        {
+            var m = Message.Create(control.Handle, msg, (IntPtr)key, IntPtr.Zero);
+            if (control.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+                control.WindowTarget.OnMessage(ref m);
+        }
+
         /// <summary>Lets the grid's focus timer run, as it does between a user's clicks.</summary>
         private static void Settle()
         {
@@ -83,6 +91,39 @@ namespace Screens.Tests
                 Control nights = App.Find(screen, "seNumberNights").Controls[0];
                 nights.Focus();
                 nights.Text = "2";
+                receipts.FocusedColumn = receipts.Columns["TotalAmount"];
+                receipts.GridControl.Focus();
+            });
+            Settle();
+
+            Assert.Equal(2L, App.Run(() => Convert.ToInt64(FolderJobTests.Scalar(
+                "SELECT C.NUMBERNIGHTS FROM LODGINGCOMMENT C JOIN FINANCIALDOCLINEITEM L ON L.LINEITEMID = C.LINEITEMID WHERE L.FINANCIALDOCID = @Id", "@Id", receipts.FocusedRowId.ToString()))));
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
+
+        [Fact]
+        public void NightsTypedAfterTabFromNightlyRateReplaceTheZero()
+        {
+            var screen = NewFolderAndReceipt();
+            var receipts = screen.GridManager.DocumentGridView;
+            App.Run(() =>
+            {
+                receipts.SetRowCellValue(receipts.FocusedRowHandle, "ExpenseCategoryId", "Lodging");
+                screen.GridManager.ContainerGridView.GridControl.Focus();
+            });
+            Settle();
+            App.Run(() =>
+            {
+                receipts.GridControl.Focus();
+                receipts.FocusedColumn = receipts.Columns["ExpenseCategoryId"];
+            });
+            Settle();
+            App.Run(() =>
+            {
+                Control rate = App.Find(screen, "ceNightlyRate").Controls[0];
+                rate.Focus();
+                Key(rate, 0x100, Keys.Tab);          // WM_KEYDOWN
+                Key(App.Find(screen, "seNumberNights").Controls[0], 0x102, (Keys)'2');   // WM_CHAR
                 receipts.FocusedColumn = receipts.Columns["TotalAmount"];
                 receipts.GridControl.Focus();
             });
