@@ -118,6 +118,10 @@ namespace DevExpress.XtraGrid {
             if (ProcessKey != null && ProcessKey(e.KeyData)) return true;
             return base.ProcessDataGridViewKey(e);
         }
+        /// <summary>Return in the view's editor is the editor's key (its KeyDown posts and closes it), not the grid's move down.</summary>
+        protected override bool ProcessDialogKey(Keys keyData) {
+            return keyData == Keys.Enter && ContainsFocus && !Focused ? false : base.ProcessDialogKey(keyData);
+        }
     }
 }
 
@@ -499,7 +503,7 @@ namespace DevExpress.XtraGrid.Views.Grid {
         private GridColumn editingColumn;
         private int editingRowHandle = InvalidRowHandle;
         private int lockGrid;
-        private bool cellWasFocused;
+        private bool cellWasFocused, posting;
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event FocusedColumnChangedEventHandler FocusedColumnChanged;
@@ -728,10 +732,13 @@ namespace DevExpress.XtraGrid.Views.Grid {
             if (optionsBehavior.AutoSelectAllInEditor) editor.SelectAll();
             if (ShownEditor != null) ShownEditor(this, EventArgs.Empty);
         }
-        /// <summary>Posts the editor's value to the cell and closes it; false when the value was refused.</summary>
+        /// <summary>Posts the editor's value to the cell and closes it; false when the value was refused. A call made
+        /// while the value is being posted (the editor's Leave, when a ValidatingEditor handler moves the focus) leaves it to that post.</summary>
         public bool CloseEditor() {
-            if (activeEditor == null) return true;
-            if (!PostEditor()) return false;
+            if (activeEditor == null || posting) return true;
+            posting = true;
+            try { if (!PostEditor()) return false; }
+            finally { posting = false; }
             HideEditor();
             return true;
         }

@@ -66,6 +66,33 @@ namespace Screens.Tests
         }
 
         [Fact]
+        public void ReturnAfterAnAmountPostsItAndTheFolderTotal()
+        {
+            var screen = NewFolderAndReceipt();
+            App.Run(() =>
+            {
+                var receipts = screen.GridManager.DocumentGridView;
+                receipts.GridControl.Focus();
+                receipts.FocusedColumn = receipts.Columns["TotalAmount"];
+                Press(receipts.GridControl.Controls[0], '4');
+                ((DevExpress.XtraEditors.TextEdit)receipts.ActiveEditor).SelectedText = "8.35";
+                // Return, as the message loop hands it to the editor's text box
+                Control box = receipts.ActiveEditor.Controls[0];
+                Message key = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
+                if (box.PreProcessControlMessage(ref key) != PreProcessControlState.MessageProcessed)
+                {
+                    typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box, new object[] { key });
+                }
+
+                Assert.Null(receipts.ActiveEditor);
+                Assert.Equal(48.35m, receipts.GetRowCellValue(receipts.FocusedRowHandle, "TotalAmount"));
+                var folders = screen.GridManager.ContainerGridView;
+                Assert.Equal(48.35m, Convert.ToDecimal(folders.GetRowCellValue(folders.FocusedRowHandle, "Total")));
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
+
+        [Fact]
         public void NightsTypedInTheLodgingPanelAreSaved()
         {
             var screen = NewFolderAndReceipt();

@@ -95,6 +95,35 @@ namespace Screens.Tests
         }
 
         [Fact]
+        public void QuickContactTickedForAContactWithoutEmailIsRefusedWithOneMessage()
+        {
+            var screen = App.Screen<ccContactManagerScreen>(enumObjectTypes.ContactManagerScreen);
+            App.Run(() =>
+            {
+                NewContact(screen, "Plover Works", "Plover");
+                screen.ProcessFindControlSearch(new QueriedContactFactory(ccBasicCMFindControl.GetSQLForLetter("P")));
+            });
+            App.Pump();
+            ccGridView view = screen.GridManager.ContainerGridView;
+            var grid = (DataGridView)view.Grid.Controls[0];
+            App.Messages.Clear();
+            App.Run(() =>
+            {
+                // the mouse goes down and up on the contact's Quick Contact box: a click that ticks it
+                grid.Focus();
+                Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["Favorite"].Index, 0, false);
+                var at = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+                foreach (string step in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                {
+                    typeof(DataGridView).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { at });
+                }
+            });
+            App.Pump();
+            Assert.Single(App.Messages, m => m.Contains("to be a quick contact"));
+            App.Run(() => Assert.False((bool)view.GetDataRow(0)["Favorite"]));
+        }
+
+        [Fact]
         public void TypingANewVendorEnablesSaveAndTheVendorKeepsItsCategory()
         {
             App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
