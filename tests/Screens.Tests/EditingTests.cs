@@ -87,13 +87,7 @@ namespace Screens.Tests
                 receipts.FocusedColumn = receipts.Columns["TotalAmount"];
                 Press(receipts.GridControl.Controls[0], '4');
                 ((DevExpress.XtraEditors.TextEdit)receipts.ActiveEditor).SelectedText = "8.35";
-                // Return, as the message loop hands it to the editor's text box
-                Control box = receipts.ActiveEditor.Controls[0];
-                Message key = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
-                if (box.PreProcessControlMessage(ref key) != PreProcessControlState.MessageProcessed)
-                {
-                    typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box, new object[] { key });
-                }
+                Key(receipts.ActiveEditor.Controls[0], 0x100, Keys.Enter);   // WM_KEYDOWN
 
                 Assert.Null(receipts.ActiveEditor);
                 Assert.Equal(48.35m, receipts.GetRowCellValue(receipts.FocusedRowHandle, "TotalAmount"));
