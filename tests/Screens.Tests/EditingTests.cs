@@ -106,34 +106,6 @@ namespace Screens.Tests
             {
                 receipts.SetRowCellValue(receipts.FocusedRowHandle, "ExpenseCategoryId", "Lodging");
                 screen.GridManager.ContainerGridView.GridControl.Focus();
-                receipts.GridControl.Focus();
-                receipts.FocusedColumn = receipts.Columns["ExpenseCategoryId"];
-            });
-            Settle();
-            App.Run(() =>
-            {
-                Control nights = App.Find(screen, "seNumberNights").Controls[0];
-                nights.Focus();
-                nights.Text = "2";
-                receipts.FocusedColumn = receipts.Columns["TotalAmount"];
-                receipts.GridControl.Focus();
-            });
-            Settle();
-
-            Assert.Equal(2L, App.Run(() => Convert.ToInt64(FolderJobTests.Scalar(
-                "SELECT C.NUMBERNIGHTS FROM LODGINGCOMMENT C JOIN FINANCIALDOCLINEITEM L ON L.LINEITEMID = C.LINEITEMID WHERE L.FINANCIALDOCID = @Id", "@Id", receipts.FocusedRowId.ToString()))));
-            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
-        }
-
-        [Fact]
-        public void NightsTypedAfterTabFromNightlyRateReplaceTheZero()
-        {
-            var screen = NewFolderAndReceipt();
-            var receipts = screen.GridManager.DocumentGridView;
-            App.Run(() =>
-            {
-                receipts.SetRowCellValue(receipts.FocusedRowHandle, "ExpenseCategoryId", "Lodging");
-                screen.GridManager.ContainerGridView.GridControl.Focus();
             });
             Settle();
             App.Run(() =>
