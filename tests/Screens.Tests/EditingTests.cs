@@ -59,25 +59,7 @@ namespace Screens.Tests
         }
 
         [Fact]
-        public void AmountTypedOnACellThatIsNotBeingEditedIsKeptWhole()
-        {
-            var screen = NewFolderAndReceipt();
-            App.Run(() =>
-            {
-                var receipts = screen.GridManager.DocumentGridView;
-                receipts.GridControl.Focus();
-                receipts.FocusedColumn = receipts.Columns["TotalAmount"];
-                Press(receipts.GridControl.Controls[0], '1');
-                ((DevExpress.XtraEditors.TextEdit)receipts.ActiveEditor).SelectedText = "2.50";
-                receipts.CloseEditor();
-
-                Assert.Equal(12.50m, receipts.GetRowCellValue(receipts.FocusedRowHandle, "TotalAmount"));
-            });
-            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
-        }
-
-        [Fact]
-        public void ReturnAfterAnAmountPostsItAndTheFolderTotal()
+        public void AmountTypedOnACellThatIsNotBeingEditedIsKeptWholeAndReturnPostsItAndTheFolderTotal()
         {
             var screen = NewFolderAndReceipt();
             App.Run(() =>
