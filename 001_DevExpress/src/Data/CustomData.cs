@@ -230,11 +230,11 @@ namespace DevExpress.Data {
 			if(old != dataView) OnDataAdapterSourceChanged();
 		}
 		public override void UpdateRow(int rowHandle) {
-			System.Data.DataRow view = GetRow(rowHandle) as System.Data.DataRow;
+			System.Data.DataRow view = GetDataRow(rowHandle);
 			if(view != null) view.AcceptChanges();
 		}
 		public override void CancelUpdateRow(int rowHandle) {
-			System.Data.DataRow view = GetRow(rowHandle) as System.Data.DataRow;
+			System.Data.DataRow view = GetDataRow(rowHandle);
 			if(view != null) view.RejectChanges();
 		}
 		private void OnDataView_ListChanged(object sender, ListChangedEventArgs e) {
