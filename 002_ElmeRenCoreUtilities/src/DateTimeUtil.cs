@@ -12,9 +12,7 @@ namespace ElmeRen.Core.Utilities
 		/// </summary> 
 		public static DateTime MergeDateTime(DateTime date, DateTime time)
 		{
-			string sDate = date.ToString("MM/dd/yyyy");
-			string sTime = time.ToString("hh:m:s t") + "M";
-			return DateTime.Parse(sDate + " " + sTime);
+			return date.Date + time.TimeOfDay;
 		} // MergeDateTime
 	} // class DateTimeUtil
 } // namespace ElmeRen.Core.Utilities
