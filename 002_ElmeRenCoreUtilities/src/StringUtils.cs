@@ -19,6 +19,11 @@ namespace ElmeRen.Core.Utilities
 			output = output.Replace("(", "\\(");
 			output = output.Replace(")", "\\)");
 			output = output.Replace("?", "\\?");
+			output = output.Replace("|", "\\|");
+			output = output.Replace("^", "\\^");
+			output = output.Replace("$", "\\$");
+			output = output.Replace("{", "\\{");
+			output = output.Replace("}", "\\}");
 
 			return output;
 		}
