@@ -145,6 +145,7 @@ namespace ElmeRen.SPI.Core.ML.GA
             {
                 cT clan = new cT();
                 clan.MutationRate = MutationRate;
+                clan.CrossoverRate = CrossoverRate;
                 clan.FitnessFunction = FitnessFunction;
                 clan.GenomeLength = GenomeLength;
                 clan.Minimum = Minimum;
