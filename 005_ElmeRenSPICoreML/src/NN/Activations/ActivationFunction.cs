@@ -52,8 +52,8 @@ namespace ElmeRen.SPI.Core.ML.NN.Activations
 
 		public float OutputPrime(NeuralNetwork network, float input, int layerPtr)
 		{
-			// Expects the neuron's output rather than its net input; for output 0 it returns 0.25.
-			return 0.5f * (1.0f - input * input) / 2.0f;
+			// Expects the neuron's output rather than its net input; for output 0 it returns 1.
+			return (1.0f - input * input);
 		}
 	}
 	#endregion
