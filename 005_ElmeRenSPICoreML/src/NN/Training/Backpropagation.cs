@@ -157,7 +157,7 @@ namespace ElmeRen.SPI.Core.ML.NN.Training
                     for (var neuronN = 1; neuronN <= lCurrLayer.Neurons; neuronN++)
                         lWeightError = lWeightError + (lCurrLayer.Weights[neuronN][neuron]*lCurrLayer.Error[neuronN]);
 
-                    lPrevLayer.Error[neuron] = lCurrLayer.Activation.OutputPrime(network, lVejsl, layer)*lWeightError;
+                    lPrevLayer.Error[neuron] = lPrevLayer.Activation.OutputPrime(network, lVejsl, layer - 1)*lWeightError;
                 }
             }
         }
