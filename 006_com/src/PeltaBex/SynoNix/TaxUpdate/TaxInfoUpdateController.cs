@@ -67,9 +67,13 @@ namespace PeltaBex.SynoNix.TaxUpdate
                 if (diskVersion.CompareTo(taxDataFileInfo.Version) < 0)
                 {
                     TaxDataSet dataSet = _webAccess.Read(taxDataFileInfo);
-                    _diskAccess.Write(dataSet);
-                    // Re-read so the database is compared against what actually landed on disk.
-                    diskVersion = _diskAccess.Read().Version;
+                    // An empty set from a failed download is not newer than the disk data.
+                    if (diskVersion.CompareTo(dataSet.Version) < 0)
+                    {
+                        _diskAccess.Write(dataSet);
+                        // Re-read so the database is compared against what actually landed on disk.
+                        diskVersion = _diskAccess.Read().Version;
+                    }
                 }
             }
             catch (Exception ex)
