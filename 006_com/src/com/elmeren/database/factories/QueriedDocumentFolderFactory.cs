@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Data;
 using System.Text;
 
@@ -52,7 +53,7 @@ namespace com.elmeren.database.factories
            
             List<ccDigitalDocContainer> ccDigitalDocContainers = new List<ccDigitalDocContainer>();
 
-            Hashtable hashTable = new Hashtable();
+            OrderedDictionary hashTable = new OrderedDictionary();
             string whereClause = GetWhereClauseForSubQuery(sQuery);
 
             string OrderBy = GetOrderByColumns(sQuery);
@@ -75,7 +76,7 @@ namespace com.elmeren.database.factories
                     if (!(bool)container[21])
                     {
                         ArrayList alData = new ArrayList { container };
-                        // Hashtable.Add throws on a duplicate key, so the query must return each
+                        // OrderedDictionary.Add throws on a duplicate key, so the query must return each
                         // folder id only once.
                         hashTable.Add(key, alData);
                     }
