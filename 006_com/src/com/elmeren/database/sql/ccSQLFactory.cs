@@ -50,7 +50,7 @@ namespace com.elmeren.database.sql
 		public const string sGREATER_THAN_OR_EQUAL		= " (@col >= @value) ";
 		public const string sIN							= " (@col IN (@value)) ";
 		public const string sIN_MATCHING_ITEMS			= " (@col IN (@value))  ";
-		public const string sIN_SELECT					= " (@col IN (SELECT DISTINCT @col FROM FinancialDoc WHERE FinancialDocId IN (@val)) ";
+		public const string sIN_SELECT					= " (@col IN (SELECT DISTINCT @col FROM FinancialDoc WHERE FinancialDocId IN (@value))) ";
 		public const string sIS_NULL					= " (@col IS NULL) ";
 		public const string sLESS_THAN					= " (@col < @value) ";
 		public const string sLESS_THAN_OR_EQUAL			= " (@col <= @value) ";
@@ -454,13 +454,13 @@ namespace com.elmeren.database.sql
 					}
 					else
 					{
-						strReturn += " FinancialDoc";
+						strReturn += " FinancialDocLineItem";
 					}
 				}
 
 				if (abTablesToInclude[(int) enumTables.DocImageLink])
 				{
-					if (strReturn.IndexOf(" FinancialDoc") != -1)
+					if (strReturn.IndexOf(" FinancialDoc ") != -1 || strReturn.EndsWith(" FinancialDoc"))
 					{
 						strReturn += " LEFT OUTER JOIN DocImageLink ON DocImageLink.DocId = FinancialDoc.FinancialDocId";
 					}
