@@ -318,7 +318,7 @@ namespace com.elmeren.database.utilities
                     }
                     else
                     {
-                        LogicalDeleteDocument(DocumentNames.FinancialDoc, oDocumentID, false);
+                        PhysicalDeleteDocument(DocumentNames.FinancialDoc, oDocumentID, true);
                     }
                 }
 
@@ -577,7 +577,7 @@ namespace com.elmeren.database.utilities
                     }
                     else
                     {
-                        LogicalDeleteDocument(DocumentNames.DigitalDoc, oDocumentID, false);
+                        PhysicalDeleteDocument(DocumentNames.DigitalDoc, oDocumentID, true);
                     }
                 }
 
