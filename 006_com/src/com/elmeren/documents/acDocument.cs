@@ -156,7 +156,8 @@ namespace com.elmeren.documents
             {
                 lineitem.acLineItem oLI =
                     (lineitem.acLineItem) oLineItemList[i];
-                oLI.delete(bHardDelete);
+                if (oLI != null)
+                    oLI.delete(bHardDelete);
             }
 
             if (bHardDelete)
