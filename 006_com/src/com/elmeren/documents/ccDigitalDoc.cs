@@ -326,9 +326,7 @@ namespace com.elmeren.documents
 			base.GetObjectData (info,context);
 			info.AddValue("oDocumentImageManager",DocumentImageManager);
 			info.AddValue("sDatabaseName",sDatabaseName);
-			// Once the manager has been written, the field is cleared, so the next
-			// DocumentImageManager access builds a new manager for this ID and store.
-			DocumentImageManager = null;
+			// The manager stays in place after it has been written, so its images are kept.
 		}
 
 		protected ccDigitalDoc(SerializationInfo info,StreamingContext context) : base(info, context)
@@ -527,7 +525,7 @@ namespace com.elmeren.documents
 		public override object CloneWithoutImage()
 		{
 			ccDigitalDoc clone = new ccDigitalDoc();
-			clone.ContainerID = new ccID(this.ContainerID.ToString());
+			clone.ContainerID = this.ContainerID == null ? null : new ccID(this.ContainerID.ToString());
 			clone.UserID = new ccID(this.UserID.ToString());
 			clone.Deleted = base.Deleted;
 			clone.DateModified = DateTime.Now;
