@@ -442,9 +442,6 @@ namespace com.elmeren.documents
 
             info.AddValue("oDocumentImageManager", DocumentImageManager);
             info.AddValue("sDatabaseName", sDatabaseName);
-            // Clearing the manager after writing means the next access builds a fresh one; this
-            // runs on every serialization.
-            DocumentImageManager = null;
         }
 
         public override object getValue(String sPropertyName)
@@ -628,7 +625,7 @@ namespace com.elmeren.documents
             // The parameterless constructor creates no line item, caches nothing and assigns no
             // store, so every field is copied across here.
             ccElRec oClonedFinDoc = new ccElRec();
-            oClonedFinDoc.ExpenseReportID = new ccID(this.ExpenseReportID.ToString());
+            oClonedFinDoc.ExpenseReportID = this.ExpenseReportID == null ? null : new ccID(this.ExpenseReportID.ToString());
             oClonedFinDoc.UserID = new ccID( this.UserID.ToString() );
             oClonedFinDoc.Deleted = base.Deleted;
             oClonedFinDoc.DocDate = this.dtDocDate;
