@@ -87,6 +87,10 @@ namespace com.elmeren.documents.image
                 data[ 0] = this.ID;
                 data[ 1] = this._imagePosition;
                 data[ 6] = getImageBuffer();
+                if( this._ocrText == null )
+                {
+                    loadOcrText();
+                }
                 data[ 7] = this._ocrText;
                 data[ 2] = this._dateCreated;
                 data[ 3] = this._dateModified;
@@ -368,6 +372,21 @@ namespace com.elmeren.documents.image
                 if (reader.Read())
                 {
                     this._imageBuffer = (byte[])reader.GetValue(0);
+                    object oOCRBytes = reader.GetValue(1);
+                    if (oOCRBytes != null)
+                    {
+                        this._ocrText = oOCRBytes.ToString();
+                    }
+                }
+            }
+        }
+
+        private void loadOcrText()
+        {
+            using (IDataReader reader = GetReaderThatHasImageAndOcrData())
+            {
+                if (reader.Read())
+                {
                     object oOCRBytes = reader.GetValue(1);
                     if (oOCRBytes != null)
                     {
