@@ -206,15 +206,17 @@ namespace com.elmeren.documents.lineitem
             info.AddValue( "oDocumentID", oDocumentID );
 
             ArrayList oCommentList = new ArrayList();
+            bool bTaxPrepCommentAdded = false;
 
             for( int i = 0; i < this.oCommentList.Count; i++ )
             {
                 ccTaxPrepGeneralComment oTaxPrepComment = this.oCommentList[i] as ccTaxPrepGeneralComment;
-                if( oTaxPrepComment != null )
+                if( oTaxPrepComment != null && !bTaxPrepCommentAdded )
                 {
-                    // A tax prep comment is written under its own key and kept out of the list;
-                    // with several, each one overwrites the key and only the last is kept.
+                    // The first tax prep comment is written under its own key and kept out of the list;
+                    // any further ones are written in the list.
                     info.AddValue( "oTaxPrepComment", oTaxPrepComment );
+                    bTaxPrepCommentAdded = true;
                 }
                 else
                 {
@@ -257,10 +259,9 @@ namespace com.elmeren.documents.lineitem
                 Deleted = true;
             }
 
-            if( bHardDelete )
+            if( bHardDelete && _dataRow != null )
             {
-                // A hard delete needs the grid row to exist, so it relies on the item having been
-                // loaded into a grid.
+                // A hard delete removes the grid row when the item has been loaded into a grid.
                 _dataRow.removeFromTable();
             }
 
