@@ -180,6 +180,23 @@ namespace com.elmeren.documents.lineitem
 			this.oContactEmail						= info.GetValue("oContactEmail", typeof(ccContactEmail)) as ccContactEmail;
 			this.oContactUrl						= info.GetValue("oContactUrl", typeof(ccContactUrl)) as ccContactUrl;
 
+			if (this.oContactAddress != null)
+				this.oContactAddress.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			if (this.oContactPhone1 != null)
+				this.oContactPhone1.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			if (this.oContactPhone2 != null)
+				this.oContactPhone2.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			if (this.oContactPhone3 != null)
+				this.oContactPhone3.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			if (this.oContactPhone4 != null)
+				this.oContactPhone4.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			if (this.oContactPhone5 != null)
+				this.oContactPhone5.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			if (this.oContactEmail != null)
+				this.oContactEmail.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			if (this.oContactUrl != null)
+				this.oContactUrl.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+
 			// Reset to 0 first so that a list item missing from the stream, or not resolved by
 			// DeserializeListItem, leaves "none" rather than a stale ID.
 			this.iPrefixId				= 0;
@@ -207,6 +224,9 @@ namespace com.elmeren.documents.lineitem
 			this.dtDateModified						= info.GetDateTime("dtDateModified");
 
 			this.oDocumentImageManager		= info.GetValue("oDocumentImageManager", typeof(ccDocumentImageManager)) as ccDocumentImageManager;
+
+			if (this.oDocumentImageManager != null)
+				this.oDocumentImageManager.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
 
 			// Goes through the property, not the field, so the favourite manager is updated as the
 			// object is rebuilt.
@@ -1310,13 +1330,14 @@ namespace com.elmeren.documents.lineitem
 			info.AddValue("bIsPublic", this.bIsPublic);
 			info.AddValue("dtDateCreated", this.dtDateCreated);
 			info.AddValue("dtDateModified", this.dtDateModified);
-			// The image manager is written and then cleared. The next access to
-			// DocumentImageManager rebuilds it from the stored database name.
+			// The image manager is written and then cleared unless the contact has unsaved changes.
+			// The next access to DocumentImageManager rebuilds it from the stored database name.
 			info.AddValue("oDocumentImageManager", this.DocumentImageManager);
 			info.AddValue("bFavorite", this.bFavorite);
 			info.AddValue("sDatabaseName", this.sDatabaseName);
 
-			this.DocumentImageManager = null;
+			if (!base.DirtyEvents.getDirtyBitStatus())
+				this.DocumentImageManager = null;
 		}
 
 		public string getAttachedText()
