@@ -169,14 +169,18 @@ namespace com.elmeren.documents.lineitem.comment
 
 			if (obj is acComment)
 			{
-				// A comment with descriptor 0 always sorts after the other object, even if that
-				// one is also 0. This makes the order non-symmetric.
+				// A comment with descriptor 0 sorts after any comment with a non-zero descriptor,
+				// and two comments with descriptor 0 compare as equal.
 				if (_iDescriptorID == 0)
 				{
-					return 1;
+					return ((acComment)obj).DescriptorID == 0 ? 0 : 1;
 				}
 
 				acComment oOther = obj as acComment;
+				if (oOther.DescriptorID == 0)
+				{
+					return -1;
+				}
 				ccGridDescriptor oMyDescriptor = _oDescriptorManager.GetDescriptorByID(_iDescriptorID);
 				ccGridDescriptor oOtherDescriptor = _oDescriptorManager.GetDescriptorByID(oOther.DescriptorID);
 
@@ -287,7 +291,7 @@ namespace com.elmeren.documents.lineitem.comment
 					// it as a mnemonic.
 					if (oDescriptor.DescriptorId == EXPENSE_CATEGORY_DESCRIPTOR_ID || oDescriptor.DescriptorId == 172)
 					{
-						if (!string.IsNullOrEmpty(oFocus.getFieldValue().ToString()))
+						if (oFocus.getFieldValue() != null && !string.IsNullOrEmpty(oFocus.getFieldValue().ToString()))
 						{
 							GetTabForCommentPanel().Text = _oCurrentCommentPanel.Tag + " - " + sDisplayName + ": " + oFocus.getFieldValue().ToString().Replace("&", "&&");
 							((ccExpenseReportManagerScreen)ccObjectManager.GetManagerScreen(enumObjectTypes.ExpenseReportManagerScreen)).SetCommentBoxHeaderText(GetTabForCommentPanel().Text);
