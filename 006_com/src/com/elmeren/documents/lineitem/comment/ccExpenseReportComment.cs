@@ -82,8 +82,8 @@ namespace com.elmeren.documents.lineitem.comment
         /// </summary>
         public override Object Clone()
         {
-            // Unlike the other types, this one has no null check: a null LineItemID throws here.
-            var toReturn = new ccExpenseReportComment(new ccID(LineItemID.ToString()), DescriptorID, IAmADummy);
+            // A null LineItemID is carried over to the clone as null.
+            var toReturn = new ccExpenseReportComment(LineItemID == null ? null : new ccID(LineItemID.ToString()), DescriptorID, IAmADummy);
             // The clone gets a new comment ID so saving it adds a record rather than overwriting
             // the source's record.
             toReturn.CommentID = new ccID(enumObjectTypes.ExpenseReportComment);
