@@ -207,8 +207,8 @@ namespace com.elmeren.documents.lineitem.comment {
 		}
 
 		public override bool isEmpty() {
-			// Throws if the note is null, for example after a constructor that skipped loading.
-			if (_sOther.Trim().Length == 0) {
+			// A null note, for example after a constructor that skipped loading, counts as empty.
+			if (_sOther == null || _sOther.Trim().Length == 0) {
 				return true;
 			}
 
@@ -219,9 +219,8 @@ namespace com.elmeren.documents.lineitem.comment {
 			if (oComment is ccGeneralComment) {
 				var oGeneralComment = oComment as ccGeneralComment;
 
-				// Compares the note with string.Equals, so a null note on this side throws rather
-				// than returning false.
-				if ((base.Equals(oComment)) && (_sOther.Equals(oGeneralComment.Other))) {
+				// A null note matches only a null note.
+				if ((base.Equals(oComment)) && (string.Equals(_sOther, oGeneralComment.Other))) {
 					return true;
 				}
 			}
