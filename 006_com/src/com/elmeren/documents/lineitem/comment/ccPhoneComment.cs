@@ -212,14 +212,13 @@ namespace com.elmeren.documents.lineitem.comment
 		}
 
 		/// <summary>
-		/// Empty means both dates are the dummy date and Other is blank or whitespace; a null Other
-		/// throws here.
+		/// Empty means both dates are the dummy date and Other is null, blank or whitespace.
 		/// </summary>
 		override public bool isEmpty()
 		{
 			if(	ccGeneralUtil.isDateADummy(_dtStartDate) &&
 				ccGeneralUtil.isDateADummy(_dtEndDate) &&
-				_sOther.Trim().Length==0)
+				(_sOther==null || _sOther.Trim().Length==0))
 			{
 				return true;
 			}
@@ -230,8 +229,7 @@ namespace com.elmeren.documents.lineitem.comment
 		}
 
 		/// <summary>
-		/// Compares base data and all fields; a null Other on this side throws instead of returning
-		/// false.
+		/// Compares base data and all fields; a null Other matches only a null Other.
 		/// </summary>
 		override public bool Equals(acComment oComment)
 		{
@@ -242,7 +240,7 @@ namespace com.elmeren.documents.lineitem.comment
 				if(	base.Equals(oComment) &&
 					this._dtStartDate.Equals(oPhoneComment.StartDate) &&
 					this._dtEndDate.Equals(oPhoneComment.EndDate) &&
-					this._sOther.Equals(oPhoneComment.Other) )
+					string.Equals(this._sOther, oPhoneComment.Other) )
 				{
 					return true;
 				}
@@ -289,8 +287,8 @@ namespace com.elmeren.documents.lineitem.comment
 		{
 			string	sRetval = "";
 			
-			// Throws when Other is null, unlike the split comment's check.
-			if(this.Other.Length>0)
+			// A null or empty Other adds no line.
+			if(!string.IsNullOrEmpty(this.Other))
 				sRetval += this.Other + "\n";
 
 			sRetval += "From:\t\t" + ccGeneralUtil.getNRFormattedDate(this.StartDate);
