@@ -78,9 +78,9 @@ namespace com.elmeren.gui.controls {
             if (ListSupportsMissingDataPlaceholder(_itemList.ObjectType)) {
                 var missingDataPlaceholder = GetMissingDataPlaceholder(gridDescriptor);
                 // The placeholder is appended after the comparison and is not part of the compared
-                // list, so each call adds another placeholder to Items and to sortedList, which
-                // may be the override list itself.
-                AddPlaceholderItemToList(sortedList, preCheckedItems, missingDataPlaceholder);
+                // list. A copy of sortedList is passed so the override list is never changed, and
+                // the extra entry makes the next call rebuild Items instead of adding to it.
+                AddPlaceholderItemToList(new ArrayList(sortedList), preCheckedItems, missingDataPlaceholder);
             }
         }
 
