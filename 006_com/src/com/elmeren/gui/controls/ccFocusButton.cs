@@ -24,12 +24,19 @@ namespace com.elmeren.gui.controls {
 		private readonly Color oBackColor = System.Drawing.Color.FromArgb(0,135,195);
 		#endregion
 		/// <summary>
-		/// Every instance is added in the constructor and never removed here, so clearAll reaches
-		/// all buttons ever created.
+		/// Every instance is added in the constructor and removed when disposed, so clearAll reaches
+		/// all buttons not yet disposed.
 		/// </summary>
 		private static readonly ArrayList oFocusButtonList = new ArrayList();
 		public ccFocusButton() { 
 			oFocusButtonList.Add(this);
+		}
+
+		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				oFocusButtonList.Remove(this);
+			}
+			base.Dispose(disposing);
 		}
 
 		/// <summary>
