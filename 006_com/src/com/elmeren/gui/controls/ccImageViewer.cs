@@ -749,6 +749,7 @@ namespace com.elmeren.gui.controls
             {
                 //Don't create references to the original images, so that we don't interfere with the calling form
                 //(RecycleBin)
+                _imageList = new ArrayList();
                 foreach (ccImageData image in imageList)
                 {
                     ccImageData newImageData = new ccImageData(new ccID(0), String.Empty);
@@ -1628,8 +1629,8 @@ namespace com.elmeren.gui.controls
 
                 // Finds one free name pattern for all pages. A clash adds one to iSuffixCounter
                 // and sets i back so the outer loop runs again with the new suffix, so every file
-                // shares one suffix. _nameCounter keeps rising across tries, so it only serves the
-                // check and is reset before saving.
+                // shares one suffix. _nameCounter starts again at 1 with each new suffix, and is
+                // reset before saving.
                 while (!bSearchingForName) // Loop until Found
                 {
                     try
@@ -1651,6 +1652,7 @@ namespace com.elmeren.gui.controls
                         else
                         {
                             iSuffixCounter = iSuffixCounter + 1;
+                            _nameCounter = 1;
                             i = 0;
                         }
                     }
