@@ -43,7 +43,7 @@ namespace com.elmeren.gui.controls
 
 			// EventHandlers
 			oComboBox.Enter += EnterComponent;
-			base.Validating += ValidateComponent;
+			this.oComboBox.Validating += ValidateComponent;
 			this.oComboBox.EditValueChanging += this_EditValueChanging;
 
 			//load the list
@@ -88,14 +88,16 @@ namespace com.elmeren.gui.controls
 			// selection, and only when it is a ccListItem.
 			if (oComboBox != null)
 			{
-					if (ppList != null)
+					if (ppList != null && comboBox.SelectedItem != null)
 					{
 						ppList.SetItem(comboBox.SelectedItem);
 
 						if (ppList.InTransactionMode)
 							ppList.LastItemSelected = (ccListItem) comboBox.SelectedItem;
 
-						if (!comboBox.SelectedItem.ToString().Equals(""))
+						// An item that already shows is not selected again, so a value that did not
+						// change raises no EditValueChanged.
+						if (!comboBox.SelectedItem.ToString().Equals("") && !Equals(ppList.LastItemSelected, comboBox.SelectedItem))
 							comboBox.SelectedItem = ppList.LastItemSelected;
 					}
 			}
