@@ -53,6 +53,10 @@ namespace com.elmeren.gui.controls
 			// text shows in its place. Uncheck All is already disabled from the designer.
 			if (this.aoContacts.Count > 0)
 			{
+				clbContacts.Enabled = true;
+				clbContacts.Visible = true;
+				this.sbtnCheckAll.Enabled = true;
+				this.tbxEmptyInstructions.Visible = false;
 				foreach (inEmailFavorite oContact in aoContacts)
 				{
 					this.clbContacts.Items.Add(String.Format("{0} <{1}>", oContact.DisplayName, oContact.ContactEmail.Email));
