@@ -1354,6 +1354,7 @@ namespace com.elmeren.gui.controls.export
                     {
                         if (oMappingDialog.getFinalFieldName() != sFieldName)
                         {
+                            sFieldName = oMappingDialog.getFinalFieldName();
                             oRequiredObjects = htCurrentSourceMap[sFieldName] as object[];
                             oCurrentMappedField = oMappingGroup.getExportMapping(oRequiredObjects[0] as ccGridDescriptor, oRequiredObjects[1] as ccID, eColumnMappingType);
                         }
