@@ -425,6 +425,17 @@ namespace com.elmeren.gui.controls.export
                 // Get the selected Excel Map.
                 com.elmeren.utilities.export.ccExcelMap oExcelMap = getCurrentlySelectedExcelMap();
 
+                // Another live map already using the new name keeps it; this map is not renamed.
+                for (int i = 0; i < aoExcelMaps.Count; i++)
+                {
+                    com.elmeren.utilities.export.ccExcelMap oEM = (com.elmeren.utilities.export.ccExcelMap)aoExcelMaps[i];
+                    if (!oEM.Deleted && !oEM.ID.Equals(oExcelMap.ID) && oEM.GroupName.Equals(sNewGroupName))
+                    {
+                        com.elmeren.utilities.acUserMessages.showUserMessage(com.elmeren.utilities.enumMessageNames.UsageError_ItemAlreadyExists, "An ExcelMap with that name");
+                        return;
+                    }
+                }
+
                 // Get the related export mappings.
                 com.elmeren.utilities.export.ccExportMappingGroup oMappingGroup = (com.elmeren.utilities.export.ccExportMappingGroup)htExportMappings[oExcelMap.GroupName];
 
