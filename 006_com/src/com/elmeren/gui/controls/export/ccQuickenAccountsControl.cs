@@ -73,12 +73,11 @@ namespace com.elmeren.gui.controls.export
         if (!acc.Deleted)
         {
           this.QuickenAccounts.Properties.Items.Add(acc);
-          // && binds tighter than ||. An account is selected either when it matches the previous
-          // selection while something is already selected, or when its ID equals the session's
-          // QuickenAccountId. A later match replaces an earlier one.
-          if (li != null && this.QuickenAccounts.SelectedIndex != -1
-            && acc.ID.Equals(li.ID)
-            || acc.ID.ToInt() == ccObjectManager.getUserSession().QuickenAccountId)
+          // An account is selected when it matches the previous selection, or, when there is no
+          // previous selection, when its ID equals the session's QuickenAccountId.
+          if (li != null
+            ? acc.ID.Equals(li.ID)
+            : acc.ID.ToInt() == ccObjectManager.getUserSession().QuickenAccountId)
           {
             this.QuickenAccounts.SelectedItem = acc;
           }
