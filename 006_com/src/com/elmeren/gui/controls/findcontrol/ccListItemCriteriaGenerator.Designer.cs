@@ -439,7 +439,7 @@ namespace com.elmeren.gui.controls.findcontrol
                 {
                     oListItemsCheckedListBox.setList(this.GridDescriptor, aoPreCheckedItems);
                 }
-                if (clbListItems.Visible)
+                if (Style.Equals(enum_ccListItemCriteriaGenerator_Styles.SimpleCheckedListBox))
                 {
                     clbListItems.setList(this.GridDescriptor, aoPreCheckedItems);
                 }
