@@ -350,7 +350,7 @@ namespace com.elmeren.gui.controls.listmanager
 				}
 				else
 				{
-					if(!teValue.Text.Trim().Equals("") && (!(teValue.Text.Trim().Equals(OriginalItem.ItemValue.Trim()) && ((ccListItem) this.SortedCategoryList[cbeCategory.SelectedIndex]).ID.Equals(ccObjectManager.getVendorExpenseCategoryLinkManager().getVendorsExpenseCategoryID(OriginalItem.ID)))))
+					if(!teValue.Text.Trim().Equals("") && (!(teValue.Text.Trim().Equals(OriginalItem.ItemValue.Trim()) && SelectedCategoryMatches(ccObjectManager.getVendorExpenseCategoryLinkManager().getVendorsExpenseCategoryID(OriginalItem.ID)))))
 					{
 						this.ItemDirtyStateChanged(true);						
 					}
@@ -367,13 +367,39 @@ namespace com.elmeren.gui.controls.listmanager
 				}
 				else
 				{
-					if(teValue.Text.Trim().Equals("") || (teValue.Text.Trim().Equals(OriginalItem.ItemValue.Trim()) && ((ccListItem) this.SortedCategoryList[cbeCategory.SelectedIndex]).ID.Equals(ccObjectManager.getVendorExpenseCategoryLinkManager().getVendorsExpenseCategoryID(OriginalItem.ID))))
+					if(teValue.Text.Trim().Equals("") || (teValue.Text.Trim().Equals(OriginalItem.ItemValue.Trim()) && SelectedCategoryMatches(ccObjectManager.getVendorExpenseCategoryLinkManager().getVendorsExpenseCategoryID(OriginalItem.ID))))
 					{
 						this.ItemDirtyStateChanged(false);						
 					}
 				}
 			}
 
+		}
+
+		private bool SelectedCategoryMatches(ccID voStoredID)
+		{
+			// The form puts "None" (ID 0) first in the list, so skipping deleted categories
+			// gives the combo's positions.
+			int iComboIndex = -1;
+			ccID voSelectedID = null;
+			for (int iCounter = 0; iCounter < oSortedCategoryList.Count; iCounter++)
+			{
+				ccListItem poCategory = (ccListItem)oSortedCategoryList[iCounter];
+				if (!poCategory.Deleted)
+				{
+					iComboIndex++;
+					if (iComboIndex == cbeCategory.SelectedIndex)
+					{
+						voSelectedID = poCategory.ID;
+						break;
+					}
+				}
+			}
+			if (voSelectedID == null || voSelectedID.ToString().Equals("0"))
+			{
+				return voStoredID == null || voStoredID.ToString().Equals("0");
+			}
+			return voSelectedID.Equals(voStoredID);
 		}
 
 		private void teValue_TextChanged(object sender, EventArgs e)
