@@ -22,8 +22,8 @@ namespace com.elmeren.gui.controls.printing
 		/// Millimetres, portrait, width before height. Landscape swaps them in setPreviewPage.
 		/// </summary>
 		private const float A3_HEIGHT			= (float)420;
-		private const float A4_WIDTH			= (float)215.9;
-		private const float A4_HEIGHT			= (float)279.4;
+		private const float A4_WIDTH			= (float)210;
+		private const float A4_HEIGHT			= (float)297;
 		private const float A5_WIDTH			= (float)148;
 		private const float A5_HEIGHT			= (float)210;
 		private const float A6_WIDTH			= (float)105;
