@@ -436,7 +436,15 @@ namespace com.elmeren.gui.controls.quickbooks
             switch ((int)e.Result)
             {
                 case iCONNECTION_SUCCESSFUL:
-                    ReadCompanyFile(_oTempFile);
+                    try
+                    {
+                        ReadCompanyFile(_oTempFile);
+                    }
+                    catch (Exception oEx)
+                    {
+                        ccErrorLogger.logError("ccQBCompanySelectionControl", "ReadCompanyFile", oEx, "There was an unexpected error.", false, true);
+                        MessageBox.Show(ccTokenManager.DeTokenize(Properties.Resources.UnexpectedQBConnectionError), Application.ProductName + " Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
                     break;
                 case iCONNECTION_FAILED:
                 default:
