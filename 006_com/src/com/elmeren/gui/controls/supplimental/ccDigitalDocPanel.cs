@@ -16,10 +16,10 @@ namespace com.elmeren.gui.controls.supplimental
 		private const int ADDRESS = 2;
 		private const int ATTENDEES = 3;
 		/// <summary>
-		/// This is static, so all instances of this panel share the active section.
+		/// Each instance of this panel tracks its own active section.
 		/// populateCommentPanel resets it to NOTES.
 		/// </summary>
-		private static int iActiveComment = NOTES;
+		private int iActiveComment = NOTES;
 
 		//	Designer controls
 		#region *** Designer controls ***
@@ -241,6 +241,7 @@ namespace com.elmeren.gui.controls.supplimental
 				return;
 			}
 
+			tableLayoutPanel.Visible = true;
 			sNotes = cComment.Notes;
 			sAddress = cComment.Address;
 			sAttendees = cComment.Attendees;
