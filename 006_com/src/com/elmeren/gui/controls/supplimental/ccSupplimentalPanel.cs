@@ -197,9 +197,8 @@ namespace com.elmeren.gui.controls.supplimental
 
 				oClipBoard.clearClipBoard();
 
-				// The static field is shared by every panel, so only one cut can be pending. It
-				// stays set until a paste of a CUT clears it and writes the source panel's emptied
-				// values back.
+				// The static field is shared by every panel; a paste of a CUT clears the panel of
+				// the cut comment's MyControl and drops the field when it names that panel.
 				acComment._oPreviousCommentPanel = this.oComment.MyControl;
 				// Cut puts the panel's own comment object on the clipboard after pulling the
 				// editor values into it. Copy instead stores the result of Clone(), so it is not
@@ -268,16 +267,16 @@ namespace com.elmeren.gui.controls.supplimental
 						// clipboard.  custom code has to handle the details (map/grid, etc.)
 						if ( oClipBoard.getDocumentOperation() == enumDocumentOperation.CUT )
 						{
-							// On CUT the source's grid cell is removed and its editors are
-							// cleared. The original comment then gets those cleared values and is
-							// flagged IsDeleted, and the static reference is dropped so the
-							// cleanup runs once.
+							// On CUT the source's grid cell is removed and the editors of the
+							// cut comment's own panel are cleared. The original comment then gets
+							// those cleared values and is flagged IsDeleted.
 							ccObjectManager.GridCellDrawManager.RemoveCell(
 								oNewComment.LineItemID, 
 								oNewComment.DescriptorID);
-							acComment._oPreviousCommentPanel.ClearHandler(this,null);
-							acComment._oPreviousCommentPanel.populateCommentObject( oNewComment ).IsDeleted = true;
-							acComment._oPreviousCommentPanel = null;
+							if ( acComment._oPreviousCommentPanel == oNewComment.MyControl )
+								acComment._oPreviousCommentPanel = null;
+							oNewComment.MyControl.ClearHandler(this,null);
+							oNewComment.MyControl.populateCommentObject( oNewComment ).IsDeleted = true;
 						}
 
 						oClonedComment.MyControl = this;

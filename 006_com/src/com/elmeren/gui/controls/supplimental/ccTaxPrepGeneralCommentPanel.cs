@@ -307,9 +307,10 @@ namespace com.elmeren.gui.controls.supplimental
                         if (oClip.getDocumentOperation() == enumDocumentOperation.CUT)
                         {
                             ccObjectManager.GridCellDrawManager.RemoveCell(oCopiedComment.LineItemID, oCopiedComment.DescriptorID);
-                            acComment._oPreviousCommentPanel.ClearHandler(this, null);
-                            acComment._oPreviousCommentPanel.populateCommentObject(oCopiedComment).IsDeleted = true;
-                            acComment._oPreviousCommentPanel = null;
+                            if (acComment._oPreviousCommentPanel == oCopiedComment.MyControl)
+                                acComment._oPreviousCommentPanel = null;
+                            oCopiedComment.MyControl.ClearHandler(this, null);
+                            oCopiedComment.MyControl.populateCommentObject(oCopiedComment).IsDeleted = true;
                         }
 
                         if (oCommentToSave is ccTaxPrepGeneralComment)
