@@ -217,6 +217,7 @@ namespace com.elmeren.gui.forms
 			if( ePrintExportType == ExportType.PrintImages )
 			{
 				this.imagesRadioButton.Checked = true;
+				this.oPrinterUserSelectionData.eBCPrintOptions = enumBCPrintOptions.ImagesOnly;
 			}
 	}
 
@@ -634,7 +635,7 @@ namespace com.elmeren.gui.forms
 
 		private void oCheEntireBC_Click(object sender, System.EventArgs e)
 		{
-			this.oPrinterUserSelectionData.eWhichLineItems = enumWhichLineItems.AllLineItems;
+			this.oPrinterUserSelectionData.eWhichLineItems = enumWhichLineItems.EntireER;
 		}
 
 		private void oCheSelectedLineItem_Click(object sender, System.EventArgs e)
