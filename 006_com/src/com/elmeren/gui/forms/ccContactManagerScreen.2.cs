@@ -364,11 +364,11 @@ namespace com.elmeren.gui.forms
             ccInProgressDialog.SetProgressText("Deleting Image");
             _currentContact.DocumentImageManager.delete(_contactImageViewer.CurrentDocumentImagePosition, true);
 
-            // The row is read through ContainerDataView with the grid's focused row handle, so the
-            // focused handle is taken to match the data view's index. The image was deleted from
+            // The row is read through ContainerDataView with the grid's first selected row handle,
+            // so that handle is taken to match the data view's index. The image was deleted from
             // _currentContact, so this assumes ValidateSelectedRow has just pointed
             // _currentContact at this same row.
-            DataRow row = _gridManager.ContainerDataView[_gridManager.ContainerGridView.FocusedRowHandle].Row;
+            DataRow row = _gridManager.ContainerDataView[_gridManager.ContainerGridView.GetSelectedRows()[0]].Row;
             row.BeginEdit();
             row["Image"] = _currentContact.getAttachedStatus();
             row["AttachedText"] = _currentContact.getAttachedText();
