@@ -373,21 +373,20 @@ namespace com.elmeren.gui.forms
     }
 
     /// <summary>
-    /// Each export item is given a snapshot of the list as it stands when that item is built,
-    /// through aoExportMI.ToArray(). So earlier items get partial lists. The parent "Export
+    /// Each export item is a plain item with no submenu. The parent "Export
     /// Contact(s) To" item gets the full list.
     /// </summary>
     private void ConfigureBaseContextMenu()
     {      
 		  string sContainerText = ccObjectManager.getContainerName();
 		  List<ccMenuItem> aoExportMI = new List<ccMenuItem>();
-		  aoExportMI.Add(new ccMenuItem("Contact File (.nrt)", 0, new EventHandler(ExportContactFileClickHandler), AppState.Multiple_Doc_Selected_Grid1, aoExportMI.ToArray()));
-		  aoExportMI.Add(new ccMenuItem("vCard File (.vcf)", 1, new EventHandler(ExportVCFClickHandler), AppState.Multiple_Doc_Selected_Grid1, aoExportMI.ToArray()));
+		  aoExportMI.Add(new ccMenuItem("Contact File (.nrt)", 0, new EventHandler(ExportContactFileClickHandler), AppState.Multiple_Doc_Selected_Grid1, null));
+		  aoExportMI.Add(new ccMenuItem("vCard File (.vcf)", 1, new EventHandler(ExportVCFClickHandler), AppState.Multiple_Doc_Selected_Grid1, null));
 		  aoExportMI.Add(ccMenuItem.GetSeparatorItem(2));
-		  aoExportMI.Add(new ccMenuItem("PDF (Report)", 3, new EventHandler(ContactGridExportPDFReportClickHandler), AppState.Multiple_Doc_Selected_Grid1, aoExportMI.ToArray()));
-		  aoExportMI.Add(new ccMenuItem("PDF (Searchable)", 4, new EventHandler(ccExportManager.ExportFoldersToPDF_ItemClick), AppState.Multiple_Doc_Selected_Grid1, aoExportMI.ToArray()));
-		  aoExportMI.Add(new ccMenuItem("Word (.rtf)", 5, new EventHandler(ContextMenuExportRTFClickHandler), AppState.Multiple_Doc_Selected_Grid1, aoExportMI.ToArray()));
-		  aoExportMI.Add(new ccMenuItem("Text (.csv)", 6, new EventHandler(ContextMenuExportCSVClickHandler), AppState.Multiple_Doc_Selected_Grid1, aoExportMI.ToArray()));
+		  aoExportMI.Add(new ccMenuItem("PDF (Report)", 3, new EventHandler(ContactGridExportPDFReportClickHandler), AppState.Multiple_Doc_Selected_Grid1, null));
+		  aoExportMI.Add(new ccMenuItem("PDF (Searchable)", 4, new EventHandler(ccExportManager.ExportFoldersToPDF_ItemClick), AppState.Multiple_Doc_Selected_Grid1, null));
+		  aoExportMI.Add(new ccMenuItem("Word (.rtf)", 5, new EventHandler(ContextMenuExportRTFClickHandler), AppState.Multiple_Doc_Selected_Grid1, null));
+		  aoExportMI.Add(new ccMenuItem("Text (.csv)", 6, new EventHandler(ContextMenuExportCSVClickHandler), AppState.Multiple_Doc_Selected_Grid1, null));
 
 		  // Generic context menu
 		  List<ccMenuItem> aoMenuItems = new List<ccMenuItem>();
