@@ -644,6 +644,8 @@ namespace com.elmeren.gui.forms
                         failureMessage = "Please verify that the source and destination folders are not the same and try again.";
                     }
 
+                    oGridManager.ContainerGridView.EnableGridOperations();
+                    oGridManager.DocumentGridView.EnableGridOperations();
                     ccInProgressDialog.HideInProgressDialog();
                     System.Windows.Forms.MessageBox.Show("There are no documents to " + operationName.ToLower() + ".  " + failureMessage, operationInProgressName + " Documents Failed", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 }
