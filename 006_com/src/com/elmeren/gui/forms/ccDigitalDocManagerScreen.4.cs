@@ -397,6 +397,7 @@ namespace com.elmeren.gui.forms
 					GridManager.ContainerGridView.createLineNumberCallBack();
 					
 					ccDigitalDocContainer oDigitalDocContainer = null;
+					int iInsertedFolders = 0;
 				    for(int i = 0; i < ccDigitalDocContainers.Count; i++)
 				    {
 						oDigitalDocContainer = ccDigitalDocContainers[i];
@@ -404,7 +405,7 @@ namespace com.elmeren.gui.forms
 						//Get rid of deleted containers
 						if (!oDigitalDocContainer.Deleted)
 						{
-							bool bLastContainer = (i == _iFolderCount -1);
+							bool bLastContainer = (++iInsertedFolders == _iFolderCount);
 							oGridManager.ContainerDataView.insertIntoFilter(oDigitalDocContainer.ID.ToString(),-1,false,bLastContainer);				
 							_iDigitalDocCount += oDigitalDocContainer.getAllVisibleDocumentIds().Count;
 						}
@@ -768,6 +769,7 @@ namespace com.elmeren.gui.forms
             catch (Exception ex) 
             {
                 lblSaving.Visible = false;
+                bRetVal = false;
                 ccErrorLogger.logError(sCLASSNAME, "saveDigitalDocContainers",ex,"",false,true); //show in PROD
             } finally 
             {
