@@ -245,15 +245,17 @@ namespace com.elmeren.gui.forms {
                         ERManagerGridManager.ContainerGridView.createLineNumberCallBack();
 
                         ccExpenseReport oFocusedER = null;
+                        int iInserted = 0;
 
                         for (int i = 0; i < oERs.Count; i++)
                         {
                             oFocusedER = oERs[i];
                             if (!oFocusedER.Deleted)
                             {
-                                // True only when the list index equals the non-deleted count minus
-                                // one. With 3 reports and none deleted, only index 2 passes true.
-                                bool bClearFilter = ((i == _iFolderCount - 1) ? true : false);
+                                // True only for the last non-deleted report inserted. With 3
+                                // non-deleted reports, only the third insert passes true.
+                                iInserted++;
+                                bool bClearFilter = ((iInserted == _iFolderCount) ? true : false);
                                 oERManagerGridManager.ContainerDataView.insertIntoFilter(oFocusedER.ID.ToString(), -1, false, bClearFilter);
                                 // Receipt total sums each visible report's VisibleDocuments.
                                 // Example: reports with 2, 0 and 5 give 7.
@@ -394,8 +396,7 @@ namespace com.elmeren.gui.forms {
         }
 
         /// <summary>
-        /// Returns true on every path. A save failure is only logged, and the saving label is
-        /// hidden.
+        /// A save failure is logged, the saving label is hidden and false is returned.
         /// </summary>
         internal bool saveExpenseReports(bool bPromptUser)
         {
@@ -447,6 +448,7 @@ namespace com.elmeren.gui.forms {
             {
                 lblSaving.Visible = false;
                 ccErrorLogger.logError(sCLASSNAME, "saveExpenseReports", ex, "", false, true);
+                return false;
             }
             finally
             {
