@@ -328,7 +328,7 @@ namespace com.elmeren.gui.forms
 				bool isDestinationScreenOpened = ccObjectManager.HasManagerScreenBeenOpened(selectedFolderInfo.DocumentType);
 
 				// Both grids of this screen are disabled before any documents are touched. The
-				// early warning path and the exception path never turn them back on here.
+				// exception path never turns them back on here.
 				GridManager.ContainerGridView.DisableGridOperations();
 				GridManager.DocumentGridView.DisableGridOperations();
 
@@ -597,6 +597,8 @@ namespace com.elmeren.gui.forms
 					// shown behind it.
 					ccInProgressDialog.HideInProgressDialog();
 					MessageBox.Show("There are no receipts to " + sCopyOrMove.ToLower() + ".  " + sSelectionHint, sCopyingOrMoving + " Receipts Failed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					GridManager.ContainerGridView.EnableGridOperations();
+					GridManager.DocumentGridView.EnableGridOperations();
 				}
 			}
 			finally
