@@ -505,7 +505,7 @@ namespace com.elmeren.gui.forms
                         // LocationNameId_EditValueChanged only flags the change, so the chosen id
                         // is written to the profile here, through the same reflection table as the
                         // other fields.
-                        if (oLocationNameIdList.GetIDByValue(LocationNameId.Text).ToInt() != oUserProfile.LocationNameId)
+                        if ((oLocationNameIdList.GetIDByValue(LocationNameId.Text) != null) && (oLocationNameIdList.GetIDByValue(LocationNameId.Text).ToInt() != oUserProfile.LocationNameId))
                         {
                             // This is to fix an odd bug, when the Location Name list in the User Preferences list manager changes, the Prodtection item gets thrown off.
                             // This ensures that they are always synced up properly.
@@ -598,6 +598,7 @@ namespace com.elmeren.gui.forms
 			catch (Exception e)
 			{
                 MiraTro.Components.Logging.ccErrorLogger.logError(sCLASSNAME, "AcceptChanges", e);
+                bAccepted = false;
 			}
 
             return bAccepted;
