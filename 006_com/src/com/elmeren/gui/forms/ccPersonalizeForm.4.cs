@@ -50,7 +50,7 @@ using com.elmeren.gui.controls.listmanager;
 
                 // Closing proceeds only if nothing was dirty or the user answered Yes. If the
                 // whole application is shutting down, nothing is reverted and the close is
-                // cancelled through the else branch.
+                // allowed to continue.
                 if (bContinueClosing && !ccObjectManager.getMDI().CloseApplication) {
                     //If this form is closing and the app is still running, revert changes.
                     ccObjectManager.getUserManager().ReloadUsers();
@@ -69,8 +69,8 @@ using com.elmeren.gui.controls.listmanager;
                     // not ask again.
                     IsDirty = false;
                 }
-                else {
-                    // Also reached while the application is shutting down. The form stays open,
+                else if (!bContinueClosing) {
+                    // Reached only when the user answered No. The form stays open,
                     // and the revert block above is skipped.
                     e.Cancel = true;
                 }
