@@ -853,6 +853,8 @@ namespace com.elmeren.gui.forms
                                     ccRecycleBinUtil.PhysicalDeleteContainer(ccRecycleBinUtil.ContainerNames.FinancialContainer, ceoOID, true);
                                     break;
                             }
+
+                            oActiveGridManager.ContainerDataView.removeFromFilter(ceoOID.ToString(), false, true);
                         }
                     }
                 }
