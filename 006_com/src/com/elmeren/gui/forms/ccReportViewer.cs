@@ -220,10 +220,15 @@ namespace com.elmeren.gui.forms
                         }
                         catch (Exception exc)
                         {
-                            // Only IOException, such as the target file being open elsewhere,
-                            // produces a message.
+                            // IOException, such as the target file being open elsewhere, produces
+                            // a specific message; other errors are logged and reported generally.
                             if (exc is System.IO.IOException)
                                 MessageBox.Show(this, "There was an error saving the file.  If you are overwriting an existing file, please make sure the file is not open.", "Error Saving File");
+                            else
+                            {
+                                ccErrorLogger.logError(sCLASSNAME, sMethodName, exc);
+                                MessageBox.Show(this, "There was an error saving the file.", "Error Saving File");
+                            }
                         }
                     }
                 }
