@@ -875,6 +875,10 @@ namespace com.elmeren.gui.forms
 					// screen stays open.
 					CloseReport(tcTaxReports.TabStrip.SelectedTabIndex);
 				}
+				else
+				{
+					e.Cancel = true;
+				}
 			}
 			catch(Exception ex)
 			{
