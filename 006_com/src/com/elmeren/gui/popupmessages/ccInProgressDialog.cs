@@ -288,9 +288,9 @@ namespace com.elmeren.gui.popupmessages
         {
             try
             {
-                // Application.Exit asks every message loop in the process to end, not only the one
-                // started in ThreadStart.
-                Application.Exit();
+                // Application.ExitThread is run on the dialog thread, so only the message loop
+                // started in ThreadStart ends.
+                BeginInvoke(new MethodInvoker(Application.ExitThread));
             }
             catch (Exception)
             {
@@ -484,8 +484,8 @@ namespace com.elmeren.gui.popupmessages
         /// </summary>
         public static void ForceStopInProgressDialog()
         {
-            // Call the normal StopInProgressDialog to stop the thread
-            StopInProgressDialog(false);
+            // Call the forcing overload with the default parameter to stop the thread
+            ForceStopInProgressDialog(false);
         }
 
         /// <summary>
