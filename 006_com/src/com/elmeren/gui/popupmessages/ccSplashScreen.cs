@@ -42,6 +42,7 @@ namespace com.elmeren.gui.popupmessages
         private static System.Windows.Forms.Timer _fadeInTimer;
         private static BackgroundWorker _splashScreenBackgroundWorker;
         public static ccSplashScreen _splashScreen;
+        private static volatile bool _hideRequested;
         private readonly System.ComponentModel.IContainer components;
         private DropShadowLabel versionInfoLabel;
         private MultiTalentedPanel pnlBG;
@@ -397,6 +398,12 @@ namespace com.elmeren.gui.popupmessages
             if (_fadeInTimer.Enabled)
                 sbnOK.Focus();
 
+            if (_isSplashScreen && _hideRequested)
+            {
+                _fadeInTimer.Stop();
+                Close();
+            }
+
             Text = Application.ProductName;
         }
 
@@ -436,8 +443,10 @@ namespace com.elmeren.gui.popupmessages
         {
             if (_splashScreenBackgroundWorker != null)
             {
-                _fadeInTimer.Stop();
-                _splashScreen.Close();
+                _hideRequested = true;
+                ccSplashScreen splash = _splashScreen;
+                if (splash != null && splash.IsHandleCreated)
+                    splash.BeginInvoke(new MethodInvoker(delegate { _fadeInTimer.Stop(); splash.Close(); }));
             }
         }
 
