@@ -533,7 +533,7 @@ namespace com.elmeren.gui.utilities
             }
             _calcEditValidating = true;
             decimal newValue;
-            if (!decimal.TryParse(e.NewValue.ToString(), out newValue)) 
+            if (!decimal.TryParse(Convert.ToString(e.NewValue), out newValue)) 
             {
                 newValue = 0m; 
             }
