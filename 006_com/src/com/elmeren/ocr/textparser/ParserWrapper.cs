@@ -201,11 +201,12 @@ namespace com.elmeren.ocr.textparser
                         return ocrResult;
                     }
 
-                    // Unlike the receipt and document paths, this shows the error dialog, and the
-                    // raw image is not stored in the buffer.
+                    // Unlike the receipt and document paths, this shows the error dialog. The
+                    // raw image is stored in the buffer.
                     if (ocrResult.ProcessedRotatedImage == null)
                     {
                         DisplayExtractionError();
+                        SetImageBuffer(image, contact, imageIndex);
                         ccErrorLogger.logError("ParserWrapper", "OCRAndParseBusinessCard", new Exception(), "ocr image is null in ParserWrapper.OCRAndParseBusinessCard()", false, false);
                         return ocrResult;
                     }
