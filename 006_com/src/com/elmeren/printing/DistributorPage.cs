@@ -311,7 +311,7 @@ namespace com.elmeren.printing
                                 iSDR.bottomRightX <= tSDR1.bottomRightX && iSDR.bottomRightY <= tSDR1.bottomRightY)
                             {
                                 aDistributorRectangles.RemoveAt(j);
-                                i--;
+                                if (j < i) i--;
                                 j--;
                             }
                         }
