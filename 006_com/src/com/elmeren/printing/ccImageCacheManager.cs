@@ -193,7 +193,7 @@ namespace com.elmeren.printing
 					ccErrorLogger.logError("ccImageCacheManager", "Dispose", error, "Error in deleting images", false, false);
 					// The rethrow skips setting the flag below, so a failed delete leaves the
 					// object undisposed and a later Dispose tries again.
-					throw;
+					if (disposing) throw;
 				}
 			}
 
