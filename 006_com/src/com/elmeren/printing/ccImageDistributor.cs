@@ -984,7 +984,7 @@ namespace com.elmeren.printing {
 
 		private static Image CropImageFromTopAndBottom(Image iMage, int maxImageHeight)
 		{
-			Bitmap bmp = new Bitmap(iMage.Width, maxImageHeight, iMage.PixelFormat);
+			Bitmap bmp = new Bitmap(iMage.Width, maxImageHeight, (iMage.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format24bppRgb : iMage.PixelFormat);
 			bmp.SetResolution(iMage.HorizontalResolution, iMage.VerticalResolution);
 			Graphics gr = Graphics.FromImage(bmp);
 			// Keeps the middle maxImageHeight rows of the image, trimming the excess evenly from
@@ -1041,6 +1041,7 @@ namespace com.elmeren.printing {
 			// The page is kept as an in-memory JPEG. When writing to disk, the same stream is
 			// decoded and saved under a file name based on the list's current count.
 			bmp.Save(ms, ImageFormat.Jpeg);
+			ms.Position = 0;
 			bmp.Dispose();
 			
 			if (writeOnDisk) {
