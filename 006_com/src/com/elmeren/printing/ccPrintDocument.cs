@@ -102,13 +102,13 @@ namespace com.elmeren.printing
                     float paperWidth;
                     if (e.PageSettings.Landscape)
                     {
-                        // PaperSize is in hundredths of an inch; the integer division drops the
-                        // fraction, e.g. 850 gives 8, not 8.5.
-                        paperWidth = e.PageSettings.PaperSize.Height/100;
+                        // PaperSize is in hundredths of an inch; the float division keeps the
+                        // fraction, e.g. 850 gives 8.5.
+                        paperWidth = e.PageSettings.PaperSize.Height/100f;
                     }
                     else
                     {
-                        paperWidth = e.PageSettings.PaperSize.Width/100;
+                        paperWidth = e.PageSettings.PaperSize.Width/100f;
                     }
 		    
                     // Resolution is capped at the configured value, 96 by default, to bound the
