@@ -72,11 +72,16 @@ namespace com.elmeren.printing.reports
 
 		private int iRecords;
 
+		private float fActionLabelTop;
+		private float fActionTextTop;
+
 		private readonly ArrayList olstContacts;
 		public ccBCContactInfoReport(bool bPortrait, ArrayList olstContactsA)
 		{
 			InitializeReport();
 			setupContactManagerListData();
+			fActionLabelTop = oLblActionItem.Location.Y;
+			fActionTextTop = oTbxActionItem.Location.Y;
 
 			// Margins are in inches. The top and bottom margins are shared by both orientations,
 			// while portrait uses narrower side margins.
@@ -157,8 +162,13 @@ namespace com.elmeren.printing.reports
 			{
 				ccGridDescriptor oGridDescriptor;
 				// Contacts are consumed in list order; iRecords is only advanced after a row fills
-				// completely. An index past the end throws, and the catch turns that into EOF, so
+				// completely. Running past the end sets EOF, so
 				// an empty list prints no detail rows.
+				if (olstContacts == null || iRecords >= olstContacts.Count)
+				{
+					eArgs.EOF = true;
+					return;
+				}
 				ccContact oContact = (ccContact)olstContacts[iRecords];
 				ccContactLineItem oCLI = (ccContactLineItem)oContact.getLineItem();
 
@@ -251,7 +261,7 @@ namespace com.elmeren.printing.reports
 
 				// Restart the index for the right column. Each column holds at most 8 rows,
 				// matching the 8 labels and 8 boxes per side; a ninth visible field would run past
-				// the list and end the report via the catch.
+				// the list and throw.
 				iIndex = 0;
 
 				oGridDescriptor = oGridDescriptorManager.GetDescriptor("TitleId");
@@ -344,10 +354,9 @@ namespace com.elmeren.printing.reports
 			}
 			catch
 			{
-				// Any failure while filling a row, not only running out of contacts, ends the
-				// report here: the failing contact and every later one are left out with no error
-				// shown.
+				// Any failure while filling a row ends the report and is passed on to the caller.
 				eArgs.EOF = true;
+				throw;
 			}
 		}
 		/// <summary>
@@ -422,11 +431,10 @@ namespace com.elmeren.printing.reports
 			{
 				// Each right-column row hidden moves the action line up 0.313 inches. With 6 of 8
 				// right labels visible, the offset is 0.313 * 2 = 0.626. The offset is subtracted
-				// from the current Location, so it assumes the location is back at its layout
-				// value before each detail is formatted.
+				// from the layout location saved when the report was built.
 				float fOffSetHeight = (float)(((float)0.313f) * (olstCMSRightLabels.Count - iCounter));
-				oLblActionItem.Location = new System.Drawing.PointF(oLblActionItem.Location.X, oLblActionItem.Location.Y - fOffSetHeight);
-				oTbxActionItem.Location = new System.Drawing.PointF(oTbxActionItem.Location.X, oTbxActionItem.Location.Y - fOffSetHeight);
+				oLblActionItem.Location = new System.Drawing.PointF(oLblActionItem.Location.X, fActionLabelTop - fOffSetHeight);
+				oTbxActionItem.Location = new System.Drawing.PointF(oTbxActionItem.Location.X, fActionTextTop - fOffSetHeight);
 			}
 		}
 
