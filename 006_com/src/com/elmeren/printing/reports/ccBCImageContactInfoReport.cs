@@ -45,6 +45,9 @@ namespace com.elmeren.printing.reports
 
 		private ArrayList olstContacts;
 
+		private float fLblActionItemTop;
+		private float fTbxActionItemTop;
+
 		private DataDynamics.ActiveReports.Detail Detail;
 		private Picture oPbxBusinessCardSide1;
 		private Picture oPbxBusinessCardSide2;
@@ -102,6 +105,8 @@ namespace com.elmeren.printing.reports
 			// fields that InitializeReport assigns.
 			InitializeReport();
 			setupContactManagerListData();
+			fLblActionItemTop = oLblActionItem.Location.Y;
+			fTbxActionItemTop = oTbxActionItem.Location.Y;
 
 			PageSettings.Margins.Top = (float) 0.75;
 			PageSettings.Margins.Bottom = (float) 0.25;
@@ -200,8 +205,13 @@ namespace com.elmeren.printing.reports
 			try
 			{
 				// The report has no data source, so FetchData pulls one contact per call. Once
-				// iRecords passes the last contact, the ArrayList indexer throws, and the catch
-				// below turns that into end of data. On an empty list, no detail is printed.
+				// iRecords passes the last contact, this sets end of data. On an empty list, no
+				// detail is printed.
+				if (olstContacts == null || iRecords >= olstContacts.Count)
+				{
+					eArgs.EOF = true;
+					return;
+				}
 				ccContact oContact = (ccContact) olstContacts[iRecords];
                 ccContactLineItem oCon = (ccContactLineItem)oContact.getLineItem();
 
@@ -224,6 +234,7 @@ namespace com.elmeren.printing.reports
 							// own Image object.
 							MemoryStream oStream = new MemoryStream();
 							oPhoto.Save(oStream, ImageFormat.Gif);
+							oStream.Position = 0;
 							Fields["BusinessCardSide1"].Value = Image.FromStream(oStream);
 							
 							bFrontImage = true;
@@ -233,6 +244,7 @@ namespace com.elmeren.printing.reports
 							Image oPhoto = oImage.Image;
 							MemoryStream oStream = new MemoryStream();
 							oPhoto.Save(oStream, ImageFormat.Gif);
+							oStream.Position = 0;
 							Fields["BusinessCardSide2"].Value = Image.FromStream(oStream);
 						
 							bBackImage = true;
@@ -436,8 +448,8 @@ namespace com.elmeren.printing.reports
 					oTbxActionItem.Text = "";
 				}
 				
-				// Advance only after all fields are filled. An exception before this point leaves
-				// the index on the same contact, and the catch ends the report.
+				// Advance only after all fields are filled. An exception before this point ends
+				// the report and is passed on to the caller.
 				iRecords++;
 				// EOF must be set false on every successful fetch, or the engine stops after this
 				// record.
@@ -446,6 +458,7 @@ namespace com.elmeren.printing.reports
 			catch (Exception)
 			{
 				eArgs.EOF = true;
+				throw;
 			}
 		}
 
@@ -524,6 +537,9 @@ namespace com.elmeren.printing.reports
 					iParamsSet++;
 				}
 			}
+
+			oLblActionItem.Location = new System.Drawing.PointF(oLblActionItem.Location.X, fLblActionItemTop);
+			oTbxActionItem.Location = new System.Drawing.PointF(oTbxActionItem.Location.X, fTbxActionItemTop);
 
 			if (iParamsSet < olstCMSRightLabels.Count)
 			{
