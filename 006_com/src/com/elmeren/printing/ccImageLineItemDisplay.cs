@@ -70,6 +70,7 @@ namespace com.elmeren.printing
                 // failure here is swallowed, leaving the picture as it was.
                 var oStream = new MemoryStream();
                 oImage.Save(oStream, ImageFormat.Gif);
+                oStream.Position = 0;
                 Image imgJustForCache = Image.FromStream(oStream);
                 oPicture1.Image = imgJustForCache;
                 oPicture1.BackColor = Color.Transparent;

@@ -195,6 +195,7 @@ namespace com.elmeren.printing.reports
 		{
 			MemoryStream stream = new MemoryStream();
 			imageData.Image.Save(stream, ImageFormat.Gif);
+			stream.Position = 0;
 			Fields[sCardSide].Value = Image.FromStream(stream);
 		}
 
