@@ -336,7 +336,7 @@ namespace com.elmeren.printing.reports
             // Only visible descriptors are printed, in the order the manager returns them.
             int iVisibleCount = oDocumentDescriptorManager.VisibleCount;
             int iCounter = 0;
-            for (int iIndex = 0; iIndex < iVisibleCount; iIndex++)
+            for (int iIndex = 0; iIndex < iVisibleCount && iCounter < olstERLabels.Count; iIndex++)
             {
                 com.elmeren.gui.forms.ccGridDescriptor oDescrip = oDocumentDescriptorManager.GetVisibleDescriptor(iIndex);
 
