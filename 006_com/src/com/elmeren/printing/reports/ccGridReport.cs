@@ -267,7 +267,7 @@ namespace com.elmeren.printing.reports
                 // in front of row 1.
                 oColumn.ColumnHeaderLabel.Location = new PointF(fCurrentX + LINE_NUMBER_COMP, fOffsetY);
                 oColumn.ColumnHeaderLabel.Font = oGridHeadeFont;
-                oColumn.ColumnHeaderLabel.Visible = true;
+                oColumn.ColumnHeaderLabel.Visible = oColumn.InUse;
 
                 // Row cells use a fixed Y of 0.2 inside the Detail section, independent of header
                 // placement.
