@@ -237,7 +237,7 @@ namespace com.elmeren.reporting.reports
 			    // DateCriteriaText must contain " of " followed by the year, optionally ending in
 			    // periods; for example "... of 2007." gives "2007". Without " of " the [1] index
 			    // throws, and a non-numeric remainder makes Int32.Parse throw; either exception
-			    // lands in the catch below, leaving the report with whatever was set before it.
+			    // lands in the catch below, which logs it and rethrows it to the caller.
 			    string curYear = DateCriteriaText.Split(new string[] { " of " }, StringSplitOptions.None)[1];
                 curYear = curYear.TrimEnd(".".ToCharArray());
                 // The year picks one of three layouts: before 2006 uses ten rows, 2006 through
@@ -672,6 +672,7 @@ namespace com.elmeren.reporting.reports
 			catch (Exception e)
 			{
 				ccErrorLogger.logError(sCLASS_NAME, sMETHOD_NAME, e);
+				throw;
 			}
 		}
 		#endregion -- Active Reports methods ------------------------------------
