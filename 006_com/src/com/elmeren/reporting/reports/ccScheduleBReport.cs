@@ -131,9 +131,16 @@ namespace com.elmeren.reporting.reports
 
 				ccList taxScheduleList = ccObjectManager.getListManager().getList(enumObjectTypes.TaxScheduleId);
 				// The item value is split on "::" and the part after the first separator is used,
-				// so a value without "::" throws and is caught below.
-				string[] InterestDescription = taxScheduleList.GetItemById(-2377).ItemValue.Split(new string[] { "::" }, StringSplitOptions.None);
-				this.tbxDescription1.Text = InterestDescription[1];
+				// so a value without "::" throws; that is logged here and the sub-reports still load.
+				try
+				{
+					string[] InterestDescription = taxScheduleList.GetItemById(-2377).ItemValue.Split(new string[] { "::" }, StringSplitOptions.None);
+					this.tbxDescription1.Text = InterestDescription[1];
+				}
+				catch (Exception exc)
+				{
+					ccErrorLogger.logError(sCLASS_NAME, sMETHOD_NAME, exc);
+				}
 				this.tbxDescription2.Text = "Dividend Income (Ordinary)";
 
 				// The null checks keep sub-reports from being rebuilt if ReportStart fires again
