@@ -621,8 +621,8 @@ namespace com.elmeren.state
 				// The "/s" argument makes regsvr32 register silently, with no message box.
 				proc.StartInfo.UseShellExecute = true;
 				proc.StartInfo.FileName = Environment.SystemDirectory + @"\regsvr32";
-				proc.StartInfo.Arguments = "/s " +
-					Path.Combine(ccNameFactory.PROGRAM_FILES_FOLDER, "msmapi32.ocx");
+				proc.StartInfo.Arguments = "/s \"" +
+					Path.Combine(ccNameFactory.PROGRAM_FILES_FOLDER, "msmapi32.ocx") + "\"";
 				proc.Start();
 				// This blocks the calling thread, usually the UI thread, until regsvr32 exits.
 				// Only its exit is awaited; its exit code is not checked.
