@@ -178,6 +178,14 @@ namespace com.elmeren.user
                     userProfile.save();
                     this._allUserProfiles.Remove(oExistingProfile.ID);
                     this._allUserProfiles.Add(userProfile.ID, userProfile);
+                    if (userProfile.MainProfile)
+                    {
+                        this._mainUserProfiles[userProfile.UserID] = userProfile;
+                    }
+                    if (ReferenceEquals(this._defaultUserProfile, oExistingProfile))
+                    {
+                        this._defaultUserProfile = userProfile;
+                    }
                     if (userProfile.UserID.Equals(ccObjectManager.getCurrentUserID()) && !this._currentUserProfileIDList.Contains(userProfile.ID))
                     {
                         this._currentUserProfiles.Remove(userProfile.ID);
