@@ -35,7 +35,7 @@ namespace com.elmeren.user
             this.sEmail = info.GetString("sEmail");
             this.sStreet = info.GetString("sStreet");
             this.sPOBox = info.GetString("sPOBox");
-            this.sStreet = info.GetString("sStreet");
+            this.sCity = info.GetString("sCity");
 
             // need for upgrades!  fixes BUG 22347
             if (info.GetString("sCountry").ToUpper().Equals("PUERTO_RICO"))
