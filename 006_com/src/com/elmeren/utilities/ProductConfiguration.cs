@@ -16,10 +16,10 @@ namespace com.elmeren.utilities
         private static MDIParent mdiParent;
         private static ProductModule _defaultModule;
         /// <summary>
-        /// Starts at 5, one for each module that ConfigureProduct can remove. It is never reset, so
+        /// Starts at 4, one for each module that ConfigureProduct can remove. It is never reset, so
         /// a second call to ConfigureProduct would count from the value already reduced.
         /// </summary>
-        private static int _activeModuleCount = 5;
+        private static int _activeModuleCount = 4;
         
         public static ProductModule EnabledModules
         {
@@ -96,8 +96,8 @@ namespace com.elmeren.utilities
             if ((ProductModule.BusinessCard & enabledModules) != ProductModule.BusinessCard)
             {
                 DisableBusinessCard();
-                // Inbox is never removed here, so it stays in the count. With all four business
-                // modules enabled the count stays at 5. With one of them enabled it drops to 2.
+                // Inbox is never removed here, so it is not in the count. With all four business
+                // modules enabled the count stays at 4. With one of them enabled it drops to 1.
                 _activeModuleCount--;
             }
             if ((ProductModule.Receipt & enabledModules) != ProductModule.Receipt)
@@ -116,9 +116,8 @@ namespace com.elmeren.utilities
                 _activeModuleCount--;
             }
 
-            // This can only be reached when at least three business modules are missing. With
-            // exactly one left, 5 - 3 = 2, which is not <= 1, so this branch needs all four
-            // removed: 5 - 4 = 1.
+            // This is reached when at least three business modules are missing. With exactly one
+            // left, 4 - 3 = 1, and with all four removed, 4 - 4 = 0.
             if (_activeModuleCount <= 1)
             {
                 DisableAll();
