@@ -377,6 +377,12 @@ namespace com.elmeren.utilities.export
 					errors += String.Format("A transaction date is required for MS Money and does not exist for this receipt.  You must set a value in the '" + ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager).GetDescriptorByID(35).DisplayName + "' column for this receipt before it can be exported to an OFX file.\r\n", recNum);
 					isError = true;
 				}
+				vm = (ccValueMap)ht["OFXAmountFieldID"];
+				if (vm != null && (vm.Value is System.DBNull))
+				{
+					errors += "A transaction amount is required for MS Money and does not exist for this receipt.\r\n";
+					isError = true;
+				}
 				if (isError)
 				{
 					this.allErrors += errors;
