@@ -345,7 +345,7 @@ class ccExcelMap : acNRBase, ISerializable, IDeserializationCallback {
                         if(oFileSaveResult.Equals(DialogResult.OK)) {
                             MemoryStream oMemoryStream = info.GetValue("oMemoryStream", typeof(MemoryStream)) as MemoryStream;
 
-                            FileStream oFileStream = new FileStream(sTemplateName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                            FileStream oFileStream = new FileStream(sTemplateName, FileMode.Create, FileAccess.ReadWrite);
 
                             oMemoryStream.WriteTo(oFileStream);
                             oFileStream.Close();
