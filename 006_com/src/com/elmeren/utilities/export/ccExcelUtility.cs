@@ -116,7 +116,16 @@ namespace com.elmeren.utilities.export
                 // The book is still open when the export succeeds, so Dispose goes through here
                 // and the save dialog is where the user saves the result. The same prompt also
                 // appears after a failed export.
-                SaveWorkBook(oBook);
+                try
+                {
+                    SaveWorkBook(oBook);
+                }
+                catch (Exception)
+                {
+                    oBook = null;
+                    cleanUpReferences();
+                    throw;
+                }
                 oBook = null;
             }
 
