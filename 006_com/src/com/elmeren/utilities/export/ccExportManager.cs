@@ -107,14 +107,15 @@ namespace com.elmeren.utilities.export
 		{
 			string filePath = "";
 
-			IManagerScreen oManagerScreen = (IManagerScreen)ccObjectManager.getActiveForm();
-			
 			try
 			{
+				IManagerScreen oManagerScreen = (IManagerScreen)ccObjectManager.getActiveForm();
+
 				// The active screen is saved first so that unsaved edits are included in the
 				// archive or export. The cast throws if the active form is not an IManagerScreen;
 				// that exception is caught below.
-				oManagerScreen.Save();
+				if (!oManagerScreen.Save())
+					return "";
 
 				ccGridView oGrid = ccGridManager.getGridView(eGridType);
 
@@ -180,7 +181,9 @@ namespace com.elmeren.utilities.export
 		/// </summary>
 		private static void RefreshTheCurrentScreen(NativeFileOperation operation)
 		{
-			IManagerScreen oManagerScreen = (IManagerScreen)ccObjectManager.getActiveForm();
+			IManagerScreen oManagerScreen = ccObjectManager.getActiveForm() as IManagerScreen;
+			if (oManagerScreen == null)
+				return;
 			try
 			{
 				ccInProgressDialog.RunInProgressDialog("Refreshing the screen");
