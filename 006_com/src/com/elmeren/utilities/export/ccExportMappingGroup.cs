@@ -186,7 +186,7 @@ namespace com.elmeren.utilities.export
                     {
                         oNewDescriptors = (ArrayList)oNewMappings[key];
                         iDescriptor = 0;
-                        foreach (ccExportMapping oOriginalMapping in oOriginalDescriptors)
+                        foreach (ccExportMapping oOriginalMapping in new ArrayList(oOriginalDescriptors))
                         {
                             bool ItemFound = false;
                             foreach (ccExportMapping oNewMapping  in oNewDescriptors)
@@ -204,11 +204,13 @@ namespace com.elmeren.utilities.export
                             {
                                 oOriginalMapping.Deleted = true;
                             }
-                            // This write runs after the inner loop whether or not a match was
-                            // found, so the slot ends up holding the master mapping again; when
-                            // ItemFound is false that mapping carries Deleted = true.
-                            oOriginalDescriptors[iDescriptor] = oOriginalMapping;
-                            ((ccExportMapping)oOriginalDescriptors[iDescriptor]).DirtyEvents.forceDirtyBitSetEvent(this);
+                            // This write runs only when no match was found, so the slot keeps the
+                            // master mapping, which then carries Deleted = true.
+                            if (!ItemFound)
+                            {
+                                oOriginalDescriptors[iDescriptor] = oOriginalMapping;
+                                ((ccExportMapping)oOriginalDescriptors[iDescriptor]).DirtyEvents.forceDirtyBitSetEvent(this);
+                            }
                             
                             // iDescriptor tracks the position of oOriginalMapping so the write
                             // above hits the same slot the foreach is reading.
