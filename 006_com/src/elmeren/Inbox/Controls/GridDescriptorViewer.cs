@@ -574,7 +574,13 @@ namespace ElmeRen.Inbox.Controls
         {
             centeringPanel.SuspendLayout();
 
+            var oldControls = new Control[fieldsTableLayoutPanel.Controls.Count];
+            fieldsTableLayoutPanel.Controls.CopyTo(oldControls, 0);
             fieldsTableLayoutPanel.Controls.Clear();
+            foreach (var oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
             centeringPanel.Controls.Remove(fieldsTableLayoutPanel);
             fieldsTableLayoutPanel.Dispose();
             _commentIndicatorsByDescriptorId.Clear();
@@ -955,7 +961,7 @@ namespace ElmeRen.Inbox.Controls
                                 .getValueById(expenseCategoryID);
 
                         // Make sure the expense category isn't deleted.
-                        if (!expenseCategoryValue.Deleted)
+                        if (expenseCategoryValue != null && !expenseCategoryValue.Deleted)
                         {
                             expenseControl.Text = expenseCategoryValue.ItemValue;
                         }

@@ -679,7 +679,7 @@ namespace com.elmeren.gui.forms {
                             ((ccElRecLineItem)oLI).VendorNameId = oVendorID.ToInt();
 
                             ccListItem oExpCat = ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).getValueById(oExCatID);
-                            if (!oExpCat.Deleted)	// the setting of the value won't work if the ExpenseCategory is deleted
+                            if (oExpCat != null && !oExpCat.Deleted)	// the setting of the value won't work if the ExpenseCategory is deleted
                             {
                                 ((ccElRecLineItem)oLI).ExpenseCategoryId = oExpCat.ID.ToInt();
                                 oElRec.populateVisualDisplay();

@@ -217,7 +217,8 @@ namespace com.elmeren.ocr.textparser
             if (null == oExpenseCategoryID )
                 return string.Empty;
                 
-            return ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).getValueById(oExpenseCategoryID).ItemValue;
+            ccListItem oExpenseCategory = ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).getValueById(oExpenseCategoryID);
+            return oExpenseCategory != null ? oExpenseCategory.ItemValue : string.Empty;
         }
 
         public string getVendorsExpenseCategoryName(string sVendorName)
