@@ -1659,6 +1659,11 @@ namespace ElmeRen.Inbox.Controls
 
         protected override void Dispose( bool disposing )
         {
+            if( disposing )
+            {
+                InboxItemManager.Instance.ItemUpdated -= new InboxItemDelegate( InboxItemManager_ItemUpdated );
+                InboxItemManager.Instance.ItemFiled -= new InboxItemDelegate( InboxItemManager_ItemFiled );
+            }
             if( disposing && components != null )
             {
                 components.Dispose();
