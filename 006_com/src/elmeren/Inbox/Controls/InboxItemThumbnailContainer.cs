@@ -118,7 +118,8 @@ namespace ElmeRen.Inbox.Controls{
 
         public void RefreshItem(IInboxItem item) {
             this.RefreshGridDescriptorViewer(item);
-            // The old thumbnails are dropped from the dictionary here without being disposed.
+            // The old thumbnails are disposed and then dropped from the dictionary here.
+            this.DisposeImages();
             this.Images.Clear();
             this.CreateThumbnails(item);
             this._imagePosition = 1;
