@@ -24,7 +24,7 @@ namespace ElmeRen.Inbox.Controls
             Type type = typeof(ElmeRen.Inbox.Forms.InboxForm);
             System.Reflection.FieldInfo[] infos = type.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance); 
 
-            MessageBox.Show("found " + infos.Length + " members");
+            System.Diagnostics.Debug.WriteLine("found " + infos.Length + " members");
 
             ArrayList values = new ArrayList();
 
@@ -32,7 +32,7 @@ namespace ElmeRen.Inbox.Controls
             {
                System.Reflection.FieldInfo field = type.GetField(info.Name, System.Reflection.BindingFlags.Instance);
 
-                MessageBox.Show(info.Name + " is " + info.FieldType);
+                System.Diagnostics.Debug.WriteLine(info.Name + " is " + info.FieldType);
                 // Matches the exact declared type only. Fields typed as a class or an interface
                 // derived from IInspectorPresenter are not listed.
                 if(info.FieldType ==  typeof(IInspectorPresenter))
