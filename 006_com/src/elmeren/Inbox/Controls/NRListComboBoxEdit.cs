@@ -98,7 +98,7 @@ namespace ElmeRen.Inbox.Controls
 				// SetItem runs before reading LastItemSelected; outside transaction mode the list
 				// itself is expected to update LastItemSelected.
 				oList.SetItem(comboBox.SelectedItem);
-				if (oList.InTransactionMode)
+				if (oList.InTransactionMode && comboBox.SelectedItem is ccListItem)
 					oList.LastItemSelected = (ccListItem)comboBox.SelectedItem;
 				// Blank text is not added back as an item.
 				if (!comboBox.SelectedItem.ToString().Equals(""))
