@@ -64,7 +64,9 @@ namespace ElmeRen.Inbox.Data
             }
 
             // If we have succeeded we clean up the data structures that NI created
-            ((IDocumentWithImage) item).DocumentImageManager.Dispose();
+            var imageDoc = item as IDocumentWithImage;
+            if (imageDoc != null)
+                imageDoc.DocumentImageManager.Dispose();
 
             return item;
         }
