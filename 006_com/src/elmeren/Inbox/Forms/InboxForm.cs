@@ -50,6 +50,10 @@ namespace ElmeRen.Inbox.Forms
 
     internal static BatchImageProcessor _batchImageProcessor;
 
+    private static int _liveProcessorFormCount;
+
+    private BatchImageProcessor _ownBatchImageProcessor;
+
     private delegate void InboxItemEventCallback(IInboxItem item);
 
     internal delegate void ItemCountChangedDelegate(int count);
@@ -126,8 +130,10 @@ namespace ElmeRen.Inbox.Forms
         ActiveBin = receiptBin;
         SetMenuEnabledDisabledState(ActiveBin.GetBinItemStatistics());
         // The processor is stored in a static field, so a second InboxForm replaces the first
-        // one's processor and Dispose of either form disposes the shared instance.
+        // one's processor; the shared instance is disposed only when no form still uses it.
         _batchImageProcessor = new BatchImageProcessor();
+        _ownBatchImageProcessor = _batchImageProcessor;
+        _liveProcessorFormCount++;
         _batchImageProcessor.ProcessingErrorEvent += _batchImageProcessor_ProcessingErrorEvent;
         _batchImageProcessor.InboxItemLoadedEvent += ImageProcessor_InboxItemLoadedEvent;
         _batchImageProcessor.InboxItemLoadingErrorEvent += _batchImageProcessor_InboxItemLoadingError;
@@ -980,8 +986,24 @@ namespace ElmeRen.Inbox.Forms
     protected override void Dispose(bool disposing)
     {
       if (disposing && (components != null)) { components.Dispose(); }
-      // The shared static processor is disposed even when disposing is false.
-      _batchImageProcessor.Dispose();
+      // This form's processor is released unless it is still the shared one used by another
+      // live form; the last form to close releases the shared one.
+      if (disposing && _ownBatchImageProcessor != null)
+      {
+        _liveProcessorFormCount--;
+        _ownBatchImageProcessor.ProcessingErrorEvent -= _batchImageProcessor_ProcessingErrorEvent;
+        _ownBatchImageProcessor.InboxItemLoadedEvent -= ImageProcessor_InboxItemLoadedEvent;
+        _ownBatchImageProcessor.InboxItemLoadingErrorEvent -= _batchImageProcessor_InboxItemLoadingError;
+        if (_ownBatchImageProcessor != _batchImageProcessor || _liveProcessorFormCount == 0)
+        {
+          _ownBatchImageProcessor.Dispose();
+        }
+        if (_liveProcessorFormCount == 0 && _batchImageProcessor != null && _batchImageProcessor != _ownBatchImageProcessor)
+        {
+          _batchImageProcessor.Dispose();
+        }
+        _ownBatchImageProcessor = null;
+      }
       base.Dispose(disposing);
     }
 
