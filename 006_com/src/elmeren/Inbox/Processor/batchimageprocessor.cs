@@ -232,6 +232,7 @@ namespace ElmeRen.Inbox.Processor
                 if (!_loadQueue.Paused)
                 {
                     FileInfo file = null;
+                    bool itemLoaded = false;
                     // A ThreadAbortException caught below is raised again by the runtime at the
                     // end of its catch, so the loop still ends after finally runs.
                     try
@@ -258,6 +259,7 @@ namespace ElmeRen.Inbox.Processor
                         // stored item remains while the error path reports it and deletes the
                         // file.
                         NotifyThatNewInboxItemHasBeenLoaded(item);
+                        itemLoaded = true;
 
                         File.Delete(file.FullName);
                     }
@@ -275,11 +277,21 @@ namespace ElmeRen.Inbox.Processor
                             Application.ProductName, "Neat Quick Scan");
                         string caption = string.Format("Error loading {0} item", "Neat Quick Scan");
 
-                        // The file is deleted on any failure and never retried; the message asks
-                        // the user to re-scan.
-                        NotifyInboxItemLoadingError(message, caption);
+                        // Deletion of the file is attempted on any failure; the message asks
+                        // the user to re-scan, unless the item already reached the inbox.
+                        if (!itemLoaded)
+                            NotifyInboxItemLoadingError(message, caption);
                         if (file != null)
-                            file.Delete();
+                        {
+                            try
+                            {
+                                file.Delete();
+                            }
+                            catch (Exception deleteEx)
+                            {
+                                ccErrorLogger.logError("BatchImageProcessor", "ProcessQuickScanFiles", deleteEx, "Error while deleting quickscan file", false, true);
+                            }
+                        }
                     }
                     finally
                     {
