@@ -275,7 +275,7 @@ namespace ElmeRen.Inbox.Verification
 
         protected void DeleteImage()
         {
-            if (ConfirmImageRemoval())
+            if (Item.Pages.Count > 1 && ConfirmImageRemoval())
             {
                 Item.Pages.Remove(Item.Pages[_pageNumber - 1]);
                 // If the last page was removed, the current page moves back one. For example, with
