@@ -67,6 +67,10 @@ namespace ElmeRen.Inbox.Verification
 			{
 				this.txtNotes.Text = this.Item.FieldData[NOTES_DESCRIPTOR_ID];
 			}
+			else
+			{
+				this.txtNotes.Text = String.Empty;
+			}
 			UpdateNotesCommentIndicator();
 		}
 
@@ -226,9 +230,9 @@ namespace ElmeRen.Inbox.Verification
 				this.Item.FieldData[pair.Key.DescriptorId] = pair.Value;
 			}
 
-			// Notes text is only written back when the item already carries a notes entry, so an
-			// item without one never gains it here.
-			if (this.Item.FieldData.ContainsKey(NOTES_DESCRIPTOR_ID))
+			// Notes text is written back when the item already carries a notes entry or the box
+			// holds text, so an item without notes gains no empty entry here.
+			if (this.Item.FieldData.ContainsKey(NOTES_DESCRIPTOR_ID) || this.txtNotes.Text.Length > 0)
 			{
 				this.Item.FieldData[NOTES_DESCRIPTOR_ID] = this.txtNotes.Text;
 			}
