@@ -341,7 +341,7 @@ namespace ElmeRen.Inbox.Verification
             decimal newValue;
             // A value that does not parse as a decimal counts as 0, so it always passes the range
             // check below. This includes an empty or non-numeric entry.
-            if (!decimal.TryParse(e.NewValue.ToString(), out newValue))
+            if (!decimal.TryParse(Convert.ToString(e.NewValue), out newValue))
                 newValue = 0;
 
             // The limits are +/-9,999,999,999.99, which is ten integer digits and two decimals. A
