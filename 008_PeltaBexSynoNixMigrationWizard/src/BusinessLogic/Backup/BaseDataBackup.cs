@@ -87,10 +87,17 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup
             finally
             {
                 // The temp folder is deleted whether the backup succeeded or failed. Errors from
-                // the delete itself are not caught.
-                if (backupSettings.TempDbBackupPath != null && Directory.Exists(backupSettings.TempDbBackupPath))
+                // the delete itself are logged and do not change the result.
+                try
                 {
-                    Directory.Delete(backupSettings.TempDbBackupPath, true);
+                    if (backupSettings.TempDbBackupPath != null && Directory.Exists(backupSettings.TempDbBackupPath))
+                    {
+                        Directory.Delete(backupSettings.TempDbBackupPath, true);
+                    }
+                }
+                catch (Exception cleanupEx)
+                {
+                    ErrorLogger.logError("DatabaseBackup", "Backup", cleanupEx);
                 }
             }
 
