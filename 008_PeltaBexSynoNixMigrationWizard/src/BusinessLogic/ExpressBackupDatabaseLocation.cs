@@ -19,8 +19,8 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic
         }
 
         /// <summary>
-        /// Only these files are archived by NrbakBackup, so a database backed up under another name
-        /// (such as NRQueue) is not in this list.
+        /// These files are archived by NrbakBackup and restored by NrbakRestore; a database backed
+        /// up under another name (such as NRQueue) is archived on its own and is not in this list.
         /// </summary>
         public override List<string> GetFileNames() {
             return new List<string>

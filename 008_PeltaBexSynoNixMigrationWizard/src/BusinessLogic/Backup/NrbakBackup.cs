@@ -51,6 +51,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup
             if (_expressDBUtil.DoesDatabaseExist("NRQueue")) {
                 _expressDBUtil.BackupNow(
                     sqlExpress, "NRQueue", Path.Combine(backupSettings.TempDbBackupPath, "NRQueue.bak"));
+                _zipFacade.AddFileToZip(backupSettings.TempDbBackupFile, Path.Combine(backupSettings.TempDbBackupPath, "NRQueue.bak"), backupSettings.BackupFilePassword);
             }
 
             // Ten image databases are expected, matching ImageDB1-10 in
@@ -76,7 +77,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup
             _zipFacade.AddVirtualFileToZip(backupSettings.TempDbBackupFile, VERSION_TEXT_FILE_NAME, fileContents, backupSettings.BackupFilePassword);
 
             // The file list comes from the fixed names, not a directory listing, so NRQueue.bak is
-            // not archived.
+            // archived separately above.
             ExpressBackupDatabaseLocation dbLocation = new ExpressBackupDatabaseLocation(backupSettings.TempDbBackupPath);
             int fileCount = dbLocation.AllFiles.Count;
             // Integer division: 46 / 11 files = 4, so progress runs 48, 52, ... 88 before the 95%
