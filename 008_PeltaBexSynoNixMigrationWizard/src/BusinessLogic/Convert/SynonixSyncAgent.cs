@@ -129,6 +129,8 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Convert {
             // This must run before the first attempt. It runs once, not once per retry, because
             // its ALTER TABLE ADD fails if IsSistem already exists.
             PatchIsSystemColumnBeforeSync();
+            try
+            {
             // retry sync up to 3 times
             for (int retry = 0; retry < 3; retry++)
             {
@@ -154,6 +156,15 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Convert {
                 // Reached only when Synchronize returns without throwing, so one success ends the
                 // loop.
                 break;
+            }
+            }
+            catch
+            {
+                // No attempt succeeded, so the server schema is put back as it was before
+                // SafeSync. The client may lack IsSistem here, so only the server is changed.
+                ExecCommandToSQLServer(@"ALTER TABLE Descriptor ALTER COLUMN IsSystem bit NOT NULL");
+                ExecCommandToSQLServer(@"ALTER TABLE Descriptor DROP COLUMN IsSistem");
+                throw;
             }
             // Reached only after a successful attempt. This is where both databases get IsSystem
             // back as NOT NULL, and the IsSistem helper column is dropped.
