@@ -241,7 +241,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Convert
                 // whatever DefaultValue the base call gave them. The filter is only on TABLE_NAME.
                 // If the same table name exists in more than one schema, rows for all of them come
                 // back.
-                selectCommand.CommandText = @"select ORDINAL_POSITION, COLUMN_DEFAULT from INFORMATION_SCHEMA.COLUMNS 
+                selectCommand.CommandText = @"select COLUMN_NAME, COLUMN_DEFAULT from INFORMATION_SCHEMA.COLUMNS 
                                     where TABLE_NAME = @tableName and not COLUMN_DEFAULT is null";
                 // The table name is passed as a parameter and not pasted into the SQL text. Names
                 // containing quotes or brackets therefore need no escaping.
@@ -255,16 +255,17 @@ namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Convert
                 {
                     while (reader.Read())
                     {
-                        // ORDINAL_POSITION counts from 1 and the Columns collection counts from 0.
-                        // For example, ordinal 3 maps to Columns[2]. This assumes the base schema
-                        // lists columns in table ordinal order with no gaps. A dropped column
-                        // leaves a gap in ORDINAL_POSITION, which would shift the mapping or run
-                        // past the end of the collection.
-                        int ordinal = reader.GetInt32(0) - 1;
+                        // Each row is matched to a schema column by its name, so gaps in the
+                        // table's ordinal positions do not affect the mapping.
+                        string columnName = reader.GetString(0);
                         // The default is stored as the raw SQL text held by SQL Server, with its
                         // surrounding parentheses. For example, a default of getdate() arrives as
                         // "(getdate())". It is not evaluated or converted to the column's type.
-                        tableSchema.Columns[ordinal].DefaultValue = reader.GetString(1);
+                        for (int c = 0; c < tableSchema.Columns.Count; c++)
+                        {
+                            if (tableSchema.Columns[c].ColumnName == columnName)
+                                tableSchema.Columns[c].DefaultValue = reader.GetString(1);
+                        }
                     }
                 }
                 Connection.Close();
