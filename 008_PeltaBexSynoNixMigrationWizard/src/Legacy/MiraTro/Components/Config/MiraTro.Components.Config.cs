@@ -111,7 +111,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Config
             }
             catch (Exception)
             {
-                return new ConfigFile(); 
+                throw;
             }
         }
       }
