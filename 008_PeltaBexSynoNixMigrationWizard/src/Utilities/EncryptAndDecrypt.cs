@@ -72,7 +72,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.Utilities
             {
                 if (System.IO.File.Exists(sEncryptedFileName))
                 {
-                    fsEncrypted = new FileStream(sEncryptedFileName, FileMode.Append, FileAccess.Write);
+                    fsEncrypted = new FileStream(sEncryptedFileName, FileMode.Create, FileAccess.Write);
                 }
                 else
                 {

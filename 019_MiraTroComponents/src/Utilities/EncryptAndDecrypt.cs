@@ -66,9 +66,8 @@ namespace MiraTro.Components.Utilities
                 // First need to create a file stream to store the file
                 if (File.Exists(sEncryptedFileName))
                 {
-                    // An existing file is appended to, so each call adds a separately padded
-                    // ciphertext after the earlier ones.
-                    encryptedFile = new FileStream(sEncryptedFileName, FileMode.Append, FileAccess.Write);
+                    // An existing file is overwritten, so it holds only this ciphertext.
+                    encryptedFile = new FileStream(sEncryptedFileName, FileMode.Create, FileAccess.Write);
                 }
                 else
                 {

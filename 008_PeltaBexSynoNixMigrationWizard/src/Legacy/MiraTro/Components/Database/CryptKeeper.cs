@@ -111,7 +111,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database
 			FileStream oFSout;
 			if (File.Exists(sEncryptedFileName))
 			{
-				oFSout = new FileStream(sEncryptedFileName, FileMode.Append, FileAccess.Write);
+				oFSout = new FileStream(sEncryptedFileName, FileMode.Create, FileAccess.Write);
 			}
 			else
 			{
@@ -147,7 +147,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database
 				FileStream oFSout;
 				if (File.Exists(sEncryptedFileName))
 				{
-					oFSout = new FileStream(sEncryptedFileName, FileMode.Append, FileAccess.Write);
+					oFSout = new FileStream(sEncryptedFileName, FileMode.Create, FileAccess.Write);
 				}
 				else
 				{
@@ -214,14 +214,15 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database
 		{
 			if (File.Exists(sEncryptedFileName))
 			{
+				FileStream oFSin = null;
+				FileStream oFSout = null;
 				try
 				{
-					FileStream oFSin = new FileStream(sEncryptedFileName, FileMode.Open, FileAccess.Read);
+					oFSin = new FileStream(sEncryptedFileName, FileMode.Open, FileAccess.Read);
 
-					FileStream oFSout;
 					if (File.Exists(sDecryptedFileName))
 					{
-						oFSout = new FileStream(sDecryptedFileName, FileMode.Append, FileAccess.Write);
+						oFSout = new FileStream(sDecryptedFileName, FileMode.Create, FileAccess.Write);
 					}
 					else
 					{
@@ -251,7 +252,9 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database
 				}
 				catch (Exception)
 				{
-					DecryptFileUsingOldEncryption(sEncryptedFileName);
+					if (oFSin != null) oFSin.Close();
+					if (oFSout != null) oFSout.Close();
+					File.WriteAllText(sDecryptedFileName, DecryptFileUsingOldEncryption(sEncryptedFileName));
 				}
 			}
 		}
@@ -326,6 +329,8 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database
 					byte[] ayEncryptedBytes = new byte[oFSin.Length];
 					oFSin.Read(ayEncryptedBytes, 0, (int)oFSin.Length);
 					oFSin.Close();
+
+					Decrypt(ayEncryptedBytes);
 
 					bReturn = false;
 				}
