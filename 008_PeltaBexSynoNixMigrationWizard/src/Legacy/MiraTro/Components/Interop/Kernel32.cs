@@ -70,7 +70,8 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Interop
             public uint dwPageSize;
             public System.IntPtr lpMinimumApplicationAddress;
             public System.IntPtr lpMaximumApplicationAddress;
-            public uint dwActiveProcessorMask;
+            private System.UIntPtr activeProcessorMask;
+            public uint dwActiveProcessorMask { get { return (uint)activeProcessorMask.ToUInt64(); } set { activeProcessorMask = new System.UIntPtr(value); } }
             public uint dwNumberOfProcessors;
             public ProcessTypeEnum dwProcessorType;
             public uint dwAllocationGranularity;
