@@ -202,6 +202,8 @@ namespace ElmeRen.Core.Utilities
 		public static string getRegistryVersion()
 		{
 			RegistryKey rkNeat = getMiraTroKey();
+			if (rkNeat == null)
+				return "";
 			object o = rkNeat.GetValue(sVersion);
 			if (o != null)
 			{

@@ -65,8 +65,10 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.com.elmeren.utilities {
 
 		public static string getRegistryVersion () {
 
-			// Null when the edition key is missing, so the GetValue call that follows would throw.
+			// Null when the edition key is missing; an empty string is returned then.
 			RegistryKey rootKey = getMiraTroKey ();
+			if ( rootKey == null )
+				return "";
 			object oVersion = rootKey.GetValue ( sVersion );
 			if ( oVersion != null )
 				return oVersion.ToString ();
