@@ -253,7 +253,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.Views
             {
                 _view.NotifyUserInvalidBackupFileNameWillBeChanged();
                 var filenameWithBadExtension = _view.BackupFilePath;
-                _view.BackupFilePath = filenameWithBadExtension.Replace(userEnteredFileExtension, ".nrbak");
+                _view.BackupFilePath = System.IO.Path.ChangeExtension(filenameWithBadExtension, ".nrbak");
             }
 
             if (_fileUtilities.CanWriteFileToPath(backupFileDir) == false)
@@ -267,6 +267,7 @@ namespace PeltaBex.SynoNix.MigrationWizard.Views
             CheckForExistingBackupAndConfirmOverwrite();
             if (!ShouldContinue)
             {
+                _view.BackupEnabled = false;
                 return;
             }
 
