@@ -77,18 +77,25 @@ namespace PriteNia.Classification.Neat.AutoDocument
 
                 // The text is copied to unmanaged memory as ANSI before the engine reads it.
                 IntPtr ptrText = Marshal.StringToHGlobalAnsi(text);
-                IntPtr className = IntPtr.Zero;
-                // Starts at ND_Invalid so an unset value maps to the invalid document type.
-                int classValue = (int)NeatDocumentType.ND_Invalid;
-                double confidence = 0.0;
+                try
+                {
+                    IntPtr className = IntPtr.Zero;
+                    // Starts at ND_Invalid so an unset value maps to the invalid document type.
+                    int classValue = (int)NeatDocumentType.ND_Invalid;
+                    double confidence = 0.0;
 
-                error = AutoDocumentInterop.Instance.ncClassifyAutoDoc(imgBufferOutBuffer, imgBufferOutBufferLength, ptrText, ref imgInfo, out className, out classValue, out confidence);
-                AutoDocumentInterop.Instance.HandleInteropError(error);
-                result.Class = (NeatDocumentType)classValue;
-                result.Name = AutoDocumentInterop.Instance.GetString(className, false);
-                // The engine reports a double; it is narrowed to float, so for example 0.87654321
-                // is stored as about 0.8765432.
-                result.Confidence = (float)confidence;
+                    error = AutoDocumentInterop.Instance.ncClassifyAutoDoc(imgBufferOutBuffer, imgBufferOutBufferLength, ptrText, ref imgInfo, out className, out classValue, out confidence);
+                    AutoDocumentInterop.Instance.HandleInteropError(error);
+                    result.Class = (NeatDocumentType)classValue;
+                    result.Name = AutoDocumentInterop.Instance.GetString(className, false);
+                    // The engine reports a double; it is narrowed to float, so for example 0.87654321
+                    // is stored as about 0.8765432.
+                    result.Confidence = (float)confidence;
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(ptrText);
+                }
             }
 
             return result;
