@@ -192,9 +192,9 @@ namespace PriteNia.Common
         {
             lock (m_lockObj)
             {
-                // Reloads only when the configured SDK path has changed since the last load, so
-                // repeated Load calls are cheap.
-                if (PriteNia.Configuration.ConfigurationUtility.m_sdkPath != _modulePath || _initialLoad)
+                // Reloads only when the configured SDK path has changed since the last load or
+                // nothing is loaded, so repeated Load calls are cheap.
+                if (PriteNia.Configuration.ConfigurationUtility.m_sdkPath != _modulePath || _initialLoad || _hModule == null)
                 {
                     _initialLoad = false;
                     _modulePath = PriteNia.Configuration.ConfigurationUtility.m_sdkPath;
@@ -273,8 +273,7 @@ namespace PriteNia.Common
         {
             lock (m_lockObj)
             {
-                // The handle is not reset after FreeLibrary, so a second Unload on the same handle
-                // frees it again.
+                // The handle is reset after FreeLibrary, so a second Unload does nothing.
                 if (_hModule != null)
                 {
                     if (FreeLibrary(_hModule) == false)
@@ -282,6 +281,7 @@ namespace PriteNia.Common
                         int errorCode = Marshal.GetLastWin32Error();
                         throw new ApplicationException(string.Format("There was an error during dll unloading : error - {0}", errorCode));
                     }
+                    _hModule = null;
                 }
             }
         }
