@@ -119,10 +119,9 @@ namespace PriteNia.DocumentEngines.BusinessCard
             else
                 preprocessedImage = image;
 
-            // The OCR result is disposed when this block ends, yet it is also stored in the
-            // returned result. Callers receive a page object that has already gone through
-            // Dispose.
-            using (var result = OCREngine.Recognize(preprocessedImage))
+            // The OCR result is stored in the returned result, which takes ownership of the page
+            // object; it is not disposed here.
+            var result = OCREngine.Recognize(preprocessedImage);
             {
                 // Starts with a result whose six fields are all empty. Without a text processor,
                 // the caller still gets non-null fields and never a null result.
