@@ -354,7 +354,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
             }
             else
             {
-                text = Whiteout(sOriginalText);
+                text = Whiteout(text);
             }
 
             return addressField;
@@ -390,11 +390,11 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
                 try
                 {
                     sAddress = String.Empty;
+                    asBizNameOverAddress = new string[] { "", "", "" };
 
                     // Iterate over all parsers
                     for (int parserNum = 0; parserNum < asAddressPatterns.Length; parserNum++)
                     {
-                        asBizNameOverAddress = new string[] { "", "", "" };
 
                         sAddress = MatchAddressPattern(sSource, asAddressPatterns[parserNum], parserNum);
 
@@ -421,7 +421,10 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
                                     }
                                 }
                                 sAddress = tmpSt;
-                                sAddress = sAddress.Remove(sAddress.Length - 2);
+                                if (sAddress.Length >= 2)
+                                {
+                                    sAddress = sAddress.Remove(sAddress.Length - 2);
+                                }
                             }
                            
 
