@@ -32,15 +32,19 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
 		{
 			// Reads nodes[0] first, so an empty list throws before the dimension check.
 			this._dimensions = nodes[0].Length;
+			this._clusterSum = new double[this._dimensions];
 			foreach (double[] node in nodes)
 			{
 				if (node.Length != this._dimensions)
 				{
 					throw new Exception("Invalid Node Dimension");
 				}
+				for (int i = 0; i < node.Length; i++)
+				{
+					this._clusterSum[i] = this._clusterSum[i] + node[i];
+				}
 			}
-			// Stores the caller's list and leaves the cluster sum unset, so GetCentroid fails on a
-			// cluster built this way until AddNode is called.
+			// Stores the caller's list; the cluster sum holds the total of its nodes.
 			this._nodes = nodes;
 		}
 
