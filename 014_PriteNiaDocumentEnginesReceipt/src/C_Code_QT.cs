@@ -144,9 +144,14 @@ namespace PriteNia.DocumentEngines.Receipt
 
                         if (!this.isValidCluster(candidate))
                         {
-                            // The rejected node leaves the candidate but stays in the pool for a
-                            // later candidate. No further nodes are tried for this one.
+                            // The rejected node leaves the candidate, in Nodes and in ClusterSum,
+                            // but stays in the pool for a later candidate. No further nodes are
+                            // tried for this one.
                             candidate.Nodes.RemoveAt(candidate.Nodes.Count - 1);
+                            for (int j = 0; j < nodes[closestNodeIndex].Length; j++)
+                            {
+                                candidate.ClusterSum[j] -= nodes[closestNodeIndex][j];
+                            }
                             break;
                         }
 

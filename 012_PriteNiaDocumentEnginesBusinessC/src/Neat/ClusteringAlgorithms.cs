@@ -144,10 +144,14 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
 						// the new centroid.
 						if (!isValidCluster(newCluster))
 						{
-							// The rejected node is dropped from Nodes only, but its values remain
-							// added to the cluster sum, so later centroids of this cluster include
-							// it.
-							newCluster.Nodes.RemoveAt(newCluster.Nodes.Count - 1);
+							// The cluster is rebuilt from the earlier members only, so the rejected
+							// node is left out of both Nodes and the cluster sum.
+							Cluster rebuiltCluster = new Cluster();
+							for (int i = 0; i < newCluster.Nodes.Count - 1; i++)
+							{
+								rebuiltCluster.AddNode(newCluster.Nodes[i]);
+							}
+							newCluster = rebuiltCluster;
 							// Growth stops at the first rejection; the remaining nodes seed later
 							// clusters.
 							break;
