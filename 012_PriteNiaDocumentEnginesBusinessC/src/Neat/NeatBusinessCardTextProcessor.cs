@@ -180,10 +180,12 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
                     }
                     // Integer division, e.g. gaps of 1, 1 and 2 give total 4 and average 1.
                     var average = total / alpha.Groups["spaces"].Captures.Count;
-                    var replace = System.Text.RegularExpressions.Regex.Replace(alpha.Value, @"[ \t]{1," + average + @"}", "");
-                    // The string concatenation gives average followed by the digit 1, so an
-                    // average of 1 makes the quantifier {11,} and not {2,}.
-                    replace = System.Text.RegularExpressions.Regex.Replace(replace, @"[ \t]{" + average + 1 + @",}", " ");
+                    // Only whole runs no wider than the average are removed, so a wider word gap is
+                    // left for the replace below.
+                    var replace = System.Text.RegularExpressions.Regex.Replace(alpha.Value, @"(?<![ \t])[ \t]{1," + average + @"}(?![ \t])", "");
+                    // The minimum is one more than the average, so an average of 1 makes the
+                    // quantifier {2,}.
+                    replace = System.Text.RegularExpressions.Regex.Replace(replace, @"[ \t]{" + (average + 1) + @",}", " ");
                     input = input.Remove(alpha.Index, alpha.Length);
                     input = input.Insert(alpha.Index, replace);
                 }
