@@ -118,16 +118,16 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
 				//Remove spaces
 				newWeb = Regex.Replace(newWeb, @"[,]", ".", RegexOptions.IgnoreCase);
 				newWeb = Regex.Replace(newWeb, @"[ ]", "", RegexOptions.IgnoreCase);
-				newWeb = Regex.Replace(newWeb, @"http://", "", RegexOptions.IgnoreCase);
+				newWeb = Regex.Replace(newWeb, @"https?://", "", RegexOptions.IgnoreCase);
 				// Runs after the comma and space repair so those characters become dots or vanish
 				// rather than being dropped.
 				newWeb = Regex.Replace(newWeb, @"[^a-z0-9_@.\-/]", "", RegexOptions.IgnoreCase);
 				// correct incorrect suffixes
 				newWeb = Regex.Replace(newWeb, @"corn(?:$|\b)", "com", RegexOptions.Singleline | RegexOptions.IgnoreCase);
-				// Also rewrites any word ending in "cor" or "ne", for example "acme.one" becomes
+				// Also rewrites any word ending in "cor", or in "ne" unless a dot follows, for example "acme.one" becomes
 				// "acme.onet".
 				newWeb = Regex.Replace(newWeb, @"cor(?:$|\b)", "com", RegexOptions.Singleline | RegexOptions.IgnoreCase);
-				newWeb = Regex.Replace(newWeb, @"ne(?:$|\b)", "net", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+				newWeb = Regex.Replace(newWeb, @"ne(?:$|\b(?!\.))", "net", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
 				string sUpper = newWeb.ToUpper();
 				if (
