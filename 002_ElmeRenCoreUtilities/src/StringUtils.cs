@@ -57,7 +57,7 @@ namespace ElmeRen.Core.Utilities
 
 			for (i = 0; i < Lines.Length; ++i)
 			{
-				CharCount += Lines[i].Length + LineDelimiter.Length;
+				CharCount = Source.IndexOf(Lines[i], CharCount, StringComparison.Ordinal) + Lines[i].Length + LineDelimiter.Length;
 
 				if (CharCount > TargetIndex)
 				{

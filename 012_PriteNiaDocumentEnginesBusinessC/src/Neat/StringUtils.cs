@@ -23,9 +23,13 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
 
             //put \ in front of the rest
             output = output.Replace("*", @"\*");
-            // Only these characters are escaped, so others that are special in a pattern, such as
-            // | ^ $ { }, pass through unchanged.
+            // These characters, including | ^ $ { }, are escaped so they match literally.
             output = output.Replace("+", @"\+");
+            output = output.Replace("|", @"\|");
+            output = output.Replace("^", @"\^");
+            output = output.Replace("$", @"\$");
+            output = output.Replace("{", @"\{");
+            output = output.Replace("}", @"\}");
             output = output.Replace(".", @"\.");
 
             output = output.Replace("[", @"\[");
@@ -78,7 +82,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
             {
                 // tempIndex is the position just past line i and its delimiter; the first line
                 // whose end passes TargetIndex holds the target.
-                tempIndex += AllLines[i].Length + LineDelimiter.Length;
+                tempIndex = Source.IndexOf(AllLines[i], tempIndex, StringComparison.Ordinal) + AllLines[i].Length + LineDelimiter.Length;
                 if (tempIndex > TargetIndex)
                 {
                     string UpperLines = "";
