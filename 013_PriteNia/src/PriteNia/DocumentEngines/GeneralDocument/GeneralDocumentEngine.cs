@@ -100,7 +100,8 @@ namespace PriteNia.DocumentEngines.GeneralDocument
 
             
             // ocr
-            using (var ocrResult = OCREngine.Recognize(processedImage))
+            var ocrResult = OCREngine.Recognize(processedImage);
+            try
             {
 
                 // text processing
@@ -118,6 +119,11 @@ namespace PriteNia.DocumentEngines.GeneralDocument
                 // result
                 return new GeneralDocumentEngineResult(textResult, ocrResult);
 
+            }
+            catch
+            {
+                ocrResult?.Dispose();
+                throw;
             }
         }
 
