@@ -33,9 +33,10 @@ namespace PriteNia.DocumentEngines.GeneralDocument.Neat {
                 imageData = image;
             }
 
-			// The page is disposed when this block exits, even though the result keeps a reference
-			// to it, so the result's page must not be assumed usable after return.
-			using (IOCREnginePage ocrPage = OCREngine.Recognize(imageData)) {
+			// The page is handed to the result, which keeps it usable after return; it is disposed
+			// here only if building the result fails.
+			IOCREnginePage ocrPage = OCREngine.Recognize(imageData);
+			try {
                 IGeneralDocumentTextProcessorResult textProcessorResult = new GeneralDocumentTextProcessorResult();
 
                 // With no text processor the result carries an empty
@@ -46,6 +47,10 @@ namespace PriteNia.DocumentEngines.GeneralDocument.Neat {
                 IGeneralDocumentEngineResult engineResult = new GeneralDocumentEngineResult(textProcessorResult, ocrPage);
 
 				return (engineResult);
+			}
+			catch {
+				ocrPage?.Dispose();
+				throw;
 			}
         }
 
