@@ -129,7 +129,7 @@ namespace PriteNia.DocumentEngines.Jalralia.GeneralDocument
         private ncGetImageFormatFromBufferDelegate _ncGetImageFormatFromBuffer;
         public ncGetImageFormatFromBufferDelegate ncGetImageFormatFromBuffer { get { return _ncGetImageFormatFromBuffer; } }
 
-        public delegate JalraliaInteropError ncDetectCompressionFactorBufferDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] byte[] inImg, Int32 inImgLength, out Int32 outCompressionFactor);
+        public delegate JalraliaInteropError ncDetectCompressionFactorBufferDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 inImgLength, out Int32 outCompressionFactor);
         private ncDetectCompressionFactorBufferDelegate _ncDetectCompressionFactorDelegate;
         public ncDetectCompressionFactorBufferDelegate ncDetectCompressionFactorBuffer { get { return _ncDetectCompressionFactorDelegate; } }
 
