@@ -58,6 +58,7 @@ namespace PriteNia.DocumentEngines.Receipt
         {
             // Checking Validity Of Nodes
             this._dimensions = nodes[0].Length;
+            this._clusterSum = new double[this._dimensions];
 
             // Every node must have the same length as the first. An empty list already throws when
             // nodes[0] is read.
@@ -66,6 +67,11 @@ namespace PriteNia.DocumentEngines.Receipt
                 if (node.Length != this._dimensions)
                 {
                     throw new Exception("Invalid Node Dimension");
+                }
+
+                for (int iLoopCounter = 0; iLoopCounter < this._dimensions; iLoopCounter++)
+                {
+                    this._clusterSum[iLoopCounter] = this._clusterSum[iLoopCounter] + node[iLoopCounter];
                 }
             }
 
