@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -148,7 +149,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 				DateTime convDate;
 				// A parsed date is returned in the current culture's short format; text that will
 				// not parse is returned raw.
-				if (DateTime.TryParse(bestMatch, out convDate))
+				if (DateTime.TryParse(bestMatch, CultureInfo.InvariantCulture, DateTimeStyles.None, out convDate))
 				{
 					retVal.Text = convDate.ToShortDateString();
 				}
@@ -207,7 +208,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
     {
       DateTime outDate;
 
-      if (!DateTime.TryParse(dateMatch.Match, out outDate))
+      if (!DateTime.TryParse(dateMatch.Match, CultureInfo.InvariantCulture, DateTimeStyles.None, out outDate))
       {
         return false;
       }
@@ -765,12 +766,12 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 			DateTime thisDate;
 			// An unparsable or out-of-range date always ranks below the other, so the empty
 			// starting match loses to any valid candidate.
-			if (!DateTime.TryParse(this.Match, out thisDate))
+			if (!DateTime.TryParse(this.Match, CultureInfo.InvariantCulture, DateTimeStyles.None, out thisDate))
 			{
 				return -1;
 			}
 			DateTime compDate;
-			if (!DateTime.TryParse(comp.Match, out compDate))
+			if (!DateTime.TryParse(comp.Match, CultureInfo.InvariantCulture, DateTimeStyles.None, out compDate))
 			{
 				return 1;
 			}
@@ -985,7 +986,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 
 				outScore += _scoreFunc(originalDate); // penalize for unexpected fonts etc
 				// The result is always joined as month-day-year; DateTime.TryParse later reads it
-				// under the current culture.
+				// under the invariant culture.
 				outDate = month + "-" + day + "-" + year;
       }
       catch
@@ -1000,7 +1001,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 		private bool isValidDate(string inDate)
 		{
 			DateTime outDate;
-			return DateTime.TryParse(inDate, out outDate);
+			return DateTime.TryParse(inDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out outDate);
 		}
 
     /// <summary>
