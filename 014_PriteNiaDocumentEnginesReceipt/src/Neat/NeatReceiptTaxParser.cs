@@ -128,11 +128,11 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
             float? subTotalValue = null;
             float? totalValue = null;
 
-            if (float.TryParse(SubTotal.Text.Replace("$", ""), out val))
+            if (float.TryParse(SubTotal.Text.Replace("$", ""), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val))
             {
                 subTotalValue = val;
             }
-            if (float.TryParse(Total.Text.Replace("$", ""), out val))
+            if (float.TryParse(Total.Text.Replace("$", ""), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val))
             {
                 totalValue = val;
             }
@@ -259,7 +259,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                         ) 
                         ||
                         (   //negative diff w/significant variance
-                            (tmpSubTotal < 0) && (modifiedTotal < 0) && ((modifiedTotal - tmpSubTotal) < 0) && ((modifiedTotal - tmpSubTotal) < (0.3 * modifiedTotal))  
+                            (tmpSubTotal < 0) && (modifiedTotal < 0) && ((modifiedTotal - tmpSubTotal) < 0) && ((modifiedTotal - tmpSubTotal) > (0.3 * modifiedTotal))  
                         ) 
                        )
                     {
@@ -276,7 +276,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                         ) 
                         ||
                         (   //negative diff w/significant variance
-                            (tmpSubTotal < 0) && (tmpReceiptTotal < 0) && ((tmpReceiptTotal - tmpSubTotal) < 0) && ((tmpReceiptTotal - tmpSubTotal) < (0.3 * tmpReceiptTotal))  
+                            (tmpSubTotal < 0) && (tmpReceiptTotal < 0) && ((tmpReceiptTotal - tmpSubTotal) < 0) && ((tmpReceiptTotal - tmpSubTotal) > (0.3 * tmpReceiptTotal))  
                         ) 
                        )
                     {
@@ -295,7 +295,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                 return taxes;
             }
             //end PA-8340.1
-            else if (gstIndex != 0 && pstIndex == 0)
+            else if (gstIndex != 0 && pstIndex == 0 && taxes.ContainsKey(TaxType.GST) && !taxes.ContainsKey(TaxType.PST))
             {
                 // Only GST was found. PST is derived as total - subtotal - GST, rounded to cents.
                 // For example, 22.40 - 20.00 - 1.00 gives 1.40. The value is accepted only if that
@@ -347,7 +347,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 
                 }
             }
-            else if (gstIndex == 0 && pstIndex != 0)
+            else if (gstIndex == 0 && pstIndex != 0 && taxes.ContainsKey(TaxType.PST))
             {
                 // The reverse case: only PST was found, so GST is derived the same way. Unlike
                 // PST, the text searched for here has no trailing zero added.
@@ -760,7 +760,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
             }
 
         float amount;
-            if (!float.TryParse(sTax, out amount))
+            if (!float.TryParse(sTax, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out amount))
                 return new PossibleTaxAmount();
             if(hasParen)
 				amount *= -1;	// if negative sign present, negate the amount
