@@ -805,7 +805,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                         //Begin normalization
                         List<double> values = new List<double>();
 
-                        values.Add((double)double.Parse(CleanString(matches.ToString())));   //#1 - value to be used
+                        values.Add((double)double.Parse(CleanString(matches.ToString()), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture));   //#1 - value to be used
                         values.Add((double)System.Text.RegularExpressions.Regex.Matches(matches.ToString(), @"[^\d.]").Count);  //#2 - number of odd chars
                         values.Add((double)matches.ToString().Length);
                         list.Add(Normalization.SimpleNormalization(values).ToArray());
@@ -913,7 +913,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 
                 while (matches.Length > 0)
                     {
-                    if (float.TryParse(CleanString(matches.ToString()), out tmp))
+                    if (float.TryParse(CleanString(matches.ToString()), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tmp))
                         {
                         if (tmp > pt.Total)
                             {
@@ -1004,7 +1004,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                             //                                       XX31
                             if (!System.Text.RegularExpressions.Regex.IsMatch(temp, "\\d"))
                                 {
-                                int newFind = Regex.Match(sSource.Substring(endIndex + 1), "\\d").Index + endIndex + 1;
+                                int newFind = endIndex < sSource.Length ? Regex.Match(sSource.Substring(endIndex + 1), "\\d").Index + endIndex + 1 : sSource.Length;
                                 int possNewEnd = sSource.IndexOf("\n", newFind);
 
                                 int AAAA = possNewEnd - endIndex;
@@ -1181,7 +1181,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                     }
                 }
 
-            if (float.TryParse(sAmount, out amount))
+            if (float.TryParse(sAmount, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out amount))
                 {
                 possibleAmount.Total = amount;
                 possibleAmount.OriginalText = sAmount;
@@ -1203,7 +1203,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 
 
 
-                if (float.TryParse(sAmount, out amount))
+                if (float.TryParse(sAmount, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out amount))
                     {
                     possibleAmount.Total = amount;
                     possibleAmount.OriginalText = sAmount;
