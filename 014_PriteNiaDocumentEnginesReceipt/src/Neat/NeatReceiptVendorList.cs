@@ -120,14 +120,14 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
         #region IEnumerable<string> Members
 
         /// <summary>
-        /// The lock covers only getting the enumerator; iterating happens after release, and a
-        /// concurrent Add or Remove makes the enumerator throw InvalidOperationException.
+        /// The lock covers taking a copy of the list; iterating runs over that copy, so a
+        /// concurrent Add or Remove does not affect the enumerator.
         /// </summary>
         public IEnumerator<string> GetEnumerator()
         {
             lock (m_lockObj)
             {
-                return m_innerList.GetEnumerator();
+                return new List<string>(m_innerList).GetEnumerator();
             }
         }
 
@@ -139,7 +139,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
         {
             lock (m_lockObj)
             {
-                return m_innerList.GetEnumerator();
+                return new List<string>(m_innerList).GetEnumerator();
             }
         }
 
