@@ -170,7 +170,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
             {
                 // IgnorePatternWhitespace drops the spaces of the name from the pattern, so a
                 // multi-word name also matches its words run together.
-                Match mVendor = Regex.Match(input, @"(?:(?<=\b)" + vendor.ToString() + "(?=\\b|$))",
+                Match mVendor = Regex.Match(input, @"(?:(?<=\b)" + String.Join(" ", vendor.parts.Select(p => Regex.Escape(p)).ToArray()) + "(?=\\b|$))",
                                      RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.ExplicitCapture | RegexOptions.IgnorePatternWhitespace);
 
                 if (mVendor.Length > 0)
