@@ -35,7 +35,12 @@ namespace PriteNia.DocumentEngines.Receipt {
                 cleanedImageBytes = image;
             }
 
-            using (var ocrPage = OCREngine.Recognize(cleanedImageBytes)) {
+            if (OCREngine == null) {
+                return new ReceiptEngineResult(new ReceiptTextProcessorResult(), (IOCREnginePage)null);
+            }
+
+            var ocrPage = OCREngine.Recognize(cleanedImageBytes);
+            {
                 // When there is no text processor, the result still carries a set of empty field
                 // objects rather than null fields.
                 IReceiptTextProcessorResult textResult = new ReceiptTextProcessorResult();
@@ -43,8 +48,7 @@ namespace PriteNia.DocumentEngines.Receipt {
                     textResult = TextProcessor.Process(ocrPage.Text);
                 }
 
-                // The result is built inside the using block, which disposes the OCR page once
-                // this method returns.
+                // The result keeps the OCR page, so the page is not disposed here.
                 IReceiptEngineResult result = new ReceiptEngineResult(textResult, ocrPage);
                 return result;
             }

@@ -104,7 +104,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                 imageBytes = image;
             }
 
-            using (IOCREnginePage ocrPage = OCREngine.Recognize(imageBytes))
+            IOCREnginePage ocrPage = OCREngine.Recognize(imageBytes);
             {
                 // Check if the text processor is null, the result will be empty
                 INeatReceiptTextProcessorResult processedText = new NeatReceiptTextProcessorResult();
@@ -112,9 +112,8 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                 {
                     processedText = TextProcessor.Process(ocrPage.Text);
                 }
-                // Runs inside the using block because it reads ocrPage.Image, the bytes OCR
-                // actually saw, which is the imaging output rather than the caller's input. It may
-                // replace fields of processedText.
+                // Reads ocrPage.Image, the bytes OCR actually saw, which is the imaging output
+                // rather than the caller's input. It may replace fields of processedText.
                 CostcoCorrection(ocrPage.Image, ref processedText);
                 return new NeatReceiptEngineResult(processedText, ocrPage);
             }
