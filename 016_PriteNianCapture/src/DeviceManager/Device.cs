@@ -67,6 +67,10 @@ namespace PriteNia.nCapture.DeviceManager
             // Equality uses only VendorId and ProductId. Name and DriverKey play no part, so
             // "ABC"/"123" named "Scanner" equals "ABC"/"123" named "Camera". String.CompareTo is a
             // culture-sensitive comparison, and 0 means equal.
+            if (ReferenceEquals(deviceA, null) || ReferenceEquals(deviceB, null))
+            {
+                return ReferenceEquals(deviceA, deviceB);
+            }
             return (deviceA.VendorId.CompareTo(deviceB.VendorId) == 0 &&
                 deviceA.ProductId.CompareTo(deviceB.ProductId) == 0 );
         }
