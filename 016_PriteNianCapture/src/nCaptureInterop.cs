@@ -866,11 +866,10 @@ namespace PriteNia.nCapture
             // true when it consumed the message, which is what a message filter needs in order to
             // drop it from the queue.
             m_processTwainMessage = GetFunction<ncProcessTwainMessageDelegate>("ncProcessTwainMessage");
-            // These two fields bind the same export names used on the lines for the capture source
-            // settings, not TWAIN-specific names. The delegate types differ only in the settings
-            // struct they pass.
-            m_getTwainSourceSettings = GetFunction<ncGetTwainCaptureSourceSettingsDelegate>("ncGetCaptureSourceSettings");
-            m_setTwainSourceSettings = GetFunction<ncSetTwainCaptureSourceSettingsDelegate>("ncSetCaptureSourceSettings");
+            // These two fields bind the TWAIN-specific settings exports, not the ones used for the
+            // capture source settings. The delegate types differ in the settings struct they pass.
+            m_getTwainSourceSettings = GetFunction<ncGetTwainCaptureSourceSettingsDelegate>("ncGetTwainCaptureSourceSettings");
+            m_setTwainSourceSettings = GetFunction<ncSetTwainCaptureSourceSettingsDelegate>("ncSetTwainCaptureSourceSettings");
         }
     }
 }

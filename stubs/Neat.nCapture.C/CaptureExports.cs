@@ -275,6 +275,16 @@ namespace Neat.nCapture.C
         {
         }
 
+        public static NeatInteropWrapper.NeatInteropError ncGetTwainCaptureSourceSettings(IntPtr twainSource, ref InteropTwainCaptureSourceSettings settings)
+        {
+            return Fail(NeatInteropWrapper.NeatInteropError.InvalidOperation, "There are no TWAIN sources.", "twainSource");
+        }
+
+        public static NeatInteropWrapper.NeatInteropError ncSetTwainCaptureSourceSettings(IntPtr twainSource, InteropTwainCaptureSourceSettings settings)
+        {
+            return Fail(NeatInteropWrapper.NeatInteropError.InvalidOperation, "There are no TWAIN sources.", "twainSource");
+        }
+
         public static bool ncProcessTwainMessage(IntPtr twainSource, ref Message msg)
         {
             return false;
