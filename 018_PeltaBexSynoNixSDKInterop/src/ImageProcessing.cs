@@ -366,14 +366,12 @@ namespace PeltaBex.SynoNix.SDK.Interop
         {
             System.Drawing.Bitmap nImage;
 
-            // The bitmap is created from a stream disposed at the end of this block, but it is
-            // still returned to the caller.
-            using(var memoryStream = new System.IO.MemoryStream(imageData))
-            {
-                nImage = (Bitmap)Bitmap.FromStream(memoryStream);
-                // Resolution is forced to 300 by 300 DPI whatever the source data says.
-                nImage.SetResolution(300.0F, 300.0F);
-            }
+            // The bitmap keeps reading from this stream, so the stream is left open for as long as
+            // the returned bitmap lives.
+            var memoryStream = new System.IO.MemoryStream(imageData);
+            nImage = (Bitmap)Bitmap.FromStream(memoryStream);
+            // Resolution is forced to 300 by 300 DPI whatever the source data says.
+            nImage.SetResolution(300.0F, 300.0F);
 
             return nImage;
         }
