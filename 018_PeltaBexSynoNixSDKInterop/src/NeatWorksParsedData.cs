@@ -179,9 +179,12 @@ namespace PeltaBex.SynoNix.SDK.Interop
         private static decimal? ParseMoneyString(string value)
         {
             decimal amount;
-            // A string that fails to parse leaves amount at 0, so the result is 0 rather than
-            // null; null comes only from callers skipping the call on empty text.
-            decimal.TryParse(value, NumberStyles.Currency, NumberFormatInfo.CurrentInfo, out amount);
+            // A string that fails to parse, including null text, gives null rather than 0.
+            if (!decimal.TryParse(value, NumberStyles.Currency, NumberFormatInfo.CurrentInfo, out amount))
+            {
+                return null;
+            }
+
             return amount;
         }
 
