@@ -170,6 +170,7 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning.Devices
         {
             if (InUse)
             {
+                CancelResetEvent = new ManualResetEvent(false);
                 NeatCaptureSource.Cancel();
                 // Blocks until the acquire-complete handler sets the event; if that event never
                 // fires, this call never returns.
@@ -182,10 +183,13 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning.Devices
 
         private void WaitForCancelToComplete()
         {
-            // A new unsignalled event is created per wait; the acquire-complete handler signals it
+            // The event is created before the cancel is issued; the acquire-complete handler signals it
             // and then drops it.
-            CancelResetEvent = new ManualResetEvent(false);
-            CancelResetEvent.WaitOne();
+            var cancelResetEvent = CancelResetEvent;
+            if (cancelResetEvent != null)
+            {
+                cancelResetEvent.WaitOne();
+            }
         }
 
         protected override void ConfigureScannerForScan(ScannerSettings settings)
