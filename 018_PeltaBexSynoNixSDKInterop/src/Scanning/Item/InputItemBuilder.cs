@@ -140,10 +140,12 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning.Item
                 }
             }
 
-            // On low space every saved page is deleted, but the event still fires with an item
-            // whose list names the deleted files.
+            // On low space every saved page is deleted and the event fires with an empty item.
             if (tempFileLowOnSpace)
+            {
                 CleanupItem(_inputItem);
+                _inputItem.ImageFiles.Clear();
+            }
 
             InputItemAvailable(this, _inputItem);
         }
