@@ -88,11 +88,10 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning.Utilities
         /// </summary>
         public void Stop()
         {
-            // Pulse wakes only one waiter, so with several consumers the others stay blocked until
-            // another pulse.
+            // PulseAll wakes every waiter, so each consumer sees the stop and can exit.
             _stopped = true;
             lock (ListLock)
-                Monitor.Pulse(ListLock);
+                Monitor.PulseAll(ListLock);
         }
 
         /// <summary>
