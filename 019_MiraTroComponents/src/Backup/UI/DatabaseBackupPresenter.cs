@@ -328,7 +328,10 @@ namespace MiraTro.Components.Backup.UI
                 string currentFilePath = _view.BackupFilePath;
                 // Replace acts on every occurrence of the old extension in the path, not only the
                 // ending. For example, with C:\a.bak\b.bak both ".bak" parts become ".nwbak".
-                _view.BackupFilePath = currentFilePath.Replace(backUpFileExtension, ".nwbak");               
+                if (string.IsNullOrEmpty(backUpFileExtension))
+                    _view.BackupFilePath = currentFilePath + ".nwbak";
+                else
+                    _view.BackupFilePath = currentFilePath.Replace(backUpFileExtension, ".nwbak");               
             }
             
             // backUpDir was taken from filePath before the extension change; changing the
