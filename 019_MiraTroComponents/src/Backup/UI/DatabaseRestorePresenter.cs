@@ -375,9 +375,11 @@ namespace MiraTro.Components.Backup.UI
             {
                 _rollbackBackup.StartBackup(backupSettings);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                ShouldContinue = false;
+                _view.RestoreIsRunning = false;
+                SetErrorState("An error occurred while preparing your application for the restore.\n\n" + e.Message);
+                _view.Reset();
             }
         }
 
