@@ -140,7 +140,7 @@ namespace MiraTro.Components.Config
 			while (!bSuccessful && iRetry < 4)
 			{
                 System.Threading.Thread.Sleep(250);
-				ConfigFile newConfigFile = LoadOrCreateNewConfigFile();
+				ConfigFile newConfigFile = LoadOrCreateNewConfigFile(false);
 				if (newConfigFile != null)
 				{
 					_configFile = newConfigFile;
