@@ -41,10 +41,11 @@ namespace MiraTro.Components.Controls
 
     protected override void InitializeItem(ToolStripItem item)
     {
-        // Dictionary.Add throws if the same item is initialized twice on one renderer, so each
-        // item has to be initialized only once. Every item gets an animator, but only buttons and
+        // An item initialized again on the same renderer keeps the animator it already has.
+        // Every item gets an animator, but only buttons and
         // drop-down buttons ever read theirs.
-        _buttonAnimators.Add(item, new ToolStripItemAnimator(item));
+        if (!_buttonAnimators.ContainsKey(item))
+            _buttonAnimators.Add(item, new ToolStripItemAnimator(item));
             base.InitializeItem(item);
         }
 
