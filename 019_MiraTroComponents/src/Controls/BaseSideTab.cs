@@ -371,9 +371,11 @@ namespace MiraTro.Components.Controls {
         public override Size GetPreferredSize(Size proposedSize) {
             // A Graphics is created here only to read the DPI, so the text size matches what
             // OnPaint will measure.
-            Graphics graphics = CreateGraphics();
-            GraphicsPath path = GetTextPath(graphics.DpiY);
-            Rectangle textBounds = Rectangle.Round(path.GetBounds());
+            Rectangle textBounds;
+            using (Graphics graphics = CreateGraphics())
+            using (GraphicsPath path = GetTextPath(graphics.DpiY)) {
+                textBounds = Rectangle.Round(path.GetBounds());
+            }
             Rectangle imageBounds = GetImageBounds();
 
             textBounds.Inflate(2, 2);
