@@ -319,9 +319,11 @@ namespace MiraTro.Components.Controls
             g.SmoothingMode = SmoothingMode.HighQuality;
             g.InterpolationMode = InterpolationMode.High;
             g.CompositingQuality = CompositingQuality.HighQuality;
-            DrawTabBackground(g, recBounds, new Region(path), tabState);
+            using (var tabRegion = new Region(path))
+                DrawTabBackground(g, recBounds, tabRegion, tabState);
             DrawTabBorder(g, path, tabState);
             DrawTabTextAndImage(g, tabPage, tabTextArea, tabState);
+            path.Dispose();
         }
 
         private TabState GetTabState(int tabIndex, RectangleF bounds)
@@ -502,10 +504,10 @@ namespace MiraTro.Components.Controls
                     textBrush = new SolidBrush(UnselectedTextColor);
                     break;
             }
+            var font = Font;
             try
             {
                 // Bold is used only for the selected tab, and its text is pushed 2px lower.
-                var font = Font;
                 // draw with bold font when tab is selected
                 if (tabState == TabState.Selected)
                 {
@@ -537,6 +539,8 @@ namespace MiraTro.Components.Controls
             {
                 if (textBrush != null)
                     textBrush.Dispose();
+                if (font != Font)
+                    font.Dispose();
             }
         }
 
@@ -652,7 +656,7 @@ namespace MiraTro.Components.Controls
             public UpDownControl(IntPtr handle)
             {
                 WindowHandle = handle;
-                AssignHandle(Handle);
+                AssignHandle(handle);
             }
         }
         #endregion
