@@ -397,8 +397,8 @@ namespace MiraTro.Components.Controls.Buttons
                 && ( e.KeyCode == Keys.Space || e.KeyCode == Keys.Return ) )
             {
                 e.Handled = true;
-                // The flag is not cleared here, so after a keyboard click the button keeps its
-                // pressed look until the mouse, Escape or focus loss resets it.
+                // The flag is cleared before the click, so the pressed look ends with the key release.
+                _isButtonPressed = false;
                 OnClick( EventArgs.Empty );
             }
 
