@@ -161,8 +161,9 @@ namespace MiraTro.Components.Controls.Imaging
                 return;
             }
 
-            // If the rotation below throws, this unrotated copy is what ImageRotated receives.
+            // If the rotation below throws, ImageRotated is not raised.
             byte[] rotatedImage = _dalnoZoView.ImageFromViewerToByteArray();
+            bool rotated = false;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
@@ -170,6 +171,7 @@ namespace MiraTro.Components.Controls.Imaging
                 // above.
                 rotatedImage = _imageProcessing.Rotate(_dalnoZoView.ImageFromViewerToByteArray(), imageRotation);
                 _dalnoZoView.Image = rotatedImage;
+                rotated = true;
             }
             catch 
             {}
@@ -182,7 +184,10 @@ namespace MiraTro.Components.Controls.Imaging
 
             // Raised after the cursor has been restored, so the handlers run with the default
             // cursor.
-            ImageRotated(rotatedImage, imageRotation);
+            if (rotated)
+            {
+                ImageRotated(rotatedImage, imageRotation);
+            }
         }
 
         private void UpdateSelectedImageInFilmstrip()
