@@ -85,10 +85,13 @@ namespace MiraTro.Components.Controls.Imaging
 
 		private void GenerationCompleteHandler()
 		{
-			// Applies a selection that was stored while generation was still running. Because the
-			// stored value already equals _selectedImagePosition, PositionIsChanging is false and
-			// only EnsureThumbnailIsVisible has any effect.
-			SelectThumbnail(_selectedImagePosition);
+			// Applies a selection that was stored while generation was still running. The stored
+			// value is reset first so that PositionIsChanging is true and the selection is applied.
+			int storedPosition = _selectedImagePosition;
+			_selectedImagePosition = FilmstripPresenter.NO_SELECTION_ID;
+			SelectThumbnail(storedPosition);
+			if (_selectedImagePosition == FilmstripPresenter.NO_SELECTION_ID)
+				_selectedImagePosition = storedPosition;
 		}
 
 		private void FilmstripScrollHandler(ScrollDirection scrollDirection)
@@ -198,6 +201,7 @@ namespace MiraTro.Components.Controls.Imaging
 				previousThumbnail = _filmstripThumbnailsList[index - 1];
 				int previousThumbnailPosition = previousThumbnail.Position;
 				previusPos = previousThumbnailPosition + 1;
+				if (previusPos >= this.ImageCount) return;
 				
 				previewsImage = _images[previusPos].Image;
 			}
