@@ -181,13 +181,12 @@ namespace MiraTro.Components.Controls.Imaging
 
             if (byteArrayIn != null)
             {
-                using (MemoryStream memoryStream = new MemoryStream(byteArrayIn))
-                {
-                    bitmap = System.Drawing.Image.FromStream(memoryStream) as Bitmap;
+                // The stream is left open because the bitmap reads from it for its whole lifetime.
+                MemoryStream memoryStream = new MemoryStream(byteArrayIn);
+                bitmap = System.Drawing.Image.FromStream(memoryStream) as Bitmap;
 
-                    // Force image resolution to 300 DPI
-                    bitmap.SetResolution(300f, 300f);
-                }
+                // Force image resolution to 300 DPI
+                bitmap.SetResolution(300f, 300f);
             }
 
             return bitmap;
@@ -377,8 +376,8 @@ namespace MiraTro.Components.Controls.Imaging
         {
             // DrawReversibleFrame works in screen coordinates. The frame is built with
             // non-negative width and height whichever way the mouse was dragged.
-            p1 = this.PointToScreen(p1);
-            p2 = this.PointToScreen(p2);
+            p1 = this.imagePictureBox.PointToScreen(p1);
+            p2 = this.imagePictureBox.PointToScreen(p2);
 
             if (p1.X < p2.X)
             {
@@ -402,7 +401,7 @@ namespace MiraTro.Components.Controls.Imaging
                 this.rc.Height = p1.Y - p2.Y;
             }
 
-            rcClient = this.RectangleToClient(rc);
+            rcClient = this.imagePictureBox.RectangleToClient(rc);
 
             // The frame is drawn only when it lies strictly inside the painted image, but rcClient
             // is updated either way and is what GetCroppingRectangle uses.
