@@ -49,10 +49,10 @@ namespace MiraTro.Components.Controls
 
         void _processingAnimation_Tick(object sender, EventArgs e)
         {
-            _offset += 0.01f;
+            _offset = Math.Min(_offset + 0.01f, 1f);
 
-            // After the sweep reaches the bottom, the offset keeps growing past 1 while the alpha
-            // falls; the blend positions then exceed 1, and the blend may throw when it is used.
+            // After the sweep reaches the bottom, the offset stays at 1 while the alpha falls, so
+            // the blend positions never exceed 1.
             if (_offset >= 1f)
             {
                 _bottomAlphaOffset -= 2;
