@@ -107,13 +107,13 @@ namespace MiraTro.Components.Controls
             Rectangle rect = ClientRectangle;
             rect.Width -= 1;
             rect.Height -= 1;
-            // Color.Empty marks "not yet painted", so the first paint picks up whatever BaseColor
-            // and HighlightColor hold at that moment.
-            if (_currentBaseColor == Color.Empty)
+            // Color.Empty marks "not yet painted", so the first paint, and any paint while not
+            // blinking, picks up whatever BaseColor and HighlightColor hold at that moment.
+            if (_currentBaseColor == Color.Empty || !blinkTimer.Enabled)
             {
                 _currentBaseColor = BaseColor;
             }
-            if (_currentHighlightColor == Color.Empty)
+            if (_currentHighlightColor == Color.Empty || !blinkTimer.Enabled)
             {
                 _currentHighlightColor = HighlightColor;
             }
