@@ -35,14 +35,18 @@ namespace MiraTro.Components.Database {
             // Uses the hash of the text rather than the text itself, so two different queries
             // whose hashes collide on the same thread would share an entry.
             string cmdKey = Thread.CurrentThread.ManagedThreadId + "|" + commandText.GetHashCode();
-            return _cmdCache.ContainsKey(cmdKey);
+            lock (_cmdCache) {
+                return _cmdCache.ContainsKey(cmdKey);
+            }
         }
 
         public SqlCeCommand GetCommand(string commandText) {
             string cmdKey = Thread.CurrentThread.ManagedThreadId + "|" + commandText.GetHashCode();
-            if (_cmdCache.ContainsKey(cmdKey)) {
-                Trace.WriteLine("Cache Hit On " + commandText);
-                return _cmdCache[cmdKey];
+            lock (_cmdCache) {
+                if (_cmdCache.ContainsKey(cmdKey)) {
+                    Trace.WriteLine("Cache Hit On " + commandText);
+                    return _cmdCache[cmdKey];
+                }
             }
 
             return null;
@@ -60,7 +64,9 @@ namespace MiraTro.Components.Database {
             // Prepare runs only once, when the command first goes into the cache; a later request
             // for the same text on that thread returns this same instance.
             cmd.Prepare();
-            _cmdCache[cmdKey] = cmd;
+            lock (_cmdCache) {
+                _cmdCache[cmdKey] = cmd;
+            }
 
             Trace.WriteLine("Caching New Query: " + cmd.CommandText);
             cmd.Disposed += RemoveDisposedCommandFromCache;
@@ -81,7 +87,9 @@ namespace MiraTro.Components.Database {
             // The key is built from the thread that disposes the command, so the entry is removed
             // only when disposal happens on the thread that cached it.
             string cmdKey = Thread.CurrentThread.ManagedThreadId + "|" + cmd.CommandText.GetHashCode();
-            _cmdCache.Remove(cmdKey);
+            lock (_cmdCache) {
+                _cmdCache.Remove(cmdKey);
+            }
         }
     }
 }
