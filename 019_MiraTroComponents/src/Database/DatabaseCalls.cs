@@ -148,7 +148,7 @@ namespace MiraTro.Components.Database
 
             if (parameter.Type == SqlDbType.Bit)
             {
-                if (value is bool)
+                if (value is bool && typeof(T) != typeof(bool) && typeof(T) != typeof(bool?))
                 {
                     var tmp = (bool)value;
                     // A bool in a bit parameter becomes 1 or 0 first, so the numeric conversions
@@ -415,7 +415,7 @@ namespace MiraTro.Components.Database
             }
             using (var rdbEngine = new SqlCeEngine(receiptConnectionString))
             {
-                rdbEngine.Compact(receiptConnectionString);
+                rdbEngine.Compact(null);
             }
 
             for (var i = 1; i < 11; i++)
@@ -428,7 +428,7 @@ namespace MiraTro.Components.Database
                 }
                 using (var rdbEngine = new SqlCeEngine(connectionString))
                 {
-                    rdbEngine.Compact(connectionString);
+                    rdbEngine.Compact(null);
                 }
             }
         }
@@ -446,7 +446,7 @@ namespace MiraTro.Components.Database
             {
                 // RecoverCorruptedRows keeps whatever rows can still be read, so some data may be
                 // lost during repair.
-                rdbEngine.Repair(receiptConnectionString, RepairOption.RecoverCorruptedRows);
+                rdbEngine.Repair(null, RepairOption.RecoverCorruptedRows);
             }
 
             for (var i = 1; i < 11; i++)
@@ -460,7 +460,7 @@ namespace MiraTro.Components.Database
 
                 using (var rdbEngine = new SqlCeEngine(connectionString))
                 {
-                    rdbEngine.Repair(connectionString, RepairOption.RecoverCorruptedRows);
+                    rdbEngine.Repair(null, RepairOption.RecoverCorruptedRows);
                 }
             }
         }
