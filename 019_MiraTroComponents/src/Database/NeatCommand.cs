@@ -204,8 +204,8 @@ GROUP BY FINANCIALCONTAINER.FINANCIALCONTAINERID, FINANCIALCONTAINER.USERID, FIN
     FORMTIPS_SYSTEM ) AS UserFormTipsView ".Replace(@"
 ", " "));
         // Runs after the view expansion on the already upper-cased text. An existing "NVARCHAR"
-        // becomes "NNVARCHAR", because its "VARCHAR" part is replaced as well.
-        text = text.ToUpper().Replace("VARCHAR", "NVARCHAR");
+        // is kept as "NVARCHAR" rather than gaining a second "N".
+        text = text.ToUpper().Replace("VARCHAR", "NVARCHAR").Replace("NNVARCHAR", "NVARCHAR");
       }
       return text;
     }
