@@ -22,11 +22,12 @@ namespace MiraTro.Components.Database.Procedures{
             if (OVERRIDE == (byte)1 && OVERRIDE.HasValue) {
                 deleted = (byte)1;
             } else {
-                // The cast to byte assumes the Deleted column holds a byte; the result is unboxed
-                // directly, so the row is expected to exist.
-                deleted = (byte)DatabaseCalls.ExecuteScalar("SELECT Deleted FROM DigitalDoc WHERE DigitalDocId = @DigitalDocId"
+                // The cast to byte assumes the Deleted column holds a byte; a missing row or a null
+                // flag is treated as not deleted.
+                object deletedValue = DatabaseCalls.ExecuteScalar("SELECT Deleted FROM DigitalDoc WHERE DigitalDocId = @DigitalDocId"
                     , new Parameter[] { Parameter.New("@DigitalDocId", DIGITALDOCID) }
                     , false);
+                deleted = deletedValue is byte ? (byte)deletedValue : (byte)0;
             }
             if (deleted == 1) {
                 // Images are removed first, while the DocImageLink rows that name them can still

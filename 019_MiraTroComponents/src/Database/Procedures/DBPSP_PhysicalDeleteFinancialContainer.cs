@@ -22,9 +22,10 @@ namespace MiraTro.Components.Database.Procedures{
             if (OVERRIDE == (byte)1 && OVERRIDE.HasValue) {
                 deleted = (byte)1;
             } else {
-                deleted = (byte)DatabaseCalls.ExecuteScalar("SELECT Deleted FROM FinancialContainer WHERE FinancialContainerId = @FinancialContainerId"
+                object deletedValue = DatabaseCalls.ExecuteScalar("SELECT Deleted FROM FinancialContainer WHERE FinancialContainerId = @FinancialContainerId"
                     , new Parameter[] { Parameter.New("@FinancialContainerId", FINANCIALCONTAINERID) }
                     , false);
+                deleted = deletedValue is byte ? (byte)deletedValue : (byte)0;
             }
             if (deleted == 1) {
                 // Each financial document gets the same override. Without the override, a child

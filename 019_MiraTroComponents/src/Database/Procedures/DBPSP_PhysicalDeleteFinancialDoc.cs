@@ -20,10 +20,11 @@ namespace MiraTro.Components.Database.Procedures{
             if (OVERRIDE == (byte)1 && OVERRIDE.HasValue) {
                 deleted = (byte)1;
             } else {
-                // The cast to byte expects an existing row with a byte value in Deleted.
-                deleted = (byte)DatabaseCalls.ExecuteScalar("SELECT Deleted FROM FinancialDoc WHERE FinancialDocId = @FinancialDocId"
+                // A missing row or a null Deleted flag counts as not deleted.
+                object deletedValue = DatabaseCalls.ExecuteScalar("SELECT Deleted FROM FinancialDoc WHERE FinancialDocId = @FinancialDocId"
                     , new Parameter[] { Parameter.New("@FinancialDocId", FINANCIALDOCID) }
                     , false);
+                deleted = deletedValue is byte ? (byte)deletedValue : (byte)0;
             }
             if (deleted == 1) {
                 // Images are looked up through DocImageLink before the document row goes, using
