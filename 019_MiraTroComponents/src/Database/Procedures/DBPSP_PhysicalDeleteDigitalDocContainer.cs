@@ -22,9 +22,10 @@ namespace MiraTro.Components.Database.Procedures{
             if (OVERRIDE == (byte)1 && OVERRIDE.HasValue) {
                 deleted = (byte)1;
             } else {
-                deleted = (byte)DatabaseCalls.ExecuteScalar("SELECT Deleted FROM DigitalDocContainer WHERE DigitalDocContainerId = @DigitalDocContainerId"
+                object deletedValue = DatabaseCalls.ExecuteScalar("SELECT Deleted FROM DigitalDocContainer WHERE DigitalDocContainerId = @DigitalDocContainerId"
                     , new Parameter[] { Parameter.New("@DigitalDocContainerId", DIGITALDOCCONTAINERID) }
                     , false);
+                deleted = deletedValue is byte ? (byte)deletedValue : (byte)0;
             }
             if (deleted == 1) {
                 // Each child document goes through its own delete, and the same override is passed
