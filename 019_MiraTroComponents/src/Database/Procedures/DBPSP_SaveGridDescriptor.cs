@@ -38,9 +38,9 @@ namespace MiraTro.Components.Database.Procedures
 			}
 			else
 			{
-				// The update filters on GRIDDESCRIPTORID alone, so a row found through the
-				// descriptor combination is only updated when the caller passed that same id.
-				retVal += DatabaseCalls.ExecuteNonQuery( "UPDATE [GRIDDESCRIPTOR] SET [COLUMNWIDTH] = @COLUMNWIDTH, [COLUMNORDER] = @COLUMNORDER, [ISVISIBLE] = @ISVISIBLE WHERE ( [GRIDDESCRIPTORID] = @GRIDDESCRIPTORID )", new[] { Parameter.New("@COLUMNWIDTH", COLUMNWIDTH), Parameter.New("@COLUMNORDER", COLUMNORDER), Parameter.New("@ISVISIBLE",ISVISIBLE), Parameter.New("@GRIDDESCRIPTORID", GRIDDESCRIPTORID) });
+				// The update matches the row by its id or by the descriptor combination,
+				// the same way the existence check does.
+				retVal += DatabaseCalls.ExecuteNonQuery( "UPDATE [GRIDDESCRIPTOR] SET [COLUMNWIDTH] = @COLUMNWIDTH, [COLUMNORDER] = @COLUMNORDER, [ISVISIBLE] = @ISVISIBLE WHERE ( [GRIDDESCRIPTORID] = @GRIDDESCRIPTORID OR ( [DESCRIPTORID] = @DESCRIPTORID AND [DESCRIPTORTYPEID] = @DESCRIPTORTYPEID AND [USERID] = @USERID AND [GROUPID] = @GROUPID ) )", new[] { Parameter.New("@COLUMNWIDTH", COLUMNWIDTH), Parameter.New("@COLUMNORDER", COLUMNORDER), Parameter.New("@ISVISIBLE",ISVISIBLE), Parameter.New("@GRIDDESCRIPTORID", GRIDDESCRIPTORID), Parameter.New("@DESCRIPTORID", DESCRIPTORID), Parameter.New("@DESCRIPTORTYPEID", DESCRIPTORTYPEID), Parameter.New("@USERID", USERID), Parameter.New("@GROUPID", GROUPID) });
 			}			
 
 			return retVal;
