@@ -240,7 +240,7 @@ namespace MiraTro.Components.Database.Procedures
 		public int Execute(System.Nullable<System.Guid> LINEITEMID, System.Nullable<byte> DELETED)
 		{
 			int _returnValue = 0;
-			_returnValue += DatabaseCalls.ExecuteNonQuery("UPDATE [FINANCIALDOCLINEITEM] SET DateModified = getdate(), [DELETED] = @DELETED WHERE ( [FINANCIALDOCID] = @LINEITEMID)", Parameter.New("@DELETED", DELETED),Parameter.New("@LINEITEMID", LINEITEMID));
+			_returnValue += DatabaseCalls.ExecuteNonQuery("UPDATE [FINANCIALDOCLINEITEM] SET DateModified = getdate(), [DELETED] = @DELETED WHERE ( [LINEITEMID] = @LINEITEMID)", Parameter.New("@DELETED", DELETED),Parameter.New("@LINEITEMID", LINEITEMID));
 			return _returnValue;
 		}
 
@@ -470,7 +470,7 @@ namespace MiraTro.Components.Database.Procedures
 			}
 			else
 			{
-				Deleted = (byte)DatabaseCalls.ExecuteScalar("SELECT Deleted FROM Contact WHERE ContactId = @ContactId", new Parameter[] { Parameter.New("@ContactId", CONTACTID) }, (object)false);
+				Deleted = (byte)DatabaseCalls.ExecuteScalar("SELECT Deleted FROM Contact WHERE ContactId = @ContactId", new Parameter[] { Parameter.New("@ContactId", CONTACTID) }, (object)(byte)0);
 			}
 			// Physical removal only happens for a contact flagged 1. Otherwise nothing is touched
 			// and 0 is returned.
