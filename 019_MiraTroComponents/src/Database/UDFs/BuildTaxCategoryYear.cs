@@ -30,7 +30,7 @@ namespace MiraTro.Components.Database.UDFs
         private static int? BuildTaxCategoryYearFromParsedValue(int range, int id)
         {
             int count = -1;
-            int? year = 0;
+            int? year = null;
             count = (int)DatabaseCalls.ExecuteScalar("select count(*) from TaxScheduleYearlyInfo where TaxScheduleId = @TAXSCHEDULEID", new Parameter[] { Parameter.New("@TAXSCHEDULEID", id) }, count);
             if (count == 0)
             {
