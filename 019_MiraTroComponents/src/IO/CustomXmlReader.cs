@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -74,9 +75,9 @@ namespace MiraTro.Components.IO
             {
                 switch (elementType.Name.ToLowerInvariant())
                 {
-                    // Decimal.Parse and DateTime.Parse use the current culture, so text written
+                    // DateTime.Parse uses the current culture, so text written
                     // under a different culture may fail or parse differently.
-                    case "decimal": value = Decimal.Parse(text); break;
+                    case "decimal": value = Decimal.Parse(text, CultureInfo.InvariantCulture); break;
                     case "datetime": value = DateTime.Parse(text); break;
                     default: throw new InvalidOperationException("Unhandled nullable type in CustomXmlReader");
                 }
@@ -163,8 +164,15 @@ namespace MiraTro.Components.IO
                             else if (handler.Type.Name == typeof(Nullable<>).Name)
                             {
                                 // Nullable value
-                                _xmlReader.Read();
-                                handler.Delegate(ref _target, GetNullableTypeValue(handler.Type));
+                                if (_xmlReader.IsEmptyElement)
+                                {
+                                    handler.Delegate(ref _target, null);
+                                }
+                                else
+                                {
+                                    _xmlReader.Read();
+                                    handler.Delegate(ref _target, GetNullableTypeValue(handler.Type));
+                                }
                             }
                             else if (handler.Type == typeof(Byte[]))
                             {
