@@ -33,9 +33,12 @@ namespace MiraTro.Components.IO
             {
                 // Checks writability by actually creating and then deleting a probe file in the
                 // folder; any exception, including an invalid path, reports false.
-                File.WriteAllText(path + "\\testfile.txt", "wrote file");
+                string probePath = path + "\\" + Path.GetRandomFileName();
+                using (FileStream probe = new FileStream(probePath, FileMode.CreateNew, FileAccess.Write))
+                {
+                }
 
-                File.Delete(path + "\\testfile.txt");
+                File.Delete(probePath);
             }
             catch (Exception)
             {
@@ -109,7 +112,7 @@ namespace MiraTro.Components.IO
         {
             FileInfo info = new FileInfo(path);
             // The root name is the drive, such as "C:\", or the share root for UNC paths.
-            string root = info.Directory.Root.Name.Replace(@"\\", @"\");
+            string root = info.Directory.Root.Name;
             return root;
         }
 
@@ -154,9 +157,14 @@ namespace MiraTro.Components.IO
         public long GetFolderSize(string folderPath)
         {
             DirectoryInfo dir = new DirectoryInfo(folderPath);
-            FileSystemInfo[] entries = dir.GetFileSystemInfos();
-            // Returns the number of files and subfolders at the top level only, not a byte total.
-            return entries.Length;
+            FileInfo[] entries = dir.GetFiles("*", SearchOption.AllDirectories);
+            // Returns the total size in bytes of all files in the folder and its subfolders.
+            long size = 0;
+            foreach (FileInfo entry in entries)
+            {
+                size += entry.Length;
+            }
+            return size;
         }
 
 

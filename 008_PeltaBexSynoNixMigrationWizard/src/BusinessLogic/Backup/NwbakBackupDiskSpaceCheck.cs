@@ -5,7 +5,7 @@ using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
 namespace PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup
 {
     /// <summary>
-    /// Needed space is (database entries + index entries) times the multiplier, all counted by
+    /// Needed space is (database size + index size) times the multiplier, all in bytes from
     /// GetFolderSize.
     /// </summary>
     public class NwbakBackupDiskSpaceCheck : IBackupDiskSpaceCheck {

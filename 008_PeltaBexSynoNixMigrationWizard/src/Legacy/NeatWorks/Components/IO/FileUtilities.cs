@@ -36,8 +36,10 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO
             {
                 AddSlashToDirectoryNameIfNecessary(ref path);
                 // folder path must contain a trailing slash--otherwise the filename will be done improperly.
-                var filePath = path + "\\rndtstfle.txt";
-                File.WriteAllText(filePath, "wrote file");
+                var filePath = path + "\\" + Path.GetRandomFileName();
+                using (new FileStream(filePath, FileMode.CreateNew, FileAccess.Write))
+                {
+                }
                 File.Delete(filePath);
             }
             catch (Exception)
@@ -261,13 +263,17 @@ namespace PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO
         }
 
         /// <summary>
-        /// Returns the count of direct entries, not bytes; subfolders are not walked.
+        /// Returns the total size in bytes of all files in the folder and its subfolders.
         /// </summary>
         public long GetFolderSize(string folderPath)
         {
             var folder = new DirectoryInfo(folderPath);
-            var targetFolderContents = folder.GetFileSystemInfos();
-            return targetFolderContents.Length;
+            long size = 0;
+            foreach (var file in folder.GetFiles("*", SearchOption.AllDirectories))
+            {
+                size += file.Length;
+            }
+            return size;
         }
 
         public DateTime GetCreationTime(string name)
