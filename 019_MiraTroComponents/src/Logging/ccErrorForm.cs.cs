@@ -68,9 +68,9 @@ namespace MiraTro.Components.Logging
             // whichever of them was opened, even when reading throws.
             FileStream oFileStream = null;
             StreamReader oStreamReader = null;
+            string sMessageLogText = string.Empty;
             try
             {
-                string sMessageLogText = string.Empty;
                 if (bIncludeMessageLogDisplay)
                 {
                     // The log tail is added only when the message log file exists. If it is
@@ -81,42 +81,31 @@ namespace MiraTro.Components.Logging
                     {
                         oFileStream = File.Open(ccLogger.getLogFolder() + ccMessageLogger.sMessageLogName, FileMode.Open, FileAccess.Read);
                         oStreamReader = new StreamReader(oFileStream);
-                        // The requested count is capped at the file length. For example, with 300
-                        // requested and a 1000-byte file, the start index is 1000 - 300 - 1 = 699.
+                        // The requested count is capped at the file length and then at the decoded
+                        // text length. For example, with 300 requested and 1000 characters, the start
+                        // index is 1000 - 300 = 700.
                         long iNumberOfCharToGet = lMessageLogCharacters;
                         if (oFileStream.Length < iNumberOfCharToGet)
                         {
                             iNumberOfCharToGet = oFileStream.Length;
                         }
                         //Little bit of string parsing to get the last many characters of the log file.                            
-                        int iMessageFileIndex = int.Parse(oFileStream.Length.ToString()) - int.Parse(iNumberOfCharToGet.ToString()) - 1;
                         string myString = oStreamReader.ReadToEnd();
-                        // When the request covers the whole file, the index comes out as -1, so no
-                        // log tail is appended.
+                        int iMessageFileIndex = myString.Length - (int)Math.Min(iNumberOfCharToGet, (long)myString.Length);
+                        // When the request covers the whole file, the index is 0 and the whole
+                        // log is appended.
                         if (iMessageFileIndex >= 0)
                         {
-                            sMessageLogText = System.Environment.NewLine + "-----MessageLog-----" + System.Environment.NewLine + myString.Substring(iMessageFileIndex, int.Parse(iNumberOfCharToGet.ToString()));
+                            sMessageLogText = System.Environment.NewLine + "-----MessageLog-----" + System.Environment.NewLine + myString.Substring(iMessageFileIndex);
                         }
                     }
                 }
 
-                // The error entry comes first and the message log tail is appended below it.
-                txtErrorMessage.Text = sErrorLogEntry + sMessageLogText;
-                // Without the More Information controls, the Close button is undocked and centred
-                // on the form's width, so it does not sit alone at the right.
-                if(!bDisplayMoreInfoButton)
-                {
-                    lblMoreInformation.Visible = false;
-                    btnShowErrorDetail.Visible = false;
-                    btnClose.Dock = DockStyle.None;
-                    btnClose.Left = (this.Width / 2) - (btnClose.Width / 2);
-                    btnClose.BringToFront();
-                }
             }
             catch (Exception e)
             {
-                // A failure here is only written to the console. The form is still built, but any
-                // assignment after the failing step in the try is skipped.
+                // A failure here is only written to the console. The form is still built with the
+                // error entry, without the message log tail.
                 Console.WriteLine(e.ToString());
             }
             finally
@@ -129,6 +118,19 @@ namespace MiraTro.Components.Logging
                 {
                     oFileStream.Close();
                 }
+            }
+
+            // The error entry comes first and the message log tail is appended below it.
+            txtErrorMessage.Text = sErrorLogEntry + sMessageLogText;
+            // Without the More Information controls, the Close button is undocked and centred
+            // on the form's width, so it does not sit alone at the right.
+            if(!bDisplayMoreInfoButton)
+            {
+                lblMoreInformation.Visible = false;
+                btnShowErrorDetail.Visible = false;
+                btnClose.Dock = DockStyle.None;
+                btnClose.Left = (this.Width / 2) - (btnClose.Width / 2);
+                btnClose.BringToFront();
             }
         }
 
