@@ -232,8 +232,8 @@ namespace MiraTro.Components.Logging
                     // If the size check threw, sLogEntry is still empty and nothing is appended.
                     if (sLogEntry.Length > 0)
                     {
-                        sLogEntry = sPRE_LOG_ENTRY_PADDING + sLogEntry;
-                        File.AppendAllText(getLogFolder() + sMessageLogName, sLogEntry);
+                        File.AppendAllText(getLogFolder() + sMessageLogName, sPRE_LOG_ENTRY_PADDING + sLogEntry);
+                        sMessageLog.Remove(0, sLogEntry.Length);
                     }
                 }
                 catch (Exception e)
