@@ -64,7 +64,7 @@ namespace MiraTro.Components.Utilities
             _stopped = true;
             lock (listLock)
             {
-                Monitor.Pulse(listLock);
+                Monitor.PulseAll(listLock);
             }
         }
 
@@ -73,7 +73,7 @@ namespace MiraTro.Components.Utilities
             _paused = true;
             lock (listLock)
             {
-                Monitor.Pulse(listLock);
+                Monitor.PulseAll(listLock);
             }
         }
 
