@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Threading;
 using MiraTro.Components.Database;
+using MiraTro.Components.Database.UDFs;
 using MiraTro.Components.IO;
 using Xunit;
 
@@ -114,5 +115,34 @@ namespace Data.Tests
             Assert.Equal(11, Directory.GetFiles(folder).Length);
             Assert.True(IsValid());
         }
+
+        [Fact]
+        public void ProcedureReplacementsFindTheTaxYearAndTheRowsTheyAreGiven()
+        {
+            TestDatabase.Fresh();
+            // A schedule with years 2010 and 2013: a 2012 range takes the next later year.
+            TestDatabase.Execute("INSERT INTO TaxScheduleYearlyInfo (TaxScheduleId, TaxYear, Line, QuickTip) VALUES (990001, 2010, '', '')");
+            TestDatabase.Execute("INSERT INTO TaxScheduleYearlyInfo (TaxScheduleId, TaxYear, Line, QuickTip) VALUES (990001, 2013, '', '')");
+            Assert.Equal(2013, BuildTaxCategoryYear.ParseUDFAndBuildTaxCategoryYear("DBPUDF_TaxCategoryYear(<NwSqlParam>2012<NwSqlParam>990001)"));
+
+            // One line item of a document is flagged by its own id.
+            Guid doc = Guid.NewGuid(), item = Guid.NewGuid();
+            TestDatabase.Execute("INSERT INTO FinancialDocLineItem (LineItemId, FinancialDocId, Deleted) VALUES (@Item, @Doc, 0)", new Parameter("@Item", item), new Parameter("@Doc", doc));
+            var flag = new NeatCommand("DBPSP_LogicalDeleteFinancialDocLineItem", DBConnection.GetConnection());
+            flag.Parameters.Add("@LineItemId", SqlDbType.UniqueIdentifier).Value = item;
+            flag.Parameters.Add("@Deleted", SqlDbType.Bit).Value = true;
+            Assert.Equal(1, flag.ExecuteNonQuery());
+            Assert.Equal(1, Convert.ToInt32(TestDatabase.Scalar("SELECT Deleted FROM FinancialDocLineItem WHERE LineItemId = @Item", new Parameter("@Item", item))));
+
+            // A document or folder that is already gone is not deleted again, without an error.
+            foreach (string table in new[] { "DigitalDoc", "DigitalDocContainer", "FinancialDoc", "FinancialContainer" })
+            {
+                var delete = new NeatCommand("DBPSP_PhysicalDelete" + table, DBConnection.GetConnection());
+                delete.Parameters.Add("@" + table + "Id", SqlDbType.UniqueIdentifier).Value = Guid.NewGuid();
+                delete.Parameters.Add("@OverRide", SqlDbType.Bit).Value = false;
+                Assert.Equal(0, delete.ExecuteNonQuery());
+            }
+        }
+
     }
 }
