@@ -144,5 +144,33 @@ namespace Data.Tests
             }
         }
 
+        [Fact]
+        public void GridLayoutsAreSavedAndResetForTheirOwnUserOnly()
+        {
+            TestDatabase.Fresh();
+            Guid user = Guid.NewGuid(), group = Guid.NewGuid();
+            const string read = "SELECT ColumnOrder FROM GridDescriptor WHERE UserId = @User AND DescriptorId = 29 AND DescriptorTypeId = 6";
+            TestDatabase.Execute("INSERT INTO GridDescriptor (GridDescriptorId, DescriptorId, DescriptorTypeId, UserId, GroupId, ColumnWidth, ColumnOrder, IsVisible) VALUES (@Id, 29, 6, @User, @Group, 50, 9, 0)",
+                new Parameter("@Id", Guid.NewGuid()), new Parameter("@User", user), new Parameter("@Group", group));
+
+            // Saved without its id, the user's Format column is found by descriptor, type, user and group.
+            var save = new NeatCommand("DBPSP_SaveGridDescriptor", DBConnection.GetConnection());
+            save.Parameters.Add("@GridDescriptorId", SqlDbType.UniqueIdentifier).Value = DBNull.Value;
+            save.Parameters.Add("@DescriptorId", SqlDbType.SmallInt).Value = (short)29;
+            save.Parameters.Add("@DescriptorTypeId", SqlDbType.TinyInt).Value = (byte)6;
+            save.Parameters.Add("@UserId", SqlDbType.UniqueIdentifier).Value = user;
+            save.Parameters.Add("@GroupId", SqlDbType.UniqueIdentifier).Value = group;
+            save.Parameters.Add("@ColumnWidth", SqlDbType.SmallInt).Value = (short)80;
+            save.Parameters.Add("@ColumnOrder", SqlDbType.SmallInt).Value = (short)3;
+            save.Parameters.Add("@IsVisible", SqlDbType.TinyInt).Value = (byte)0;
+            Assert.Equal(1, save.ExecuteNonQuery());
+            Assert.Equal(3, Convert.ToInt32(TestDatabase.Scalar(read, new Parameter("@User", user))));
+
+            // Resetting the default layout leaves that user's columns as they are.
+            var reset = new NeatCommand("DBPSP_InitializeColumnOrder", DBConnection.GetConnection());
+            reset.Parameters.Add("@Country", SqlDbType.Int).Value = 1;
+            reset.ExecuteNonQuery();
+            Assert.Equal(3, Convert.ToInt32(TestDatabase.Scalar(read, new Parameter("@User", user))));
+        }
     }
 }
