@@ -55,5 +55,22 @@ namespace Data.Tests
             ccErrorLogger.logError("DataTests", "Log", new InvalidOperationException("after " + marker));
             Assert.True(new FileInfo(errorLog).Length < 100000);
         }
+
+        [Fact]
+        public void MessageLogWritesEachMessageOnce()
+        {
+            string messageLog = ccLogger.getLogFolder() + ccMessageLogger.sMessageLogName;
+            string marker = Guid.NewGuid().ToString();
+
+            ccMessageLogger.startLogging(ccMessageLogger.ALL);
+            ccMessageLogger.logMessage(ccMessageLogger.INFO, "DataTests", "Once", "first " + marker);
+            ccMessageLogger.logToLogNow();
+            ccMessageLogger.logMessage(ccMessageLogger.INFO, "DataTests", "Once", "second " + marker);
+            ccMessageLogger.logToLogNow();
+
+            string text = File.ReadAllText(messageLog);
+            Assert.Equal(text.IndexOf("first " + marker), text.LastIndexOf("first " + marker));
+            Assert.Contains("second " + marker, text);
+        }
     }
 }
