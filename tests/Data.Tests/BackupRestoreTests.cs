@@ -97,5 +97,15 @@ namespace Data.Tests
             Assert.Equal(11, Directory.GetFiles(folder).Length);
             Assert.True(File.Exists(_work + "idx/segments"));
         }
+
+        [Fact]
+        public void BackupSpaceNeededCountsTheBytesOfTheDatabaseFiles()
+        {
+            string folder = TestDatabase.Fresh();
+            long databaseBytes = new DirectoryInfo(folder).GetFiles().Sum(f => f.Length);
+
+            var check = new BackupDiskSpaceCheck(new FileUtilities(), new CompactDatabaseLocation(), 2);
+            Assert.True(check.EstimatedSizeRequired >= 2 * databaseBytes);
+        }
     }
 }
