@@ -53,5 +53,23 @@ namespace Engines.Tests
             Assert.Equal(DeviceResultCode.Success, calibrated.Code);
             Assert.Equal(DeviceResultCode.Success, cleaned.Code);
         }
+
+        [Fact]
+        public void StoppingTheQueueReleasesEveryWaitingConsumer()
+        {
+            var queue = new PeltaBex.SynoNix.SDK.Interop.Scanning.Utilities.ProducerConsumerQueue<byte[]>();
+            var consumers = new List<Thread>();
+            for (int i = 0; i < 3; i++)
+            {
+                var consumer = new Thread(() => queue.Consume()) { IsBackground = true };
+                consumer.Start();
+                consumers.Add(consumer);
+            }
+            Thread.Sleep(200);
+
+            queue.Stop();
+            foreach (Thread consumer in consumers)
+                Assert.True(consumer.Join(5000), "a consumer still waits after Stop");
+        }
     }
 }
