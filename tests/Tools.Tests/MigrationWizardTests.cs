@@ -187,5 +187,51 @@ namespace Tools.Tests
             Assert.Equal("Could not start the database server.", error);
             Assert.False(File.Exists(target));
         }
+
+        private class ExpressWithQueue : IExpressUtil
+        {
+            public System.Data.SqlClient.SqlConnection GetSQLServerConnection(string dbName, string instanceName) { throw new NotSupportedException(); }
+            public SQLDMO.SQLServer GetSQLServerInstance() { return new SQLDMO.SQLServer(); }
+            public void BackupNow(SQLDMO._SQLServer srv, string databaseName, string databaseBakFile) { File.WriteAllText(databaseBakFile, databaseName); }
+            public void RestoreNow(System.Data.SqlClient.SqlConnection conn, DirectoryInfo databaseDataDirectory, string databaseName, string databaseBakFile, bool deleteBackupFileAfterRestore) { throw new NotSupportedException(); }
+            public bool InstallSQLExpress() { throw new NotSupportedException(); }
+            public void DropDatabase(string dbName) { throw new NotSupportedException(); }
+            public bool ValidateDatabaseConnections(int attempts) { throw new NotSupportedException(); }
+            public bool IsDatabaseClean() { throw new NotSupportedException(); }
+            public bool DatabasesExist() { throw new NotSupportedException(); }
+            public void ExecuteNonQueryCommand(string dbName, string commandText) { throw new NotSupportedException(); }
+            public void ExecuteScript(string script, string dbName) { throw new NotSupportedException(); }
+            public bool DoesDatabaseExist(string nrqueue) { return true; }
+        }
+
+        private class NoPreReqs : IDataBackupPreReqCheck
+        {
+            public event WorkflowProgressEventHandler ProgressChanged = delegate { };
+            public WorkflowResult DoesSatisfyRequirements(BackupSettings backupSettings, IDatabaseLocation dbLocation) { return new WorkflowResult { Result = Result.Succeeded }; }
+        }
+
+        [Fact]
+        public void NrbakBackupHoldsTheQueueDatabase()
+        {
+            var target = Path.Combine(_folder, "old.nrbak");
+            var settings = new BackupSettings
+            {
+                BackupFilePassword = CryptKeeper.DatabaseBackupPassword,
+                BackupFilePath = target,
+                LucenePath = Path.Combine(_folder, "no-index"),
+                TempDbBackupPath = Directory.CreateDirectory(Path.Combine(_folder, "temp")).FullName,
+                Version = "4.5.2"
+            };
+
+            var result = new NrbakBackup(new ExpressWithQueue(), new NoPreReqs(), new FileUtilities(), new ZipFacade(), new ccErrorLoggerInstance()).Backup(settings, null);
+
+            Assert.Equal(Result.Succeeded, result.Result);
+            using (var zip = ZipFile.Read(target))
+            {
+                Assert.NotNull(zip["nrprofessional.bak"]);
+                Assert.NotNull(zip["NRQueue.bak"]);
+            }
+        }
+
     }
 }
