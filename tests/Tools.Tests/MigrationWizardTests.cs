@@ -10,6 +10,8 @@ using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Backup;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Cleanup;
 using PeltaBex.SynoNix.MigrationWizard.BusinessLogic.Restore;
 using PeltaBex.SynoNix.MigrationWizard.IO;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Branding;
+using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Config;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Logging;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
@@ -233,5 +235,31 @@ namespace Tools.Tests
             }
         }
 
+        [Fact]
+        public void AnUnreadableConfigFileIsNotOverwritten()
+        {
+            Directory.CreateDirectory(ccNameFactory.CONFIG_FILE_FOLDER);
+            string saved = File.Exists(ccNameFactory.CONFIG_FILE) ? File.ReadAllText(ccNameFactory.CONFIG_FILE) : null;
+            File.WriteAllText(ccNameFactory.CONFIG_FILE, "<ConfigFile><Entries>");
+            try
+            {
+                // what the wizard does at its start, with a config file cut off while it was written
+                try
+                {
+                    ConfigFileManager.ReloadFile();
+                    ConfigFileManager.setValue("Delay", "R");
+                }
+                catch (Exception)
+                {
+                }
+
+                Assert.Equal("<ConfigFile><Entries>", File.ReadAllText(ccNameFactory.CONFIG_FILE));
+            }
+            finally
+            {
+                if (saved == null) File.Delete(ccNameFactory.CONFIG_FILE); else File.WriteAllText(ccNameFactory.CONFIG_FILE, saved);
+                ConfigFileManager.resetConfig();
+            }
+        }
     }
 }
