@@ -58,5 +58,22 @@ namespace Engines.Tests
             var ontario = Parse("MAPLE DINER", "SOUP   8.00", "SUBTOTAL   8.00", "HST 13%   1.04", "TOTAL   9.04");
             Assert.Equal("$1.04", ontario.Tax.CanadianHST.Text);
         }
+
+        [Fact]
+        public void AmountsAreReadUnderACommaDecimalCulture()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var result = Parse("CORNER STORE", "BREAD   4.99", "SUBTOTAL   4.99", "TAX   0.40", "TOTAL   5.39");
+
+                Assert.Equal("$5.39", result.Total.Text);
+                Assert.Equal("$0.40", result.Tax.Text);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            }
+        }
     }
 }
