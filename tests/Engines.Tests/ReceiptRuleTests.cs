@@ -75,5 +75,20 @@ namespace Engines.Tests
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             }
         }
+
+        [Fact]
+        public void TaxesAreKeptBesideCanadianTaxesAndOnAReusedProcessor()
+        {
+            var withGst = Parse("MAPLE DINER", "SOUP   20.00", "SUBTOTAL   20.00", "GST 5%   1.00", "TAX   1.40", "TOTAL   22.40");
+            Assert.Equal("$1.00", withGst.Tax.CanadianGST.Text);
+            Assert.Equal("$1.40", withGst.Tax.CanadianPST.Text);
+
+            Assert.Equal("$1.00", Parse("MAPLE DINER", "SOUP   20.00", "SUBTOTAL   20.00", "TAX   1.00", "PST 7%   1.40", "TOTAL   22.40").Tax.Text);
+
+            var processor = new NeatReceiptTextProcessor();
+            processor.Process(string.Join("\r\n", "MAPLE DINER", "SOUP   20.00", "SUBTOTAL   20.00", "GST 5%   1.00", "TOTAL   21.00"));
+            var next = processor.Process(string.Join("\r\n", "CORNER STORE", "BREAD   4.99", "SUBTOTAL   4.99", "TAX   0.40", "TOTAL   5.39"));
+            Assert.Equal("$0.40", next.Tax.Text);
+        }
     }
 }
