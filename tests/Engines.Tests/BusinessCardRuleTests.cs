@@ -48,5 +48,15 @@ namespace Engines.Tests
             Assert.Equal("Chief Technology Officer", result.Name.Title.Text);
             Assert.Equal("Brightline Robotics LLC", result.Company.Text);
         }
+
+        [Theory]
+        [InlineData("https://www.acmewidgets.com", "http://www.acmewidgets.com")]
+        [InlineData("www.acmeone.com", "http://www.acmeone.com")]
+        public void WebAddressesKeepTheirDomain(string line, string expected)
+        {
+            var result = Parse("John Doe", line, "123 Main Street", "Springfield, IL 62704");
+
+            Assert.Equal(expected, result.Website.Text);
+        }
     }
 }
