@@ -94,5 +94,25 @@ namespace Screens.Tests
             });
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
+
+        [Fact]
+        public void ALocationTypedInThePreferencesJoinsTheLocationListWhenTheBoxIsLeft()
+        {
+            App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            App.Errors.Clear();
+            App.Run(() =>
+            {
+                using (var form = new ccPersonalizeForm())
+                {
+                    form.setTabFocus(enumPersonalizeTabs.UserProfiles);
+                    form.Show(App.Main);
+                    var location = (ComboBoxEdit)App.Find(form, "LocationNameId");
+                    location.Text = "Harbour Office";
+                    location.DoValidate();
+                    Assert.NotNull(com.elmeren.state.ccObjectManager.getListManager().getList(enumObjectTypes.LocationNameId).GetIDByValue("Harbour Office"));
+                }
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
     }
 }
