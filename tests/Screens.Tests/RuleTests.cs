@@ -132,5 +132,27 @@ namespace Screens.Tests
             Validate("dateEdit_Validating", date);
             Assert.Equal(today, date.Text);
         }
+
+        [Fact]
+        public void AnOverrideListShowsOneMissingDataEntryHoweverOftenTheListIsSet()
+        {
+            App.Instance.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            App.Instance.Run(() =>
+            {
+                ArrayList categories = com.elmeren.state.ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).SortedItems;
+                int count = categories.Count;
+                var box = new com.elmeren.gui.controls.ccCheckedListBox { ListOverride = categories };
+                ccGridDescriptor descriptor = Descriptor("ExpenseCategoryId", "ElRec", 1);
+                box.setList(descriptor, new ArrayList());
+                box.setList(descriptor, new ArrayList());
+                Assert.Equal(count, categories.Count);
+                int missing = 0;
+                foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem item in box.Items)
+                {
+                    if (((ccListItem)item.Value).ItemValue == "MISSING DATA") missing++;
+                }
+                Assert.Equal(1, missing);
+            });
+        }
     }
 }
