@@ -341,5 +341,57 @@ namespace Screens.Tests
             }
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
+
+        /// <summary>Search results given as they are: the folders of the list, a deleted one first.</summary>
+        private sealed class FoundFolders : com.elmeren.database.factories.IDocumentFolderFactory, com.elmeren.database.factories.IExpenseReportFactory
+        {
+            private readonly ccID _deleted, _kept;
+            public FoundFolders(ccID deleted, ccID kept) { _deleted = deleted; _kept = kept; }
+
+            private System.Collections.Generic.List<T> Pick<T>(System.Collections.Generic.List<T> all) where T : com.elmeren.containers.acContainer
+            {
+                T deleted = all.Find(c => c.ID.Equals(_deleted));
+                deleted.Deleted = true;
+                return new System.Collections.Generic.List<T> { deleted, all.Find(c => c.ID.Equals(_kept)) };
+            }
+
+            public System.Collections.Generic.List<com.elmeren.containers.ccDigitalDocContainer> LoadDocumentFolders()
+            {
+                return Pick(new com.elmeren.database.factories.AllDigitalDocFolderFactory().LoadDocumentFolders());
+            }
+
+            public System.Collections.Generic.List<com.elmeren.containers.ccExpenseReport> LoadExpenseReports()
+            {
+                return Pick(new com.elmeren.database.factories.AllReceiptsFactory().LoadExpenseReports());
+            }
+        }
+
+        [Fact]
+        public void SearchResultWithADeletedFolderShowsOnlyTheOtherFolders()
+        {
+            var documentsScreen = App.Screen<ccDigitalDocManagerScreen>(enumObjectTypes.DigitalDocManagerScreen);
+            var receiptsScreen = App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            App.Run(() =>
+            {
+                documentsScreen.ClearAllNow();
+                var folders = documentsScreen.GridManager.ContainerGridView;
+                ccID deleted = ClickNewRow(folders, () => documentsScreen.DDCInsertLineHandler(null, EventArgs.Empty));
+                ccID kept = ClickNewRow(folders, () => documentsScreen.DDCInsertLineHandler(null, EventArgs.Empty));
+                documentsScreen.DDCSaveLineHandler(null, EventArgs.Empty);
+                documentsScreen.processFindControlSearch(new FoundFolders(deleted, kept), enumObjectTypes.DigitalDocContainer);
+                Assert.Equal(new[] { kept }, folders.VisibleRowIDs.ToArray());
+                documentsScreen.ClearAllNow();
+
+                receiptsScreen.ClearAllNow();
+                var reports = receiptsScreen.GridManager.ContainerGridView;
+                deleted = ClickNewRow(reports, receiptsScreen.InsertExpenseReportLine);
+                kept = ClickNewRow(reports, receiptsScreen.InsertExpenseReportLine);
+                receiptsScreen.saveExpenseReports(false);
+                receiptsScreen.LoadFoundRecordsIntoGrids(new FoundFolders(deleted, kept), enumObjectTypes.ExpenseReport);
+                Assert.Equal(new[] { kept }, reports.VisibleRowIDs.ToArray());
+                receiptsScreen.ClearAllNow();
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
     }
 }
