@@ -393,5 +393,43 @@ namespace Screens.Tests
             });
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
+
+        [Fact]
+        public void CopyOrMoveOfNoSelectedDocumentsLeavesTheGridsEditable()
+        {
+            var documentsScreen = App.Screen<ccDigitalDocManagerScreen>(enumObjectTypes.DigitalDocManagerScreen);
+            var receiptsScreen = App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            App.OnDialog = form =>
+            {
+                if (form.Name == "FolderChooserForm") App.Click(form, "okButton");
+            };
+            try
+            {
+                App.Run(() =>
+                {
+                    documentsScreen.ClearAllNow();
+                    ClickNewRow(documentsScreen.GridManager.ContainerGridView, () => documentsScreen.DDCInsertLineHandler(null, EventArgs.Empty));
+                    documentsScreen.DDCSaveLineHandler(null, EventArgs.Empty);
+                    typeof(ccDigitalDocManagerScreen).GetMethod("copyDocumentsLink_Click", flags).Invoke(documentsScreen, new object[] { null, EventArgs.Empty });
+                    Assert.True(documentsScreen.GridManager.ContainerGridView.OptionsBehavior.Editable);
+                    Assert.True(documentsScreen.GridManager.DocumentGridView.OptionsBehavior.Editable);
+
+                    receiptsScreen.ClearAllNow();
+                    ClickNewRow(receiptsScreen.GridManager.ContainerGridView, receiptsScreen.InsertExpenseReportLine);
+                    receiptsScreen.saveExpenseReports(false);
+                    typeof(ccExpenseReportManagerScreen).GetMethod("moveReceiptsLink_Click", flags).Invoke(receiptsScreen, new object[] { null, EventArgs.Empty });
+                    Assert.True(receiptsScreen.GridManager.ContainerGridView.OptionsBehavior.Editable);
+                    Assert.True(receiptsScreen.GridManager.DocumentGridView.OptionsBehavior.Editable);
+                });
+            }
+            finally
+            {
+                App.OnDialog = null;
+            }
+            Assert.Contains(App.Messages, m => m.StartsWith("There are no documents to copy."));
+            Assert.Contains(App.Messages, m => m.StartsWith("There are no receipts to move."));
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
     }
 }
