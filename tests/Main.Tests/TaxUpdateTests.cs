@@ -131,5 +131,56 @@ namespace Main.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// An info file naming newer data at a place where nothing answers, so the program's own
+        /// web access fails to download it.
+        /// </summary>
+        private class NewerInfoWebAccess : OnlineWebAccess, ITaxDataWebAccess
+        {
+            private readonly string _sDataUri;
+
+            public NewerInfoWebAccess(ITaxDataWebAccess webAccess, string sDataUri) : base(webAccess)
+            {
+                _sDataUri = sDataUri;
+            }
+
+            TaxDataFileInfo ITaxDataWebAccess.GetLatestTaxDataInfoFile()
+            {
+                return new TaxDataFileInfo { Version = new Version(2, 2, 0), Uri = _sDataUri };
+            }
+        }
+
+        private class DatabaseAtVersion : ITaxDataDbAccess
+        {
+            public void Write(TaxDataSet taxData) { }
+            public TaxDataSet Read() { return new TaxDataSet(); }
+            public Version GetCurrentVersionInUse() { return new Version(2, 1, 0); }
+        }
+
+        [Fact]
+        public void AFailedTaxDataDownloadLeavesTheTaxDataFileOnDisk()
+        {
+            string sOldTaxInfo = File.Exists(ccNameFactory.TAX_INFO_FILE) ? File.ReadAllText(ccNameFactory.TAX_INFO_FILE) : null;
+            Directory.CreateDirectory(ccNameFactory.TAX_INFO_FOLDER);
+            File.WriteAllText(ccNameFactory.TAX_INFO_FILE, sTAX_DATA);
+            try
+            {
+                TaxDataSetXmlParser oSetParser = new TaxDataSetXmlParser();
+                ITaxDataWebAccess oWebAccess = new NewerInfoWebAccess(new TaxDataWebAccess(new TaxDataInfoXmlParser(), oSetParser),
+                    "http://127.0.0.1:" + FreePort() + "/NeatWorksTaxData.xml");
+                new TaxInfoUpdateController(oWebAccess, new TaxDataDiskAccess(oSetParser), new DatabaseAtVersion()).UpdateTaxData();
+
+                Assert.Equal(new Version(2, 1, 0), new TaxDataDiskAccess(oSetParser).Read().Version);
+            }
+            finally
+            {
+                File.Delete(ccNameFactory.TAX_INFO_FILE);
+                if (sOldTaxInfo != null)
+                {
+                    File.WriteAllText(ccNameFactory.TAX_INFO_FILE, sOldTaxInfo);
+                }
+            }
+        }
     }
 }
