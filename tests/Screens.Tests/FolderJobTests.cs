@@ -431,5 +431,28 @@ namespace Screens.Tests
             Assert.Contains(App.Messages, m => m.StartsWith("There are no receipts to move."));
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
+
+        [Fact]
+        public void EmptyingTheBinRemovesADeletedReceiptWhoseReportIsNotLoaded()
+        {
+            var screen = App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            App.Run(() =>
+            {
+                screen.ClearAllNow();
+                var receipts = screen.GridManager.DocumentGridView;
+                ClickNewRow(screen.GridManager.ContainerGridView, screen.InsertExpenseReportLine);
+                ccID receiptId = ClickNewRow(receipts, () => screen.createNewExpenseReportAndDocument(true));
+                Type(receipts, "TotalAmount", 12m);
+                screen.saveExpenseReports(false);
+                screen.DeleteReceiptLine();
+                screen.saveExpenseReports(false);
+                screen.ClearAllNow();
+
+                com.elmeren.database.utilities.ccRecycleBinUtil.EmptyElRecRecycleBin();
+
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM FINANCIALDOC WHERE FINANCIALDOCID = @Id", "@Id", receiptId.ToString())));
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
     }
 }
