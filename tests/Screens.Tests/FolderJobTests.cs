@@ -454,5 +454,33 @@ namespace Screens.Tests
             });
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
+
+        [Fact]
+        public void AStoredPageGivenANewImageKeepsItsOcrText()
+        {
+            var screen = App.Screen<ccDigitalDocManagerScreen>(enumObjectTypes.DigitalDocManagerScreen);
+            App.Run(() =>
+            {
+                screen.ClearAllNow();
+                var documents = screen.GridManager.DocumentGridView;
+                ClickNewRow(screen.GridManager.ContainerGridView, () => screen.DDCInsertLineHandler(null, EventArgs.Empty));
+                ccID a = ClickNewRow(documents, () => screen.DDInsertLineHandler(null, EventArgs.Empty));
+                AddPage(a, "Harbor Hotel");
+                screen.DDCSaveLineHandler(null, EventArgs.Empty);
+
+                // the stored page gets new bytes (as a re-processed page does) before anything read its text
+                var page = (ccImageData)new ccDocumentImageManager(a, "", enumObjectTypes.DigitalDocContainer).getExistingImageData(0);
+                using (Bitmap image = new Bitmap(300, 120))
+                using (MemoryStream png = new MemoryStream())
+                {
+                    image.Save(png, ImageFormat.Png);
+                    page.ImageBuffer = png.ToArray();
+                }
+                page.save();
+
+                Assert.Equal("Harbor Hotel", new ccDocumentImageManager(a, "", enumObjectTypes.DigitalDocContainer).getExistingImageData(0).OCRText);
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
     }
 }
