@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using com.elmeren.containers;
 using com.elmeren.io;
 using com.elmeren.state;
+using com.elmeren.user;
 using com.elmeren.utilities;
 using com.elmeren.utilities.import;
 using MiraTro.Components.Database;
@@ -47,6 +49,21 @@ namespace Exports.Tests
             Assert.Equal(1, Count("SELECT COUNT(*) FROM FINANCIALCONTAINER WHERE FINANCIALCONTAINERID = @ID", folder.ID));
             Assert.Equal(2, Count("SELECT COUNT(*) FROM FINANCIALDOC WHERE FINANCIALCONTAINERID = @ID", folder.ID));
             Assert.NotNull(ccObjectManager.getListManager().getList(enumObjectTypes.VendorNameId).GetIDByValue("Harbor Hotel"));
+        }
+
+        [Fact]
+        public void ArchivedUserProfileKeepsItsCity()
+        {
+            ExportsFixture.Start();
+            ccUserProfile profile = ccObjectManager.getUserManager().GetDefaultUserProfile();
+            profile.City = "Springfield";
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, profile);
+            stream.Position = 0;
+
+            ccUserProfile copy = (ccUserProfile)new BinaryFormatter().Deserialize(stream);
+
+            Assert.Equal("Springfield", copy.City);
         }
     }
 }
