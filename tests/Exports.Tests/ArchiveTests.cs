@@ -1,12 +1,16 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using com.elmeren.containers;
 using com.elmeren.io;
 using com.elmeren.state;
 using com.elmeren.user;
 using com.elmeren.utilities;
+using com.elmeren.utilities.export;
 using com.elmeren.utilities.import;
 using MiraTro.Components.Database;
 using Xunit;
@@ -64,6 +68,27 @@ namespace Exports.Tests
             ccUserProfile copy = (ccUserProfile)new BinaryFormatter().Deserialize(stream);
 
             Assert.Equal("Springfield", copy.City);
+        }
+
+        [Fact]
+        public void ImportedExportMappingsReplaceTheMasterOnesOfTheirId()
+        {
+            ExportsFixture.Start();
+            ccExportMapping first = new ccExportMapping(new ccID(Guid.NewGuid().ToString()), "G", "Meals", ccExportMapping.enumMappingTypes.QIF, new ccID(1), new ccID(2), DocumentType.iRECEIPT, true);
+            ccExportMapping second = new ccExportMapping(new ccID(Guid.NewGuid().ToString()), "G", "Fuel", ccExportMapping.enumMappingTypes.QIF, new ccID(1), new ccID(3), DocumentType.iRECEIPT, true);
+            ccExportMapping imported = new ccExportMapping(first.ID, "G", "Travel", ccExportMapping.enumMappingTypes.QIF, new ccID(1), new ccID(2), DocumentType.iRECEIPT, true);
+            ccMultiValueHashTable master = new ccMultiValueHashTable();
+            master.Add("1", first);
+            master.Add("1", second);
+            ccMultiValueHashTable archive = new ccMultiValueHashTable();
+            archive.Add("1", imported);
+
+            ccMultiValueHashTable merged = (ccMultiValueHashTable)typeof(ccExportMappingGroup)
+                .GetMethod("ReplaceDocumentMappings", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new ccExportMappingGroup("G"), new object[] { master, archive });
+
+            Assert.Equal(new[] { imported, second }, ((ArrayList)merged["1"]).Cast<ccExportMapping>());
+            Assert.True(second.Deleted);
         }
     }
 }
