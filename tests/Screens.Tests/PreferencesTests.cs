@@ -89,8 +89,11 @@ namespace Screens.Tests
                 var taxable = (CheckEdit)App.Find(form, "chkTaxable");
                 taxable.Checked = !taxable.Checked;
                 taxable.Checked = !taxable.Checked;
+                App.Messages.Clear();
                 App.Click(form, "btnOk");
                 Assert.False(form.Visible);
+                // saved preferences close without asking to cancel changes
+                Assert.Empty(App.Messages);
             });
             Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
         }
