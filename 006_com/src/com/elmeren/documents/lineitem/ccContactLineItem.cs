@@ -180,22 +180,11 @@ namespace com.elmeren.documents.lineitem
 			this.oContactEmail						= info.GetValue("oContactEmail", typeof(ccContactEmail)) as ccContactEmail;
 			this.oContactUrl						= info.GetValue("oContactUrl", typeof(ccContactUrl)) as ccContactUrl;
 
-			if (this.oContactAddress != null)
-				this.oContactAddress.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
-			if (this.oContactPhone1 != null)
-				this.oContactPhone1.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
-			if (this.oContactPhone2 != null)
-				this.oContactPhone2.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
-			if (this.oContactPhone3 != null)
-				this.oContactPhone3.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
-			if (this.oContactPhone4 != null)
-				this.oContactPhone4.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
-			if (this.oContactPhone5 != null)
-				this.oContactPhone5.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
-			if (this.oContactEmail != null)
-				this.oContactEmail.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
-			if (this.oContactUrl != null)
-				this.oContactUrl.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			foreach (acNRBase oPart in new acNRBase[] { oContactAddress, oContactPhone1, oContactPhone2, oContactPhone3, oContactPhone4, oContactPhone5, oContactEmail, oContactUrl })
+			{
+				if (oPart != null)
+					oPart.DirtyEvents.onDirtyBitSet += new com.elmeren.utilities.events.acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
+			}
 
 			// Reset to 0 first so that a list item missing from the stream, or not resolved by
 			// DeserializeListItem, leaves "none" rather than a stale ID.
