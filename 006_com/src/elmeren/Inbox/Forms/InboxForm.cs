@@ -994,11 +994,11 @@ namespace ElmeRen.Inbox.Forms
         _ownBatchImageProcessor.ProcessingErrorEvent -= _batchImageProcessor_ProcessingErrorEvent;
         _ownBatchImageProcessor.InboxItemLoadedEvent -= ImageProcessor_InboxItemLoadedEvent;
         _ownBatchImageProcessor.InboxItemLoadingErrorEvent -= _batchImageProcessor_InboxItemLoadingError;
-        if (_ownBatchImageProcessor != _batchImageProcessor || _liveProcessorFormCount == 0)
+        if (_ownBatchImageProcessor != _batchImageProcessor)
         {
           _ownBatchImageProcessor.Dispose();
         }
-        if (_liveProcessorFormCount == 0 && _batchImageProcessor != null && _batchImageProcessor != _ownBatchImageProcessor)
+        if (_liveProcessorFormCount == 0)
         {
           _batchImageProcessor.Dispose();
         }
