@@ -51,6 +51,7 @@ namespace MiraTro.Components.Utilities
             foreach (Process process in qsProcesses)
             {
                 process.Kill();
+                process.WaitForExit();
             }
 
             // Any Quick Scan process still listed after the kill aborts the reset before any file
