@@ -126,7 +126,7 @@ namespace com.elmeren.utilities
             {
                 RegistryKey key = GetMiraTroScannerKey();
                 //Open your Key.  Keys are like directories.
-                if (key.GetValue(sCalibratedKeyValue) != null)
+                if (key != null && key.GetValue(sCalibratedKeyValue) != null)
                     value = key.GetValue(sCalibratedKeyValue).ToString();
                 ConfigFileManager.setValue(sCalibratedKeyValue, value); //back to config file
             }
