@@ -85,19 +85,18 @@ namespace MiraTro.QuickScan
 
 			// Start only if it's not running
 			if (_queueProcessorThread == null || 
-				_queueProcessorThread.IsAlive == false ||
-				_queueProcessorThread.ThreadState != ThreadState.Running 
+				_queueProcessorThread.IsAlive == false
 				)
 			{
                 ccMessageLogger.logMessage(ccMessageLogger.ALL, "creating thread _queueProcessorThread " + _queueProcessorThread);
 				_queueProcessorThread = new Thread(ProcessQueue);
 				_queueProcessorThread.Name = "QuickScan Queue Processing Thread";
 				_queueProcessorThread.IsBackground = true;
-			}
 
-            ccMessageLogger.logMessage(ccMessageLogger.ALL, "creating thread _queueProcessorThread start");
-            _queueProcessorThread.Start();
-            ccMessageLogger.logMessage(ccMessageLogger.ALL, "creating thread _queueProcessorThread started");
+                ccMessageLogger.logMessage(ccMessageLogger.ALL, "creating thread _queueProcessorThread start");
+                _queueProcessorThread.Start();
+                ccMessageLogger.logMessage(ccMessageLogger.ALL, "creating thread _queueProcessorThread started");
+			}
         }
 
         public void ShutdownQueueProcessorThread(ProcessScanItemQueueState processScanItemQueueState)
@@ -378,6 +377,18 @@ namespace MiraTro.QuickScan
             {
                 LoadNextQueueItemFromDisk();
                 ProcessTheCurrentItem();
+            }
+            catch (ThreadAbortException)
+            {
+                throw;
+            }
+            catch (Exception excp)
+            {
+                _logger.logError("ProcessScanItemQueue", "ProcessNextItemInQueue", excp, "Error processing item", true);
+
+                NotifyOfImageProcessingError(MiraTro.QuickScan.ImageProcessingError.Unexpected, _itemCurrentlyProcessing);
+
+                FailItem(ItemCurrentlyProcessingFileName);
             }
             finally
             {
