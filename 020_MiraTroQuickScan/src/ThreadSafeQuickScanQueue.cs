@@ -132,9 +132,9 @@ namespace MiraTro.QuickScan
 			lock( _lock )
 			{
 				// Leaves the head because Remove refuses position 0, the item being processed.
-				while( _items.Count > 1 )
+				for( int i = _items.Count - 1; i >= 1; i-- )
 				{
-					Remove( 1 );
+					Remove( i );
 				}
 			}
 		}
@@ -184,18 +184,16 @@ namespace MiraTro.QuickScan
 					Image image;
 					if( (item.ThumbNail != null) )
 					{
-						using( var ms = new MemoryStream( item.ThumbNail ) )
+						try
 						{
-							try
-							{
-								image = Image.FromStream( ms );
-							}
-							catch( Exception )
-							{
-								// Undecodable thumbnail bytes fall back to a stock preview image
-								// instead of failing the whole array.
-								image = MiraTro.Components.Properties.Resources.Preview_not_available;
-							}
+							// The stream stays open for the lifetime of the image, as Image.FromStream requires.
+							image = Image.FromStream( new MemoryStream( item.ThumbNail ) );
+						}
+						catch( Exception )
+						{
+							// Undecodable thumbnail bytes fall back to a stock preview image
+							// instead of failing the whole array.
+							image = MiraTro.Components.Properties.Resources.Preview_not_available;
 						}
 					}
 					else
