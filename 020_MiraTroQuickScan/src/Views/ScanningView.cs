@@ -585,10 +585,8 @@ namespace MiraTro.QuickScan.Views
             
             try
             {
-                using (var ms = new MemoryStream(bytes))
-                {
-                    return Image.FromStream(ms);
-                }
+                // The stream stays open for the lifetime of the image, as Image.FromStream requires.
+                return Image.FromStream(new MemoryStream(bytes));
             }
             catch (Exception)
             {
