@@ -129,10 +129,11 @@ namespace NeatWorksDatabaseController
             {
                 int attempt;
                 // Waits up to 30 seconds while SQL Server is still stopping so the start request
-                // does not arrive mid-stop. The Status read is not refreshed between checks.
+                // does not arrive mid-stop.
                 for (attempt = 0; _sqlServerService.Status == ServiceControllerStatus.StopPending && attempt < 30; attempt++)
                 {
                     Thread.Sleep(1000);
+                    _sqlServerService.Refresh();
                 }
 
                 ClientPipeConnection client = new ClientPipeConnection(DBCONTROLLERPIPENAME);
@@ -169,6 +170,7 @@ namespace NeatWorksDatabaseController
             {
                 // Throws when the SQL Server service was not found, since the field is null; the
                 // catch reports that as not running.
+                _sqlServerService.Refresh();
                 return _sqlServerService.Status == ServiceControllerStatus.Running;
             }
             catch
