@@ -253,9 +253,23 @@ namespace SupportCenter
 
             UpdateProgress();
 
+            // A file that can no longer be read is reported and dropped as Failed, as in
+            // TransferNextPart, and the run goes on with the next one.
+            byte[] data;
+            try
+            {
+                data = PickupNextDataForTransfer(this._curFile);
+            }
+            catch (Exception ex)
+            {
+                this._reportErrorHandler(ex);
+                InternalSkip();
+                return;
+            }
+
             UploadFileAsync(this._curFile.FileName,
                 this._curFile.Size,
-                PickupNextDataForTransfer(this._curFile));
+                data);
         }
 
         /// <summary>
