@@ -63,5 +63,39 @@ namespace Tools.Tests
                 service.Stop();
             }
         }
+
+        [Fact]
+        public void ProxySkipsFilesThatVanishedAndStillCompletesTheReport()
+        {
+            var service = new SupportService(Path.Combine(_folder, "reports"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SupportCenterServer.configs.txt"));
+            service.Start(18462);
+            try
+            {
+                // log files removed after the report was put together: the first one, then two in a row
+                Directory.CreateDirectory(Path.Combine(_folder, "send"));
+                var files = new[] { "gone1.log", "NEAT_Error.log", "gone2.log", "gone3.log" }.Select(name =>
+                {
+                    File.WriteAllText(Path.Combine(_folder, "send", name), "line\r\n");
+                    return new ReportFileInfo(Path.Combine(_folder, "send", name));
+                }).ToList();
+                files.Where(f => f.FileName.Contains("gone")).ToList().ForEach(f => File.Delete(f.FileName));
+
+                var proxy = new SupportCenterServiceProxy();
+                var errors = new List<Exception>();
+                proxy.OnError += errors.Add;
+                var completed = new ManualResetEvent(false);
+                proxy.OnComplete += ok => completed.Set();
+                Assert.True(proxy.SendReport(SupportService.TestEmail, SupportService.TestUploadCode, files));
+                Assert.True(completed.WaitOne(30000));
+                Assert.Equal(3, errors.Count);
+                Assert.Equal(new[] { ReportFileInfo.TransferStatus.Failed, ReportFileInfo.TransferStatus.Succeeded, ReportFileInfo.TransferStatus.Failed, ReportFileInfo.TransferStatus.Failed }, files.Select(f => f.Status).ToArray());
+                string report = Assert.Single(Directory.GetDirectories(Path.Combine(_folder, "reports", SupportService.TestEmail)));
+                Assert.Equal("line\r\n", File.ReadAllText(Path.Combine(report, "NEAT_Error.log")));
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
     }
 }
