@@ -177,6 +177,32 @@ namespace QuickScan.Tests
         }
 
         [Fact]
+        public void AnUnreadableQueueItemIsSetAsideAndTheQueueGoesOn()
+        {
+            string bad = Path.Combine(_quickScan.WorkFolder, "unreadable" + ccNameFactory.QUICKSCAN_FILE_EXTENSION);
+            File.WriteAllText(bad, "not an item");
+            string image = Path.Combine(_quickScan.WorkFolder, "afterunreadable.png");
+            File.Copy(Path.Combine(_quickScan.ScannerFolder, "page3.png"), image);
+            IProcessScanItemQueue queue = _quickScan.Field<IProcessScanItemQueue>("_processScanItemQueue");
+            List<string> before = _quickScan.BatchQueueFiles();
+            string error = null;
+            Timer answer = _quickScan.OnUi(() => Dialogs.Answer(Dialogs.IsMessageBox, f => { error = Dialogs.MessageText(f); f.Close(); }));
+            try
+            {
+                _quickScan.OnUi(() => queue.LoadNewScanItem(bad, null, false));
+                _quickScan.Send(new ImportImageMessage(new List<FileInfo> { new FileInfo(image) }));
+                Assert.True(QuickScanFixture.WaitFor(() => _quickScan.NewBatchQueueFiles(before).Count == 1, 120));
+            }
+            finally
+            {
+                _quickScan.OnUi(() => answer.Dispose());
+            }
+            Assert.StartsWith("An unexpected error occurred", error);
+            Assert.True(File.Exists(bad + ".failed"));
+            QuickScanFixture.TakeItem(_quickScan.NewBatchQueueFiles(before)[0]);
+        }
+
+        [Fact]
         public void CalibrateReportsItsResult()
         {
             string report = null;
