@@ -314,7 +314,7 @@ namespace ElmeRen.Core.Utilities
 		public static string getFirstCalibrationM12()
 		{
 			RegistryKey lmRegKey = getPlustekKey();
-			if (lmRegKey.GetValue(sFirstCalibration) != null)
+			if (lmRegKey != null && lmRegKey.GetValue(sFirstCalibration) != null)
 			{
 				return lmRegKey.GetValue(sFirstCalibration).ToString();
 			}
@@ -328,7 +328,7 @@ namespace ElmeRen.Core.Utilities
 		public static void setFirstCalibrationM12()
 		{
 			RegistryKey lmRegKey = getPlustekKey();
-			if (lmRegKey.GetValue(sFirstCalibration) != null)
+			if (lmRegKey != null && lmRegKey.GetValue(sFirstCalibration) != null)
 			{
 				lmRegKey.SetValue(sFirstCalibration, 1);
 			}
