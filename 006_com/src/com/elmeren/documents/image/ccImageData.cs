@@ -89,7 +89,8 @@ namespace com.elmeren.documents.image
                 data[ 6] = getImageBuffer();
                 if( this._ocrText == null )
                 {
-                    loadOcrText();
+                    // The stored OCR text is read without replacing the new image bytes.
+                    SetImageAndOcrData(false);
                 }
                 data[ 7] = this._ocrText;
                 data[ 2] = this._dateCreated;
@@ -357,13 +358,13 @@ namespace com.elmeren.documents.image
         {
             if( _imageBuffer == null )
             {
-                SetImageAndOcrData();
+                SetImageAndOcrData(true);
             }
 
             return _imageBuffer;
         }
 
-        private void SetImageAndOcrData()
+        private void SetImageAndOcrData(bool readImage)
         {
             using (IDataReader reader = GetReaderThatHasImageAndOcrData())
             {
@@ -371,22 +372,8 @@ namespace com.elmeren.documents.image
                 // store again.
                 if (reader.Read())
                 {
-                    this._imageBuffer = (byte[])reader.GetValue(0);
-                    object oOCRBytes = reader.GetValue(1);
-                    if (oOCRBytes != null)
-                    {
-                        this._ocrText = oOCRBytes.ToString();
-                    }
-                }
-            }
-        }
-
-        private void loadOcrText()
-        {
-            using (IDataReader reader = GetReaderThatHasImageAndOcrData())
-            {
-                if (reader.Read())
-                {
+                    if (readImage)
+                        this._imageBuffer = (byte[])reader.GetValue(0);
                     object oOCRBytes = reader.GetValue(1);
                     if (oOCRBytes != null)
                     {
