@@ -122,18 +122,16 @@ namespace PriteNia.DocumentEngines.BusinessCard
             // The OCR result is stored in the returned result, which takes ownership of the page
             // object; it is not disposed here.
             var result = OCREngine.Recognize(preprocessedImage);
-            {
-                // Starts with a result whose six fields are all empty. Without a text processor,
-                // the caller still gets non-null fields and never a null result.
-                IBusinessCardTextProcessorResult textResult = new BusinessCardTextProcessorResult();
+            // Starts with a result whose six fields are all empty. Without a text processor,
+            // the caller still gets non-null fields and never a null result.
+            IBusinessCardTextProcessorResult textResult = new BusinessCardTextProcessorResult();
 
-                // The text processor only ever sees the recognized text, never the image.
-                if (TextProcessor != null)
-                    textResult = TextProcessor.Process(result.Text);
+            // The text processor only ever sees the recognized text, never the image.
+            if (TextProcessor != null)
+                textResult = TextProcessor.Process(result.Text);
 
-                IBusinessCardEngineResult busUtility = new BusinessCardEngineResult(textResult, result);
-                return busUtility;
-            }
+            IBusinessCardEngineResult busUtility = new BusinessCardEngineResult(textResult, result);
+            return busUtility;
         }
 
         /// <summary>

@@ -40,18 +40,16 @@ namespace PriteNia.DocumentEngines.Receipt {
             }
 
             var ocrPage = OCREngine.Recognize(cleanedImageBytes);
-            {
-                // When there is no text processor, the result still carries a set of empty field
-                // objects rather than null fields.
-                IReceiptTextProcessorResult textResult = new ReceiptTextProcessorResult();
-                if (TextProcessor != null) {
-                    textResult = TextProcessor.Process(ocrPage.Text);
-                }
-
-                // The result keeps the OCR page, so the page is not disposed here.
-                IReceiptEngineResult result = new ReceiptEngineResult(textResult, ocrPage);
-                return result;
+            // When there is no text processor, the result still carries a set of empty field
+            // objects rather than null fields.
+            IReceiptTextProcessorResult textResult = new ReceiptTextProcessorResult();
+            if (TextProcessor != null) {
+                textResult = TextProcessor.Process(ocrPage.Text);
             }
+
+            // The result keeps the OCR page, so the page is not disposed here.
+            IReceiptEngineResult result = new ReceiptEngineResult(textResult, ocrPage);
+            return result;
         }
 
         /// <summary>
