@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress.Data types that 001_DevExpress (the product's own partial copy of DevExpress.Data)
-// uses but does not hold; compiled into the DevExpress.Data assembly by 001_DevExpress/DevExpress.Data.csproj.
+// Stand-in for the DevExpress.Data types that DevExpress.Data (the product's own partial copy of DevExpress.Data)
+// uses but does not hold; compiled into the DevExpress.Data assembly by DevExpress.Data/DevExpress.Data.csproj.
 using System;
 using System.Collections;
 using System.ComponentModel;

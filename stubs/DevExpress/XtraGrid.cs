@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraGrid: GridControl shows its MainView (a GridView) in a Windows Forms DataGridView
-// in virtual mode. The view's rows, row handles, sorting and selection come from 001's own DevExpress.Data
+// in virtual mode. The view's rows, row handles, sorting and selection come from DevExpress.Data's own DevExpress.Data
 // DataManager/DataController over the DataSource (DataTable, DataView or list); cells are edited by the
 // columns' repository-item editors shown over the cell.
 using System;

@@ -1,4 +1,4 @@
-// Replacement for the Plaxo contact web service: answers the REST calls of 004's PlaxoCommunicator
+// Replacement for the Plaxo contact web service: answers the REST calls of ElmeRen.Plaxo.API's PlaxoCommunicator
 // (new client ID, login, ping, slow and fast sync, map) with replies PlaxoInterpreter parses.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for Wintellect PowerCollections (not served on NuGet): only the members of
-// OrderedMultiDictionary that 005's OCFS feature selection calls.
+// OrderedMultiDictionary that ElmeRen.SPI.Core.ML's OCFS feature selection calls.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Replacement for the support-center web service: answers the SOAP 1.1 and 1.2 calls of 025's
+// Replacement for the support-center web service: answers the SOAP 1.1 and 1.2 calls of SupportCenter's
 // generated client (Authenticate, BeginUpload, UploadFile, AppendFile, EndUpload, QueryConfigs)
 // and keeps the files of each report in a folder.
 using System;

@@ -23,7 +23,7 @@ namespace Libraries.Tests
 			((ISupportInitialize)messages).EndInit();
 			((ISupportInitialize)session).EndInit();
 
-			// as 006's ccMAPIForm.MailToRecipients does it
+			// as NeatWorks's ccMAPIForm.MailToRecipients does it
 			session.SignOn();
 			Assert.NotEqual(0, session.SessionID);
 			messages.SessionID = session.SessionID;

@@ -16,10 +16,10 @@ namespace Reports.Tests
 		public void EveryReportLayoutHoldsTheControlTypesItsClassCastsByIndex()
 		{
 			string root = Directory.GetCurrentDirectory();
-			while (!Directory.Exists(Path.Combine(root, "006_com")))
+			while (!Directory.Exists(Path.Combine(root, "NeatWorks")))
 				root = Path.GetDirectoryName(root);
 			string[] classes = new[] { "printing", "reporting" }
-				.SelectMany(area => Directory.GetFiles(Path.Combine(root, "006_com/src/com/elmeren", area, "reports"), "*.cs"))
+				.SelectMany(area => Directory.GetFiles(Path.Combine(root, "NeatWorks/src/com/elmeren", area, "reports"), "*.cs"))
 				.Where(file => File.ReadAllText(file).Contains("LoadLayout(")).ToArray();
 			Assert.Equal(24, classes.Length);
 			int casts = 0;

@@ -30,7 +30,7 @@ namespace StandIns.Tests
 				bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Tiff);
 			}
 
-			// as 006's ccExcelUtility does it: a row per receipt copied from the template row
+			// as NeatWorks's ccExcelUtility does it: a row per receipt copied from the template row
 			Excel.Application excel = new Excel.Application();
 			Excel._Workbook workbook = excel.Workbooks.Add(template);
 			Excel._Worksheet sheet = (Excel._Worksheet)workbook.Worksheets.get_Item("Receipts");

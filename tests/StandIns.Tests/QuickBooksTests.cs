@@ -13,7 +13,7 @@ namespace StandIns.Tests
 			string companyFile = Path.Combine(Path.GetTempPath(), "company-" + Guid.NewGuid().ToString("N") + ".qbw");
 			File.WriteAllText(companyFile, "");
 
-			// as 006's ccQBExportForm does it: a new vendor, then a bill to an expense account
+			// as NeatWorks's ccQBExportForm does it: a new vendor, then a bill to an expense account
 			QBSessionManager first = new QBSessionManagerClass();
 			first.OpenConnection2(String.Empty, "Suite", ENConnectionType.ctLocalQBD);
 			first.BeginSession(companyFile, ENOpenMode.omMultiUser);

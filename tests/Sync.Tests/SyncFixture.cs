@@ -218,7 +218,7 @@ namespace Sync.Tests
         }
 
         /// <summary>
-        /// Presses a button of the contact-sync reset tool (023), then reads the user session
+        /// Presses a button of the contact-sync reset tool (NRContactSyncReset), then reads the user session
         /// again, as the main program does at its next start.
         /// </summary>
         public static void ResetWithTool(string button)

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tools.Tests
 {
     /// <summary>
-    /// The contact-sync reset tool (023) on database files of its own, made by 019's DatabaseCreator.
+    /// The contact-sync reset tool (NRContactSyncReset) on database files of its own, made by MiraTro.Components's DatabaseCreator.
     /// </summary>
     [Collection("Windows")]
     public class ContactSyncResetTests : IDisposable

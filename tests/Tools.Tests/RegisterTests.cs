@@ -15,7 +15,7 @@ using Xunit;
 namespace Tools.Tests
 {
     /// <summary>
-    /// The registration tool (024): its start with the main program's licence check, and its
+    /// The registration tool (NRRegister): its start with the main program's licence check, and its
     /// registration form, which runs only behind that check (here given the user's data directly).
     /// </summary>
     [Collection("Windows")]

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tools.Tests
 {
     /// <summary>
-    /// 025's upload proxy against the replacement server, which the test's App.config points it at.
+    /// SupportCenter's upload proxy against the replacement server, which the test's App.config points it at.
     /// </summary>
     public class SupportCenterTests : IDisposable
     {
