@@ -136,7 +136,7 @@ namespace ElmeRen.SPI.Core.ML.NN.Training
         /// </summary>
         internal static void Backpropagate(ref NeuralNetwork network)
         {
-            float lVejsl;
+            float lOutput;
 
             float lWeightError;
 
@@ -150,14 +150,14 @@ namespace ElmeRen.SPI.Core.ML.NN.Training
                 // Previous Layer Neurons = Weights of current - 1
                 for (var neuron = 1; neuron <= lPrevLayer.Neurons; neuron++)
                 {
-                    lVejsl = lPrevLayer.Output[neuron];
+                    lOutput = lPrevLayer.Output[neuron];
                     lWeightError = 0;
 
                     // For each neuron in my training layer
                     for (var neuronN = 1; neuronN <= lCurrLayer.Neurons; neuronN++)
                         lWeightError = lWeightError + (lCurrLayer.Weights[neuronN][neuron]*lCurrLayer.Error[neuronN]);
 
-                    lPrevLayer.Error[neuron] = lPrevLayer.Activation.OutputPrime(network, lVejsl, layer - 1)*lWeightError;
+                    lPrevLayer.Error[neuron] = lPrevLayer.Activation.OutputPrime(network, lOutput, layer - 1)*lWeightError;
                 }
             }
         }
