@@ -140,7 +140,7 @@ namespace ElmeRen.SPI.Core.ML.NLP {
                 float idf = (float)Math.Log((float)totalDocuments / (float)documentsContainingTerm); //Normalization not necessary for classification but if outputting tfidf values this is appropriate
                 // tf is relative to all term occurrences in the collection, not to one document;
                 // with 30 occurrences out of 1000, tf is 0.03.
-                float tf = (float)((float)termCount/(float)totalTerms);
+                float tf = (float)termCount/(float)totalTerms;
                 _tfidf[ix] = tf * idf;
             }
         }

@@ -336,10 +336,10 @@ namespace ElmeRen.SPI.Core.ML.NN
             {
                 case ErrorFunction.Linear:
                 case ErrorFunction.CrossEntropy:
-                    network.Error = (float)network._error_total;
+                    network.Error = network._error_total;
                     break;
                 case ErrorFunction.Tanh:
-                    network.Error = (float)(network._error_total / network._error_counter);
+                    network.Error = network._error_total / network._error_counter;
                     break;
             }
         }

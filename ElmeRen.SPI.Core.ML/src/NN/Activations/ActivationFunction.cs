@@ -35,7 +35,7 @@ namespace ElmeRen.SPI.Core.ML.NN.Activations
 		{
 			// Takes the neuron's already-computed output, not its net input: with steepness 2 and
 			// output 0.5 this gives 2 * 0.5 * 0.5 = 0.5.
-			return (float)(Steepness * input * (1.0f - input));
+			return Steepness * input * (1.0f - input);
 		}
 	}
 	#endregion
@@ -136,7 +136,7 @@ namespace ElmeRen.SPI.Core.ML.NN.Activations
 		{
 			// Takes the neuron's output, not its net input; with steepness 2 and output 0 this
 			// gives 2.
-			return (float)(Steepness * (1.0f - input * input));
+			return Steepness * (1.0f - input * input);
 		}
 	}
 	#endregion
@@ -166,7 +166,7 @@ namespace ElmeRen.SPI.Core.ML.NN.Activations
 				yi = 0;
 				for (int i = 0; i <= prevLayer.Neurons; i++)
 				{
-					yi += (float)(currentLayer.Weights[j][i] * prevLayer.Output[i]);
+					yi += currentLayer.Weights[j][i] * prevLayer.Output[i];
 				}
 				
 				soma += (float)Math.Exp(yi);
@@ -179,7 +179,7 @@ namespace ElmeRen.SPI.Core.ML.NN.Activations
 
 		public float OutputPrime(NeuralNetwork network, float input, int layerPtr)
 		{
-			return (float)(input * (1.0f - input));
+			return input * (1.0f - input);
 		}
 	}
 	#endregion

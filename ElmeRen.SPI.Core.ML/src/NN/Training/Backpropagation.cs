@@ -196,7 +196,7 @@ namespace ElmeRen.SPI.Core.ML.NN.Training
                         lWDelta = lCurrLayer.WeightsDelta[neuron][weight];
 
                         // Calculate weight shift
-                        NewDelta = (float) (settings.LearningRate*lDelta*lOutput + settings.Momentum*lWDelta);
+                        NewDelta = settings.LearningRate*lDelta*lOutput + settings.Momentum*lWDelta;
 
                         // Shift weight
                         lCurrLayer.Weights[neuron][weight] = lCurrLayer.Weights[neuron][weight] + NewDelta;

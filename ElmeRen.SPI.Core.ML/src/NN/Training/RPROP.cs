@@ -250,10 +250,10 @@ namespace ElmeRen.SPI.Core.ML.NN.Training
                             // 0.1 times 0.5 gives 0.05, floored at DeltaMin. A zero product keeps
                             // the last step, so the first epoch moves by DeltaZero.
                             if (fLastDir > 0)
-                                fCurrStep = Math.Min((float) (fLastStep*settings.IncreaseFactor), settings.DeltaMax);
+                                fCurrStep = Math.Min(fLastStep*settings.IncreaseFactor, settings.DeltaMax);
                             else if (fLastDir < 0)
                             {
-                                fCurrStep = Math.Max((float) (fLastStep*settings.DecreaseFactor), settings.DeltaMin);
+                                fCurrStep = Math.Max(fLastStep*settings.DecreaseFactor, settings.DeltaMin);
                                 // Storing a zero gradient makes the next epoch's product zero, so
                                 // a shrink is never followed directly by another shrink.
                                 fCurrError = 0;

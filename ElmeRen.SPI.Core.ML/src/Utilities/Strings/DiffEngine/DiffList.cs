@@ -25,7 +25,7 @@ namespace ElmeRen.SPI.Core.ML.Utilities.Strings.DiffEngine
 
                 br = new BinaryReader(fs);
 
-                _byteList = br.ReadBytes((int) fileLen);
+                _byteList = br.ReadBytes(fileLen);
             }
             catch(Exception ex)
             {
