@@ -146,25 +146,25 @@ namespace ElmeRen.SPI.Core.ML.NLP {
             string input_text = ignoreCase ? inputText.ToUpper() : inputText;
 
             // 1. split text by delimiters
-            List<string> works = tokenize_w_punc(input_text);
+            List<string> words = tokenize_w_punc(input_text);
             List<textwindow> windows = new List<textwindow>();
 
             //2. Identify like letters to first letter in acronym
-            for (int i = 0; i < works.Count; i++) {
+            for (int i = 0; i < words.Count; i++) {
                 // Fails on an empty acronym; tokens are never empty because blank pieces are
                 // filtered out.
-                if (works[i][0] == input_acronym[0]) {
+                if (words[i][0] == input_acronym[0]) {
                     // The arrays span the whole text so window positions equal token indices;
                     // slots outside the window stay as the null character.
-                    char[] text_chars = new char[works.Count];
-                    char[] type_chars = new char[works.Count];
+                    char[] text_chars = new char[words.Count];
+                    char[] type_chars = new char[words.Count];
 
                     // The window reaches twice the acronym length on each side; for a 3-letter
                     // acronym that is 6 tokens either way.
                     int start_pos = System.Math.Max(i - input_acronym.Length * 2, 0); // Even as low as printf("MAU Meserschmitt Aviochemie was Huge") can match if we're not careful
-                    int last_pos = System.Math.Min(i + input_acronym.Length * 2, works.Count - 1);
+                    int last_pos = System.Math.Min(i + input_acronym.Length * 2, words.Count - 1);
                     for (int j = start_pos; j <= last_pos; j++) {
-                        char_type ct = type_char(works[j], stopWords);
+                        char_type ct = type_char(words[j], stopWords);
                         if (ct == char_type.HyphenatedLeft) {
                             // A hyphen marks the word before it as left-hand hyphenated and itself
                             // as right-hand hyphenated, so it adds no letter to match.
@@ -172,7 +172,7 @@ namespace ElmeRen.SPI.Core.ML.NLP {
                             type_chars[j] = (char)char_type.HyphenatedRight; // but we're mostly interested in left-hand hyphenation
                         }else{
                             type_chars[j] = (char)ct;
-                            text_chars[j] = works[j][0];
+                            text_chars[j] = words[j][0];
                         }
                     }
 
@@ -219,7 +219,7 @@ namespace ElmeRen.SPI.Core.ML.NLP {
                 // the definition comes back in upper case.
                 for (int i = 0; i < current.v.Length; i++)
                     if (current.v[i] != 0)
-                        sb.Append(works[i] + " ");
+                        sb.Append(words[i] + " ");
                 current.definition = sb.ToString().Trim();
             } else
                 current.definition = string.Empty;
