@@ -7,13 +7,13 @@ using PriteNia.Configuration;
 using PriteNia.Identification;
 using PriteNia.Imaging;
 
-namespace PriteNia.DocumentEngines.Jalralia.GeneralDocument
+namespace PriteNia.DocumentEngines.Neat.GeneralDocument
 {
     /// <summary>
     /// Process-wide wrapper around the native imaging library. Each native function is resolved
     /// once into a delegate, and callers reach it through the matching property.
     /// </summary>
-    internal class ImagingInterop : JalraliaInteropWrapper
+    internal class ImagingInterop : NeatInteropWrapper
     {
         /// <summary>
         /// Created lazily and only inside the lock in Instance. There is one shared instance per
@@ -24,7 +24,7 @@ namespace PriteNia.DocumentEngines.Jalralia.GeneralDocument
         /// The native library file name passed to Load. It must be resolvable by the native loader
         /// at run time.
         /// </summary>
-        private const string FrameworkImagingDll = "Jalralia.Imaging.C.dll";
+        private const string FrameworkImagingDll = "Neat.Imaging.C.dll";
 
         public static ImagingInterop Instance
         {
@@ -62,7 +62,7 @@ namespace PriteNia.DocumentEngines.Jalralia.GeneralDocument
         /// of the input array, so the length passed must not exceed the array's length. The result
         /// comes back as a native pointer plus a byte count and must be copied out by the caller.
         /// </summary>
-        public delegate JalraliaInteropError ncCropImageAutoDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pCropImg, out Int32 ncropLen);
+        public delegate NeatInteropError ncCropImageAutoDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pCropImg, out Int32 ncropLen);
         private ncCropImageAutoDelegate _ncCropImageAuto;
         public ncCropImageAutoDelegate ncCropImageAuto { get { return _ncCropImageAuto; } }
 
@@ -70,7 +70,7 @@ namespace PriteNia.DocumentEngines.Jalralia.GeneralDocument
         /// left, top, right and bottom are passed through unchanged; the native side decides how
         /// they are interpreted and checked.
         /// </summary>
-        public delegate JalraliaInteropError ncCropImageManualDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 left, Int32 top, Int32 right, Int32 bottom, out IntPtr pCropImg, out Int32 ncropLen);
+        public delegate NeatInteropError ncCropImageManualDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 left, Int32 top, Int32 right, Int32 bottom, out IntPtr pCropImg, out Int32 ncropLen);
         private ncCropImageManualDelegate _ncCropImageManual;
         public ncCropImageManualDelegate ncCropImageManual { get { return _ncCropImageManual; } }
 
@@ -78,42 +78,42 @@ namespace PriteNia.DocumentEngines.Jalralia.GeneralDocument
         /// The file name is marshaled as an ANSI string, so characters outside the current code
         /// page may not survive the conversion.
         /// </summary>
-        public delegate JalraliaInteropError ncLoadImageBufferFromFileDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, out IntPtr pInImg, out Int32 nInImgLen);
+        public delegate NeatInteropError ncLoadImageBufferFromFileDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, out IntPtr pInImg, out Int32 nInImgLen);
         private ncLoadImageBufferFromFileDelegate _ncLoadImageBufferFromFile;
         public ncLoadImageBufferFromFileDelegate ncLoadImageBufferFromFile { get { return _ncLoadImageBufferFromFile; } }
 
-        public delegate JalraliaInteropError ncSaveImageBufferToFileDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, JalraliaImageFormat outImgFormat, [MarshalAs(UnmanagedType.LPStr)] [In] string outImgFileName);
+        public delegate NeatInteropError ncSaveImageBufferToFileDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, NeatImageFormat outImgFormat, [MarshalAs(UnmanagedType.LPStr)] [In] string outImgFileName);
         private ncSaveImageBufferToFileDelegate _ncSaveImageBufferToFile;
         public ncSaveImageBufferToFileDelegate ncSaveImageBufferToFile { get { return _ncSaveImageBufferToFile; } }
 
-        public delegate JalraliaInteropError ncRotateAngleDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 nInImg, double inRotationAngle, out IntPtr rotatedImg, out Int32 nRotatedImg);
+        public delegate NeatInteropError ncRotateAngleDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 nInImg, double inRotationAngle, out IntPtr rotatedImg, out Int32 nRotatedImg);
         private ncRotateAngleDelegate _ncRotateAngle;
         public ncRotateAngleDelegate ncRotateAngle { get { return _ncRotateAngle; } }
 
-        public delegate JalraliaInteropError ncZoomDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, double zoomFactor, out IntPtr pCropImg, out Int32 ncropLen);
+        public delegate NeatInteropError ncZoomDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, double zoomFactor, out IntPtr pCropImg, out Int32 ncropLen);
         private ncZoomDelegate _ncZoom;
         public ncZoomDelegate ncZoom { get { return _ncZoom; } }
 
-        public delegate JalraliaInteropError ncResizeAspectRatioFixedDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 inNewWidth, Int32 inNewHeight, out IntPtr pCropImg, out Int32 ncropLen);
+        public delegate NeatInteropError ncResizeAspectRatioFixedDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 inNewWidth, Int32 inNewHeight, out IntPtr pCropImg, out Int32 ncropLen);
         private ncResizeAspectRatioFixedDelegate _ncResizeAspectRatioFixed;
         public ncResizeAspectRatioFixedDelegate ncResizeAspectRatioFixed { get { return _ncResizeAspectRatioFixed; } }
 
-        public delegate JalraliaInteropError ncAdaptiveBinarizeDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pCropImg, out Int32 ncropLen);
+        public delegate NeatInteropError ncAdaptiveBinarizeDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pCropImg, out Int32 ncropLen);
         private ncAdaptiveBinarizeDelegate _ncAdaptiveBinarize;
         public ncAdaptiveBinarizeDelegate ncAdaptiveBinarize { get { return _ncAdaptiveBinarize; } }
 
         /// <summary>
         /// The contrast percentage is passed as is; no range is enforced on this side.
         /// </summary>
-        public delegate JalraliaInteropError ncManualBinarizeDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 inContrastPercentage, out IntPtr pCropImg, out Int32 ncropLen);
+        public delegate NeatInteropError ncManualBinarizeDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 inContrastPercentage, out IntPtr pCropImg, out Int32 ncropLen);
         private ncManualBinarizeDelegate _ncManualBinarize;
         public ncManualBinarizeDelegate ncManualBinarize { get { return _ncManualBinarize; } }
 
-        public delegate JalraliaInteropError ncEnhanceBackgroundDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pContrastAdjustImg, out Int32 ncontrastadjustLen);
+        public delegate NeatInteropError ncEnhanceBackgroundDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out IntPtr pContrastAdjustImg, out Int32 ncontrastadjustLen);
         private ncEnhanceBackgroundDelegate _ncEnhanceBackground;
         public ncEnhanceBackgroundDelegate ncEnhanceBackground { get { return _ncEnhanceBackground; } }
 
-        public delegate JalraliaInteropError ncConvertImageBufferFormatDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, JalraliaImageFormat outImgFormat, out IntPtr pCropImg, out Int32 ncropLen);
+        public delegate NeatInteropError ncConvertImageBufferFormatDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, NeatImageFormat outImgFormat, out IntPtr pCropImg, out Int32 ncropLen);
         private ncConvertImageBufferFormatDelegate _ncConvertImageBufferFormat;
         public ncConvertImageBufferFormatDelegate ncConvertImageBufferFormat { get { return _ncConvertImageBufferFormat; } }
 
@@ -121,34 +121,34 @@ namespace PriteNia.DocumentEngines.Jalralia.GeneralDocument
         /// U1 marshals the native one-byte bool. Without it, the default four-byte BOOL layout
         /// would be assumed.
         /// </summary>
-        public delegate JalraliaInteropError ncValidateImageFormatDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, [MarshalAs(UnmanagedType.U1)] out bool bValid, out JalraliaImageFormat outImgFormat);
+        public delegate NeatInteropError ncValidateImageFormatDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, [MarshalAs(UnmanagedType.U1)] out bool bValid, out NeatImageFormat outImgFormat);
         private ncValidateImageFormatDelegate _ncValidateImageFormat;
         public ncValidateImageFormatDelegate ncValidateImageFormat { get { return _ncValidateImageFormat; } }
 
-        public delegate JalraliaInteropError ncGetImageFormatFromBufferDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out JalraliaImageFormat outImgFormat);
+        public delegate NeatInteropError ncGetImageFormatFromBufferDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, out NeatImageFormat outImgFormat);
         private ncGetImageFormatFromBufferDelegate _ncGetImageFormatFromBuffer;
         public ncGetImageFormatFromBufferDelegate ncGetImageFormatFromBuffer { get { return _ncGetImageFormatFromBuffer; } }
 
-        public delegate JalraliaInteropError ncDetectCompressionFactorBufferDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 inImgLength, out Int32 outCompressionFactor);
+        public delegate NeatInteropError ncDetectCompressionFactorBufferDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 inImgLength, out Int32 outCompressionFactor);
         private ncDetectCompressionFactorBufferDelegate _ncDetectCompressionFactorDelegate;
         public ncDetectCompressionFactorBufferDelegate ncDetectCompressionFactorBuffer { get { return _ncDetectCompressionFactorDelegate; } }
 
-        public delegate JalraliaInteropError ncDetectCompressionFactorDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, out Int32 outCompressionFactor);
+        public delegate NeatInteropError ncDetectCompressionFactorDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPStr)] [In] string inImgFileName, out Int32 outCompressionFactor);
         private ncDetectCompressionFactorDelegate _ncDetectCompressionFactor;
         public ncDetectCompressionFactorDelegate ncDetectCompressionFactor { get { return _ncDetectCompressionFactor; } }
 
-        public delegate JalraliaInteropError ncGetImageInformationDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 inImgLength, out Int32 outWidth, out Int32 outHeight, out Int32 outHRes, out Int32 outVRes, out Int32 outBitDepth);
+        public delegate NeatInteropError ncGetImageInformationDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] inImg, Int32 inImgLength, out Int32 outWidth, out Int32 outHeight, out Int32 outHRes, out Int32 outVRes, out Int32 outBitDepth);
         private ncGetImageInformationDelegate _ncGetImageInformation;
         public ncGetImageInformationDelegate ncGetImageInformation { get { return _ncGetImageInformation; } }
 
-        public delegate JalraliaInteropError ncCompressImageDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 outCompressedImgBufferQuality, out IntPtr pCropImg, out Int32 ncropLen);
+        public delegate NeatInteropError ncCompressImageDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, Int32 outCompressedImgBufferQuality, out IntPtr pCropImg, out Int32 ncropLen);
         private ncCompressImageDelegate _ncCompressImage;
         public ncCompressImageDelegate ncCompressImage { get { return _ncCompressImage; } }
 
         /// <summary>
         /// U1 is used for the same one-byte bool reason as in ncValidateImageFormat.
         /// </summary>
-        public delegate JalraliaInteropError ncDetectBlankPageDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, [MarshalAs(UnmanagedType.U1)] out bool bIsBlankPage);
+        public delegate NeatInteropError ncDetectBlankPageDelegate(IntPtr pObject, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pInImg, Int32 nInImgLen, [MarshalAs(UnmanagedType.U1)] out bool bIsBlankPage);
         private ncDetectBlankPageDelegate _ncDetectBlankPage;
         public ncDetectBlankPageDelegate ncDetectBlankPage { get { return _ncDetectBlankPage; } }
 
