@@ -93,8 +93,8 @@ namespace PriteNia.Classification.Neat.AutoDocument
         {
             base.SetupDelegates();
 
-            m_imgProcAutoDoc = (ncImageProcessingAutoDocDelegate)this.GetFunction<ncImageProcessingAutoDocDelegate>("ncImageProcessingAutoDoc");
-            m_classifyAutoDoc = (ncClassificationDelegate)this.GetFunction<ncClassificationDelegate>("ncClassification");
+            m_imgProcAutoDoc = this.GetFunction<ncImageProcessingAutoDocDelegate>("ncImageProcessingAutoDoc");
+            m_classifyAutoDoc = this.GetFunction<ncClassificationDelegate>("ncClassification");
         }
 
         /// <summary>

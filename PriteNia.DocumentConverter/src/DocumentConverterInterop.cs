@@ -107,11 +107,11 @@ namespace PriteNia.DocumentConverter
         {
             base.SetupDelegates();
 
-            m_createDocConverter = (ncCreateDocumentConverterDelegate)GetFunction<ncCreateDocumentConverterDelegate>("ncCreateDocumentConverter");
-            m_disposeDocConverter = (ncDisposeDocumentConverterDelegate)GetFunction<ncDisposeDocumentConverterDelegate>("ncDisposeDocumentConverter");
-            _ncProcessConversion = (ncProcessConversionDelegate)GetFunction<ncProcessConversionDelegate>("ncProcessConversion");
-            _ncConvertPDFToImage = (ncConvertPDFToImageDelegate)GetFunction<ncConvertPDFToImageDelegate>("ncConvertPDFToImage");
-            _ncConverterGetPageLimit = (ncConverterGetPageLimitDelegate)GetFunction<ncConverterGetPageLimitDelegate>("ncConverterGetPageLimit");
+            m_createDocConverter = GetFunction<ncCreateDocumentConverterDelegate>("ncCreateDocumentConverter");
+            m_disposeDocConverter = GetFunction<ncDisposeDocumentConverterDelegate>("ncDisposeDocumentConverter");
+            _ncProcessConversion = GetFunction<ncProcessConversionDelegate>("ncProcessConversion");
+            _ncConvertPDFToImage = GetFunction<ncConvertPDFToImageDelegate>("ncConvertPDFToImage");
+            _ncConverterGetPageLimit = GetFunction<ncConverterGetPageLimitDelegate>("ncConverterGetPageLimit");
         }
     }
 }

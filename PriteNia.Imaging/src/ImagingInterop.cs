@@ -494,86 +494,86 @@ namespace PriteNia.Imaging
             // below.
             base.SetupDelegates();
 
-            _ncCropImageAuto = (ncCropImageAutoDelegate)
+            _ncCropImageAuto =
                 GetFunction<ncCropImageAutoDelegate>("ncCropImageAuto");
 
-            _ncCropImageManual = (ncCropImageManualDelegate)
+            _ncCropImageManual =
                 GetFunction<ncCropImageManualDelegate>("ncCropImageManual");
 
-            _ncLoadImageBufferFromFile = (ncLoadImageBufferFromFileDelegate)
+            _ncLoadImageBufferFromFile =
                 GetFunction<ncLoadImageBufferFromFileDelegate>("ncLoadImageBufferFromFile");
 
-            _ncSaveImageBufferToFile = (ncSaveImageBufferToFileDelegate)
+            _ncSaveImageBufferToFile =
                 GetFunction<ncSaveImageBufferToFileDelegate>("ncSaveImageBufferToFile");
 
-            _ncRotateAngle = (ncRotateAngleDelegate)
+            _ncRotateAngle =
                 GetFunction<ncRotateAngleDelegate>("ncRotateAngle");
 
             // This field uses a different naming style from its neighbours but is the one the
             // ncRotateSlope property returns, so a rename must change both places.
-            m_rotateSlope = (ncRotateSlopeDelegate)
+            m_rotateSlope =
                 GetFunction<ncRotateSlopeDelegate>("ncRotateSlope");
 
-            _ncZoom = (ncZoomDelegate)
+            _ncZoom =
                 GetFunction<ncZoomDelegate>("ncZoom");
 
-            _ncResizeAspectRatioFixed = (ncResizeAspectRatioFixedDelegate)
+            _ncResizeAspectRatioFixed =
                 GetFunction<ncResizeAspectRatioFixedDelegate>("ncResizeAspectRatioFixed");
 
-            _ncAdaptiveBinarize = (ncAdaptiveBinarizeDelegate)
+            _ncAdaptiveBinarize =
                 GetFunction<ncAdaptiveBinarizeDelegate>("ncAdaptiveBinarize");
 
-            _ncManualBinarize = (ncManualBinarizeDelegate)
+            _ncManualBinarize =
                 GetFunction<ncManualBinarizeDelegate>("ncManualBinarize");
 
-            _ncEnhanceBackground = (ncEnhanceBackgroundDelegate)
+            _ncEnhanceBackground =
                 GetFunction<ncEnhanceBackgroundDelegate>("ncEnhanceBackground");
 
-            _ncConvertImageBufferFormat = (ncConvertImageBufferFormatDelegate)
+            _ncConvertImageBufferFormat =
                 GetFunction<ncConvertImageBufferFormatDelegate>("ncConvertImageBufferFormat");
 
-            _ncValidateImageFormat = (ncValidateImageFormatDelegate)
+            _ncValidateImageFormat =
                 GetFunction<ncValidateImageFormatDelegate>("ncValidateImageFormat");
 
-            _ncGetImageFormatFromBuffer = (ncGetImageFormatFromBufferDelegate)
+            _ncGetImageFormatFromBuffer =
                 GetFunction<ncGetImageFormatFromBufferDelegate>("ncGetImageFormatFromBuffer");
 
-            _ncGetImageInformation = (ncGetImageInformationDelegate)
+            _ncGetImageInformation =
                 GetFunction<ncGetImageInformationDelegate>("ncGetImageInformation");
 
-            _ncDetectCompressionFactor = (ncDetectCompressionFactorDelegate)
+            _ncDetectCompressionFactor =
                 GetFunction<ncDetectCompressionFactorDelegate>("ncDetectCompressionFactor");
 
             // The field named ...Delegate holds the buffer variant and backs
             // ncDetectCompressionFactorBuffer; it is separate from _ncDetectCompressionFactor,
             // which takes a file name.
-            _ncDetectCompressionFactorDelegate = (ncDetectCompressionFactorBufferDelegate)
+            _ncDetectCompressionFactorDelegate =
                 GetFunction<ncDetectCompressionFactorBufferDelegate>("ncDetectCompressionFactorBuffer");
 
-            _ncCompressImage = (ncCompressImageDelegate)
+            _ncCompressImage =
                 GetFunction<ncCompressImageDelegate>("ncCompressImage");
 
-            _ncDetectBlankPage = (ncDetectBlankPageDelegate)
+            _ncDetectBlankPage =
                 GetFunction<ncDetectBlankPageDelegate>("ncDetectBlankPage");
 
             // Creates the native object that is passed as pObject to the other functions; the
             // IntPtr it returns is owned by the caller until ncDisposeNCImageFacadeObj is called.
-            _ncCreateNCImageFacadeObj = (ncCreateNCImageFacadeObjDelegate)
+            _ncCreateNCImageFacadeObj =
                 GetFunction<ncCreateNCImageFacadeObjDelegate>("ncCreateNCImageFacadeObj");
 
 
-            _ncDisposeNCImageFacadeObj = (ncDisposeNCImageFacadeObjDelegate)
+            _ncDisposeNCImageFacadeObj =
                 GetFunction<ncDisposeNCImageFacadeObjDelegate>("ncDisposeNCImageFacadeObj");
 
-            _ncGetPageNumber = (ncGetPageNumberDelegate)
+            _ncGetPageNumber =
                 GetFunction<ncGetPageNumberDelegate>("ncGetPageNumber");
 
             // Stored under the field name _ncLoagImagePage, which the ncLoadImagePage property
             // reads; the export name string is spelled normally.
-            _ncLoagImagePage = (ncLoadImagePageDelegate)
+            _ncLoagImagePage =
                 GetFunction<ncLoadImagePageDelegate>("ncLoadImagePage");
 
-            _ncCreateMultiPageImage = (ncCreateMultiPageImageDelegate)
+            _ncCreateMultiPageImage =
                 GetFunction<ncCreateMultiPageImageDelegate>("ncCreateMultiPageImage");
 
         }

@@ -134,32 +134,30 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
         {
             base.SetupDelegates();
 
-            // The double cast through object converts the generic result to the concrete delegate
-            // type.
-            _ncCropImageAuto = (ncCropImageAutoDelegate)(object)GetFunction<ncCropImageAutoDelegate>("ncCropImageAuto");
-            _ncCropImageManual = (ncCropImageManualDelegate)(object)GetFunction<ncCropImageManualDelegate>("ncCropImageManual");
-            _ncLoadImageBufferFromFile = (ncLoadImageBufferFromFileDelegate)(object)GetFunction<ncLoadImageBufferFromFileDelegate>("ncLoadImageBufferFromFile");
-            _ncSaveImageBufferToFile = (ncSaveImageBufferToFileDelegate)(object)GetFunction<ncSaveImageBufferToFileDelegate>("ncSaveImageBufferToFile");
-            _ncRotateAngle = (ncRotateAngleDelegate)(object)GetFunction<ncRotateAngleDelegate>("ncRotateAngle");
-            _ncZoom = (ncZoomDelegate)(object)GetFunction<ncZoomDelegate>("ncZoom");
-            _ncResizeAspectRatioFixed = (ncResizeAspectRatioFixedDelegate)(object)GetFunction<ncResizeAspectRatioFixedDelegate>("ncResizeAspectRatioFixed");
-            _ncAdaptiveBinarize = (ncAdaptiveBinarizeDelegate)(object)GetFunction<ncAdaptiveBinarizeDelegate>("ncAdaptiveBinarize");
-            _ncManualBinarize = (ncManualBinarizeDelegate)(object)GetFunction<ncManualBinarizeDelegate>("ncManualBinarize");
-            _ncEnhanceBackground = (ncEnhanceBackgroundDelegate)(object)GetFunction<ncEnhanceBackgroundDelegate>("ncEnhanceBackground");
-            _ncConvertImageBufferFormat = (ncConvertImageBufferFormatDelegate)(object)GetFunction<ncConvertImageBufferFormatDelegate>("ncConvertImageBufferFormat");
-            _ncValidateImageFormat = (ncValidateImageFormatDelegate)(object)GetFunction<ncValidateImageFormatDelegate>("ncValidateImageFormat");
-            _ncGetImageFormatFromBuffer = (ncGetImageFormatFromBufferDelegate)(object)GetFunction<ncGetImageFormatFromBufferDelegate>("ncGetImageFormatFromBuffer");
-            _ncGetImageInformation = (ncGetImageInformationDelegate)(object)GetFunction<ncGetImageInformationDelegate>("ncGetImageInformation");
-            _ncDetectCompressionFactor = (ncDetectCompressionFactorDelegate)(object)GetFunction<ncDetectCompressionFactorDelegate>("ncDetectCompressionFactor");
+            _ncCropImageAuto = GetFunction<ncCropImageAutoDelegate>("ncCropImageAuto");
+            _ncCropImageManual = GetFunction<ncCropImageManualDelegate>("ncCropImageManual");
+            _ncLoadImageBufferFromFile = GetFunction<ncLoadImageBufferFromFileDelegate>("ncLoadImageBufferFromFile");
+            _ncSaveImageBufferToFile = GetFunction<ncSaveImageBufferToFileDelegate>("ncSaveImageBufferToFile");
+            _ncRotateAngle = GetFunction<ncRotateAngleDelegate>("ncRotateAngle");
+            _ncZoom = GetFunction<ncZoomDelegate>("ncZoom");
+            _ncResizeAspectRatioFixed = GetFunction<ncResizeAspectRatioFixedDelegate>("ncResizeAspectRatioFixed");
+            _ncAdaptiveBinarize = GetFunction<ncAdaptiveBinarizeDelegate>("ncAdaptiveBinarize");
+            _ncManualBinarize = GetFunction<ncManualBinarizeDelegate>("ncManualBinarize");
+            _ncEnhanceBackground = GetFunction<ncEnhanceBackgroundDelegate>("ncEnhanceBackground");
+            _ncConvertImageBufferFormat = GetFunction<ncConvertImageBufferFormatDelegate>("ncConvertImageBufferFormat");
+            _ncValidateImageFormat = GetFunction<ncValidateImageFormatDelegate>("ncValidateImageFormat");
+            _ncGetImageFormatFromBuffer = GetFunction<ncGetImageFormatFromBufferDelegate>("ncGetImageFormatFromBuffer");
+            _ncGetImageInformation = GetFunction<ncGetImageInformationDelegate>("ncGetImageInformation");
+            _ncDetectCompressionFactor = GetFunction<ncDetectCompressionFactorDelegate>("ncDetectCompressionFactor");
             // The buffer variant is stored in the differently named field returned by
             // ncDetectCompressionFactorBuffer.
-            _ncDetectCompressionFactorDelegate = (ncDetectCompressionFactorBufferDelegate)(object)GetFunction<ncDetectCompressionFactorBufferDelegate>("ncDetectCompressionFactorBuffer");
-            _ncCompressImage = (ncCompressImageDelegate)(object)GetFunction<ncCompressImageDelegate>("ncCompressImage");
-            _ncDetectBlankPage = (ncDetectBlankPageDelegate)(object)GetFunction<ncDetectBlankPageDelegate>("ncDetectBlankPage");
+            _ncDetectCompressionFactorDelegate = GetFunction<ncDetectCompressionFactorBufferDelegate>("ncDetectCompressionFactorBuffer");
+            _ncCompressImage = GetFunction<ncCompressImageDelegate>("ncCompressImage");
+            _ncDetectBlankPage = GetFunction<ncDetectBlankPageDelegate>("ncDetectBlankPage");
             // Create and dispose are bound together; a facade obtained from the create export is
             // released through the dispose export.
-            _ncCreateNCImageFacadeObj = (ncCreateNCImageFacadeObjDelegate)(object)GetFunction<ncCreateNCImageFacadeObjDelegate>("ncCreateNCImageFacadeObj");
-            _ncDisposeNCImageFacadeObj = (ncDisposeNCImageFacadeObjDelegate)(object)GetFunction<ncDisposeNCImageFacadeObjDelegate>("ncDisposeNCImageFacadeObj");
+            _ncCreateNCImageFacadeObj = GetFunction<ncCreateNCImageFacadeObjDelegate>("ncCreateNCImageFacadeObj");
+            _ncDisposeNCImageFacadeObj = GetFunction<ncDisposeNCImageFacadeObjDelegate>("ncDisposeNCImageFacadeObj");
         }
     }
 }

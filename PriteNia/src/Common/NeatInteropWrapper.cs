@@ -293,9 +293,9 @@ namespace PriteNia.Common
         {
             lock (m_lockObj)
             {
-                _ncFreeMemory = (ncFreeMemoryDelegate)GetFunction<ncFreeMemoryDelegate>("ncFreeMemory");
-                _ncGetLastErrorSummary = (ncGetLastErrorSummaryDelegate)GetFunction<ncGetLastErrorSummaryDelegate>("ncGetLastErrorSummary");
-                _ncGetLastErrorDetails = (ncGetLastErrorDetailsDelegate)GetFunction<ncGetLastErrorDetailsDelegate>("ncGetLastErrorDetails");
+                _ncFreeMemory = GetFunction<ncFreeMemoryDelegate>("ncFreeMemory");
+                _ncGetLastErrorSummary = GetFunction<ncGetLastErrorSummaryDelegate>("ncGetLastErrorSummary");
+                _ncGetLastErrorDetails = GetFunction<ncGetLastErrorDetailsDelegate>("ncGetLastErrorDetails");
             }
         }
 

@@ -99,8 +99,8 @@ namespace PriteNia.Configuration
             // Call the base first.
             base.SetupDelegates();
 
-            _ncSetConfiguration = (ncSetConfigurationDelegate)GetFunction<ncSetConfigurationDelegate>("ncSetConfiguration");
-            _ncGetConfiguration = (ncGetConfigurationDelegate)GetFunction<ncGetConfigurationDelegate>("ncGetConfiguration");
+            _ncSetConfiguration = GetFunction<ncSetConfigurationDelegate>("ncSetConfiguration");
+            _ncGetConfiguration = GetFunction<ncGetConfigurationDelegate>("ncGetConfiguration");
         }
 
         #endregion

@@ -57,8 +57,8 @@ namespace Neat.Engines.GeneralDocument {
 		protected override void SetupDelegates() {
 			base.SetupDelegates();
 
-			_ncCreateWorkflowProcessor = (ncCreateWorkflowProcessorDelegate)GetFunction<ncCreateWorkflowProcessorDelegate>("ncCreateWorkflowProcessor");
-			_ncDisposeWorkflowProcessor = (ncDisposeWorkflowProcessorDelegate)GetFunction<ncDisposeWorkflowProcessorDelegate>("ncDisposeWorkflowProcessor");
+			_ncCreateWorkflowProcessor = GetFunction<ncCreateWorkflowProcessorDelegate>("ncCreateWorkflowProcessor");
+			_ncDisposeWorkflowProcessor = GetFunction<ncDisposeWorkflowProcessorDelegate>("ncDisposeWorkflowProcessor");
 		} // SetupDelegates
 	} // GeneralDocumentInterop
 } // Neat.Engines.GeneralDocument

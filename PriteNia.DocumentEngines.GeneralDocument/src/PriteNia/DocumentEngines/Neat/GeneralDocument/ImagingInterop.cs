@@ -180,37 +180,35 @@ namespace PriteNia.DocumentEngines.Neat.GeneralDocument
             // Base delegates are set up first, before this library's own functions.
             base.SetupDelegates();
 
-            // The explicit casts restate the generic type; GetFunction already returns the
-            // delegate type that is named.
-            _ncCropImageAuto = (ncCropImageAutoDelegate)GetFunction<ncCropImageAutoDelegate>("ncCropImageAuto");
-            _ncCropImageManual = (ncCropImageManualDelegate)GetFunction<ncCropImageManualDelegate>("ncCropImageManual");
+            _ncCropImageAuto = GetFunction<ncCropImageAutoDelegate>("ncCropImageAuto");
+            _ncCropImageManual = GetFunction<ncCropImageManualDelegate>("ncCropImageManual");
 
-            _ncLoadImageBufferFromFile = (ncLoadImageBufferFromFileDelegate)GetFunction<ncLoadImageBufferFromFileDelegate>("ncLoadImageBufferFromFile");
-            _ncSaveImageBufferToFile = (ncSaveImageBufferToFileDelegate)GetFunction<ncSaveImageBufferToFileDelegate>("ncSaveImageBufferToFile");
+            _ncLoadImageBufferFromFile = GetFunction<ncLoadImageBufferFromFileDelegate>("ncLoadImageBufferFromFile");
+            _ncSaveImageBufferToFile = GetFunction<ncSaveImageBufferToFileDelegate>("ncSaveImageBufferToFile");
 
-            _ncRotateAngle = (ncRotateAngleDelegate)GetFunction<ncRotateAngleDelegate>("ncRotateAngle");
-            _ncZoom = (ncZoomDelegate)GetFunction<ncZoomDelegate>("ncZoom");
-            _ncResizeAspectRatioFixed = (ncResizeAspectRatioFixedDelegate)GetFunction<ncResizeAspectRatioFixedDelegate>("ncResizeAspectRatioFixed");
+            _ncRotateAngle = GetFunction<ncRotateAngleDelegate>("ncRotateAngle");
+            _ncZoom = GetFunction<ncZoomDelegate>("ncZoom");
+            _ncResizeAspectRatioFixed = GetFunction<ncResizeAspectRatioFixedDelegate>("ncResizeAspectRatioFixed");
 
-            _ncAdaptiveBinarize = (ncAdaptiveBinarizeDelegate)GetFunction<ncAdaptiveBinarizeDelegate>("ncAdaptiveBinarize");
-            _ncManualBinarize = (ncManualBinarizeDelegate)GetFunction<ncManualBinarizeDelegate>("ncManualBinarize");
-            _ncEnhanceBackground = (ncEnhanceBackgroundDelegate)GetFunction<ncEnhanceBackgroundDelegate>("ncEnhanceBackground");
+            _ncAdaptiveBinarize = GetFunction<ncAdaptiveBinarizeDelegate>("ncAdaptiveBinarize");
+            _ncManualBinarize = GetFunction<ncManualBinarizeDelegate>("ncManualBinarize");
+            _ncEnhanceBackground = GetFunction<ncEnhanceBackgroundDelegate>("ncEnhanceBackground");
 
-            _ncConvertImageBufferFormat = (ncConvertImageBufferFormatDelegate)GetFunction<ncConvertImageBufferFormatDelegate>("ncConvertImageBufferFormat");
-            _ncValidateImageFormat = (ncValidateImageFormatDelegate)GetFunction<ncValidateImageFormatDelegate>("ncValidateImageFormat");
-            _ncGetImageFormatFromBuffer = (ncGetImageFormatFromBufferDelegate)GetFunction<ncGetImageFormatFromBufferDelegate>("ncGetImageFormatFromBuffer");
-            _ncGetImageInformation = (ncGetImageInformationDelegate)GetFunction<ncGetImageInformationDelegate>("ncGetImageInformation");
+            _ncConvertImageBufferFormat = GetFunction<ncConvertImageBufferFormatDelegate>("ncConvertImageBufferFormat");
+            _ncValidateImageFormat = GetFunction<ncValidateImageFormatDelegate>("ncValidateImageFormat");
+            _ncGetImageFormatFromBuffer = GetFunction<ncGetImageFormatFromBufferDelegate>("ncGetImageFormatFromBuffer");
+            _ncGetImageInformation = GetFunction<ncGetImageInformationDelegate>("ncGetImageInformation");
 
-            _ncDetectCompressionFactor = (ncDetectCompressionFactorDelegate)GetFunction<ncDetectCompressionFactorDelegate>("ncDetectCompressionFactor");
-            _ncDetectCompressionFactorDelegate = (ncDetectCompressionFactorBufferDelegate)GetFunction<ncDetectCompressionFactorBufferDelegate>("ncDetectCompressionFactorBuffer");
-            _ncCompressImage = (ncCompressImageDelegate)GetFunction<ncCompressImageDelegate>("ncCompressImage");
+            _ncDetectCompressionFactor = GetFunction<ncDetectCompressionFactorDelegate>("ncDetectCompressionFactor");
+            _ncDetectCompressionFactorDelegate = GetFunction<ncDetectCompressionFactorBufferDelegate>("ncDetectCompressionFactorBuffer");
+            _ncCompressImage = GetFunction<ncCompressImageDelegate>("ncCompressImage");
 
-            _ncDetectBlankPage = (ncDetectBlankPageDelegate)GetFunction<ncDetectBlankPageDelegate>("ncDetectBlankPage");
+            _ncDetectBlankPage = GetFunction<ncDetectBlankPageDelegate>("ncDetectBlankPage");
 
             // Object lifetime functions are bound last. Creation and disposal must pair one to one
             // per handle.
-            _ncCreateNCImageFacadeObj = (ncCreateNCImageFacadeObjDelegate)GetFunction<ncCreateNCImageFacadeObjDelegate>("ncCreateNCImageFacadeObj");
-            _ncDisposeNCImageFacadeObj = (ncDisposeNCImageFacadeObjDelegate)GetFunction<ncDisposeNCImageFacadeObjDelegate>("ncDisposeNCImageFacadeObj");
+            _ncCreateNCImageFacadeObj = GetFunction<ncCreateNCImageFacadeObjDelegate>("ncCreateNCImageFacadeObj");
+            _ncDisposeNCImageFacadeObj = GetFunction<ncDisposeNCImageFacadeObjDelegate>("ncDisposeNCImageFacadeObj");
         }
         #endregion
     }
