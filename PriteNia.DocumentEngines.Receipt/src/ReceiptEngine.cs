@@ -36,7 +36,7 @@ namespace PriteNia.DocumentEngines.Receipt {
             }
 
             if (OCREngine == null) {
-                return new ReceiptEngineResult(new ReceiptTextProcessorResult(), (IOCREnginePage)null);
+                return new ReceiptEngineResult(new ReceiptTextProcessorResult(), null);
             }
 
             var ocrPage = OCREngine.Recognize(cleanedImageBytes);

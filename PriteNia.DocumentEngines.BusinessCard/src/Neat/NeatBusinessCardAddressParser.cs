@@ -342,10 +342,10 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
                 addressField.AddressHeader = new TextField(asBizNameOverAddress[0], 1f);
             }
 
-            ((ITextField)addressField).Text = result.ToString();
-            if (((ITextField)addressField).Text.Trim() != string.Empty)
+            addressField.Text = result.ToString();
+            if (addressField.Text.Trim() != string.Empty)
             {
-                ((ITextField)addressField).Confidence = 1f;
+                addressField.Confidence = 1f;
             }
 
             if (!cleanInput)

@@ -44,7 +44,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
                 // Each parser sits in its own empty catch, so a failure leaves that field unset on
                 // the result and the later parsers still run.
                 if (PhoneParser != null)
-                    result.Phone = ((ITextFieldParserBase<INeatBusinessCardPhoneField>)PhoneParser).Parse(ref text, true);
+                    result.Phone = PhoneParser.Parse(ref text, true);
             }
             catch { }
 
@@ -52,7 +52,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
             try
             {
                 if (EmailParser != null)
-                    result.Email = ((ITextFieldParserBase<INeatBusinessCardEmailField>)EmailParser).Parse(ref text, true);
+                    result.Email = EmailParser.Parse(ref text, true);
             }
             catch
             {
@@ -62,7 +62,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
             try
             {
                 if (WebsiteParser != null)
-                    result.Website = ((ITextFieldParserBase<INeatBusinessCardWebsiteField>)WebsiteParser).Parse(ref text, true);
+                    result.Website = WebsiteParser.Parse(ref text, true);
             }
             catch
             {
@@ -72,7 +72,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
             try
             {
                 if (AddressParser != null)
-                    result.Address = ((ITextFieldParserBase<INeatBusinessCardAddressField>)AddressParser).Parse(ref text, true);
+                    result.Address = AddressParser.Parse(ref text, true);
             }
             catch { }
 
@@ -80,7 +80,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
             try
             {
                 if (NameParser != null)
-                    result.Name = ((ITextFieldParserBase<INeatBusinessCardNameField>)NameParser).Parse(ref text, true);
+                    result.Name = NameParser.Parse(ref text, true);
             }
             catch { }
 
@@ -97,7 +97,7 @@ namespace PriteNia.DocumentEngines.BusinessCard.Neat
                     CompanyParser.Name = result.Name;
                     CompanyParser.Website = result.Website;
 
-                    result.Company = ((ITextFieldParserBase<INeatBusinessCardCompanyField>)CompanyParser).Parse(ref text, true);
+                    result.Company = CompanyParser.Parse(ref text, true);
                 }
             }
             catch

@@ -162,26 +162,26 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                         switch (type)
                         {
                             case TaxType.American:
-                                if (((ITextField)field).Text.Trim() == String.Empty)
+                                if (field.Text.Trim() == String.Empty)
                                 {
-                                    ((ITextField)field).Text = tmp.Text;
-                                    ((ITextField)field).Confidence = tmp.Confidence;
+                                    field.Text = tmp.Text;
+                                    field.Confidence = tmp.Confidence;
                                 }
                                 break;
                             case TaxType.GST:
-                                if (((ITextField)field.CanadianGST).Text.Trim() == String.Empty)
+                                if (field.CanadianGST.Text.Trim() == String.Empty)
                                 {
                                     field.CanadianGST = tmp;
                                 }
                                 break;
                             case TaxType.HST:
-                                if (((ITextField)field.CanadianHST).Text.Trim() == String.Empty)
+                                if (field.CanadianHST.Text.Trim() == String.Empty)
                                 {
                                     field.CanadianHST = tmp;
                                 }
                                 break;
                             case TaxType.PST:
-                                if (((ITextField)field.CanadianPST).Text.Trim() == String.Empty)
+                                if (field.CanadianPST.Text.Trim() == String.Empty)
                                 {
                                     field.CanadianPST = tmp;
                                 }

@@ -8,7 +8,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
         /// Starts every field as a new empty instance, so none of the six is null when the result
         /// is created without arguments.
         /// </summary>
-        public NeatReceiptTextProcessorResult() : this((INeatReceiptTotalField) new NeatReceiptTotalField(), (INeatReceiptVendorField) new NeatReceiptVendorField(), (INeatReceiptTaxField) new NeatReceiptTaxField(), (INeatReceiptDateField) new NeatReceiptDateField(), (INeatReceiptExpenseCategoryField) new NeatReceiptExpenseCategoryField(), (INeatReceiptPaymentTypeField) new NeatReceiptPaymentTypeField())
+        public NeatReceiptTextProcessorResult() : this(new NeatReceiptTotalField(), new NeatReceiptVendorField(), new NeatReceiptTaxField(), new NeatReceiptDateField(), new NeatReceiptExpenseCategoryField(), new NeatReceiptPaymentTypeField())
         {
         }
 

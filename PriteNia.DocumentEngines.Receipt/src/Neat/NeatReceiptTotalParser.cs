@@ -805,7 +805,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                         //Begin normalization
                         List<double> values = new List<double>();
 
-                        values.Add((double)double.Parse(CleanString(matches.ToString()), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture));   //#1 - value to be used
+                        values.Add(double.Parse(CleanString(matches.ToString()), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture));   //#1 - value to be used
                         values.Add((double)System.Text.RegularExpressions.Regex.Matches(matches.ToString(), @"[^\d.]").Count);  //#2 - number of odd chars
                         values.Add((double)matches.ToString().Length);
                         list.Add(Normalization.SimpleNormalization(values).ToArray());
