@@ -94,7 +94,7 @@ namespace PriteNia.nCapture.CaptureProviders
         /// </summary>
         private EventHandler<CaptureSourceConnectionChangeEventArgs<TSource, TSettings, TPage, TResult>>
             m_sourceConnectionChangeEvent = new EventHandler<CaptureSourceConnectionChangeEventArgs<TSource, TSettings, TPage, TResult>>
-                                             ((eks, soynecEventArgs) => { });
+                                             ((sender, e) => { });
 
         #endregion Events
 

@@ -153,7 +153,7 @@ namespace PriteNia.nCapture.CaptureSource
         private EventHandler<CaptureSourceConnectionChangeEventArgs<ICaptureSource<TSettings, TPage, TResult>,
             TSettings, TPage, TResult>> m_connectionChangeEvent
             = new EventHandler<CaptureSourceConnectionChangeEventArgs<ICaptureSource<TSettings, TPage, TResult>,
-            TSettings, TPage, TResult>>((o, soyncEventArgs) => { });
+            TSettings, TPage, TResult>>((o, e) => { });
 
         /// <summary>
         /// Raised when and acquire process has completed.
@@ -161,7 +161,7 @@ namespace PriteNia.nCapture.CaptureSource
         private EventHandler<CaptureSourceOperationEventArgs<ICaptureSource<TSettings, TPage, TResult>,
             TSettings, TPage, TResult>> m_operationCompleteEvent
             = new EventHandler<CaptureSourceOperationEventArgs<ICaptureSource<TSettings, TPage, TResult>,
-            TSettings, TPage, TResult>>((o, soyncEventArgs) => { });
+            TSettings, TPage, TResult>>((o, e) => { });
 
         /// <summary>
         /// Raised when a page acquire operation has been completed.
@@ -169,7 +169,7 @@ namespace PriteNia.nCapture.CaptureSource
         private EventHandler<CaptureSourceAcquirePageEventArgs<ICaptureSource<TSettings, TPage, TResult>,
             TSettings, TPage, TResult>> m_acquirePageCompleteEvent
             = new EventHandler<CaptureSourceAcquirePageEventArgs<ICaptureSource<TSettings, TPage, TResult>,
-            TSettings, TPage, TResult>>((o, soyncEventArgs) => { });
+            TSettings, TPage, TResult>>((o, e) => { });
 
         #endregion Event handlers
 
