@@ -349,8 +349,7 @@ namespace PeltaBex.SynoNix.SDK.Interop
 			    var receiptTextProcessor = new NeatReceiptTextProcessor();
 			    receiptTextProcessor.PaymentParser.SpecificPaymentList = ConvertPaymentTypeList(paymentTypes);
 			    receiptTextProcessor.VendorParser.VendorList = ConvertVendorList(vendors);
-			    INeatReceiptTextProcessor neatReceiptTextProcessor = receiptTextProcessor;
-			    return new NeatWorksParsedData(neatReceiptTextProcessor.Process(ocrResult.Ascii));
+			    return new NeatWorksParsedData(receiptTextProcessor.Process(ocrResult.Ascii));
 		    }
 		    finally {
 			    CollectMemory();

@@ -130,8 +130,7 @@ namespace PriteNia.DocumentEngines.BusinessCard
             if (TextProcessor != null)
                 textResult = TextProcessor.Process(result.Text);
 
-            IBusinessCardEngineResult busUtility = new BusinessCardEngineResult(textResult, result);
-            return busUtility;
+            return new BusinessCardEngineResult(textResult, result);
         }
 
         /// <summary>

@@ -48,8 +48,7 @@ namespace PriteNia.DocumentEngines.Receipt {
             }
 
             // The result keeps the OCR page, so the page is not disposed here.
-            IReceiptEngineResult result = new ReceiptEngineResult(textResult, ocrPage);
-            return result;
+            return new ReceiptEngineResult(textResult, ocrPage);
         }
 
         /// <summary>

@@ -594,8 +594,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 		/// </summary>
 		private static int ScoreFunc7(string originalText)
 		{
-			int score = 0;
-			return score;
+			return 0;
 		}
 
 		private static int ScoreFunc(string originalText)

@@ -164,8 +164,7 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning.Item
 
         private byte[] CleanUpImage(byte[] image)
         {
-            byte[] cleanUpImage = _scannerImageCleaner.ProcessScannedImage(image);
-            return cleanUpImage;
+            return _scannerImageCleaner.ProcessScannedImage(image);
         }
 
         /// <summary>
