@@ -1418,7 +1418,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 
             //if not greater than zero, there may be a problem
             //if greater than 10000 (arbitrariy chosen number), the total may not actually exist
-            if (input.OriginalText != null && (Math.Abs(input.Total) < 10000))
+            if (input.OriginalText != null && (Math.Abs(input.Total) < MAX_AMOUNT))
                 return true;
             return false;
             }
