@@ -1247,7 +1247,7 @@ INSERT INTO EXPORTMAPPING (EXPORTMAPPINGID, GROUPNAME, MAPPINGTYPE, DESTINATION,
 INSERT INTO EXPORTMAPPING (EXPORTMAPPINGID, GROUPNAME, MAPPINGTYPE, DESTINATION, DESCRIPTORID, LISTITEMID, DOCUMENTTYPE) VALUES ('4a7e0c52-6b1d-4c0e-9f21-0d5b8e3a3003', 'DEFAULT_OFX', 3, 'OFXNameFieldID', 32, NULL, 6);
 INSERT INTO EXPORTMAPPING (EXPORTMAPPINGID, GROUPNAME, MAPPINGTYPE, DESTINATION, DESCRIPTORID, LISTITEMID, DOCUMENTTYPE) VALUES ('4a7e0c52-6b1d-4c0e-9f21-0d5b8e3a3004', 'DEFAULT_OFX', 3, 'OFXMemoFieldID', 33, NULL, 6);
 
--- Grid columns (issue 7, model part): the DESCRIPTOR rows of every field the grids, the Inbox
+-- Grid columns: the DESCRIPTOR rows of every field the grids, the Inbox
 -- inspectors and the folder dialogs show, their names, and the system user's GRIDDESCRIPTOR rows
 -- for each grid kind (DESCRIPTORTYPEID = the descriptor manager's enumObjectTypes value: 1 receipt
 -- folders, 2 receipts, 3 user profile (the template a profile without columns of its own uses),
