@@ -14,7 +14,7 @@ using Xunit;
 
 namespace UI.Tests
 {
-    /// <summary>The image viewer (DalnoZo) with its filmstrip, driven through its presenter as the inbox screens do.</summary>
+    /// <summary>The image viewer (ImageViewer) with its filmstrip, driven through its presenter as the inbox screens do.</summary>
     public class ImageViewerTests
     {
         internal static byte[] Page(int width, int height, Color color)
@@ -58,10 +58,10 @@ namespace UI.Tests
             List<byte[]> pages = new List<byte[]> { Page(400, 600, Color.Red), Page(400, 600, Color.Green), Page(400, 600, Color.Blue) };
             using (BaseNeatForm form = new BaseNeatForm { ClientSize = new Size(420, 560) })
             {
-                DalnoZo viewer = new DalnoZo { Dock = DockStyle.Fill };
+                ImageViewer viewer = new ImageViewer { Dock = DockStyle.Fill };
                 form.Controls.Add(viewer);
                 form.Show();
-                DalnoZoPresenter presenter = new DalnoZoPresenter(viewer, ImageProcessing.Instance);
+                ImageViewerPresenter presenter = new ImageViewerPresenter(viewer, ImageProcessing.Instance);
 
                 presenter.SetImages(pages.Select(p => (IImageToProcess)new ImageToProcess(Guid.NewGuid(), p)).ToList(), 0);
                 presenter.PageCount = pages.Count;

@@ -6,8 +6,8 @@ namespace MiraTro.Components.Controls.Imaging
         private System.Windows.Forms.ToolTip _toolTip;
         private System.Windows.Forms.FlowLayoutPanel pnlThumbnails;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel;
-        private DalnoZoButton btnScrollRight;
-        private DalnoZoButton btnScrollLeft;
+        private ImageViewerButton btnScrollRight;
+        private ImageViewerButton btnScrollLeft;
 
         /// <summary> 
         /// Clean up any resources being used.
@@ -32,8 +32,8 @@ namespace MiraTro.Components.Controls.Imaging
         {
             this.pnlThumbnails = new System.Windows.Forms.FlowLayoutPanel();
             this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
-            this.btnScrollLeft = new DalnoZoButton();
-            this.btnScrollRight = new DalnoZoButton();
+            this.btnScrollLeft = new ImageViewerButton();
+            this.btnScrollRight = new ImageViewerButton();
             this.tableLayoutPanel.SuspendLayout();
             this.SuspendLayout();
             // 

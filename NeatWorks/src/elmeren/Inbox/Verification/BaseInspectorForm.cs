@@ -30,20 +30,20 @@ namespace ElmeRen.Inbox.Verification
         protected internal IInboxItem Item { get; set; }
         protected short _currentGridDescriptorViewerDescriptorId;
         protected int _pageNumber = 1;
-        private IDalnoZoPresenter _dalnoZoPresenter;
+        private IImageViewerPresenter _imageViewerPresenter;
         protected com.elmeren.documents.lineitem.comment.acComment _comment = null;
 
 
-        protected void SetupNeatImageViewer(IDalnoZoPresenter dalnoZoPresenter)
+        protected void SetupNeatImageViewer(IImageViewerPresenter imageViewerPresenter)
         {
-            _dalnoZoPresenter = dalnoZoPresenter;
-            _dalnoZoPresenter.ImageRotated += ImageRotationHandler;
-            _dalnoZoPresenter.DeleteClicked += ImageDeleteHandler;
-            _dalnoZoPresenter.ReorderClicked += ReorderImages;
-            _dalnoZoPresenter.PageBackwardClicked += PageBackHandler;
-            _dalnoZoPresenter.PageForwardClicked += PageForwardHandler;
-            _dalnoZoPresenter.MouseMove += ViewerMouseMoveHandler;
-            _dalnoZoPresenter.ImageSelected += ImageSelectedHandler;
+            _imageViewerPresenter = imageViewerPresenter;
+            _imageViewerPresenter.ImageRotated += ImageRotationHandler;
+            _imageViewerPresenter.DeleteClicked += ImageDeleteHandler;
+            _imageViewerPresenter.ReorderClicked += ReorderImages;
+            _imageViewerPresenter.PageBackwardClicked += PageBackHandler;
+            _imageViewerPresenter.PageForwardClicked += PageForwardHandler;
+            _imageViewerPresenter.MouseMove += ViewerMouseMoveHandler;
+            _imageViewerPresenter.ImageSelected += ImageSelectedHandler;
         }
 
 
@@ -158,7 +158,7 @@ namespace ElmeRen.Inbox.Verification
                 Form imageEditor = new com.elmeren.gui.forms.ccImageEditor(
                     _pageNumber - 1,
                     Item.Pages[_pageNumber - 1].OriginalImageData,
-                    _dalnoZoPresenter,
+                    _imageViewerPresenter,
                     Item,
                     ImageProcessing.Instance);
                 imageEditor.ShowDialog(this);
@@ -178,7 +178,7 @@ namespace ElmeRen.Inbox.Verification
             }
             // The filmstrip is rebuilt from the current thumbnails, and the current page (0-based)
             // is selected.
-            _dalnoZoPresenter.SetImages(images, _pageNumber - 1);
+            _imageViewerPresenter.SetImages(images, _pageNumber - 1);
 
             //hide the filmstrip if there is only 1 page
             SetFilmstripVisibility();
@@ -186,7 +186,7 @@ namespace ElmeRen.Inbox.Verification
 
         private void SetFilmstripVisibility()
         {
-            _dalnoZoPresenter.FilmstripVisibility = Item.Pages.Count > 1;
+            _imageViewerPresenter.FilmstripVisibility = Item.Pages.Count > 1;
         }
 
 
@@ -353,10 +353,10 @@ namespace ElmeRen.Inbox.Verification
         protected virtual void SetImage(int pageNumber)
         {
             _pageNumber = pageNumber;
-            _dalnoZoPresenter.SetImage(Item.Pages[pageNumber - 1].ImageData);
+            _imageViewerPresenter.SetImage(Item.Pages[pageNumber - 1].ImageData);
 
             // The paging controls are enabled only when there is more than one page.
-            _dalnoZoPresenter.MultiPageControlsEnabled = Item.Pages.Count > 1;
+            _imageViewerPresenter.MultiPageControlsEnabled = Item.Pages.Count > 1;
         }
 
         protected void FileItemNow()
@@ -407,13 +407,13 @@ namespace ElmeRen.Inbox.Verification
 
         protected void UpdatePageNumbers()
         {
-            _dalnoZoPresenter.PageNumber = _pageNumber;
-            _dalnoZoPresenter.PageCount = Item.Pages.Count;
+            _imageViewerPresenter.PageNumber = _pageNumber;
+            _imageViewerPresenter.PageCount = Item.Pages.Count;
         }
 
         private void UpdateFilmstripSelectedImage()
         {
-            _dalnoZoPresenter.SelectedImagePosition = (_pageNumber - 1);
+            _imageViewerPresenter.SelectedImagePosition = (_pageNumber - 1);
         }
 
         private void ViewerMouseMoveHandler(object sender, MouseEventArgs e)

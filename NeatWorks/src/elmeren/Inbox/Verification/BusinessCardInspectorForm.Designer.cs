@@ -20,7 +20,7 @@ namespace ElmeRen.Inbox.Verification
 			DevExpress.Utils.ViewStyle viewStyle2 = new DevExpress.Utils.ViewStyle();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BusinessCardInspectorForm));
 			this.fileNowButton = new MiraTro.Components.Controls.Buttons.StandardButton();
-			this.neatImageViewer = new MiraTro.Components.Controls.Imaging.DalnoZo();
+			this.neatImageViewer = new MiraTro.Components.Controls.Imaging.ImageViewer();
 			this.tTip = new System.Windows.Forms.ToolTip(this.components);
 			this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
 			this.lblSeparatorBottom = new System.Windows.Forms.Label();
@@ -78,7 +78,7 @@ namespace ElmeRen.Inbox.Verification
 			this.neatImageViewer.PageNumber = 1;
 			this.neatImageViewer.Size = new System.Drawing.Size(420, 333);
 			this.neatImageViewer.TabIndex = 3;
-			this.neatImageViewer.AdjustImageClicked += new MiraTro.Components.Controls.Imaging.DalnoZoControls.ButtonClickDelegate(HandleAdjustImage);
+			this.neatImageViewer.AdjustImageClicked += new MiraTro.Components.Controls.Imaging.ImageViewerControls.ButtonClickDelegate(HandleAdjustImage);
 			// 
 			// tableLayoutPanel
 			// 
@@ -431,7 +431,7 @@ namespace ElmeRen.Inbox.Verification
 		private MiraTro.Components.Controls.Buttons.StandardButton fileLaterButton;
 		private System.Windows.Forms.Label borderLabel;
 		private MiraTro.Components.Controls.MultiTalentedPanel backgroundPanel;
-		private MiraTro.Components.Controls.Imaging.DalnoZo neatImageViewer;
+		private MiraTro.Components.Controls.Imaging.ImageViewer neatImageViewer;
 		private DevExpress.XtraEditors.MemoEdit txtFieldSpecificNotes;
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanelCommentArea;
 		private System.Windows.Forms.PictureBox pbCommentAreaIcon;

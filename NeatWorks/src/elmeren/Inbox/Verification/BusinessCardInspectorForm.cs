@@ -27,7 +27,7 @@ namespace ElmeRen.Inbox.Verification
 		private const int LAST_NAME_DESCRIPTOR_ID = 96;
 		private const int DISPLAY_NAME_DESCRIPTOR_ID = 98;
 		private const string ADDITIONAL_FIELD_NOTES = "Additional Field Notes: ";
-		private readonly IDalnoZoPresenter _dalnoZoPresenter;
+		private readonly IImageViewerPresenter _imageViewerPresenter;
 
 		public BusinessCardInspectorForm()
 			: base()
@@ -41,8 +41,8 @@ namespace ElmeRen.Inbox.Verification
 			this.deleteToolStripButton.ToolTipText = "Delete this entire Business Card";
 
 			this.tTip.SetToolTip(fileNowButton, "File Business Card");
-			_dalnoZoPresenter = new DalnoZoPresenter(this.neatImageViewer, ImageProcessing.Instance);
-			SetupNeatImageViewer(_dalnoZoPresenter);
+			_imageViewerPresenter = new ImageViewerPresenter(this.neatImageViewer, ImageProcessing.Instance);
+			SetupNeatImageViewer(_imageViewerPresenter);
 			this.txtNotes.GotFocus += txtNotes_GotFocus;
 			this.txtFieldSpecificNotes.LostFocus += txtFieldSpecificNotes_LostFocus;
 		}

@@ -23,7 +23,7 @@ namespace ElmeRen.Inbox.Verification
     {
         private const string ADDITIONAL_FIELD_INFO = "Additional Field Info: ";
 
-        private readonly IDalnoZoPresenter _dalnoZoPresenter;
+        private readonly IImageViewerPresenter _imageViewerPresenter;
         private readonly WorkflowDocumentType _itemType;
         private readonly string _itemTypeName;
         private readonly enumObjectTypes _objectType;
@@ -49,11 +49,11 @@ namespace ElmeRen.Inbox.Verification
             tTip.SetToolTip(fileNowButton, "File " + itemTypeName + " to the selected Folder");
 
             // The viewer presenter is built only at run time, so the designer can open the form
-            // without image processing. _dalnoZoPresenter stays null in design mode.
+            // without image processing. _imageViewerPresenter stays null in design mode.
             if (!DesignMode)
             {
-                _dalnoZoPresenter = new DalnoZoPresenter(neatImageViewer, ImageProcessing.Instance);
-                SetupNeatImageViewer(_dalnoZoPresenter);
+                _imageViewerPresenter = new ImageViewerPresenter(neatImageViewer, ImageProcessing.Instance);
+                SetupNeatImageViewer(_imageViewerPresenter);
             }
 
         }
@@ -426,7 +426,7 @@ namespace ElmeRen.Inbox.Verification
         private ToolStripButton deleteToolStripButton;
         private Label borderLabel;
         private MultiTalentedPanel backgroundPanel;
-        private DalnoZo neatImageViewer;
+        private ImageViewer neatImageViewer;
         private Panel commentAreaPanel;
         private Panel commentPanel;
         private TableLayoutPanel tableLayoutPanelCommentArea;
@@ -442,7 +442,7 @@ namespace ElmeRen.Inbox.Verification
             this.fileLaterButton = new MiraTro.Components.Controls.Buttons.StandardButton();
             this.fileNowButton = new MiraTro.Components.Controls.Buttons.StandardButton();
             this.gridDescriptorViewer = new ElmeRen.Inbox.Controls.GridDescriptorViewer();
-            this.neatImageViewer = new MiraTro.Components.Controls.Imaging.DalnoZo();
+            this.neatImageViewer = new MiraTro.Components.Controls.Imaging.ImageViewer();
             this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.folderSelectionControl = new ElmeRen.Inbox.Controls.FolderSelectionControl();
             this.commentAreaPanel = new System.Windows.Forms.Panel();
@@ -524,7 +524,7 @@ namespace ElmeRen.Inbox.Verification
             this.tableLayoutPanel.SetRowSpan(this.neatImageViewer, 4);
             this.neatImageViewer.Size = new System.Drawing.Size(420, 528);
             this.neatImageViewer.TabIndex = 0;
-            this.neatImageViewer.AdjustImageClicked += new MiraTro.Components.Controls.Imaging.DalnoZoControls.ButtonClickDelegate(this.HandleAdjustImage);
+            this.neatImageViewer.AdjustImageClicked += new MiraTro.Components.Controls.Imaging.ImageViewerControls.ButtonClickDelegate(this.HandleAdjustImage);
             // 
             // tableLayoutPanel
             // 

@@ -17,7 +17,7 @@ namespace com.elmeren.gui.forms
     {
         private readonly int _iPageIndex;
         private readonly byte[] _abOriginalImage;
-        private readonly IDalnoZoPresenter _oViewer;
+        private readonly IImageViewerPresenter _oViewer;
         private readonly IInboxItem _oItem;
         private readonly IImageProcessing _oImageProcessing;
         private byte[] _abImage;
@@ -26,7 +26,7 @@ namespace com.elmeren.gui.forms
         private readonly FlowLayoutPanel _oTools = new FlowLayoutPanel();
         private readonly FlowLayoutPanel _oButtons = new FlowLayoutPanel();
 
-        public ccImageEditor(int iPageIndex, byte[] abOriginalImage, IDalnoZoPresenter oViewer, IInboxItem oItem, IImageProcessing oImageProcessing)
+        public ccImageEditor(int iPageIndex, byte[] abOriginalImage, IImageViewerPresenter oViewer, IInboxItem oItem, IImageProcessing oImageProcessing)
         {
             _iPageIndex = iPageIndex;
             _abOriginalImage = abOriginalImage;

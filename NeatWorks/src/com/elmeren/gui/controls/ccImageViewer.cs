@@ -28,7 +28,7 @@ using com.elmeren.documents;
 namespace com.elmeren.gui.controls
 {
     /// <summary>
-    /// Represents an image viewer (DalnoZo) and its supporting context menu. It also
+    /// Represents an image viewer (ImageViewer) and its supporting context menu. It also
     ///   handles image loading and OCR invocation.
     /// </summary>
     internal class ccImageViewer : UserControl, IImageViewer, IMakeScreenVisible
@@ -57,7 +57,7 @@ namespace com.elmeren.gui.controls
         private readonly List<IImageViewerHostScreen> _subscribedToDeleteImageEventList = 
             new List<IImageViewerHostScreen>();
         private readonly IImageProcessing _imageProcessing;
-        private readonly IDalnoZoPresenter _dalnoZoPresenter;
+        private readonly IImageViewerPresenter _imageViewerPresenter;
 
         private IDocumentWithImage _currentDocument;
 
@@ -150,7 +150,7 @@ namespace com.elmeren.gui.controls
         protected MenuItem mnuMoveCurrentImageTo;
         protected ToolTip toolTip1;
 
-        private MiraTro.Components.Controls.Imaging.DalnoZo dalnoZo;
+        private MiraTro.Components.Controls.Imaging.ImageViewer imageViewer;
 
 
 
@@ -166,20 +166,20 @@ namespace com.elmeren.gui.controls
             this.pnlLeft = leftPanel;
             this.splitterImageViewerToData = splitterImageViewerToData;
 
-            // The designer controls, dalnoZo among them, exist only after this call, so the
+            // The designer controls, imageViewer among them, exist only after this call, so the
             // presenter and its event hookups must follow it.
             InitializeComponent();
-            _dalnoZoPresenter = new DalnoZoPresenter(dalnoZo, _imageProcessing);
-            _dalnoZoPresenter.ImageRotated += dalnoZo_ImageRotated;
-            _dalnoZoPresenter.DeleteClicked += viewerControls_DeleteClicked;
-            _dalnoZoPresenter.ReorderClicked += viewerControls_ReorderClicked;
-            _dalnoZoPresenter.PageForwardClicked += viewerControls_PageForwardClicked;
-            _dalnoZoPresenter.PageBackwardClicked += viewerControls_PageBackwardClicked;
-            _dalnoZoPresenter.MouseUp += _dalnoZo_MouseUp;
-            _dalnoZoPresenter.MouseDown += _dalnoZo_MouseDown;
-            _dalnoZoPresenter.ImageSelected += dalnoZo_ImageSelected;
+            _imageViewerPresenter = new ImageViewerPresenter(imageViewer, _imageProcessing);
+            _imageViewerPresenter.ImageRotated += imageViewer_ImageRotated;
+            _imageViewerPresenter.DeleteClicked += viewerControls_DeleteClicked;
+            _imageViewerPresenter.ReorderClicked += viewerControls_ReorderClicked;
+            _imageViewerPresenter.PageForwardClicked += viewerControls_PageForwardClicked;
+            _imageViewerPresenter.PageBackwardClicked += viewerControls_PageBackwardClicked;
+            _imageViewerPresenter.MouseUp += _imageViewer_MouseUp;
+            _imageViewerPresenter.MouseDown += _imageViewer_MouseDown;
+            _imageViewerPresenter.ImageSelected += imageViewer_ImageSelected;
             // Overrides the designer setting, which makes image adjustment visible.
-            dalnoZo.ImageAdjustmentVisible = false;
+            imageViewer.ImageAdjustmentVisible = false;
 
             this.stripedHeader.Text = headerText;
 
@@ -191,7 +191,7 @@ namespace com.elmeren.gui.controls
 
             // Taken from the viewer width after InitializeComponent and used by OpenInDefaultView.
             // SetupForRecycleBin then takes 2 pixels off it.
-            this.iIMAGE_DEFAULT_WIDTH = this.dalnoZo.Width; 
+            this.iIMAGE_DEFAULT_WIDTH = this.imageViewer.Width; 
             SetupForRecycleBin();
 
             // Defaults to FullScreen_ER. Document and contact viewers, including their full-screen
@@ -211,14 +211,14 @@ namespace com.elmeren.gui.controls
             }
         }
 
-        private void dalnoZo_ImageRotated(byte[] imageData, WorkflowImageRotation rotateValue)
+        private void imageViewer_ImageRotated(byte[] imageData, WorkflowImageRotation rotateValue)
         {
             // The rotated image is read back from the viewer and stored in the current page's
             // buffer.
             SaveCurrentImage();
         }
 
-        private void dalnoZo_ImageSelected(int imagePosition)
+        private void imageViewer_ImageSelected(int imagePosition)
         {
             // Filmstrip positions are 0-based and pages 1-based; negative positions are ignored.
             if (imagePosition >= 0)
@@ -266,7 +266,7 @@ namespace com.elmeren.gui.controls
             {
                 this.stripedHeader.Visible = false;
                 
-                dalnoZo.SizeMode = ViewerSizeMode.BestFit;
+                imageViewer.SizeMode = ViewerSizeMode.BestFit;
 
                 this.btnFullScreen.Visible = false;
                 ccImageViewer.ConvertImageToByteArray(Properties.Resources.DefaultImageViewerGraphic,
@@ -320,7 +320,7 @@ namespace com.elmeren.gui.controls
             
             // Gets the value before the single-image rule below, so a single page keeps these
             // controls enabled.
-            this.dalnoZo.SetViewerControlsEnabled(bEnable);
+            this.imageViewer.SetViewerControlsEnabled(bEnable);
 
             // there is only one page don't enable certain controls
             if (bEnable && this._imageList.Count == 1)
@@ -332,19 +332,19 @@ namespace com.elmeren.gui.controls
 
             if (IsFullScreen)
             {
-                this.dalnoZo.DeleteEnabled = false;
-                this.dalnoZo.ReorderEnabled = false;
+                this.imageViewer.DeleteEnabled = false;
+                this.imageViewer.ReorderEnabled = false;
             }
             else
             {
                 // Outside full screen delete stays enabled; DeleteImage itself reports when there
                 // is nothing to delete.
-                this.dalnoZo.DeleteEnabled = true;
-                this.dalnoZo.ReorderEnabled = bEnable;
+                this.imageViewer.DeleteEnabled = true;
+                this.imageViewer.ReorderEnabled = bEnable;
             }
 
-            this.dalnoZo.PageBackwardEnabled = bEnable;
-            this.dalnoZo.PageForwardEnabled = bEnable;
+            this.imageViewer.PageBackwardEnabled = bEnable;
+            this.imageViewer.PageForwardEnabled = bEnable;
         }
 
         #region Event Handlers
@@ -485,7 +485,7 @@ namespace com.elmeren.gui.controls
             {
                 _totalPagesInDocument = value;
                 // Redraws the page label with whatever CurrentPage holds at that moment.
-                dalnoZo.SetPageNumberLabel(CurrentPage, TotalPages);
+                imageViewer.SetPageNumberLabel(CurrentPage, TotalPages);
             }
         }
 
@@ -495,14 +495,14 @@ namespace com.elmeren.gui.controls
             set
             {
                 _currentPageNumber = value;
-                dalnoZo.SetPageNumberLabel(value, TotalPages);
+                imageViewer.SetPageNumberLabel(value, TotalPages);
                 // Pushes the selection to the filmstrip only when it is visible, differs from the
                 // new page, and the page is not 0, which would be index -1.
-                if (dalnoZo.FilmstripVisibility && 
-                    dalnoZo.SelectedImagePosition + 1 != value && 
+                if (imageViewer.FilmstripVisibility && 
+                    imageViewer.SelectedImagePosition + 1 != value && 
                     value > 0)
                 {
-                    dalnoZo.SelectedImagePosition = value - 1;
+                    imageViewer.SelectedImagePosition = value - 1;
                 }
             }
         }
@@ -561,7 +561,7 @@ namespace com.elmeren.gui.controls
             // The splitter moves to the panel's new right edge.
             this.splitterImageViewerToData.Left = pnlLeft.Width;
 
-            ((Control)dalnoZo).Focus();
+            ((Control)imageViewer).Focus();
         }
         /// <summary>
         /// Restores the viewer panel to its default width.
@@ -572,7 +572,7 @@ namespace com.elmeren.gui.controls
             pnlLeft.Width = iIMAGE_DEFAULT_WIDTH;
             this.splitterImageViewerToData.Left = pnlLeft.Width;
 
-            ((Control)dalnoZo).Focus();
+            ((Control)imageViewer).Focus();
         }
 
         private void ClearImageList()
@@ -582,7 +582,7 @@ namespace com.elmeren.gui.controls
             this.CurrentPage = 0;
             this.TotalPages = 0;
             SetFilmstripVisibility();
-            this.dalnoZo.ClearAllImages();
+            this.imageViewer.ClearAllImages();
         }
         public void ResetImageList()
         {
@@ -782,7 +782,7 @@ namespace com.elmeren.gui.controls
                     selectedPosition = CurrentPage - 1;
                 }
 
-                this._dalnoZoPresenter.SetImages(newImages, selectedPosition);
+                this._imageViewerPresenter.SetImages(newImages, selectedPosition);
                 // The filmstrip is shown only for two or more images.
                 this.SetFilmstripVisibility();
             }
@@ -1136,7 +1136,7 @@ namespace com.elmeren.gui.controls
 
                 // The file goes into the viewer first, because cropping below reads its bytes back
                 // from the viewer.
-                dalnoZo.Image = _imageProcessing.LoadImageFromFile(fileName);
+                imageViewer.Image = _imageProcessing.LoadImageFromFile(fileName);
                 this.shrinkImageFitInWindow();
 
                 // clip the image 
@@ -1153,7 +1153,7 @@ namespace com.elmeren.gui.controls
                     ParserWrapper.InvokeOCRAndParser(_croppedImageBuffer, this._currentDocument, imageData.ImagePosition - 1);
                 // The viewer then shows OCR's processed, rotated image rather than the stored
                 // cropped bytes.
-                dalnoZo.Image = ccObjectManager.OCRResult.ProcessedRotatedImage;
+                imageViewer.Image = ccObjectManager.OCRResult.ProcessedRotatedImage;
 
                 ccInProgressDialog.SetProgressText("Completing");
                 ccInProgressDialog.StepToProgressValue(100);
@@ -1195,7 +1195,7 @@ namespace com.elmeren.gui.controls
 
         private void SetFilmstripVisibility()
         {
-            this._dalnoZoPresenter.FilmstripVisibility = (_imageList.Count > 1);
+            this._imageViewerPresenter.FilmstripVisibility = (_imageList.Count > 1);
         }
 
         public void MakeScreenVisible()
@@ -1327,7 +1327,7 @@ namespace com.elmeren.gui.controls
             this._inputImageBuffer = null;
             this.CroppedImageBuffer = null;
             
-            this._inputImageBuffer = this.dalnoZo.ImageFromViewerToByteArray();
+            this._inputImageBuffer = this.imageViewer.ImageFromViewerToByteArray();
 
             if (_inputImageBuffer == null)
                 return;
@@ -1343,7 +1343,7 @@ namespace com.elmeren.gui.controls
                 System.Diagnostics.Trace.WriteLine("Crop Failed. Using full-size image.");
                 this.CroppedImageBuffer = this._inputImageBuffer;
             }      
-            dalnoZo.Image = CroppedImageBuffer;
+            imageViewer.Image = CroppedImageBuffer;
             this._inputImageBuffer = null;
         }
 
@@ -1359,7 +1359,7 @@ namespace com.elmeren.gui.controls
             this.CurrentZoomLevel *= 1.100f;
             if (this.IsFullScreen && this.CurrentZoomLevel >= 5.0f)
                 return; // Don't zoom, since we don't want to bog out on another library call
-            this.dalnoZo.ZoomIn();
+            this.imageViewer.ZoomIn();
         }
 
         public void ZoomOut()
@@ -1370,12 +1370,12 @@ namespace com.elmeren.gui.controls
             }
             // The exact inverse of one zoom-in step, with no lower bound here.
             this.CurrentZoomLevel *= 1.0f/1.100f;
-            this.dalnoZo.ZoomOut();
+            this.imageViewer.ZoomOut();
         }
 
         public void SetDefaultZoom()
         {
-            this.dalnoZo.ZoomToDefault();
+            this.imageViewer.ZoomToDefault();
             this.CurrentZoomLevel = 1.0f;
         }
         // Rotates the image 90 degrees counter clock-wise.
@@ -1387,7 +1387,7 @@ namespace com.elmeren.gui.controls
                 {
                     return; // there is no image to rotate
                 }
-                _dalnoZoPresenter.RotateLeft();
+                _imageViewerPresenter.RotateLeft();
             }
             catch (Exception err2)
             {
@@ -1403,7 +1403,7 @@ namespace com.elmeren.gui.controls
                 {
                     return; // there is no image to rotate
                 }
-                _dalnoZoPresenter.RotateRight();
+                _imageViewerPresenter.RotateRight();
             }
             catch (Exception err2)
             {
@@ -1413,7 +1413,7 @@ namespace com.elmeren.gui.controls
 
         public void setImageViewerFocus()
         {
-            this.dalnoZo.Focus();
+            this.imageViewer.Focus();
         }
 
         /// <summary>
@@ -1448,12 +1448,12 @@ namespace com.elmeren.gui.controls
         {
             // Skipped while the viewer has no image size; the tracked zoom level is then left
             // unchanged.
-            if (dalnoZo.ImageWidth == 0 || dalnoZo.ImageHeight == 0)
+            if (imageViewer.ImageWidth == 0 || imageViewer.ImageHeight == 0)
             {
                 return;
             }
 
-            dalnoZo.ZoomToDefault();
+            imageViewer.ZoomToDefault();
             CurrentZoomLevel = 1.0f;
         }
 
@@ -1522,12 +1522,12 @@ namespace com.elmeren.gui.controls
 
         private void SetImageviewerBestFit()
         {
-            dalnoZo.SizeMode = ViewerSizeMode.BestFit;
+            imageViewer.SizeMode = ViewerSizeMode.BestFit;
         }
 
         private void DisplayNoImage()
         {
-            dalnoZo.Image = null;
+            imageViewer.Image = null;
         }
 
         /// <summary>
@@ -1544,7 +1544,7 @@ namespace com.elmeren.gui.controls
                 }
                 else
                 {
-                    dalnoZo.Image = value;
+                    imageViewer.Image = value;
                     // Broadcasts Image_Available before the fit and zoom reset.
                     ImageExists = true;
                     SetImageviewerBestFit();
@@ -1556,7 +1556,7 @@ namespace com.elmeren.gui.controls
         // Gets the image currently displayed in the viewer.
         private byte[] GetPicture()
         {
-            return dalnoZo.ImageFromViewerToByteArray();
+            return imageViewer.ImageFromViewerToByteArray();
         }
 
       
@@ -1959,7 +1959,7 @@ namespace com.elmeren.gui.controls
                 }
 
                 // Saves the viewer's bytes as displayed, not the stored page buffer.
-                _imageProcessing.SaveImageBufferToFile(dalnoZo.ImageFromViewerToByteArray(),
+                _imageProcessing.SaveImageBufferToFile(imageViewer.ImageFromViewerToByteArray(),
                                                       resultStruct.saveFileType, 
                                                       resultStruct.fileName);
 
@@ -1983,9 +1983,9 @@ namespace com.elmeren.gui.controls
             {
                 // Turns only landscape images, and only with AutoTopsyTurvy on; a square image is
                 // left alone. NR_ROTATE_90 swaps width and height.
-                if (dalnoZo.ImageWidth > dalnoZo.ImageHeight) //if landscape rotate to portrait
+                if (imageViewer.ImageWidth > imageViewer.ImageHeight) //if landscape rotate to portrait
                 {
-                    dalnoZo.Image = _imageProcessing.Rotate(dalnoZo.ImageFromViewerToByteArray(), 
+                    imageViewer.Image = _imageProcessing.Rotate(imageViewer.ImageFromViewerToByteArray(), 
                                                                WorkflowImageRotation.NR_ROTATE_90);
                 }
             }
@@ -1997,9 +1997,9 @@ namespace com.elmeren.gui.controls
             if (ccObjectManager.getUserRules().AutoTopsyTurvy)
             {
                 // Turns only portrait images, by the same NR_ROTATE_90 as RotatePortrait.
-                if (dalnoZo.ImageHeight > dalnoZo.ImageWidth) //if portrait rotate to landscape
+                if (imageViewer.ImageHeight > imageViewer.ImageWidth) //if portrait rotate to landscape
                 {
-                    this.dalnoZo.Image = _imageProcessing.Rotate(dalnoZo.ImageFromViewerToByteArray(),
+                    this.imageViewer.Image = _imageProcessing.Rotate(imageViewer.ImageFromViewerToByteArray(),
                                                               WorkflowImageRotation.NR_ROTATE_90);
                 }
             }
@@ -2010,22 +2010,22 @@ namespace com.elmeren.gui.controls
             return ImageImportUtilities.IsValidImageFile(imageFilePath, _imageProcessing);
         }
 
-        private void _dalnoZo_MouseUp(object sender, MouseEventArgs e)
+        private void _imageViewer_MouseUp(object sender, MouseEventArgs e)
         {
             // The context menu opens only on a right-click, and never in recycle bin or
             // full-screen viewers. It appears at the click point in viewer coordinates.
             if (e.Button == MouseButtons.Right && !IsRecycleBin && !IsFullScreen)
             {
-                ctxMenuImageViewer.Show(this.dalnoZo, new Point(e.X, e.Y));
+                ctxMenuImageViewer.Show(this.imageViewer, new Point(e.X, e.Y));
             }
-            ((Control)dalnoZo).Cursor = Cursors.Default;
+            ((Control)imageViewer).Cursor = Cursors.Default;
         }
 
-        private void _dalnoZo_MouseDown(object sender, MouseEventArgs e)
+        private void _imageViewer_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
-                ((Control)dalnoZo).Cursor = Cursors.Default;
+                ((Control)imageViewer).Cursor = Cursors.Default;
             }
         }
 
@@ -2116,7 +2116,7 @@ namespace com.elmeren.gui.controls
 
         public void LoadImageToViewerFromBuffer(byte[] imageData)
         {
-            this.dalnoZo.Image = imageData;
+            this.imageViewer.Image = imageData;
         }
 
 
@@ -2152,7 +2152,7 @@ namespace com.elmeren.gui.controls
 
         public void RefreshImage()
         {
-            this.dalnoZo.RefreshImage();
+            this.imageViewer.RefreshImage();
         }
 
         #region Component Designer generated code
@@ -2166,7 +2166,7 @@ namespace com.elmeren.gui.controls
             this.btnFullScreen = new System.Windows.Forms.PictureBox();
             this.stripedHeader = new MiraTro.Components.Controls.StripedHeader();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
-            this.dalnoZo = new MiraTro.Components.Controls.Imaging.DalnoZo();
+            this.imageViewer = new MiraTro.Components.Controls.Imaging.ImageViewer();
             this.headerPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.btnFullScreen)).BeginInit();
             this.SuspendLayout();
@@ -2218,26 +2218,26 @@ namespace com.elmeren.gui.controls
             this.stripedHeader.TabIndex = 374;
             this.stripedHeader.Text = "<HeaderText>";
             // 
-            // dalnoZo
+            // imageViewer
             // 
-            this.dalnoZo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dalnoZo.ImageAdjustmentEnabled = true;
-            this.dalnoZo.ImageAdjustmentVisible = true;
-            this.dalnoZo.Location = new System.Drawing.Point(0, 26);
-            this.dalnoZo.Margin = new System.Windows.Forms.Padding(0);
-            this.dalnoZo.MinimumSize = new System.Drawing.Size(336, 250);
-            this.dalnoZo.Name = "dalnoZo";
-            this.dalnoZo.PageCount = 1;
-            this.dalnoZo.PageNumber = 1;
-            this.dalnoZo.Size = new System.Drawing.Size(336, 536);
-            this.dalnoZo.TabIndex = 2;
+            this.imageViewer.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.imageViewer.ImageAdjustmentEnabled = true;
+            this.imageViewer.ImageAdjustmentVisible = true;
+            this.imageViewer.Location = new System.Drawing.Point(0, 26);
+            this.imageViewer.Margin = new System.Windows.Forms.Padding(0);
+            this.imageViewer.MinimumSize = new System.Drawing.Size(336, 250);
+            this.imageViewer.Name = "imageViewer";
+            this.imageViewer.PageCount = 1;
+            this.imageViewer.PageNumber = 1;
+            this.imageViewer.Size = new System.Drawing.Size(336, 536);
+            this.imageViewer.TabIndex = 2;
             // 
             // ccImageViewer
             // 
             this.AutoScroll = true;
             this.AutoScrollMinSize = new System.Drawing.Size(295, 0);
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(102)))), ((int)(((byte)(102)))));
-            this.Controls.Add(this.dalnoZo);
+            this.Controls.Add(this.imageViewer);
             this.Controls.Add(this.headerPanel);
             this.Name = ccImageViewer.sCLASSNAME;
             this.Size = new System.Drawing.Size(335, 562);

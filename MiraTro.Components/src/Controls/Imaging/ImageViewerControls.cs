@@ -9,7 +9,7 @@ namespace MiraTro.Components.Controls.Imaging
     /// The button bar under the image viewer: zoom, rotate, page and edit buttons, each raising its
     /// own event. The image adjustment button shows only while AllowAdjustImage is set.
     /// </summary>
-    public class DalnoZoControls : UserControl
+    public class ImageViewerControls : UserControl
     {
         public delegate void ButtonClickDelegate();
 
@@ -28,21 +28,21 @@ namespace MiraTro.Components.Controls.Imaging
         #region Data members
         private readonly FlowLayoutPanel buttonsPanel;
         private readonly ToolTip toolTip;
-        private readonly DalnoZoButton btnZoomIn;
-        private readonly DalnoZoButton btnZoomOut;
-        private readonly DalnoZoButton btnRotateLeft;
-        private readonly DalnoZoButton btnRotateRight;
-        private readonly DalnoZoButton btnPageBackward;
-        private readonly DalnoZoButton btnPageForward;
-        private readonly DalnoZoButton btnDelete;
-        private readonly DalnoZoButton btnReorder;
-        private readonly DalnoZoButton btnAdjustImage;
+        private readonly ImageViewerButton btnZoomIn;
+        private readonly ImageViewerButton btnZoomOut;
+        private readonly ImageViewerButton btnRotateLeft;
+        private readonly ImageViewerButton btnRotateRight;
+        private readonly ImageViewerButton btnPageBackward;
+        private readonly ImageViewerButton btnPageForward;
+        private readonly ImageViewerButton btnDelete;
+        private readonly ImageViewerButton btnReorder;
+        private readonly ImageViewerButton btnAdjustImage;
         private bool _allowAdjustImage;
         #endregion
 
         #region Constructor
 
-        public DalnoZoControls()
+        public ImageViewerControls()
         {
             toolTip = new ToolTip();
             buttonsPanel = new FlowLayoutPanel();
@@ -63,13 +63,13 @@ namespace MiraTro.Components.Controls.Imaging
             btnAdjustImage.Visible = false;
 
             Controls.Add(buttonsPanel);
-            Name = "DalnoZoControls";
+            Name = "ImageViewerControls";
             Size = new Size(336, 45);
         }
 
-        private DalnoZoButton AddButton(string text, string toolTipText, EventHandler click)
+        private ImageViewerButton AddButton(string text, string toolTipText, EventHandler click)
         {
-            DalnoZoButton button = new DalnoZoButton();
+            ImageViewerButton button = new ImageViewerButton();
             button.DisplayStyle = ButtonDisplayStyle.Text;
             button.Text = text;
             button.Size = new Size(30, 28);

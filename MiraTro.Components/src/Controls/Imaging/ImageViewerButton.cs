@@ -13,7 +13,7 @@ namespace MiraTro.Components.Controls.Imaging
     /// handler.
     /// </summary>
     [DefaultEvent("Click")]
-    public class DalnoZoButton : Button
+    public class ImageViewerButton : Button
     {
         private bool _isButtonPressed;
 
@@ -520,7 +520,7 @@ namespace MiraTro.Components.Controls.Imaging
         /// buffering prevents flicker. ResizeRedraw repaints the whole shape after a resize,
         /// because the outline depends on the size.
         /// </summary>
-        public DalnoZoButton()
+        public ImageViewerButton()
         {
             SetStyle(ControlStyles.UserPaint, true);
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);

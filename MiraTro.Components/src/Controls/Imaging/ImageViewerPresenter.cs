@@ -12,9 +12,9 @@ namespace MiraTro.Components.Controls.Imaging
     /// Relays every viewer event to its own subscribers and does the rotation work itself, so the
     /// view never calls the image processor directly.
     /// </summary>
-    public class DalnoZoPresenter : IDalnoZoPresenter
+    public class ImageViewerPresenter : IImageViewerPresenter
     {
-        private readonly IDalnoZoView _dalnoZoView;
+        private readonly IImageViewerView _imageViewerView;
         private readonly IImageProcessing _imageProcessing;
         /// <summary>
         /// Each event starts with an empty delegate, so raising it needs no null check even when
@@ -25,13 +25,13 @@ namespace MiraTro.Components.Controls.Imaging
         public event MouseEventHandler MouseDown = delegate { };
         public event ImageRotatedDelegate ImageRotated = delegate { };
         public event ImageSelectedDelegate ImageSelected = delegate { };
-        public event DalnoZoControls.ButtonClickDelegate DeleteClicked = delegate { };
-        public event DalnoZoControls.ButtonClickDelegate ReorderClicked = delegate { };
-        public event DalnoZoControls.ButtonClickDelegate PageBackwardClicked = delegate { };
-        public event DalnoZoControls.ButtonClickDelegate PageForwardClicked = delegate { };
-        public event DalnoZoControls.ButtonClickDelegate AdjustImageClicked = delegate { };
-        public event DalnoZoControls.ButtonClickDelegate RotateLeftClicked = delegate { };
-        public event DalnoZoControls.ButtonClickDelegate RotateRightClicked = delegate { };
+        public event ImageViewerControls.ButtonClickDelegate DeleteClicked = delegate { };
+        public event ImageViewerControls.ButtonClickDelegate ReorderClicked = delegate { };
+        public event ImageViewerControls.ButtonClickDelegate PageBackwardClicked = delegate { };
+        public event ImageViewerControls.ButtonClickDelegate PageForwardClicked = delegate { };
+        public event ImageViewerControls.ButtonClickDelegate AdjustImageClicked = delegate { };
+        public event ImageViewerControls.ButtonClickDelegate RotateLeftClicked = delegate { };
+        public event ImageViewerControls.ButtonClickDelegate RotateRightClicked = delegate { };
 
         /// <summary>
         /// Receives the bytes of the rotated image together with the direction that was applied.
@@ -42,34 +42,34 @@ namespace MiraTro.Components.Controls.Imaging
         /// Subscribes to the view for the presenter's whole lifetime; nothing here ever
         /// unsubscribes.
         /// </summary>
-        public DalnoZoPresenter(IDalnoZoView dalnoZoView, IImageProcessing imageProcessor)
+        public ImageViewerPresenter(IImageViewerView imageViewerView, IImageProcessing imageProcessor)
         {
             _imageProcessing = imageProcessor;
-            _dalnoZoView = dalnoZoView;
-            dalnoZoView.MouseMove += dalnoZoView_MouseMove;
-            dalnoZoView.MouseUp += dalnoZoView_MouseUp;
-            dalnoZoView.MouseDown += dalnoZoView_MouseDown;
-            dalnoZoView.ImageSelected += dalnoZoView_ImageSelected;
-            dalnoZoView.DeleteClicked += dalnoZoView_DeleteClicked;
-            dalnoZoView.ReorderClicked += dalnoZoView_ReorderClicked;
-            dalnoZoView.PageBackwardClicked += dalnoZoView_PageBackwardClicked;
-            dalnoZoView.PageForwardClicked += dalnoZoView_PageForwardClicked;
-            dalnoZoView.AdjustImageClicked += dalnoZoView_AdjustImageClicked;
-            dalnoZoView.RotateLeftClicked += dalnoZoView_RotateLeftClicked;
-            dalnoZoView.RotateRightClicked += dalnoZoView_RotateRightClicked;
+            _imageViewerView = imageViewerView;
+            imageViewerView.MouseMove += imageViewerView_MouseMove;
+            imageViewerView.MouseUp += imageViewerView_MouseUp;
+            imageViewerView.MouseDown += imageViewerView_MouseDown;
+            imageViewerView.ImageSelected += imageViewerView_ImageSelected;
+            imageViewerView.DeleteClicked += imageViewerView_DeleteClicked;
+            imageViewerView.ReorderClicked += imageViewerView_ReorderClicked;
+            imageViewerView.PageBackwardClicked += imageViewerView_PageBackwardClicked;
+            imageViewerView.PageForwardClicked += imageViewerView_PageForwardClicked;
+            imageViewerView.AdjustImageClicked += imageViewerView_AdjustImageClicked;
+            imageViewerView.RotateLeftClicked += imageViewerView_RotateLeftClicked;
+            imageViewerView.RotateRightClicked += imageViewerView_RotateRightClicked;
         }
 
-        void dalnoZoView_MouseMove(object sender, MouseEventArgs e)
+        void imageViewerView_MouseMove(object sender, MouseEventArgs e)
         {
             MouseMove(sender, e);
         }
 
-        void dalnoZoView_MouseUp(object sender, MouseEventArgs e)
+        void imageViewerView_MouseUp(object sender, MouseEventArgs e)
         {
             MouseUp(sender, e);
         }
 
-        void dalnoZoView_MouseDown(object sender, MouseEventArgs e)
+        void imageViewerView_MouseDown(object sender, MouseEventArgs e)
         {
             MouseDown(sender, e);
         }
@@ -78,38 +78,38 @@ namespace MiraTro.Components.Controls.Imaging
         /// The view reports a zero-based position, while the page number shown to the user is
         /// one-based: position 0 shows page 1.
         /// </summary>
-        void dalnoZoView_ImageSelected(int imagePosition)
+        void imageViewerView_ImageSelected(int imagePosition)
         {
             // ImageSelected is initialised to an empty delegate, so this test always passes and
             // the page number is always updated.
             if (ImageSelected != null)
             {
-                _dalnoZoView.PageNumber = imagePosition + 1;
+                _imageViewerView.PageNumber = imagePosition + 1;
                 this.ImageSelected(imagePosition);
             }
         }
 
-        void dalnoZoView_DeleteClicked()
+        void imageViewerView_DeleteClicked()
         {
             this.DeleteClicked();
         }
 
-        void dalnoZoView_ReorderClicked()
+        void imageViewerView_ReorderClicked()
         {
             this.ReorderClicked();
         }
 
-        void dalnoZoView_PageBackwardClicked()
+        void imageViewerView_PageBackwardClicked()
         {
             this.PageBackwardClicked();
         }
 
-        void dalnoZoView_PageForwardClicked()
+        void imageViewerView_PageForwardClicked()
         {
             this.PageForwardClicked();
         }
 
-        void dalnoZoView_AdjustImageClicked()
+        void imageViewerView_AdjustImageClicked()
         {
             this.AdjustImageClicked();
         }
@@ -118,12 +118,12 @@ namespace MiraTro.Components.Controls.Imaging
         /// Rotation is handled here rather than relayed, so RotateLeftClicked and
         /// RotateRightClicked are never raised by this class.
         /// </summary>
-        void dalnoZoView_RotateLeftClicked()
+        void imageViewerView_RotateLeftClicked()
         {
             this.RotateLeft();
         }
 
-        void dalnoZoView_RotateRightClicked()
+        void imageViewerView_RotateRightClicked()
         {
             RotateRight();
         }
@@ -140,12 +140,12 @@ namespace MiraTro.Components.Controls.Imaging
 
         public void SetImages(List<IImageToProcess> filmStripImages, int selectedImagePosition)
         {
-            _dalnoZoView.SetImages(filmStripImages, selectedImagePosition);
+            _imageViewerView.SetImages(filmStripImages, selectedImagePosition);
         }
 
         public void SetImage(byte[] imageData)
         {
-            _dalnoZoView.SetImage(imageData);
+            _imageViewerView.SetImage(imageData);
         }
 
         /// <summary>
@@ -155,22 +155,22 @@ namespace MiraTro.Components.Controls.Imaging
         private void Rotate(WorkflowImageRotation imageRotation)
         {
             // When the view refuses rotation, the user is told and no ImageRotated event fires.
-            if (!_dalnoZoView.CanRotate)
+            if (!_imageViewerView.CanRotate)
             {
-                _dalnoZoView.NotifyUserNoRotationNow();
+                _imageViewerView.NotifyUserNoRotationNow();
                 return;
             }
 
             // If the rotation below throws, ImageRotated is not raised.
-            byte[] rotatedImage = _dalnoZoView.ImageFromViewerToByteArray();
+            byte[] rotatedImage = _imageViewerView.ImageFromViewerToByteArray();
             bool rotated = false;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
                 // Reads the image from the viewer a second time rather than reusing the copy
                 // above.
-                rotatedImage = _imageProcessing.Rotate(_dalnoZoView.ImageFromViewerToByteArray(), imageRotation);
-                _dalnoZoView.Image = rotatedImage;
+                rotatedImage = _imageProcessing.Rotate(_imageViewerView.ImageFromViewerToByteArray(), imageRotation);
+                _imageViewerView.Image = rotatedImage;
                 rotated = true;
             }
             catch 
@@ -178,7 +178,7 @@ namespace MiraTro.Components.Controls.Imaging
 
             // Runs whether or not the rotation succeeded, so the filmstrip thumbnail always
             // matches whatever the viewer now shows.
-            _dalnoZoView.ZoomToDefault();
+            _imageViewerView.ZoomToDefault();
             UpdateSelectedImageInFilmstrip(); 
             Cursor.Current = Cursors.Default;
 
@@ -197,7 +197,7 @@ namespace MiraTro.Components.Controls.Imaging
             IImageProcessing imageProcessing = ImageProcessing.Instance;
             try
             {
-                _dalnoZoView.SelectedImage = CreateThumbnail(_dalnoZoView.ImageFromViewerToByteArray(), imageProcessing);
+                _imageViewerView.SelectedImage = CreateThumbnail(_imageViewerView.ImageFromViewerToByteArray(), imageProcessing);
             }
             finally
             {
@@ -220,7 +220,7 @@ namespace MiraTro.Components.Controls.Imaging
             {
                 // The same ThumbnailSize is passed as width and height, so the thumbnail is
                 // bounded by a square.
-                byte[] previewOfImageData = imageProcessing.CreateThumbnail(imageData,_dalnoZoView.ThumbnailSize,_dalnoZoView.ThumbnailSize);
+                byte[] previewOfImageData = imageProcessing.CreateThumbnail(imageData,_imageViewerView.ThumbnailSize,_imageViewerView.ThumbnailSize);
                 // Image.FromStream needs its stream to stay open for the image's lifetime, which
                 // is why the MemoryStream is not disposed here.
                 return System.Drawing.Image.FromStream(new System.IO.MemoryStream(previewOfImageData));
@@ -235,7 +235,7 @@ namespace MiraTro.Components.Controls.Imaging
         {
             set
             {
-                _dalnoZoView.MultiPageControlsEnabled = value;
+                _imageViewerView.MultiPageControlsEnabled = value;
             }
         }
 
@@ -243,12 +243,12 @@ namespace MiraTro.Components.Controls.Imaging
         {
             get
             {
-                return _dalnoZoView.PageNumber;
+                return _imageViewerView.PageNumber;
             } 
             
             set
             {
-                _dalnoZoView.PageNumber = value;
+                _imageViewerView.PageNumber = value;
             }
         }
 
@@ -256,24 +256,24 @@ namespace MiraTro.Components.Controls.Imaging
         {
             get
             {
-                return _dalnoZoView.PageCount;
+                return _imageViewerView.PageCount;
             }
             set
             {
-                _dalnoZoView.PageCount = value;
+                _imageViewerView.PageCount = value;
             }
         }
 
         public bool FilmstripVisibility
         {
-            get { return _dalnoZoView.FilmstripVisibility; }
-            set { _dalnoZoView.FilmstripVisibility = value; }
+            get { return _imageViewerView.FilmstripVisibility; }
+            set { _imageViewerView.FilmstripVisibility = value; }
         }
 
         public int SelectedImagePosition
         {
-            get { return _dalnoZoView.SelectedImagePosition; }
-            set { _dalnoZoView.SelectedImagePosition = value; }
+            get { return _imageViewerView.SelectedImagePosition; }
+            set { _imageViewerView.SelectedImagePosition = value; }
         }
     }
 }

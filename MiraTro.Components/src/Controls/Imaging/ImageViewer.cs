@@ -9,7 +9,7 @@ using MiraTro.Components.Properties;
 
 namespace MiraTro.Components.Controls.Imaging
 {
-	public class DalnoZo : UserControl, IDalnoZoView
+	public class ImageViewer : UserControl, IImageViewerView
 	{
 		#region Events
 		/// <summary>
@@ -17,13 +17,13 @@ namespace MiraTro.Components.Controls.Imaging
 		/// throw a NullReferenceException.
 		/// </summary>
 		public event ImageSelectedDelegate ImageSelected = delegate { };
-		public event DalnoZoControls.ButtonClickDelegate DeleteClicked = delegate { };
-		public event DalnoZoControls.ButtonClickDelegate ReorderClicked = delegate { };
-		public event DalnoZoControls.ButtonClickDelegate PageBackwardClicked = delegate { };
-		public event DalnoZoControls.ButtonClickDelegate PageForwardClicked = delegate { };
-		public event DalnoZoControls.ButtonClickDelegate AdjustImageClicked = delegate { };
-		public event DalnoZoControls.ButtonClickDelegate RotateLeftClicked = delegate { };
-		public event DalnoZoControls.ButtonClickDelegate RotateRightClicked = delegate { };
+		public event ImageViewerControls.ButtonClickDelegate DeleteClicked = delegate { };
+		public event ImageViewerControls.ButtonClickDelegate ReorderClicked = delegate { };
+		public event ImageViewerControls.ButtonClickDelegate PageBackwardClicked = delegate { };
+		public event ImageViewerControls.ButtonClickDelegate PageForwardClicked = delegate { };
+		public event ImageViewerControls.ButtonClickDelegate AdjustImageClicked = delegate { };
+		public event ImageViewerControls.ButtonClickDelegate RotateLeftClicked = delegate { };
+		public event ImageViewerControls.ButtonClickDelegate RotateRightClicked = delegate { };
 		#endregion
 		#region Data members
 		private int _pageNumber = 1;
@@ -35,19 +35,19 @@ namespace MiraTro.Components.Controls.Imaging
 
 		#region Constructor
 
-		public DalnoZo()
+		public ImageViewer()
 		{
 			InitializeComponent();
 
-			dalnoZoControls.ZoomIn += new DalnoZoControls.ButtonClickDelegate(ZoomIn);
-			dalnoZoControls.ZoomOut += new DalnoZoControls.ButtonClickDelegate(ZoomOut);
-			dalnoZoControls.RotateLeft += new DalnoZoControls.ButtonClickDelegate(RotateLeft);
-			dalnoZoControls.RotateRight += new DalnoZoControls.ButtonClickDelegate(RotateRight);
-			dalnoZoControls.Delete += new DalnoZoControls.ButtonClickDelegate(dalnoZoControls_DeleteClicked);
-			dalnoZoControls.Reorder += new DalnoZoControls.ButtonClickDelegate(dalnoZoControls_ReorderClicked);
-			dalnoZoControls.PageBackward += new DalnoZoControls.ButtonClickDelegate(dalnoZoControls_PageBackwardClicked);
-			dalnoZoControls.PageForward += new DalnoZoControls.ButtonClickDelegate(dalnoZoControls_PageForwardClicked);
-			dalnoZoControls.AdjustImage += new DalnoZoControls.ButtonClickDelegate(dalnoZoControls_AdjustImage);
+			imageViewerControls.ZoomIn += new ImageViewerControls.ButtonClickDelegate(ZoomIn);
+			imageViewerControls.ZoomOut += new ImageViewerControls.ButtonClickDelegate(ZoomOut);
+			imageViewerControls.RotateLeft += new ImageViewerControls.ButtonClickDelegate(RotateLeft);
+			imageViewerControls.RotateRight += new ImageViewerControls.ButtonClickDelegate(RotateRight);
+			imageViewerControls.Delete += new ImageViewerControls.ButtonClickDelegate(imageViewerControls_DeleteClicked);
+			imageViewerControls.Reorder += new ImageViewerControls.ButtonClickDelegate(imageViewerControls_ReorderClicked);
+			imageViewerControls.PageBackward += new ImageViewerControls.ButtonClickDelegate(imageViewerControls_PageBackwardClicked);
+			imageViewerControls.PageForward += new ImageViewerControls.ButtonClickDelegate(imageViewerControls_PageForwardClicked);
+			imageViewerControls.AdjustImage += new ImageViewerControls.ButtonClickDelegate(imageViewerControls_AdjustImage);
 
 			neatPictureBox.MouseUp += new MouseEventHandler(neatPictureBox_MouseUp);
 			neatPictureBox.MouseDown += new MouseEventHandler(neatPictureBox_MouseDown);
@@ -78,7 +78,7 @@ namespace MiraTro.Components.Controls.Imaging
 			ImageSelected(imagePosition);
 		}
 
-		private void dalnoZoControls_AdjustImage()
+		private void imageViewerControls_AdjustImage()
 		{
 			AdjustImageClicked();
 		}
@@ -98,7 +98,7 @@ namespace MiraTro.Components.Controls.Imaging
 
 		public void SetViewerControlsEnabled(bool enabled)
 		{
-			dalnoZoControls.Enabled = enabled;
+			imageViewerControls.Enabled = enabled;
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -111,10 +111,10 @@ namespace MiraTro.Components.Controls.Imaging
 			get { return !ThumbnailGenerator.IsGenerating; }
 		}
 
-		public bool DeleteEnabled { set { dalnoZoControls.DeleteEnabled = value; } }
-		public bool ReorderEnabled { set { dalnoZoControls.ReorderEnabled = value; } }
-		public bool PageBackwardEnabled { set { dalnoZoControls.PageBackwardEnabled = value; } }
-		public bool PageForwardEnabled { set { dalnoZoControls.PageForwardEnabled = value; } }
+		public bool DeleteEnabled { set { imageViewerControls.DeleteEnabled = value; } }
+		public bool ReorderEnabled { set { imageViewerControls.ReorderEnabled = value; } }
+		public bool PageBackwardEnabled { set { imageViewerControls.PageBackwardEnabled = value; } }
+		public bool PageForwardEnabled { set { imageViewerControls.PageForwardEnabled = value; } }
 		/// <summary>
 		/// Sets all four multi-page buttons to the same state; use the individual setters to enable
 		/// only some.
@@ -123,10 +123,10 @@ namespace MiraTro.Components.Controls.Imaging
 		{
 			set
 			{
-				dalnoZoControls.DeleteEnabled = value;
-				dalnoZoControls.ReorderEnabled = value;
-				dalnoZoControls.PageBackwardEnabled = value;
-				dalnoZoControls.PageForwardEnabled = value;
+				imageViewerControls.DeleteEnabled = value;
+				imageViewerControls.ReorderEnabled = value;
+				imageViewerControls.PageBackwardEnabled = value;
+				imageViewerControls.PageForwardEnabled = value;
 			}
 		}
 
@@ -134,11 +134,11 @@ namespace MiraTro.Components.Controls.Imaging
 		{
 			get
 			{
-				return dalnoZoControls.AllowAdjustImage;
+				return imageViewerControls.AllowAdjustImage;
 			}
 			set
 			{
-				dalnoZoControls.AllowAdjustImage = value;
+				imageViewerControls.AllowAdjustImage = value;
 			}
 		}
 
@@ -150,11 +150,11 @@ namespace MiraTro.Components.Controls.Imaging
 		{
 			get
 			{
-				return dalnoZoControls.AllowAdjustImage;
+				return imageViewerControls.AllowAdjustImage;
 			}
 			set
 			{
-				dalnoZoControls.AllowAdjustImage = value;
+				imageViewerControls.AllowAdjustImage = value;
 				// The wider minimum (336 versus 295) leaves room for the extra image-adjustment
 				// button in the control bar; the height stays 250 either way.
 				MinimumSize = value ? new Size(336, 250) : new Size(295, 250);
@@ -223,7 +223,7 @@ namespace MiraTro.Components.Controls.Imaging
 
 		#endregion
 
-		#region DalnoZo Methods
+		#region ImageViewer Methods
 
 		private void UpdatePageNumberLabel()
 		{
@@ -298,22 +298,22 @@ namespace MiraTro.Components.Controls.Imaging
 
 		#endregion Public Methods
 		
-		#region DalnoZoControls Event Methods
+		#region ImageViewerControls Event Methods
 
-		private void dalnoZoControls_DeleteClicked()
+		private void imageViewerControls_DeleteClicked()
 		{
 			DeleteClicked();
 		}
-		private void dalnoZoControls_ReorderClicked()
+		private void imageViewerControls_ReorderClicked()
 		{
 			ReorderClicked();
 		}
-		private void dalnoZoControls_PageBackwardClicked()
+		private void imageViewerControls_PageBackwardClicked()
 		{
 			PageBackwardClicked();
 		}
 
-		private void dalnoZoControls_PageForwardClicked()
+		private void imageViewerControls_PageForwardClicked()
 		{
 			PageForwardClicked();
 		}
@@ -443,7 +443,7 @@ namespace MiraTro.Components.Controls.Imaging
 			tableLayoutPanel = new TableLayoutPanel();
 			lblPageNumber = new Label();
 			neatPictureBox = new NeatPictureBox();
-			dalnoZoControls = new DalnoZoControls();
+			imageViewerControls = new ImageViewerControls();
 			filmstrip = new Filmstrip();
 			tableLayoutPanel.SuspendLayout();
 			SuspendLayout();
@@ -455,7 +455,7 @@ namespace MiraTro.Components.Controls.Imaging
 			tableLayoutPanel.ColumnCount = 1;
 			tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
 			tableLayoutPanel.Controls.Add(neatPictureBox, 0, 0);
-			tableLayoutPanel.Controls.Add(dalnoZoControls, 0, 3);
+			tableLayoutPanel.Controls.Add(imageViewerControls, 0, 3);
 			tableLayoutPanel.Controls.Add(lblPageNumber, 0, 1);
 			tableLayoutPanel.Controls.Add(filmstrip, 0, 2);
 			tableLayoutPanel.Dock = DockStyle.Fill;
@@ -499,16 +499,16 @@ namespace MiraTro.Components.Controls.Imaging
 			neatPictureBox.TabIndex = 0;
 			neatPictureBox.ZoomFactor = 1F;
 			// 
-			// dalnoZoControls
+			// imageViewerControls
 			// 
-			dalnoZoControls.BackColor = Color.FromArgb(187, 187, 189);
-			dalnoZoControls.Dock = DockStyle.Fill;
-			dalnoZoControls.Location = new Point(0, 421);
-			dalnoZoControls.Margin = new Padding(0);
-			dalnoZoControls.MinimumSize = new Size(0, 45);
-			dalnoZoControls.Name = "dalnoZoControls";
-			dalnoZoControls.Size = new Size(336, 45);
-			dalnoZoControls.TabIndex = 0;
+			imageViewerControls.BackColor = Color.FromArgb(187, 187, 189);
+			imageViewerControls.Dock = DockStyle.Fill;
+			imageViewerControls.Location = new Point(0, 421);
+			imageViewerControls.Margin = new Padding(0);
+			imageViewerControls.MinimumSize = new Size(0, 45);
+			imageViewerControls.Name = "imageViewerControls";
+			imageViewerControls.Size = new Size(336, 45);
+			imageViewerControls.TabIndex = 0;
 			// 
 			// filmstrip
 			// 
@@ -520,13 +520,13 @@ namespace MiraTro.Components.Controls.Imaging
 			filmstrip.Size = new Size(336, 83);
 			filmstrip.TabIndex = 2;
 			// 
-			// DalnoZo
+			// ImageViewer
 			// 
 			AutoScaleMode = AutoScaleMode.None;
 			Controls.Add(tableLayoutPanel);
 			Margin = new Padding(0);
 			MinimumSize = new Size(336, 250);
-			Name = "DalnoZo";
+			Name = "ImageViewer";
 			Size = new Size(336, 466);
 			tableLayoutPanel.ResumeLayout(false);
 			tableLayoutPanel.PerformLayout();
@@ -537,15 +537,15 @@ namespace MiraTro.Components.Controls.Imaging
 		private IContainer components;
 		private NeatPictureBox neatPictureBox;
 		private TableLayoutPanel tableLayoutPanel;
-		private DalnoZoControls dalnoZoControls;
+		private ImageViewerControls imageViewerControls;
 		private Label lblPageNumber;
 		private Filmstrip filmstrip;
 
 		#endregion
 
-		#region IDalnoZoView Members
+		#region IImageViewerView Members
 
-		event MouseEventHandler IDalnoZoView.MouseUp
+		event MouseEventHandler IImageViewerView.MouseUp
 		{
 			add { MouseUp += value; }
 			remove { MouseUp -= value; }
@@ -553,14 +553,14 @@ namespace MiraTro.Components.Controls.Imaging
 
 		/// <summary>
 		/// Mouse events from the inner picture box are re-raised as this control's own events, so
-		/// subscribers through IDalnoZoView receive clicks made on the image.
+		/// subscribers through IImageViewerView receive clicks made on the image.
 		/// </summary>
 		private void neatPictureBox_MouseUp(object sender, MouseEventArgs e)
 		{
 			OnMouseUp(e);
 		}
 
-		event MouseEventHandler IDalnoZoView.MouseDown
+		event MouseEventHandler IImageViewerView.MouseDown
 		{
 			add { MouseDown += value; }
 			remove { MouseDown -= value; }
@@ -575,28 +575,28 @@ namespace MiraTro.Components.Controls.Imaging
 		/// Unlike MouseUp and MouseDown, no picture-box handler forwards MouseMove, so this fires
 		/// only for movement over the viewer's own surface.
 		/// </summary>
-		event MouseEventHandler IDalnoZoView.MouseMove
+		event MouseEventHandler IImageViewerView.MouseMove
 		{
 			add { MouseMove += value; }
 			remove { MouseMove -= value; }
 		}
 
-		BorderStyle IDalnoZoView.BorderStyle { set { BorderStyle = value; } }
+		BorderStyle IImageViewerView.BorderStyle { set { BorderStyle = value; } }
 
-		Padding IDalnoZoView.Margin { set { Margin = value; } }
+		Padding IImageViewerView.Margin { set { Margin = value; } }
 
-		Point IDalnoZoView.Location { set { Location = value; } }
+		Point IImageViewerView.Location { set { Location = value; } }
 
-		string IDalnoZoView.Name { set { Name = value; } }
+		string IImageViewerView.Name { set { Name = value; } }
 
-		Size IDalnoZoView.Size { set { Size = value; } }
+		Size IImageViewerView.Size { set { Size = value; } }
 
-		int IDalnoZoView.TabIndex { set { TabIndex = value; } }
+		int IImageViewerView.TabIndex { set { TabIndex = value; } }
 
-		int IDalnoZoView.Width { get { return Width; } }
+		int IImageViewerView.Width { get { return Width; } }
 
 
-		bool IDalnoZoView.Focus()
+		bool IImageViewerView.Focus()
 		{
 			return Focus();
 		}

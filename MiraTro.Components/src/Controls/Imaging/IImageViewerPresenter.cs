@@ -9,20 +9,20 @@ namespace MiraTro.Components.Controls.Imaging
 	/// Presenter for the image viewer; it passes the view's mouse and button events on and adds
 	/// image rotation and page navigation.
 	/// </summary>
-	public interface IDalnoZoPresenter
+	public interface IImageViewerPresenter
 	{
 		event MouseEventHandler MouseMove;
 		event MouseEventHandler MouseUp;
 		event MouseEventHandler MouseDown;
-		event DalnoZoPresenter.ImageRotatedDelegate ImageRotated;
+		event ImageViewerPresenter.ImageRotatedDelegate ImageRotated;
 		event ImageSelectedDelegate ImageSelected;
-		event DalnoZoControls.ButtonClickDelegate DeleteClicked;
-		event DalnoZoControls.ButtonClickDelegate ReorderClicked;
-		event DalnoZoControls.ButtonClickDelegate PageBackwardClicked;
-		event DalnoZoControls.ButtonClickDelegate PageForwardClicked;
-		event DalnoZoControls.ButtonClickDelegate AdjustImageClicked;
-		event DalnoZoControls.ButtonClickDelegate RotateLeftClicked;
-		event DalnoZoControls.ButtonClickDelegate RotateRightClicked;
+		event ImageViewerControls.ButtonClickDelegate DeleteClicked;
+		event ImageViewerControls.ButtonClickDelegate ReorderClicked;
+		event ImageViewerControls.ButtonClickDelegate PageBackwardClicked;
+		event ImageViewerControls.ButtonClickDelegate PageForwardClicked;
+		event ImageViewerControls.ButtonClickDelegate AdjustImageClicked;
+		event ImageViewerControls.ButtonClickDelegate RotateLeftClicked;
+		event ImageViewerControls.ButtonClickDelegate RotateRightClicked;
 
 		/// <summary>
 		/// Write-only switch that turns the page backward and forward controls on or off.

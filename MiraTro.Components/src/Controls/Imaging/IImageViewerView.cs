@@ -10,19 +10,19 @@ namespace MiraTro.Components.Controls.Imaging
 	/// View for the image viewer and its button bar; it raises user actions as events and exposes
 	/// layout setters for the hosting form.
 	/// </summary>
-	public interface IDalnoZoView
+	public interface IImageViewerView
 	{
 		event MouseEventHandler MouseUp;
 		event MouseEventHandler MouseDown;
 		event MouseEventHandler MouseMove;
 		event ImageSelectedDelegate ImageSelected;
-		event DalnoZoControls.ButtonClickDelegate DeleteClicked;
-		event DalnoZoControls.ButtonClickDelegate ReorderClicked;
-		event DalnoZoControls.ButtonClickDelegate PageBackwardClicked;
-		event DalnoZoControls.ButtonClickDelegate PageForwardClicked;
-		event DalnoZoControls.ButtonClickDelegate AdjustImageClicked;
-		event DalnoZoControls.ButtonClickDelegate RotateLeftClicked;
-		event DalnoZoControls.ButtonClickDelegate RotateRightClicked;
+		event ImageViewerControls.ButtonClickDelegate DeleteClicked;
+		event ImageViewerControls.ButtonClickDelegate ReorderClicked;
+		event ImageViewerControls.ButtonClickDelegate PageBackwardClicked;
+		event ImageViewerControls.ButtonClickDelegate PageForwardClicked;
+		event ImageViewerControls.ButtonClickDelegate AdjustImageClicked;
+		event ImageViewerControls.ButtonClickDelegate RotateLeftClicked;
+		event ImageViewerControls.ButtonClickDelegate RotateRightClicked;
 
 		BorderStyle BorderStyle { set; }
 		Padding Margin { set; }
