@@ -39,7 +39,7 @@ namespace MiraTro.Components.Controls
 
             // The divider starts where the label's text ends (at PreferredWidth) and sits at half
             // the control's height.
-            Point origin = new Point(PreferredWidth, (int)Height / 2);
+            Point origin = new Point(PreferredWidth, Height / 2);
             // The width is the full control width, so the line runs past the right edge and is
             // clipped there.
             Rectangle rect = new Rectangle(origin, new Size(Width, 2));

@@ -306,7 +306,7 @@ namespace MiraTro.Components.Database
             {
                 // The cache key is the statement text alone, so the same text used against two
                 // databases shares one command object.
-                cmd = (SqlCeCommand)_commandCache.GetCommand(commandText);
+                cmd = _commandCache.GetCommand(commandText);
                 cmd.Connection = ((NeatConnection)DBConnection.GetConnection(database)).Connection;
                 cmd.Transaction = (SqlCeTransaction)DBConnection.GetCurrentTransaction(database);
                 return cmd;

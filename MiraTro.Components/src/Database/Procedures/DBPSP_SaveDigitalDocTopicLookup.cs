@@ -45,10 +45,10 @@ namespace MiraTro.Components.Database.Procedures
 				new Parameter[] {
 					Parameter.New("@DIGITALDOCTOPICID", DIGITALDOCTOPICID),
 				},
-				(int)-1
+				-1
 			);
 
-			if ((bool)(lookuptableexistance == -1))
+			if (lookuptableexistance == -1)
 			{
 				/* Get ID - this is a new key */
 				DIGITALDOCTOPICID = (int?)DatabaseCalls.ExecuteScalar("SELECT USERLISTID FROM LOOKUPTABLEIDGENERATOR", null, DIGITALDOCTOPICID);

@@ -44,10 +44,10 @@ namespace MiraTro.Components.Database.Procedures
 				new Parameter[] {
 					Parameter.New("@DIGITALDOCTYPEID", DIGITALDOCTYPEID),
 				},
-				(int)-1
+				-1
 			);
 
-			if ((bool)(lookuptableexistance == -1))
+			if (lookuptableexistance == -1)
 			{
 				/* Get ID - this is a new key */
 				DIGITALDOCTYPEID = (int?)DatabaseCalls.ExecuteScalar("SELECT USERLISTID FROM LOOKUPTABLEIDGENERATOR", null, DIGITALDOCTYPEID);

@@ -43,10 +43,10 @@ namespace MiraTro.Components.Database.Procedures
 				new Parameter[] {
 					Parameter.New("@DRAWERNAMEID", DRAWERNAMEID),
 				},
-				(int)-1
+				-1
 			);
 
-			if ((bool)(lookuptableexistance == -1))
+			if (lookuptableexistance == -1)
 			{
 				/* Get ID - this is a new key */
 				DRAWERNAMEID = (int?)DatabaseCalls.ExecuteScalar("SELECT USERLISTID FROM LOOKUPTABLEIDGENERATOR", null, DRAWERNAMEID);

@@ -62,7 +62,7 @@ namespace MiraTro.Components.Database.Procedures
 				rowcount
 			);
 
-			if ((bool)(rowcount == 0))
+			if (rowcount == 0)
 			{
 				// A caller-supplied ID is kept; a fresh GUID is made only when none was passed.
 				EXCELMAPID = DatabaseCalls.COALESCE(EXCELMAPID, Guid.NewGuid());

@@ -43,10 +43,10 @@ namespace MiraTro.Components.Database.Procedures
 				new Parameter[] {
 					Parameter.New("@EXPENSECATEGORYID", EXPENSECATEGORYID),
 				},
-				(int)-1
+				-1
 			);
 
-			if ((bool)(lookuptableexistance == -1))
+			if (lookuptableexistance == -1)
 			{
 				/* Get ID - this is a new key */
 				if (USERID == new Guid("{00000000-0000-0000-0000-000000000001}"))

@@ -43,7 +43,7 @@ namespace MiraTro.Components.Database.Procedures
 				rowcount
 			);
 
-			if ((bool)(rowcount == 0))
+			if (rowcount == 0)
 			{
 				// The container and descriptor are set only on insert.
 				returncode += DatabaseCalls.ExecuteNonQuery("INSERT INTO [EXPENSEREPORTCOMMENT] ( [EXPENSEREPORTCOMMENTID], [FINANCIALCONTAINERID], [EXPENSEREPORTCOMMENT], DESCRIPTORID) VALUES ( @EXPENSEREPORTCOMMENTID, @FINANCIALCONTAINERID, @EXPENSEREPORTCOMMENT, @DESCRIPTORID)",

@@ -49,7 +49,7 @@ namespace MiraTro.Components.Database.Procedures
 				rowcount
 			);
 
-			if ((bool)(rowcount == 0))
+			if (rowcount == 0)
 			{
 				// All export details, including date and user, are written once on insert.
 				returncode += DatabaseCalls.ExecuteNonQuery("INSERT INTO EXPORTDOCUMENTHISTORY (HISTORYID, DOCUMENTID, DOCUMENTTYPEID, EXPORTTYPEID, EXPORTDATE, NOTE, USERID) VALUES (@HISTORYID, @DOCUMENTID, @DOCUMENTTYPEID, @EXPORTTYPEID, @EXPORTDATE, @NOTE, @USERID)",
