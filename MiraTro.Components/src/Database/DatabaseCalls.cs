@@ -65,8 +65,7 @@ namespace MiraTro.Components.Database
         {
             var cmd = PrepareCmd(CommandType.Text, statement, database);
             PrepareParameters(cmd, parameters);
-            var i = cmd.ExecuteNonQuery();
-            return i;
+            return cmd.ExecuteNonQuery();
         }
 
 
@@ -74,8 +73,7 @@ namespace MiraTro.Components.Database
         {
             var cmd = PrepareCmd(CommandType.Text, statement, database);
             PrepareParameters(cmd, parameters);
-            var i = cmd.ExecuteScalar();
-            return i;
+            return cmd.ExecuteScalar();
         }
 
 
@@ -86,8 +84,7 @@ namespace MiraTro.Components.Database
             // The cast throws InvalidCastException if the command's reader is not a
             // NeatDataReader; the caller owns the returned reader and must dispose it.
             NeatDataReader reader = (NeatDataReader)cmd.ExecuteReader();
-            IDataReader cacheReader = reader;
-            return cacheReader;
+            return reader;
         }
 
 
@@ -95,8 +92,7 @@ namespace MiraTro.Components.Database
         {
             var cmd = PrepareCmd(CommandType.Text, statement, databaseName);
             ConvertParameters(cmd, parameters);
-            var i = cmd.ExecuteNonQuery();
-            return i;
+            return cmd.ExecuteNonQuery();
         }
 
 
@@ -123,8 +119,7 @@ namespace MiraTro.Components.Database
             var cmd = PrepareCmd(CommandType.Text, statement, databaseName);
             ConvertParameters(cmd, parameters);
             NeatDataReader reader = (NeatDataReader)cmd.ExecuteReader();
-            IDataReader cacheReader = reader;
-            return cacheReader;
+            return reader;
         }
 
 

@@ -15,8 +15,7 @@ namespace MiraTro.Components.Database
         private static string ReadVersion()
         {
             var v = Assembly.GetExecutingAssembly().GetName().Version;
-            var version = v.ToString().Substring(0, v.ToString().LastIndexOf("."));
-            return version;
+            return v.ToString().Substring(0, v.ToString().LastIndexOf("."));
         }
     }
 }

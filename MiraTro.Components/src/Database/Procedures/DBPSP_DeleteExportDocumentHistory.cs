@@ -10,8 +10,7 @@ namespace MiraTro.Components.Database.Procedures
         public int Execute(ParameterCollection parameters)
         {
             Guid? HistoryId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@HistoryId"]);
-            int r = Execute(HistoryId);
-            return r;
+            return Execute(HistoryId);
         }
         /// <summary>
         /// Returns the number of rows deleted. It is 0 when no entry has this id or when the id is

@@ -12,8 +12,7 @@ namespace MiraTro.Components.Database.Procedures
             
             // we must add the below code into each procedure to deal with the fact that the wrapper collection has a different count of parameters then the original sproc
             // it calls the parameter specific code below with all the items it expects
-            int retVal = Execute(DocumentTypeId, UserId);
-            return retVal;
+            return Execute(DocumentTypeId, UserId);
         }
 
 

@@ -13,8 +13,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			Nullable<Guid> tmpUSERID;
 			tmpUSERID = DatabaseCalls.GetParameterValue<Nullable<Guid>>(parameters["@UserId"]);
-			IDataReader tempReturnValue = Execute(tmpUSERID);
-			return tempReturnValue;
+			return Execute(tmpUSERID);
 		}
 
 		public IDataReader Execute(Nullable<Guid> USERID)

@@ -13,8 +13,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			Nullable<Guid> tmpEXCELMAPID;
 			tmpEXCELMAPID = DatabaseCalls.GetParameterValue<Nullable<Guid>>(parameters["@ExcelMapId"]);
-			IDataReader tempReturnValue = Execute(tmpEXCELMAPID);
-			return tempReturnValue;
+			return Execute(tmpEXCELMAPID);
 		}
 
 		public IDataReader Execute(Nullable<Guid> EXCELMAPID)

@@ -14,8 +14,7 @@ namespace MiraTro.Components.Database.Procedures
 		/// </summary>
 		public IDataReader Execute(ParameterCollection parameters)
 		{
-			IDataReader tempReturnValue = Execute();
-			return tempReturnValue;
+			return Execute();
 		}
 
 		public IDataReader Execute()

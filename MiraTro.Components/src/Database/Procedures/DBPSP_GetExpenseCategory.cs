@@ -13,8 +13,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			Nullable<Int32> tmpEXPENSECATEGORYID;
 			tmpEXPENSECATEGORYID = DatabaseCalls.GetParameterValue<Nullable<Int32>>(parameters["@ExpenseCategoryId"]);
-			IDataReader tempReturnValue = Execute(tmpEXPENSECATEGORYID);
-			return tempReturnValue;
+			return Execute(tmpEXPENSECATEGORYID);
 		}
 
 		public IDataReader Execute(Nullable<Int32> EXPENSECATEGORYID)

@@ -16,8 +16,7 @@ namespace MiraTro.Components.Database.Procedures
 			// The descriptor id is a 16-bit value, so the caller must pass a value in Int16 range.
 			Nullable<Int16> tmpDESCRIPTORID;
 			tmpDESCRIPTORID = DatabaseCalls.GetParameterValue<Nullable<Int16>>(parameters["@DescriptorId"]);
-			IDataReader tempReturnValue = Execute(tmpFINANCIALCONTAINERID, tmpDESCRIPTORID);
-			return tempReturnValue;
+			return Execute(tmpFINANCIALCONTAINERID, tmpDESCRIPTORID);
 		}
 
 		public IDataReader Execute(Nullable<Guid> FINANCIALCONTAINERID, Nullable<Int16> DESCRIPTORID)

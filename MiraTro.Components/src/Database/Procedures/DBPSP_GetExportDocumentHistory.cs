@@ -15,8 +15,7 @@ namespace MiraTro.Components.Database.Procedures
 			tmpUSERID = DatabaseCalls.GetParameterValue<Nullable<Guid>>(parameters["@UserId"]);
 			Nullable<Guid> tmpDOCUMENTID;
 			tmpDOCUMENTID = DatabaseCalls.GetParameterValue<Nullable<Guid>>(parameters["@DocumentId"]);
-			IDataReader tempReturnValue = Execute(tmpUSERID, tmpDOCUMENTID);
-			return tempReturnValue;
+			return Execute(tmpUSERID, tmpDOCUMENTID);
 		}
 
 		public IDataReader Execute(Nullable<Guid> USERID, Nullable<Guid> DOCUMENTID)

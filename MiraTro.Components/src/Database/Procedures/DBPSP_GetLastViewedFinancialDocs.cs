@@ -38,8 +38,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? UserId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-            IDataReader r = Execute(UserId);
-            return r;
+            return Execute(UserId);
         }
     }
 }

@@ -18,8 +18,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             Guid? lineItemId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@LineItemId"]);
 
-            IDataReader returnValue = Execute(lineItemId);
-            return returnValue;
+            return Execute(lineItemId);
         }
 
         /// <summary>

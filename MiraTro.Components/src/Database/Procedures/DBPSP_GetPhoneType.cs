@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             int? phoneTypeId = DatabaseCalls.GetParameterValue<int?>(parameters["@PhoneTypeId"]);
 
-            IDataReader returnValue = Execute(phoneTypeId);
-            return returnValue;
+            return Execute(phoneTypeId);
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             int? prefixId = DatabaseCalls.GetParameterValue<int?>(parameters["@PrefixId"]);
 
-            IDataReader returnValue = Execute(prefixId);
-            return returnValue;
+            return Execute(prefixId);
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             int? projectNameId = DatabaseCalls.GetParameterValue<int?>(parameters["@ProjectNameId"]);
 
-            IDataReader returnValue = Execute(projectNameId);
-            return returnValue;
+            return Execute(projectNameId);
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             int? purposeNameId = DatabaseCalls.GetParameterValue<int?>(parameters["@PurposeNameId"]);
 
-            IDataReader returnValue = Execute(purposeNameId);
-            return returnValue;
+            return Execute(purposeNameId);
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             int? quickenAccountId = DatabaseCalls.GetParameterValue<int?>(parameters["@QuickenAccountId"]);
 
-            IDataReader returnValue = Execute(quickenAccountId);
-            return returnValue;
+            return Execute(quickenAccountId);
         }
 
         /// <summary>

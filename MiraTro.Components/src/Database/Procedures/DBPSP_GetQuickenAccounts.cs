@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             Guid? userId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
 
-            IDataReader returnValue = Execute(userId);
-            return returnValue;
+            return Execute(userId);
         }
 
         /// <summary>

@@ -22,8 +22,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             Guid? splitId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@SplitId"]);
 
-            IDataReader returnValue = Execute(splitId);
-            return returnValue;
+            return Execute(splitId);
         }
 
         /// <summary>

@@ -19,8 +19,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             int? stateId = DatabaseCalls.GetParameterValue<int?>(parameters["@StateId"]);
 
-            IDataReader returnValue = Execute(stateId);
-            return returnValue;
+            return Execute(stateId);
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             int? suffixId = DatabaseCalls.GetParameterValue<int?>(parameters["@SuffixId"]);
 
-            IDataReader returnValue = Execute(suffixId);
-            return returnValue;
+            return Execute(suffixId);
         }
 
         /// <summary>

@@ -18,8 +18,7 @@ namespace MiraTro.Components.Database.Procedures
         /// </summary>
         public IDataReader Execute( ParameterCollection parameters)
         {
-            IDataReader returnValue = Execute();
-            return returnValue;
+            return Execute();
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             Guid? lineItemId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@LineItemID"]);
 
-            IDataReader returnValue = Execute(lineItemId);
-            return returnValue;
+            return Execute(lineItemId);
         }
 
         /// <summary>

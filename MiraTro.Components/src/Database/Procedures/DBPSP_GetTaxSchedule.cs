@@ -21,8 +21,7 @@ namespace MiraTro.Components.Database.Procedures
         {
             int? taxScheduleId = DatabaseCalls.GetParameterValue<int?>(parameters["@TaxScheduleId"]);
 
-            IDataReader returnValue = Execute(taxScheduleId);
-            return returnValue;
+            return Execute(taxScheduleId);
         }
 
         /// <summary>

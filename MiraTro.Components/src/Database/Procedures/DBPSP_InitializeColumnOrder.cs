@@ -16,8 +16,7 @@ namespace MiraTro.Components.Database.Procedures
 		public int Execute(ParameterCollection parameters)
 		{
 			int? COUNTRY=DatabaseCalls.GetParameterValue<int?>(parameters[Param.Country]);
-			int iResult= Execute(COUNTRY);
-			return iResult;
+			return Execute(COUNTRY);
 		}
 		/// <summary>
 		/// Returns the total number of rows affected by all the UPDATE statements. A descriptor row

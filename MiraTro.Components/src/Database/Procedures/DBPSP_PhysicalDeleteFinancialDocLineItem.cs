@@ -9,8 +9,7 @@ namespace MiraTro.Components.Database.Procedures{
         public int Execute(ParameterCollection parameters) {
             Guid? lineItemId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@LineItemId"]);
             byte? @override = DatabaseCalls.GetParameterValue<byte?>(parameters["@OverRide"]);
-            int retval = Execute(lineItemId, @override);
-            return retval;
+            return Execute(lineItemId, @override);
         }
 
         public int Execute(Guid? LINEITEMID, byte? OVERRIDE) {

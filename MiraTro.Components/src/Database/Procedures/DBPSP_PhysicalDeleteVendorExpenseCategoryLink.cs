@@ -11,8 +11,7 @@ namespace MiraTro.Components.Database.Procedures{
             int? vendorNameId = DatabaseCalls.GetParameterValue<int?>(parameters["@VendorNameId"]);
             int? expenseCategoryId = DatabaseCalls.GetParameterValue<int?>(parameters["@ExpenseCategoryId"]);
             Guid? userId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-            int retval = Execute(vendorNameId, expenseCategoryId, userId);
-            return retval;
+            return Execute(vendorNameId, expenseCategoryId, userId);
         }
 
         public int Execute(int? VENDORNAMEID, int? EXPENSECATEGORYID, Guid? USERID) {

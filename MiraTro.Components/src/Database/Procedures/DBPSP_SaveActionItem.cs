@@ -15,8 +15,7 @@ namespace MiraTro.Components.Database.Procedures{
             // size.
             string other = DatabaseCalls.GetParameterValue<string>(parameters["@Other"], 255);
             byte? isCompleted = DatabaseCalls.GetParameterValue<byte?>(parameters["@IsCompleted"]);
-            int retval = Execute(actionItemID, docID, actionTypeId, actionDate, other, isCompleted);
-            return retval;
+            return Execute(actionItemID, docID, actionTypeId, actionDate, other, isCompleted);
         }
 
         public int Execute(Guid? ACTIONITEMID, Guid? DOCID, int? ACTIONTYPEID, DateTime? ACTIONDATE, string OTHER, byte? ISCOMPLETED) {

@@ -21,9 +21,8 @@ namespace MiraTro.Components.Database.Procedures
             DateTime? ARRIVALDATE = DatabaseCalls.GetParameterValue<DateTime?>(parameters["@ArrivalDate"]);
             string OTHER = DatabaseCalls.GetParameterValue<string>(parameters["@Other"], 255);
             // This procedure has no output parameter; the caller supplies the note id itself.
-            int returnValue = Execute(AIRCOMMENTID, LINEITEMID, DEPARTURECITY, DEPARTUREDATE, ARRIVALCITY, ARRIVALDATE,
+            return Execute(AIRCOMMENTID, LINEITEMID, DEPARTURECITY, DEPARTUREDATE, ARRIVALCITY, ARRIVALDATE,
                                       OTHER);
-            return returnValue;
         }
 
 		public int Execute(Guid? AIRCOMMENTID, Guid? LINEITEMID, string DEPARTURECITY, DateTime? DEPARTUREDATE, string ARRIVALCITY, DateTime? ARRIVALDATE, string OTHER)

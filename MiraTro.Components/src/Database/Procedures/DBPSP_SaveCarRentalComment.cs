@@ -25,8 +25,7 @@ namespace MiraTro.Components.Database.Procedures
             decimal? OTHERCHARGES = DatabaseCalls.GetParameterValue<decimal?>(parameters["@OtherCharges"]);
             // The result is the count of affected rows from the single insert or update, typically
             // 1.
-            int returnValue = Execute(CARRENTALCOMMENTID, LINEITEMID, RETURNDATE, PICKUPDATE, RATEPERDAY, OTHER, OTHERCHARGES);
-            return returnValue;
+            return Execute(CARRENTALCOMMENTID, LINEITEMID, RETURNDATE, PICKUPDATE, RATEPERDAY, OTHER, OTHERCHARGES);
         }
 
 		public int Execute(Guid? CARRENTALCOMMENTID, Guid? LINEITEMID, DateTime? RETURNDATE, DateTime? PICKUPDATE, decimal? RATEPERDAY, string OTHER, decimal? OTHERCHARGES)

@@ -20,8 +20,7 @@ namespace MiraTro.Components.Database.Procedures
 			int? COUNTRYID = DatabaseCalls.GetParameterValue<int?>(parameters["@CountryId"]);
 			// ZIP is limited to 9 characters, while each street line is limited to 100.
 			string ZIP = DatabaseCalls.GetParameterValue<string>(parameters["@ZIP"], 9);
-			var result = Execute(CONTACTADDRESSID, STREET1, STREET2, CITYID, STATEID, COUNTRYID, ZIP);
-			return result;
+			return Execute(CONTACTADDRESSID, STREET1, STREET2, CITYID, STATEID, COUNTRYID, ZIP);
 		}
 
 		#endregion Implementation of IStoredProcedureReplacementNonQuery

@@ -15,8 +15,7 @@ namespace MiraTro.Components.Database.Procedures
 			Guid? CONTACTID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@ContactID"]);
 			short? DESCRIPTORID = DatabaseCalls.GetParameterValue<short?>(parameters["@DescriptorId"]);
 			string OTHER = DatabaseCalls.GetParameterValue<string>(parameters["@Other"], 255);
-			var result = Execute(CONTACTCOMMENTID, CONTACTID, DESCRIPTORID, OTHER);
-			return result;
+			return Execute(CONTACTCOMMENTID, CONTACTID, DESCRIPTORID, OTHER);
 		}
 
 		#endregion Implementation of IStoredProcedureReplacementNonQuery

@@ -14,8 +14,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			Guid? CONTACTEMAILID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@ContactEmailID"]);
 			string EMAIL = DatabaseCalls.GetParameterValue<string>(parameters["@Email"], 50);
-			var result = Execute(CONTACTEMAILID, EMAIL);
-			return result;
+			return Execute(CONTACTEMAILID, EMAIL);
 		}
 
 		#endregion Implementation of IStoredProcedureReplacementNonQuery

@@ -14,8 +14,7 @@ namespace MiraTro.Components.Database.Procedures
 			Guid? CONTACTPHONEID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@ContactPhoneID"]);
 			int? PHONETYPEID = DatabaseCalls.GetParameterValue<int?>(parameters["@PhoneTypeId"]);
 			string SIMPLENUMBER = DatabaseCalls.GetParameterValue<string>(parameters["@SimpleNumber"], 25);
-			var result = Execute(CONTACTPHONEID, PHONETYPEID, SIMPLENUMBER);
-			return result;
+			return Execute(CONTACTPHONEID, PHONETYPEID, SIMPLENUMBER);
 		}
 
 		#endregion Implementation of IStoredProcedureReplacementNonQuery

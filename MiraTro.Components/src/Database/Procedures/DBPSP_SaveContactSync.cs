@@ -17,8 +17,7 @@ namespace MiraTro.Components.Database.Procedures
 			short? CONTACTSYNCPRODUCTID = DatabaseCalls.GetParameterValue<short?>(parameters["@ContactSyncProductId"]);
 			byte? DELETED = DatabaseCalls.GetParameterValue<byte?>(parameters["@Deleted"]);
 			DateTime? LASTSYNCDATE = DatabaseCalls.GetParameterValue<DateTime?>(parameters["@LastSyncDate"]);
-			var result = Execute(CONTACTSYNCID, CONTACTID, EXTERNALID, CONTACTSYNCPRODUCTID, DELETED, LASTSYNCDATE);
-			return result;
+			return Execute(CONTACTSYNCID, CONTACTID, EXTERNALID, CONTACTSYNCPRODUCTID, DELETED, LASTSYNCDATE);
 		}
 
 		#endregion Implementation of IStoredProcedureReplacementNonQuery

@@ -14,8 +14,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			Guid? CONTACTURLID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@ContactUrlID"]);
 			string URL = DatabaseCalls.GetParameterValue<string>(parameters["@Url"], 255);
-			var result = Execute(CONTACTURLID, URL);
-			return result;
+			return Execute(CONTACTURLID, URL);
 		}
 
 		#endregion Implementation of IStoredProcedureReplacementNonQuery

@@ -32,9 +32,7 @@ namespace MiraTro.Components.Database.Procedures
             byte? USEDEFAULT = DatabaseCalls.GetParameterValue<byte?>( parameters[ "@UseDefault" ] );
 
             // No value is written back, since no parameter is an output.
-            int retVal = Execute( DESCRIPTORNAMEID, CUSTOMNAME, USEDEFAULT );
-
-            return retVal;
+            return Execute( DESCRIPTORNAMEID, CUSTOMNAME, USEDEFAULT );
         }
 
         public int Execute( Int16? DESCRIPTORNAMEID, String CUSTOMNAME, byte? USEDEFAULT )

@@ -47,8 +47,7 @@ namespace MiraTro.Components.Database.Procedures
          // This value is written to the DATECREATED column on insert only; an update leaves the
          // stored creation date untouched.
          System.DateTime? parameter_CreatedAt = DatabaseCalls.GetParameterValue<System.DateTime?>( parameters["@CreatedAt"] );   
-         int returnValue = Execute( parameter_DigitalDocID, parameter_DigitalDocContainerID, parameter_UserId, parameter_DocTitle, parameter_ExpenseCategoryId, parameter_DigitalDocTypeId, parameter_ActionTypeId, parameter_ClientNameId, parameter_ProjectNameId, parameter_DigitalDocTopicId, parameter_AuthorId, parameter_ReceivedFromID, parameter_SentToID, parameter_Personal, parameter_Billable, parameter_UserDate1, parameter_UserBool1, parameter_UserBool2, parameter_DigDocUserLookup1Id, parameter_DigDocUserLookup2Id, parameter_UserText1, parameter_UserText2, parameter_DateSent, parameter_DocDate, parameter_TaxScheduleId, parameter_HasComments, parameter_Deleted, parameter_CreatedAt );   
-         return returnValue;
+         return Execute( parameter_DigitalDocID, parameter_DigitalDocContainerID, parameter_UserId, parameter_DocTitle, parameter_ExpenseCategoryId, parameter_DigitalDocTypeId, parameter_ActionTypeId, parameter_ClientNameId, parameter_ProjectNameId, parameter_DigitalDocTopicId, parameter_AuthorId, parameter_ReceivedFromID, parameter_SentToID, parameter_Personal, parameter_Billable, parameter_UserDate1, parameter_UserBool1, parameter_UserBool2, parameter_DigDocUserLookup1Id, parameter_DigDocUserLookup2Id, parameter_UserText1, parameter_UserText2, parameter_DateSent, parameter_DocDate, parameter_TaxScheduleId, parameter_HasComments, parameter_Deleted, parameter_CreatedAt );
       }
 
       /// <summary>

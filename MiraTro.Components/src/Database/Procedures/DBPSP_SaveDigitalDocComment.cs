@@ -16,8 +16,7 @@ namespace MiraTro.Components.Database.Procedures
          string parameter_Notes = DatabaseCalls.GetParameterValue<string>( parameters["@Notes"], 255 );   
          string parameter_Address = DatabaseCalls.GetParameterValue<string>( parameters["@Address"], 255 );   
          string parameter_Attendees = DatabaseCalls.GetParameterValue<string>( parameters["@Attendees"], 255 );   
-         int returnValue = Execute( parameter_DigitalDocCommentId, parameter_DigitalDocId, parameter_Notes, parameter_Address, parameter_Attendees );   
-         return returnValue;
+         return Execute( parameter_DigitalDocCommentId, parameter_DigitalDocId, parameter_Notes, parameter_Address, parameter_Attendees );
       }
 
       public int Execute( System.Guid? DIGITALDOCCOMMENTID, System.Guid? DIGITALDOCID, string NOTES, string ADDRESS, string ATTENDEES )   

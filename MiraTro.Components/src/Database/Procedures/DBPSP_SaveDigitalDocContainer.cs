@@ -35,8 +35,7 @@ namespace MiraTro.Components.Database.Procedures
          // This value is written to DATECREATED on insert only and is ignored when the row already
          // exists.
          System.DateTime? parameter_CreationDate = DatabaseCalls.GetParameterValue<System.DateTime?>( parameters["@CreationDate"] );   
-         int returnValue = Execute( parameter_DigitalDocContainerID, parameter_UserId, parameter_CabinetNameId, parameter_DrawerNameId, parameter_ContainerName, parameter_StartPeriod, parameter_EndPeriod, parameter_ClientNameId, parameter_ProjectNameId, parameter_LocationNameId, parameter_PurposeNameId, parameter_UserBool1, parameter_UserBool2, parameter_DigDocConUserLookup1Id, parameter_DigDocConUserLookup2Id, parameter_UserText1, parameter_UserText2, parameter_DateSent, parameter_HasComments, parameter_Deleted, parameter_CreationDate );   
-         return returnValue;
+         return Execute( parameter_DigitalDocContainerID, parameter_UserId, parameter_CabinetNameId, parameter_DrawerNameId, parameter_ContainerName, parameter_StartPeriod, parameter_EndPeriod, parameter_ClientNameId, parameter_ProjectNameId, parameter_LocationNameId, parameter_PurposeNameId, parameter_UserBool1, parameter_UserBool2, parameter_DigDocConUserLookup1Id, parameter_DigDocConUserLookup2Id, parameter_UserText1, parameter_UserText2, parameter_DateSent, parameter_HasComments, parameter_Deleted, parameter_CreationDate );
       }
 
       /// <summary>

@@ -13,9 +13,7 @@ namespace MiraTro.Components.Database.Procedures
          System.Guid? parameter_DigitalDocContainerID = DatabaseCalls.GetParameterValue<System.Guid?>( parameters["@DigitalDocContainerID"] );   
          // The comment text is passed with a width of 255.
          string parameter_DigitalDocContainerComment = DatabaseCalls.GetParameterValue<string>( parameters["@DigitalDocContainerComment"], 255 );   
-         int returnValue = Execute( parameter_DigitalDocContainerCommentID, parameter_DigitalDocContainerID, parameter_DigitalDocContainerComment );
-
-         return returnValue;
+         return Execute( parameter_DigitalDocContainerCommentID, parameter_DigitalDocContainerID, parameter_DigitalDocContainerComment );
       }
 
       public int Execute( System.Guid? DIGITALDOCCONTAINERCOMMENTID, System.Guid? DIGITALDOCCONTAINERID, string DIGITALDOCCONTAINERCOMMENT )

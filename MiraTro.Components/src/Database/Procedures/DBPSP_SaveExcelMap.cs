@@ -32,8 +32,7 @@ namespace MiraTro.Components.Database.Procedures
 
 			// The ID is not written back, so a caller passing null cannot learn the GUID generated
 			// for the new row.
-			int rc = this.Execute(EXCELMAPID, GROUPNAME, TEMPLATENAME, ELRECSHEETID, IMAGESHEETID, COMMENTSHEETID, INCLUDECOLUMNHEADERS, STARTINGROW, IMAGESIZE, IMAGESPERROW, INCLUDEROWNUMBERS);
-			return rc;
+			return this.Execute(EXCELMAPID, GROUPNAME, TEMPLATENAME, ELRECSHEETID, IMAGESHEETID, COMMENTSHEETID, INCLUDECOLUMNHEADERS, STARTINGROW, IMAGESIZE, IMAGESPERROW, INCLUDEROWNUMBERS);
 		}
 
 		///<summary />

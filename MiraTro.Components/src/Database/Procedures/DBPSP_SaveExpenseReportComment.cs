@@ -20,8 +20,7 @@ namespace MiraTro.Components.Database.Procedures
 			string EXPENSEREPORTCOMMENT = DatabaseCalls.GetParameterValue<string>(parameters["@ExpenseReportComment"], 255);
 			short? DESCRIPTORID = DatabaseCalls.GetParameterValue<short?>(parameters["@DescriptorId"]);
 
-			int rc = this.Execute(EXPENSEREPORTCOMMENTID, FINANCIALCONTAINERID, EXPENSEREPORTCOMMENT, DESCRIPTORID);
-			return rc;
+			return this.Execute(EXPENSEREPORTCOMMENTID, FINANCIALCONTAINERID, EXPENSEREPORTCOMMENT, DESCRIPTORID);
 		}
 
 		///<summary />

@@ -23,8 +23,7 @@ namespace MiraTro.Components.Database.Procedures
 			string NOTE = DatabaseCalls.GetParameterValue<string>(parameters["@Note"], 500);
 			Guid? USERID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
 
-			int rc = this.Execute(HISTORYID, DOCUMENTID, DOCUMENTTYPEID, EXPORTTYPEID, EXPORTDATE, NOTE, USERID);
-			return rc;
+			return this.Execute(HISTORYID, DOCUMENTID, DOCUMENTTYPEID, EXPORTTYPEID, EXPORTDATE, NOTE, USERID);
 		}
 
 		///<summary />

@@ -36,8 +36,7 @@ namespace MiraTro.Components.Database.Procedures
 		        
 		    // The values are passed in the same order the typed overload declares them; swapping
 		    // two same-typed arguments would compile and silently save to the wrong column.
-		    int returnValue = Execute( EXPORTMAPPINGID, GROUPNAME, MAPPINGTYPE, DESTINATION, DESCRIPTORID, LISTITEMID, DOCUMENTTYPE );
-		    return returnValue;
+		    return Execute( EXPORTMAPPINGID, GROUPNAME, MAPPINGTYPE, DESTINATION, DESCRIPTORID, LISTITEMID, DOCUMENTTYPE );
 		}
 
 		/// <summary>

@@ -29,8 +29,7 @@ namespace MiraTro.Components.Database.Procedures
 		        		   	
 		    DateTime? DOCDATE = DatabaseCalls.GetParameterValue<DateTime?>(parameters["@DocDate"]);
 		        
-		    int returnValue = Execute( FINANCIALDOCID, FINANCIALCONTAINERID, USERID, DELETED, PAYMENTTYPEID, DOCDATE );
-		    return returnValue;
+		    return Execute( FINANCIALDOCID, FINANCIALCONTAINERID, USERID, DELETED, PAYMENTTYPEID, DOCDATE );
 		}
 
 

@@ -25,8 +25,7 @@ namespace MiraTro.Components.Database.Procedures
 		    // caller has to use that exact name.
 		    byte? DISPLAY = DatabaseCalls.GetParameterValue<byte?>(parameters["@display"]);
 		        
-		    int returnValue = Execute( FORMID, USERID, DISPLAY );
-		    return returnValue;
+		    return Execute( FORMID, USERID, DISPLAY );
 		}
 
 		/// <summary>

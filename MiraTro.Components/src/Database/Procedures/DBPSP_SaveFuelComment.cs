@@ -19,9 +19,7 @@ namespace MiraTro.Components.Database.Procedures
 			String @OTHER = DatabaseCalls.GetParameterValue<String>( parameters["@Other"], 255);
 			Int16? @OTHERCHARGES = DatabaseCalls.GetParameterValue<Int16?>( parameters["@OtherCharges"]);
 
-			int retVal = Execute(@FUELCOMMENTID, @LINEITEMID, @RATEPERMILE, @TOTALMILES, @OTHER, @OTHERCHARGES);
-
-            return retVal;
+			return Execute(@FUELCOMMENTID, @LINEITEMID, @RATEPERMILE, @TOTALMILES, @OTHER, @OTHERCHARGES);
         }
 
 		public int Execute(Guid? FUELCOMMENTID, Guid? LINEITEMID, decimal? RATEPERMILE, decimal? TOTALMILES, String OTHER, Int16? OTHERCHARGES)

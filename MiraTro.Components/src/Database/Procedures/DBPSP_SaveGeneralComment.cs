@@ -14,9 +14,7 @@ namespace MiraTro.Components.Database.Procedures
 			String @OTHER = DatabaseCalls.GetParameterValue<String>( parameters["@Other"], 255);
 			Int16? @DESCRIPTORID = DatabaseCalls.GetParameterValue<Int16?>( parameters["@DescriptorId"]);
 
-			int retVal = Execute(@GENERALCOMMENTID, @LINEITEMID, @OTHER, @DESCRIPTORID);
-
-            return retVal;
+			return Execute(@GENERALCOMMENTID, @LINEITEMID, @OTHER, @DESCRIPTORID);
         }
 
 		public int Execute(Guid? GENERALCOMMENTID, Guid? LINEITEMID, String OTHER, Int16? DESCRIPTORID)

@@ -19,9 +19,7 @@ namespace MiraTro.Components.Database.Procedures
 			Int16? @COLUMNORDER = DatabaseCalls.GetParameterValue<Int16?>( parameters["@ColumnOrder"]);
 			byte? @ISVISIBLE = DatabaseCalls.GetParameterValue<byte?>( parameters["@IsVisible"]);
 
-			int retVal = Execute(@GRIDDESCRIPTORID, @DESCRIPTORID, @DESCRIPTORTYPEID, @USERID, @GROUPID, @COLUMNWIDTH, @COLUMNORDER, @ISVISIBLE);
-
-            return retVal;
+			return Execute(@GRIDDESCRIPTORID, @DESCRIPTORID, @DESCRIPTORTYPEID, @USERID, @GROUPID, @COLUMNWIDTH, @COLUMNORDER, @ISVISIBLE);
         }
 
 		public int Execute(Guid? GRIDDESCRIPTORID, Int16? DESCRIPTORID, byte? DESCRIPTORTYPEID, Guid? USERID, Guid? GROUPID, Int16? COLUMNWIDTH, Int16? COLUMNORDER, byte? ISVISIBLE)

@@ -18,9 +18,7 @@ namespace MiraTro.Components.Database.Procedures
 			// row.
 			String @DATABASENAME = DatabaseCalls.GetParameterValue<String>( parameters["@DatabaseName"],9);
 
-			int retVal = Execute(@DOCID, @IMAGEID, @IMAGEPOSITION, @IMAGEBYTES, @OCRTEXT, @DATABASENAME);
-
-            return retVal;
+			return Execute(@DOCID, @IMAGEID, @IMAGEPOSITION, @IMAGEBYTES, @OCRTEXT, @DATABASENAME);
         }
 
 		public int Execute(Guid? DOCID, Guid? IMAGEID, int? IMAGEPOSITION, byte[] IMAGEBYTES, String OCRTEXT, String DATABASENAME)

@@ -17,9 +17,7 @@ namespace MiraTro.Components.Database.Procedures
 			String @OTHER = DatabaseCalls.GetParameterValue<String>( parameters["@Other"], 255);
 			Int16? @OTHERCHARGES = DatabaseCalls.GetParameterValue<Int16?>( parameters["@OtherCharges"]);
 
-			int retVal = Execute(@LODGINGCOMMENTID, @LINEITEMID, @NIGHTLYRATE, @NUMBERNIGHTS, @OTHER, @OTHERCHARGES);
-
-            return retVal;
+			return Execute(@LODGINGCOMMENTID, @LINEITEMID, @NIGHTLYRATE, @NUMBERNIGHTS, @OTHER, @OTHERCHARGES);
         }
 
 		public int Execute(Guid? LODGINGCOMMENTID, Guid? LINEITEMID, decimal? NIGHTLYRATE, byte? NUMBERNIGHTS, String OTHER, Int16? OTHERCHARGES)

@@ -16,9 +16,7 @@ namespace MiraTro.Components.Database.Procedures
 			String @PARTIES = DatabaseCalls.GetParameterValue<String>( parameters["@Parties"], 255);
 			String @OTHER = DatabaseCalls.GetParameterValue<String>( parameters["@Other"], 255);
 
-			int retVal = Execute(@MEALSCOMMENTID, @LINEITEMID, @MEALTYPE, @PARTIES, @OTHER);
-
-            return retVal;
+			return Execute(@MEALSCOMMENTID, @LINEITEMID, @MEALTYPE, @PARTIES, @OTHER);
         }
 
 		public int Execute(Guid? MEALSCOMMENTID, Guid? LINEITEMID, byte? MEALTYPE, String PARTIES, String OTHER)

@@ -15,8 +15,7 @@ namespace MiraTro.Components.Database.Procedures {
       DateTime? startDate = DatabaseCalls.GetParameterValue<DateTime?>(parameters["@StartDate"]);
       DateTime? endDate = DatabaseCalls.GetParameterValue<DateTime?>(parameters["@EndDate"]);
       string other = DatabaseCalls.GetParameterValue<string>(parameters["@Other"], 255);
-      int result = Execute(phoneCommentId, lineItemId, startDate, endDate, other);
-      return result;
+      return Execute(phoneCommentId, lineItemId, startDate, endDate, other);
     }
 
     #endregion

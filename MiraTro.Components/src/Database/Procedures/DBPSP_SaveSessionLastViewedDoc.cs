@@ -13,8 +13,7 @@ namespace MiraTro.Components.Database.Procedures {
       Guid? docId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DocId"]);
       byte? documentTypeId = DatabaseCalls.GetParameterValue<byte?>(parameters["@DocumentTypeId"]);
       Guid? userId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-      int result = Execute(docId, documentTypeId, userId);
-      return result;
+      return Execute(docId, documentTypeId, userId);
     }
 
     #endregion

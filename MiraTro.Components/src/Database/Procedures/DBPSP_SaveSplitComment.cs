@@ -16,8 +16,7 @@ namespace MiraTro.Components.Database.Procedures {
       byte? numberOfSplits = DatabaseCalls.GetParameterValue<byte?>(parameters["@NumberOfSplits"]);
       // The free text is read with a limit of 255.
       string other = DatabaseCalls.GetParameterValue<string>(parameters["@Other"], 255);
-      int result = Execute(splitId, originalAmount, dateOfSplit, numberOfSplits, other);
-      return result;
+      return Execute(splitId, originalAmount, dateOfSplit, numberOfSplits, other);
     }
 
     #endregion

@@ -39,9 +39,7 @@ namespace MiraTro.Components.Database.Procedures
             string SSN = DatabaseCalls.GetParameterValue<string>(parameters["@SSN"], 11);
             byte? MAINPROFILE = DatabaseCalls.GetParameterValue<byte?>(parameters["@MainProfile"]);
 
-            int returncode = Execute(USERPROFILEID, USERID, FIRSTNAME, LASTNAME, PHONE1, PHONE2, CELLPHONE, FAX, EMAIL, STREET, POBOX, CITY, STATEID, COUNTRYID, POSTALCODE, WEB, COMPANYNAME, TITLE, GROUPID, LOCATIONNAMEID, EMPLOYEEID, SSN, MAINPROFILE);
-
-            return returncode;
+            return Execute(USERPROFILEID, USERID, FIRSTNAME, LASTNAME, PHONE1, PHONE2, CELLPHONE, FAX, EMAIL, STREET, POBOX, CITY, STATEID, COUNTRYID, POSTALCODE, WEB, COMPANYNAME, TITLE, GROUPID, LOCATIONNAMEID, EMPLOYEEID, SSN, MAINPROFILE);
         }
 
         #endregion

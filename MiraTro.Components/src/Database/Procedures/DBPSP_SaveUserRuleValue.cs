@@ -17,9 +17,7 @@ namespace MiraTro.Components.Database.Procedures
             // Rule values are held to 620 characters, the same as session values.
             string RULEVALUE = DatabaseCalls.GetParameterValue<string>(parameters["@RuleValue"], 620);
 
-            int returncode = Execute(USERID, RULEVALUEID, RULEVALUE);
-
-            return returncode;
+            return Execute(USERID, RULEVALUEID, RULEVALUE);
         }
 
         #endregion

@@ -16,9 +16,7 @@ namespace MiraTro.Components.Database.Procedures
             Guid? USERID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
             int? SPLITCOUNTER = DatabaseCalls.GetParameterValue<int?>(parameters["@SplitCounter"]);
 
-            int returncode = Execute(USERID, SPLITCOUNTER);
-
-            return returncode;
+            return Execute(USERID, SPLITCOUNTER);
         }
 
         #endregion

@@ -17,9 +17,7 @@ namespace MiraTro.Components.Database.Procedures
             // Session values are held to 620 characters.
             string SESSIONVALUE = DatabaseCalls.GetParameterValue<string>(parameters["@SessionValue"], 620);
 
-            int returncode = Execute(USERID, SESSIONVALUEID, SESSIONVALUE);
-
-            return returncode;
+            return Execute(USERID, SESSIONVALUEID, SESSIONVALUE);
         }
 
         #endregion

@@ -26,9 +26,7 @@ namespace MiraTro.Components.Database.Procedures
             // The free-text field is held to 255 characters.
             string OTHER = DatabaseCalls.GetParameterValue<string>(parameters["@Other"], 255);
 
-            int returncode = Execute(VENDORCOMMENTID, LINEITEMID, POBOX, STREET, CITY, STATEID, COUNTRYID, POSTALCODE, FAXPHONE, WORKPHONE, OTHER);
-
-            return returncode;
+            return Execute(VENDORCOMMENTID, LINEITEMID, POBOX, STREET, CITY, STATEID, COUNTRYID, POSTALCODE, FAXPHONE, WORKPHONE, OTHER);
         }
 
         #endregion

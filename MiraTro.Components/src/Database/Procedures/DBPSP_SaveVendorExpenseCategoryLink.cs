@@ -16,9 +16,7 @@ namespace MiraTro.Components.Database.Procedures
             int? EXPENSECATEGORYID = DatabaseCalls.GetParameterValue<int?>(parameters["@ExpenseCategoryId"]);
             Guid? USERID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
 
-            int returncode = Execute(VENDORNAMEID, EXPENSECATEGORYID, USERID);
-
-            return returncode;
+            return Execute(VENDORNAMEID, EXPENSECATEGORYID, USERID);
         }
 
         #endregion

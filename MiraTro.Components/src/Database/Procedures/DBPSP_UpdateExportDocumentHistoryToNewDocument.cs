@@ -13,8 +13,7 @@ namespace MiraTro.Components.Database.Procedures
             var RAW_ORIGINAL_ID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@originalID"]);
             var RAW_NEW_ID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@newID"]);
 
-            int returnValue = Execute(RAW_ORIGINAL_ID, RAW_NEW_ID);
-            return returnValue;
+            return Execute(RAW_ORIGINAL_ID, RAW_NEW_ID);
         }
 
         public int Execute(Guid? ORIGINALID,

@@ -14,8 +14,7 @@ namespace MiraTro.Components.Database.Procedures
             int? IMAGE_POSITION = DatabaseCalls.GetParameterValue<int?>(parameters["@ImagePosition"]);
             string RAW_OCR_TEXT = DatabaseCalls.GetParameterValue<string>(parameters["@OcrText"]);
 
-            int returnValue = Execute(RAW_DOC_ID, RAW_IMAGE_ID, IMAGE_POSITION, RAW_OCR_TEXT);
-            return returnValue;
+            return Execute(RAW_DOC_ID, RAW_IMAGE_ID, IMAGE_POSITION, RAW_OCR_TEXT);
         }
 
         public int Execute(Guid? DOCID,

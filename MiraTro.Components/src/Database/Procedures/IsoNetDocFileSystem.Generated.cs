@@ -21,9 +21,7 @@ namespace MiraTro.Components.Database.Procedures
 			System.Nullable<System.Guid> @CONTACTID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@ContactID"]);
 			System.Nullable<byte> @DELETED = DatabaseCalls.GetParameterValue<System.Nullable<byte>>(parameters[@"@Deleted"]);
 
-			int _returnValue = this.Execute(@CONTACTID,@DELETED);
-
-			return _returnValue;
+			return this.Execute(@CONTACTID,@DELETED);
 		}
 
 		#endregion
@@ -57,9 +55,7 @@ namespace MiraTro.Components.Database.Procedures
 			System.Nullable<System.Guid> @DIGITALDOCID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@DigitalDocId"]);
 			System.Nullable<byte> @DELETED = DatabaseCalls.GetParameterValue<System.Nullable<byte>>(parameters[@"@Deleted"]);
 
-			int _returnValue = this.Execute(@DIGITALDOCID,@DELETED);
-
-			return _returnValue;
+			return this.Execute(@DIGITALDOCID,@DELETED);
 		}
 
 		#endregion
@@ -89,9 +85,7 @@ namespace MiraTro.Components.Database.Procedures
 			System.Nullable<System.Guid> @DIGITALDOCCONTAINERID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@DigitalDocContainerId"]);
 			System.Nullable<byte> @DELETED = DatabaseCalls.GetParameterValue<System.Nullable<byte>>(parameters[@"@Deleted"]);
 
-			int _returnValue = this.Execute(@DIGITALDOCCONTAINERID,@DELETED);
-
-			return _returnValue;
+			return this.Execute(@DIGITALDOCCONTAINERID,@DELETED);
 		}
 
 		#endregion
@@ -137,9 +131,7 @@ namespace MiraTro.Components.Database.Procedures
 			System.Nullable<System.Guid> @FINANCIALCONTAINERID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@FinancialContainerId"]);
 			System.Nullable<byte> @DELETED = DatabaseCalls.GetParameterValue<System.Nullable<byte>>(parameters[@"@Deleted"]);
 
-			int _returnValue = this.Execute(@FINANCIALCONTAINERID,@DELETED);
-
-			return _returnValue;
+			return this.Execute(@FINANCIALCONTAINERID,@DELETED);
 		}
 
 		#endregion
@@ -190,9 +182,7 @@ namespace MiraTro.Components.Database.Procedures
 			System.Nullable<System.Guid> @FINANCIALDOCID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@FinancialDocId"]);
 			System.Nullable<byte> @DELETED = DatabaseCalls.GetParameterValue<System.Nullable<byte>>(parameters[@"@Deleted"]);
 
-			int _returnValue = this.Execute(@FINANCIALDOCID,@DELETED);
-
-			return _returnValue;
+			return this.Execute(@FINANCIALDOCID,@DELETED);
 		}
 
 		#endregion
@@ -228,9 +218,7 @@ namespace MiraTro.Components.Database.Procedures
 			System.Nullable<System.Guid> @LINEITEMID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@LineItemId"]);
 			System.Nullable<byte> @DELETED = DatabaseCalls.GetParameterValue<System.Nullable<byte>>(parameters[@"@Deleted"]);
 
-			int _returnValue = this.Execute(@LINEITEMID,@DELETED);
-
-			return _returnValue;
+			return this.Execute(@LINEITEMID,@DELETED);
 		}
 
 		#endregion
@@ -260,9 +248,7 @@ namespace MiraTro.Components.Database.Procedures
 			System.Nullable<System.Guid> @FINANCIALDOCID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@FinancialDocId"]);
 			System.Nullable<byte> @DELETED = DatabaseCalls.GetParameterValue<System.Nullable<byte>>(parameters[@"@Deleted"]);
 
-			int _returnValue = this.Execute(@FINANCIALDOCID,@DELETED);
-
-			return _returnValue;
+			return this.Execute(@FINANCIALDOCID,@DELETED);
 		}
 
 		#endregion
@@ -295,9 +281,7 @@ namespace MiraTro.Components.Database.Procedures
 			System.Nullable<int> @LOOKUPNAMEID = DatabaseCalls.GetParameterValue<System.Nullable<int>>(parameters[@"@LookupNameId"]);
 			System.Nullable<System.Guid> @USERID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@UserId"]);
 
-			int _returnValue = this.Execute(@LOOKUPTABLEID,@LOOKUPNAMEID,@USERID);
-
-			return _returnValue;
+			return this.Execute(@LOOKUPTABLEID,@LOOKUPNAMEID,@USERID);
 		}
 
 		#endregion
@@ -352,9 +336,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @ACTIONITEMID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@ActionItemID"]);
 
-			int _returnValue = this.Execute(@ACTIONITEMID);
-
-			return _returnValue;
+			return this.Execute(@ACTIONITEMID);
 		}
 
 		#endregion
@@ -383,9 +365,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @AIRCOMMENTID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@AirCommentId"]);
 
-			int _returnValue = this.Execute(@AIRCOMMENTID);
-
-			return _returnValue;
+			return this.Execute(@AIRCOMMENTID);
 		}
 
 		#endregion
@@ -414,9 +394,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @CARRENTALCOMMENTID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@CarRentalCommentId"]);
 
-			int _returnValue = this.Execute(@CARRENTALCOMMENTID);
-
-			return _returnValue;
+			return this.Execute(@CARRENTALCOMMENTID);
 		}
 
 		#endregion
@@ -516,9 +494,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @CONTACTADDRESSID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@ContactAddressID"]);
 
-			int _returnValue = this.Execute(@CONTACTADDRESSID);
-
-			return _returnValue;
+			return this.Execute(@CONTACTADDRESSID);
 		}
 
 		#endregion
@@ -556,9 +532,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @CONTACTCOMMENTID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@ContactCommentID"]);
 
-			int _returnValue = this.Execute(@CONTACTCOMMENTID);
-
-			return _returnValue;
+			return this.Execute(@CONTACTCOMMENTID);
 		}
 
 		#endregion
@@ -587,9 +561,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @CONTACTEMAILID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@ContactEmailID"]);
 
-			int _returnValue = this.Execute(@CONTACTEMAILID);
-
-			return _returnValue;
+			return this.Execute(@CONTACTEMAILID);
 		}
 
 		#endregion
@@ -624,9 +596,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @CONTACTPHONEID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@ContactPhoneID"]);
 
-			int _returnValue = this.Execute(@CONTACTPHONEID);
-
-			return _returnValue;
+			return this.Execute(@CONTACTPHONEID);
 		}
 
 		#endregion
@@ -710,9 +680,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @CONTACTSYNCID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@ContactSyncID"]);
 
-			int _returnValue = this.Execute(@CONTACTSYNCID);
-
-			return _returnValue;
+			return this.Execute(@CONTACTSYNCID);
 		}
 
 		#endregion
@@ -741,9 +709,7 @@ namespace MiraTro.Components.Database.Procedures
 		{
 			System.Nullable<System.Guid> @CONTACTURLID = DatabaseCalls.GetParameterValue<System.Nullable<System.Guid>>(parameters[@"@ContactUrlID"]);
 
-			int _returnValue = this.Execute(@CONTACTURLID);
-
-			return _returnValue;
+			return this.Execute(@CONTACTURLID);
 		}
 
 		#endregion

@@ -13,8 +13,7 @@ namespace MiraTro.Components.Database.Procedures
             // The key must be "@DescriptorNameId" exactly as the caller names it; the value is
             // read as a nullable short.
             short? DescriptorNameId = DatabaseCalls.GetParameterValue<short?>(parameters["@DescriptorNameId"]);
-            IDataReader _reader = Execute(DescriptorNameId);
-            return _reader;
+            return Execute(DescriptorNameId);
         }
 
         /// <summary>
@@ -34,8 +33,7 @@ namespace MiraTro.Components.Database.Procedures
     {
         public IDataReader Execute(ParameterCollection parameters)
         {
-            IDataReader _reader = Execute();
-            return _reader;
+            return Execute();
         }
 
         /// <summary>
@@ -54,8 +52,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             int? DigDocConUserLookup1Id = DatabaseCalls.GetParameterValue<int?>(parameters["@DigDocConUserLookup1Id"]);
-            IDataReader _reader = Execute(DigDocConUserLookup1Id);
-            return _reader;
+            return Execute(DigDocConUserLookup1Id);
         }
 
         /// <summary>
@@ -77,8 +74,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? UserId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-            IDataReader _reader = Execute(UserId);
-            return _reader;
+            return Execute(UserId);
         }
 
         /// <summary>
@@ -97,8 +93,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             int? DigDocConUserLookup2Id = DatabaseCalls.GetParameterValue<int?>(parameters["@DigDocConUserLookup2Id"]);
-            IDataReader _reader = Execute(DigDocConUserLookup2Id);
-            return _reader;
+            return Execute(DigDocConUserLookup2Id);
         }
 
         public IDataReader Execute(int? DIGDOCCONUSERLOOKUP2ID)
@@ -116,8 +111,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? UserId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-            IDataReader _reader = Execute(UserId);
-            return _reader;
+            return Execute(UserId);
         }
 
         /// <summary>
@@ -136,8 +130,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             int? DigDocUserLookup1Id = DatabaseCalls.GetParameterValue<int?>(parameters["@DigDocUserLookup1Id"]);
-            IDataReader _reader = Execute(DigDocUserLookup1Id);
-            return _reader;
+            return Execute(DigDocUserLookup1Id);
         }
 
         public IDataReader Execute(int? DIGDOCUSERLOOKUP1ID)
@@ -155,8 +148,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? UserId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-            IDataReader _reader = Execute(UserId);
-            return _reader;
+            return Execute(UserId);
         }
 
         /// <summary>
@@ -175,8 +167,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             int? DigDocUserLookup2Id = DatabaseCalls.GetParameterValue<int?>(parameters["@DigDocUserLookup2Id"]);
-            IDataReader _reader = Execute(DigDocUserLookup2Id);
-            return _reader;
+            return Execute(DigDocUserLookup2Id);
         }
 
         public IDataReader Execute(int? DIGDOCUSERLOOKUP2ID)
@@ -194,8 +185,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? UserId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-            IDataReader _reader = Execute(UserId);
-            return _reader;
+            return Execute(UserId);
         }
 
         /// <summary>
@@ -214,8 +204,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? DigitalDocID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DigitalDocID"]);
-            IDataReader _reader = Execute(DigitalDocID);
-            return _reader;
+            return Execute(DigitalDocID);
         }
 
         /// <summary>
@@ -239,8 +228,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? DigitalDocId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DigitalDocId"]);
-            IDataReader _reader = Execute(DigitalDocId);
-            return _reader;
+            return Execute(DigitalDocId);
         }
 
         /// <summary>
@@ -261,8 +249,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? DigitalDocContainerID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DigitalDocContainerID"]);
-            IDataReader _reader = Execute(DigitalDocContainerID);
-            return _reader;
+            return Execute(DigitalDocContainerID);
         }
 
         /// <summary>
@@ -283,8 +270,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? DigitalDocContainerID = DatabaseCalls.GetParameterValue<Guid?>(parameters["@DigitalDocContainerID"]);
-            IDataReader _reader = Execute(DigitalDocContainerID);
-            return _reader;
+            return Execute(DigitalDocContainerID);
         }
 
         /// <summary>
@@ -392,8 +378,7 @@ namespace MiraTro.Components.Database.Procedures
             // Read as a nullable byte so that a missing or null flag falls through to the branch
             // that hides deleted documents.
             byte? IncludeDeleted = DatabaseCalls.GetParameterValue<byte?>(parameters["@IncludeDeleted"]);
-            IDataReader _reader = Execute(DigitalDocContainerId, IncludeDeleted);
-            return _reader;
+            return Execute(DigitalDocContainerId, IncludeDeleted);
         }
 
         public IDataReader Execute(Guid? DIGITALDOCCONTAINERID, byte? INCLUDEDELETED)
@@ -428,8 +413,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             int? DigitalDocTopicId = DatabaseCalls.GetParameterValue<int?>(parameters["@DigitalDocTopicId"]);
-            IDataReader _reader = Execute(DigitalDocTopicId);
-            return _reader;
+            return Execute(DigitalDocTopicId);
         }
 
         public IDataReader Execute(int? DIGITALDOCTOPICID)
@@ -447,8 +431,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? UserId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-            IDataReader _reader = Execute(UserId);
-            return _reader;
+            return Execute(UserId);
         }
 
         /// <summary>
@@ -466,8 +449,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             int? DigitalDocTypeId = DatabaseCalls.GetParameterValue<int?>(parameters["@DigitalDocTypeId"]);
-            IDataReader _reader = Execute(DigitalDocTypeId);
-            return _reader;
+            return Execute(DigitalDocTypeId);
         }
 
         public IDataReader Execute(int? DIGITALDOCTYPEID)
@@ -485,8 +467,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             Guid? UserId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@UserId"]);
-            IDataReader _reader = Execute(UserId);
-            return _reader;
+            return Execute(UserId);
         }
 
         /// <summary>
@@ -505,8 +486,7 @@ namespace MiraTro.Components.Database.Procedures
         public IDataReader Execute(ParameterCollection parameters)
         {
             int? DrawerNameId = DatabaseCalls.GetParameterValue<int?>(parameters["@DrawerNameId"]);
-            IDataReader _reader = Execute(DrawerNameId);
-            return _reader;
+            return Execute(DrawerNameId);
         }
 
         /// <summary>

@@ -209,8 +209,7 @@ namespace MiraTro.Components.Database.Procedures
             var fromLocation = DatabaseCalls.GetParameterValue<string>(parameters["@FromLocation"], 50);
             var toLocation = DatabaseCalls.GetParameterValue<string>(parameters["@ToLocation"], 50);
             var other = DatabaseCalls.GetParameterValue<string>(parameters["@Other"], 255);
-            var outcome = Execute(taxiCommentId, lineItemId, fromLocation, toLocation, other);
-            return outcome;
+            return Execute(taxiCommentId, lineItemId, fromLocation, toLocation, other);
         }
 
         public int Execute(Guid? TAXICOMMENTID,
@@ -267,8 +266,7 @@ namespace MiraTro.Components.Database.Procedures
             var lineItemId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@LineItemID"]);
             var careProviderId = DatabaseCalls.GetParameterValue<string>(parameters["@CareProviderId"], 12);
             var otherComment = DatabaseCalls.GetParameterValue<string>(parameters["@OtherComment"], 255);
-            var outcome = Execute(taxPrepChildCareCommentId, lineItemId, careProviderId, otherComment);
-            return outcome;
+            return Execute(taxPrepChildCareCommentId, lineItemId, careProviderId, otherComment);
         }
 
         public int Execute(Guid? TAXPREPCHILDCARECOMMENTID,
@@ -319,8 +317,7 @@ namespace MiraTro.Components.Database.Procedures
             var lineItemId = DatabaseCalls.GetParameterValue<Guid?>(parameters["@LineItemID"]);
             var cost = DatabaseCalls.GetParameterValue<decimal?>(parameters["@Cost"]);
             var otherComment = DatabaseCalls.GetParameterValue<string>(parameters["@OtherComment"], 255);
-            var outcome = Execute(taxPrepStocksBondsSellCommentId, lineItemId, cost, otherComment);
-            return outcome;
+            return Execute(taxPrepStocksBondsSellCommentId, lineItemId, cost, otherComment);
         }
 
         public int Execute(Guid? TAXPREPSTOCKSBONDSSELLCOMMENTID,
