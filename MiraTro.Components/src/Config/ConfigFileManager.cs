@@ -241,8 +241,7 @@ namespace MiraTro.Components.Config
         {
             get
             {
-                bool isBizCard = false;
-                return isBizCard;
+                return false;
             }
         }
 

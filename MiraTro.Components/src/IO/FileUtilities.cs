@@ -112,8 +112,7 @@ namespace MiraTro.Components.IO
         {
             FileInfo info = new FileInfo(path);
             // The root name is the drive, such as "C:\", or the share root for UNC paths.
-            string root = info.Directory.Root.Name;
-            return root;
+            return info.Directory.Root.Name;
         }
 
 
@@ -266,8 +265,7 @@ namespace MiraTro.Components.IO
         public string GetFileExtension(string path)
         {
             FileInfo fileInfo = new FileInfo(path);
-            string info = fileInfo.Extension;
-            return info;
+            return fileInfo.Extension;
         }
 
         public string PathCombine(string path1, string path2)
@@ -278,8 +276,7 @@ namespace MiraTro.Components.IO
         public string GetFileName(string path)
         {
             FileInfo fileInfo = new FileInfo(path);
-            string info = fileInfo.Name;
-            return info;
+            return fileInfo.Name;
         }
 
         #endregion
