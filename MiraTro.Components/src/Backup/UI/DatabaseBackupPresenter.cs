@@ -160,7 +160,7 @@ namespace MiraTro.Components.Backup.UI
                 _view.DisplayErrorMessage(msg);
                 // Exit is called before the view and flag are updated, so those two lines only
                 // matter if Exit returns.
-                _applicationFacade.Exit(200);
+                _applicationFacade.Exit(DatabaseBackup.BACKUP_INCOMPLETE_RETURN_CODE);
                 _view.BackupEnabled = false;
                 ShouldContinue = false;
             }
@@ -180,7 +180,7 @@ namespace MiraTro.Components.Backup.UI
                     "A serious database error has happened and backup cannot continue.\n\n{0} will now exit.\n\nIf the problem persists, contact Customer Support.",
                                   Application.ProductName);
                 _view.DisplayErrorMessage(msg);
-                _applicationFacade.Exit(200);
+                _applicationFacade.Exit(DatabaseBackup.BACKUP_INCOMPLETE_RETURN_CODE);
                 _view.BackupEnabled = false;
                 ShouldContinue = false;
             }
@@ -283,7 +283,7 @@ namespace MiraTro.Components.Backup.UI
                       Application.ProductName);
 
                 _view.DisplayErrorMessage(msg);
-                _applicationFacade.Exit(200);
+                _applicationFacade.Exit(DatabaseBackup.BACKUP_INCOMPLETE_RETURN_CODE);
             }
         }
 

@@ -406,7 +406,7 @@ namespace MiraTro.Components.Backup.UI
 		{
 			// Converts bytes to whole megabytes by truncating, for example 3,670,016 bytes is 3.5
 			// MB and shows as 3.
-			int megabytesNeeded = (int) (estimatedSize/1048576.0);
+			int megabytesNeeded = (int) (estimatedSize/FileUtilities.MegaBytes);
 
 			ShowMessage(
 				"There is not enough free disk space on " + rootDir +
