@@ -1503,7 +1503,7 @@ namespace com.elmeren.datamodel
 
             _oSelectedRowStyle = _gridControl.Styles["SelectedRow"];
 
-            //Added for cutting coloring issue - 8452
+            //Added for cutting coloring
             _gridControl.Styles.AddReplace("SelectedRow", new ViewStyleEx("SelectedRow", "Grid", new Font("Microsoft Sans Serif", 8F), StyleOptions.StyleEnabled, FocusedRowColor, Color.LightGray, FocusedRowColor, LinearGradientMode.Horizontal));
             _gridControl.Styles.AddReplace("FocusedRow", new ViewStyleEx("FocusedRow", "Grid", new Font("Microsoft Sans Serif", 8F), StyleOptions.StyleEnabled, FocusedRowColor, Color.LightGray, FocusedRowColor, LinearGradientMode.Horizontal));
 
@@ -1516,7 +1516,7 @@ namespace com.elmeren.datamodel
 
             _gridControl.Styles.AddReplace("SelectedRow", _oSelectedRowStyle);
 
-            //Added for cutting coloring issue - 8452
+            //Added for cutting coloring
             _gridControl.Styles.AddReplace("FocusedRow", _oSelectedRowStyle);
             RefreshRows(false);
         }

@@ -70,7 +70,7 @@ namespace com.elmeren.printing
 		/// </summary>
 		internal void ImportExportPrintInitiator(ExportType printExportType, ExportSelectionType exportSelectionType)
 		{
-			// PR03117: The document and container grid view editors must be closed so the appropriate export check boxes are updated. Otherwise, the editor values
+			// The document and container grid view editors must be closed so the appropriate export check boxes are updated. Otherwise, the editor values
 			// are updated when the closure event happens - after the export check boxes are already updated. Thus, export checkboxes may not reflect the correct values.
 			((IManagerScreen)ccObjectManager.getActiveForm()).GridManager.ContainerGridView.forceCellSet();
 			((IManagerScreen)ccObjectManager.getActiveForm()).GridManager.DocumentGridView.forceCellSet();

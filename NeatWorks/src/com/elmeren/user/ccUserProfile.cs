@@ -37,7 +37,7 @@ namespace com.elmeren.user
             this.sPOBox = info.GetString("sPOBox");
             this.sCity = info.GetString("sCity");
 
-            // need for upgrades!  fixes BUG 22347
+            // need for upgrades!
             if (info.GetString("sCountry").ToUpper().Equals("PUERTO_RICO"))
             {
                 // A country value of PUERTO_RICO, in any case, gets these fixed state and country
