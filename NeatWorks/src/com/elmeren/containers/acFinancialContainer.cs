@@ -1291,7 +1291,7 @@ namespace com.elmeren.containers
                     if (!(curDoc.Deleted && curDoc.ObjectType == enumObjectTypes.ElRec))
                     {
                         ccElRecLineItem oDocumentsLineItem =
-                            curDoc.getLineItem() as ccElRecLineItem;
+                            curDoc.getLineItem();
 
                         if (oDocumentsLineItem != null)
                         {

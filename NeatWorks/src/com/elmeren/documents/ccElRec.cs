@@ -309,8 +309,8 @@ namespace com.elmeren.documents
             // Event subscriptions are not serialized, so dirty, date and payment-type handlers
             // have to be wired again here.
             getLineItem().DirtyEvents.onDirtyBitSet += new acDirtyEvents.DirtyBitSet(this.DirtyBitSet);
-            ((ccElRecLineItem)getLineItem()).DocDateChanged += new ccElRecLineItem.DocDateChangedDelegate(this.oElRecLineItem_DocDateChanged);
-            ((ccElRecLineItem)getLineItem()).PaymentTypeIdChanged += new ccElRecLineItem.PaymentTypeIdChangedDelegate(this.oElRecLineItem_PaymentTypeIdChanged);
+            getLineItem().DocDateChanged += new ccElRecLineItem.DocDateChangedDelegate(this.oElRecLineItem_DocDateChanged);
+            getLineItem().PaymentTypeIdChanged += new ccElRecLineItem.PaymentTypeIdChangedDelegate(this.oElRecLineItem_PaymentTypeIdChanged);
         }
 
         private void SetImageDatabaseToLoadRecordsInto()
@@ -407,7 +407,7 @@ namespace com.elmeren.documents
 
         public override void populateVisualDisplay()
         {
-            ((ccElRecLineItem)getLineItem()).populateVisualDisplay();
+            getLineItem().populateVisualDisplay();
             if ( this._dataRow == null )
                 this._dataRow = this.getLineItem().TableDataRow;
             this._dataRow.populateDataRow(this);
@@ -421,8 +421,8 @@ namespace com.elmeren.documents
             arr[1] = getLineItem().ID.ToGuid();
             // Slots 0 and 1 hold the record and line item ids as Guids; the enum gives positions 2
             // and 3, and slots 4 to 9 stay null.
-            arr[(int)enumObjectArrayElements.ExpenseCategory] = ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById (((ccElRecLineItem)getLineItem()).ExpenseCategoryId).ItemValue;
-            arr[(int)enumObjectArrayElements.TotalAmount] = ((ccElRecLineItem)this.getLineItem()).TotalAmount;
+            arr[(int)enumObjectArrayElements.ExpenseCategory] = ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById (getLineItem().ExpenseCategoryId).ItemValue;
+            arr[(int)enumObjectArrayElements.TotalAmount] = this.getLineItem().TotalAmount;
             return arr;
         }
 
@@ -513,20 +513,20 @@ namespace com.elmeren.documents
         public override String getSourceInfo()
         {
             string sUserName = ccObjectManager.getListManager().getList("UserId").getValueById(UserID).ItemValue;
-            string sVendorName = ccObjectManager.getListManager().getList("VendorNameId").GetItemById(((ccElRecLineItem)getLineItem()).VendorNameId).ItemValue;
+            string sVendorName = ccObjectManager.getListManager().getList("VendorNameId").GetItemById(getLineItem().VendorNameId).ItemValue;
             return "from " + sUserName + " for purchases at " + sVendorName + " on " + DocDate;
         }
 
         public override String GetBasicInfo()
         {
             string sUserName = ccObjectManager.getListManager().getList("UserId").getValueById(UserID).ItemValue;
-            string sVendorName = ccObjectManager.getListManager().getList("VendorNameId").GetItemById(((ccElRecLineItem)getLineItem()).VendorNameId).ItemValue;
+            string sVendorName = ccObjectManager.getListManager().getList("VendorNameId").GetItemById(getLineItem().VendorNameId).ItemValue;
             return "from " + sUserName + " for purchases at " + sVendorName + " on " + DocDate;
         }
 
         public String GetBasicReceiptInfo()
         {
-            string sVendorName = ccObjectManager.getListManager().getList("VendorNameId").GetItemById(((ccElRecLineItem)getLineItem()).VendorNameId).ItemValue;
+            string sVendorName = ccObjectManager.getListManager().getList("VendorNameId").GetItemById(getLineItem().VendorNameId).ItemValue;
             if (sVendorName.Length == 0)
                 sVendorName = "[NO " + ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager).GetDescriptor(enumObjectTypes.VendorNameId.ToString()).DisplayName.ToUpper() + " SELECTED]";
 
@@ -536,12 +536,12 @@ namespace com.elmeren.documents
             if (dtDocDate.Equals(DateTime.MinValue) == false)
                 sDocDate = dtDocDate.ToShortDateString();
 
-            return "$" + ((ccElRecLineItem)getLineItem()).TotalAmount + " at " + sVendorName + " on " + sDocDate;
+            return "$" + getLineItem().TotalAmount + " at " + sVendorName + " on " + sDocDate;
         }
 
         public bool IsMissingCoreInformation()
         {
-            ccElRecLineItem oELRecLI = getLineItem() as ccElRecLineItem;
+            ccElRecLineItem oELRecLI = getLineItem();
             if (oELRecLI == null)
                 return true;
 

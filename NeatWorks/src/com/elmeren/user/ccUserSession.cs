@@ -741,7 +741,7 @@ namespace com.elmeren.user
                                                        null, //63
                                                        null, //64
                                                        null, //65
-                                                       ((object)ePaperKind).ToString(), //66
+                                                       ePaperKind.ToString(), //66
                                                        ((int)eContactSyncType), //67
                                                        sPlaxoClientID, //68
                                                        sPlaxoClientUserID, //69
@@ -844,13 +844,13 @@ namespace com.elmeren.user
                     iLastID = -865;
                     break;
                 case enumObjectTypes.PrefixId:
-                    iLastID = (int)this.PrefixId;
+                    iLastID = this.PrefixId;
                     break;
                 case enumObjectTypes.SuffixId:
-                    iLastID = (int)this.SuffixId;
+                    iLastID = this.SuffixId;
                     break;
                 case enumObjectTypes.TitleId:
-                    iLastID = (int)this.TitleId;
+                    iLastID = this.TitleId;
                     break;
 
                 case enumObjectTypes.MeetingPointId:

@@ -668,7 +668,7 @@ namespace com.elmeren.database.utilities
             }
             else
             {
-                return (o == null ? (object)DBNull.Value : o);
+                return (o == null ? DBNull.Value : o);
             }
         }
 
@@ -710,7 +710,7 @@ namespace com.elmeren.database.utilities
 		/// <returns>object from above mentioned test</returns>
         public static object checkForNull(object o)
         {
-            return o == null ? (object)DBNull.Value : o;
+            return o == null ? DBNull.Value : o;
         }
 
         /// <summary>
@@ -730,7 +730,7 @@ namespace com.elmeren.database.utilities
 
             // A date that ccGeneralUtil marks as a dummy is written as DBNull instead of its
             // value.
-            return ccGeneralUtil.isDateADummy(t) ? (object)DBNull.Value : o;
+            return ccGeneralUtil.isDateADummy(t) ? DBNull.Value : o;
         }
 
         /// <summary>
@@ -747,7 +747,7 @@ namespace com.elmeren.database.utilities
 
             // ccConstants.NULL_DECIMAL stands for a null decimal. getDecimal(object) returns it
             // for a database null, so this check turns it back into DBNull on the way in.
-            return ((decimal)o).CompareTo(ccConstants.NULL_DECIMAL) == 0 ? (object)DBNull.Value : o;
+            return ((decimal)o).CompareTo(ccConstants.NULL_DECIMAL) == 0 ? DBNull.Value : o;
         }
 
         /// <summary>

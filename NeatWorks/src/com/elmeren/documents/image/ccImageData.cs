@@ -184,9 +184,9 @@ namespace com.elmeren.documents.image
 
                 // Any failure in this block is swallowed, leaving the fields read so far set and
                 // the rest at their defaults.
-                _imagePosition = (int) info.GetInt32( "byImagePosition" );
-                _dateCreated = (DateTime) info.GetDateTime( "oDateCreated" );
-                _dateModified = (DateTime) info.GetDateTime( "oDateModified" );
+                _imagePosition = info.GetInt32( "byImagePosition" );
+                _dateCreated = info.GetDateTime( "oDateCreated" );
+                _dateModified = info.GetDateTime( "oDateModified" );
                 _docID = info.GetValue( "oDocID", typeof( ccID ) ) as ccID;
             }
             catch( Exception )

@@ -1099,7 +1099,7 @@ namespace com.elmeren.documents.lineitem
 					// Keeps the global favourite list in step with the flag. The list is only
 					// changed when the value actually changes.
 					if (bFavorite)
-						ccObjectManager.GetFavoriteManager().addFavorite((inFavorite)this);
+						ccObjectManager.GetFavoriteManager().addFavorite(this);
 					else
 						ccObjectManager.GetFavoriteManager().removeFavorite(this);
 				}
@@ -1207,7 +1207,7 @@ namespace com.elmeren.documents.lineitem
 					if (Deleted)
 						ccObjectManager.GetFavoriteManager().removeFavorite(this);
 					else
-						ccObjectManager.GetFavoriteManager().addFavorite((inFavorite)this);
+						ccObjectManager.GetFavoriteManager().addFavorite(this);
 				}
 			}
 		}

@@ -236,7 +236,7 @@ namespace com.elmeren.ocr.textparser
 
         private static void DisplayExtractionError()
         {
-            MessageBox.Show((IWin32Window)ccObjectManager.GetActiveDialog(),
+            MessageBox.Show(ccObjectManager.GetActiveDialog(),
                 Application.ProductName + " could not extract text from this image. This may be caused by a poor quality scan or low available memory.\n\nTry re-scanning your image. If the problem persists, we recommend calibrating your scanner.",
                 "Extraction Failed", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
@@ -272,7 +272,7 @@ namespace com.elmeren.ocr.textparser
                 ConvertPaymentTypeList(ccObjectManager.getListManager().getList(enumObjectTypes.PaymentTypeId)));
 
             ccElRec receipt = (ccElRec)currentDocument;
-            ccElRecLineItem lineItem = (ccElRecLineItem)receipt.getLineItem();
+            ccElRecLineItem lineItem = receipt.getLineItem();
 
             // A missing vendor is looked up as the empty string, not skipped. The true argument is
             // also passed to the category, payment type, title, prefix, suffix and city lookups
@@ -371,12 +371,12 @@ namespace com.elmeren.ocr.textparser
             // only when a match is found, which keeps any existing value.
             ccID stateId = ccObjectManager.getListManager().getList(enumObjectTypes.StateId).GetIDByValue(parsedData.Address.State ?? "", false);
             ccID countryId = ccObjectManager.getListManager().getList(enumObjectTypes.CountryId).GetIDByValue(parsedData.Address.Country ?? "", false);
-            if (stateId != (string)null)
+            if (stateId != null)
             {
                 lineItem.ContactAddress.StateId = stateId.ToInt();
             }
 
-            if (countryId != (string)null)
+            if (countryId != null)
             {
                 lineItem.ContactAddress.CountryId = countryId.ToInt();
             }

@@ -53,7 +53,7 @@ namespace com.elmeren.documents.lineitem.comment
 			_bLoadIfNull = bLoadIfNull;
 			// Sets the descriptor to the expense category column, so isThisMe matches this comment
 			// only when the focused field's value equals this comment's name.
-			this.DescriptorID = (short)com.elmeren.documents.lineitem.comment.acComment.EXPENSE_CATEGORY_DESCRIPTOR_ID;
+			this.DescriptorID = com.elmeren.documents.lineitem.comment.acComment.EXPENSE_CATEGORY_DESCRIPTOR_ID;
 		}
 
 		/// <summary>

@@ -228,7 +228,7 @@ namespace com.elmeren.documents.lineitem.comment
         {
             // Slot 1 of the blank criteria array holds the line item ID; the other slots keep
             // their blank values.
-            var oWhereCriteria = (object[])_commentDataStore.GetBlankDataArray();
+            var oWhereCriteria = _commentDataStore.GetBlankDataArray();
             oWhereCriteria[1] = _oLineItemID;
             var oResults = _commentDataStore.Get(oWhereCriteria);
             if (oResults != null)
@@ -337,7 +337,7 @@ namespace com.elmeren.documents.lineitem.comment
         /// <returns></returns>
         public override Object delete(bool bHardDelete)
         {
-            var oWhereCriteria = (object[])_commentDataStore.GetBlankDataArray();
+            var oWhereCriteria = _commentDataStore.GetBlankDataArray();
             // Deletes by comment ID in slot 0, not by line item; bHardDelete is passed on to the
             // store unchanged.
             oWhereCriteria[0] = CommentID;

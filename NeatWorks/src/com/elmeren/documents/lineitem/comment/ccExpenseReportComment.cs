@@ -117,7 +117,7 @@ namespace com.elmeren.documents.lineitem.comment
 
         protected override void load()
         {
-            var oWhereCriteria = (object[])_commentDataStore.GetBlankDataArray();
+            var oWhereCriteria = _commentDataStore.GetBlankDataArray();
             oWhereCriteria[1] = _oLineItemID;
             // Slot 3 narrows the lookup to this descriptor, so one line item can hold one comment
             // per descriptor.
@@ -215,7 +215,7 @@ namespace com.elmeren.documents.lineitem.comment
         /// <returns></returns>
         public override Object delete(bool bHardDelete)
         {
-            var oWhereCriteria = (object[])_commentDataStore.GetBlankDataArray();
+            var oWhereCriteria = _commentDataStore.GetBlankDataArray();
             // Deletes by comment ID in slot 0; bHardDelete is passed on to the store unchanged.
             oWhereCriteria[0] = CommentID;
             _commentDataStore.Delete(oWhereCriteria, bHardDelete);

@@ -199,7 +199,7 @@ namespace com.elmeren.documents.lineitem.comment
 
         protected override void load()
         {
-            var oWhereCriteria = (object[])_commentDataStore.GetBlankDataArray();
+            var oWhereCriteria = _commentDataStore.GetBlankDataArray();
             // Looks up by line item ID in slot 1 and uses only the first returned row.
             oWhereCriteria[1] = _oLineItemID;
             var oResults = _commentDataStore.Get(oWhereCriteria);
@@ -297,7 +297,7 @@ namespace com.elmeren.documents.lineitem.comment
         public override Object delete(bool bHardDelete)
         {
             // Deletes by comment ID in slot 0; bHardDelete is passed on to the store unchanged.
-            var oWhereCriteria = (object[])_commentDataStore.GetBlankDataArray();
+            var oWhereCriteria = _commentDataStore.GetBlankDataArray();
             oWhereCriteria[0] = CommentID;
             _commentDataStore.Delete(oWhereCriteria, bHardDelete);
 
