@@ -596,7 +596,7 @@ namespace com.elmeren.printing {
 					MemoryStream ms = new MemoryStream();
 					// The stream is used as returned by the image manager. The MemoryStream
 					// created on the line above is discarded.
-					ms = (MemoryStream)(object)oRec.DocumentImageManager.getExistingImageData(j).ImageStream;
+					ms = (MemoryStream)oRec.DocumentImageManager.getExistingImageData(j).ImageStream;
 
 					oneImage = System.Drawing.Image.FromStream(ms);
 					oldHeight = oneImage.Height;
@@ -748,7 +748,7 @@ namespace com.elmeren.printing {
 				for (int j = 0; j < im.DocumentImageManager.ImageCount; j++) {	//imageCount is numbers of images per one receipt.
 					// load the image
 					ms = new System.IO.MemoryStream();
-					ms = (System.IO.MemoryStream)(object)im.DocumentImageManager.getExistingImageData(j).ImageStream;
+					ms = (System.IO.MemoryStream)im.DocumentImageManager.getExistingImageData(j).ImageStream;
 
 					oneImage = System.Drawing.Image.FromStream(ms);
 
@@ -910,7 +910,7 @@ namespace com.elmeren.printing {
 				for (int j = 0; j < im.DocumentImageManager.ImageCount; j++) {	//imageCount is numbers of images per one receipt.
 					// load the image
 					ms = new System.IO.MemoryStream();
-					ms = (System.IO.MemoryStream)(object)im.DocumentImageManager.getExistingImageData(j).ImageStream;
+					ms = (System.IO.MemoryStream)im.DocumentImageManager.getExistingImageData(j).ImageStream;
 					oneImage = System.Drawing.Image.FromStream(ms);
 					DistributorPair pair = new DistributorPair(j+1, im.DocumentImageManager.ImageCount);
 					int iRecordNumber = pressRun+recsWritten;//one start//

@@ -89,9 +89,9 @@ namespace com.elmeren.printing
                 oLineNumber.Text = com.elmeren.gui.utilities.acStringManager.filterInputString(sMessage);
 
                 oAmount.Text =
-                    ((com.elmeren.documents.lineitem.ccElRecLineItem) oElRec.getLineItem()).TotalAmount.ToString("c");
+                    oElRec.getLineItem().TotalAmount.ToString("c");
                 var cList = com.elmeren.state.ccObjectManager.getListManager().getList(com.elmeren.utilities.enumObjectTypes.ExpenseCategoryId);
-                int iExpenseCategoryId = ((com.elmeren.documents.lineitem.ccElRecLineItem) oElRec.getLineItem()).ExpenseCategoryId;
+                int iExpenseCategoryId = oElRec.getLineItem().ExpenseCategoryId;
                 var cliExpenseCategory = cList.GetItemById(iExpenseCategoryId);
 
                 oExpenseCategory.Text = cliExpenseCategory.ToString();

@@ -274,9 +274,9 @@ namespace com.elmeren.printing.reports
 							oCon.Street1 + "\r\n" +
 							oCon.Street2 + "\r\n" +
 							ccObjectManager.getListManager().getList(enumObjectTypes.CityId).GetItemById(oCon.CityId).ItemValue + 
-							ccObjectManager.getListManager().getList(enumObjectTypes.StateId).GetItemById((int) oCon.StateId).ItemValue +
+							ccObjectManager.getListManager().getList(enumObjectTypes.StateId).GetItemById(oCon.StateId).ItemValue +
 							" " + oCon.Zip + "\r\n" +
-							ccObjectManager.getListManager().getList(enumObjectTypes.CountryId).GetItemById((int) oCon.CountryId).ItemValue;
+							ccObjectManager.getListManager().getList(enumObjectTypes.CountryId).GetItemById(oCon.CountryId).ItemValue;
 				}
 				else if (oCon.StateId == 0)
 				{
@@ -285,9 +285,9 @@ namespace com.elmeren.printing.reports
 							oCon.Street1 + "\r\n" +
 							oCon.Street2 + "\r\n" +
 							ccObjectManager.getListManager().getList(enumObjectTypes.CityId).GetItemById(oCon.CityId).ItemValue + 
-							" " + ccObjectManager.getListManager().getList(enumObjectTypes.StateId).GetItemById((int) oCon.StateId).ItemValue +
+							" " + ccObjectManager.getListManager().getList(enumObjectTypes.StateId).GetItemById(oCon.StateId).ItemValue +
 							" " + oCon.Zip + "\r\n" +
-							ccObjectManager.getListManager().getList(enumObjectTypes.CountryId).GetItemById((int) oCon.CountryId).ItemValue;
+							ccObjectManager.getListManager().getList(enumObjectTypes.CountryId).GetItemById(oCon.CountryId).ItemValue;
 				}
 				else
 				{
@@ -295,9 +295,9 @@ namespace com.elmeren.printing.reports
 							oCon.Street1 + "\r\n" +
 							oCon.Street2 + "\r\n" +
 							ccObjectManager.getListManager().getList(enumObjectTypes.CityId).GetItemById(oCon.CityId).ItemValue + 
-							", " + ccObjectManager.getListManager().getList(enumObjectTypes.StateId).GetItemById((int) oCon.StateId).ItemValue +
+							", " + ccObjectManager.getListManager().getList(enumObjectTypes.StateId).GetItemById(oCon.StateId).ItemValue +
 							" " + oCon.Zip + "\r\n" +
-							ccObjectManager.getListManager().getList(enumObjectTypes.CountryId).GetItemById((int) oCon.CountryId).ItemValue;
+							ccObjectManager.getListManager().getList(enumObjectTypes.CountryId).GetItemById(oCon.CountryId).ItemValue;
 				}
 
 				// Left-column slots are filled in the order below, and only for visible
@@ -379,25 +379,25 @@ namespace com.elmeren.printing.reports
 				oDescriptor = oDescriptors.GetDescriptor("ProjectNameId");
 				if (oDescriptor.IsVisible == true)
 				{
-					populateTextBoxData(iTBXIndex, oDescriptor.DisplayName, ccObjectManager.getListManager().getList(enumObjectTypes.ProjectNameId).GetItemById((int)oCon.ProjectNameId).ItemValue, false);
+					populateTextBoxData(iTBXIndex, oDescriptor.DisplayName, ccObjectManager.getListManager().getList(enumObjectTypes.ProjectNameId).GetItemById(oCon.ProjectNameId).ItemValue, false);
 					iTBXIndex++;
 				}
 				oDescriptor = oDescriptors.GetDescriptor("ClientNameId");
 				if (oDescriptor.IsVisible == true)
 				{
-					populateTextBoxData(iTBXIndex, oDescriptor.DisplayName, ccObjectManager.getListManager().getList(enumObjectTypes.ClientNameId).GetItemById((int) oCon.ClientNameId).ItemValue, false);
+					populateTextBoxData(iTBXIndex, oDescriptor.DisplayName, ccObjectManager.getListManager().getList(enumObjectTypes.ClientNameId).GetItemById(oCon.ClientNameId).ItemValue, false);
 					iTBXIndex++;
 				}
 				oDescriptor = oDescriptors.GetDescriptor("MeetingPointId");
 				if (oDescriptor.IsVisible == true)
 				{
-					populateTextBoxData(iTBXIndex, oDescriptor.DisplayName, ccObjectManager.getListManager().getList(enumObjectTypes.MeetingPointId).GetItemById((int) oCon.MeetingPointId).ItemValue, false);
+					populateTextBoxData(iTBXIndex, oDescriptor.DisplayName, ccObjectManager.getListManager().getList(enumObjectTypes.MeetingPointId).GetItemById(oCon.MeetingPointId).ItemValue, false);
 					iTBXIndex++;
 				}
 				oDescriptor = oDescriptors.GetDescriptor("ContactTypeId");
 				if (oDescriptor.IsVisible == true)
 				{
-					populateTextBoxData(iTBXIndex, oDescriptor.DisplayName, ccObjectManager.getListManager().getList(enumObjectTypes.ContactTypeId).GetItemById((int) oCon.ContactTypeId).ItemValue, false);
+					populateTextBoxData(iTBXIndex, oDescriptor.DisplayName, ccObjectManager.getListManager().getList(enumObjectTypes.ContactTypeId).GetItemById(oCon.ContactTypeId).ItemValue, false);
 					iTBXIndex++;
 				}
 				oDescriptor = oDescriptors.GetDescriptor("DateCreated");

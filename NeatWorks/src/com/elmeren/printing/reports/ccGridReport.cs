@@ -321,12 +321,12 @@ namespace com.elmeren.printing.reports
             // With no supplemental report both stay hidden, whatever bPrintERComment says.
             if (oSupplimentalReport != null)
             {
-                this.SubReport1.Report = (ActiveReport)oSupplimentalReport;
+                this.SubReport1.Report = oSupplimentalReport;
                 this.SubReport1.Visible = true;
 
                 if (bPrintERComment) 
                 {
-                    this.SubReport2.Report = (ActiveReport)oSupplimentalExpenseReport;
+                    this.SubReport2.Report = oSupplimentalExpenseReport;
                     this.SubReport2.Visible = true;
                 }
                 else
