@@ -380,7 +380,7 @@ namespace com.elmeren.utilities.export
                     }
 
 
-                    exportImages(oSheet_Images, (ccElRec)oElRec, iReceiptNum);
+                    exportImages(oSheet_Images, oElRec, iReceiptNum);
                     exportComments(oSheet_Comments, oElRec, iReceiptNum);
                     sRowToMapData = (int.Parse(sRowToMapData) + 1).ToString();
                     iReceiptNum++;
@@ -677,8 +677,8 @@ namespace com.elmeren.utilities.export
             {
                 string sCol = Convert.ToChar(x).ToString();
                 Excel.Range rColumn = oSheet.get_Range(sCol + "1", Missing.Value);
-                ((Excel.Range)rColumn.EntireColumn).ColumnWidth = 19;
-                ((Excel.Range)rColumn.EntireColumn).AutoFit();
+                rColumn.EntireColumn.ColumnWidth = 19;
+                rColumn.EntireColumn.AutoFit();
             }
 
 
@@ -706,7 +706,7 @@ namespace com.elmeren.utilities.export
 
             try
             {
-                Microsoft.Office.Interop.Excel.Application oApp = (Microsoft.Office.Interop.Excel.Application)oBook.Application;
+                Microsoft.Office.Interop.Excel.Application oApp = oBook.Application;
                 
                 //Get the version of Excel and make sure it's not 
                 //something incompatible with the application.

@@ -172,7 +172,7 @@ namespace com.elmeren.utilities.export
             // returned as it stands.
             if (oOriginalMappings.Count > 0)
             {
-                htMasterExpenseReportMappings = (ccMultiValueHashTable)htNewMultiValueHashTable;
+                htMasterExpenseReportMappings = htNewMultiValueHashTable;
                 // Keys are copied first because the loop writes back into the same table through
                 // the indexer.
                 keys = new ArrayList(htMasterExpenseReportMappings.Keys);
