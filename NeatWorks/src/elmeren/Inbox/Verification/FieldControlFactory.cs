@@ -75,7 +75,7 @@ namespace ElmeRen.Inbox.Verification
         private static Control CreateSpinEdit(ccGridDescriptor gridDescriptor)
         {
             SpinEdit spinEditControl = new SpinEdit();
-            spinEditControl.Properties.MaxLength = (int)gridDescriptor.FieldLength;
+            spinEditControl.Properties.MaxLength = gridDescriptor.FieldLength;
             spinEditControl.Properties.ReadOnly = gridDescriptor.ReadOnly;
             return spinEditControl;
         }
@@ -89,7 +89,7 @@ namespace ElmeRen.Inbox.Verification
         private static Control CreateTextEdit(ccGridDescriptor gridDescriptor)
         {
             TextEdit textEdit = new TextEdit();
-            textEdit.Properties.MaxLength = (int)gridDescriptor.FieldLength;
+            textEdit.Properties.MaxLength = gridDescriptor.FieldLength;
             textEdit.Properties.ReadOnly = gridDescriptor.ReadOnly;
             return textEdit;
         }
@@ -130,7 +130,7 @@ namespace ElmeRen.Inbox.Verification
                 nrListComboBoxEdit.Properties.ShowDropDown = ShowDropDown.DoubleClick;
             }
             else
-                nrListComboBoxEdit.Properties.MaxLength = (int)gridDescriptor.FieldLength;
+                nrListComboBoxEdit.Properties.MaxLength = gridDescriptor.FieldLength;
 
 
             if (gridDescriptor.ReadOnly)
@@ -202,7 +202,7 @@ namespace ElmeRen.Inbox.Verification
             else
             {
                 dateEdit.Properties.DisplayFormat.FormatString = "d";
-                dateEdit.Properties.MaxLength = (int)gridDescriptor.FieldLength;
+                dateEdit.Properties.MaxLength = gridDescriptor.FieldLength;
             }
 
             if (gridDescriptor.ReadOnly)
@@ -238,7 +238,7 @@ namespace ElmeRen.Inbox.Verification
 
             calcEdit.Properties.MaskData.BeepOnError = false;
 
-            calcEdit.Properties.MaxLength = (int)gridDescriptor.FieldLength;
+            calcEdit.Properties.MaxLength = gridDescriptor.FieldLength;
 
             calcEdit.FormatEditValue += new DevExpress.XtraEditors.Controls.ConvertEditValueEventHandler(calcEdit_FormatEditValue);
             calcEdit.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(calcEdit_EditValueChanging);
