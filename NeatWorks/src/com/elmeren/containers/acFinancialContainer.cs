@@ -1117,8 +1117,7 @@ namespace com.elmeren.containers
             {
                 ccListItem oListItem = ccObjectManager.getListManager().getList(enumObjectTypes.DrawerNameId).getValueById(
                     new ccID(DrawerNameId.ToString()));
-                string pValue = oListItem.ItemValue.Replace(" ", "");
-                return pValue;
+                return oListItem.ItemValue.Replace(" ", "");
             }
             else
             {

@@ -500,8 +500,7 @@ namespace com.elmeren.user
          ccUserSession session = ccObjectManager.getUserSession();
          // The post-increment returns the current value, and the next call gets a value one
          // higher.
-         int iReturn = session.SplitCounter++;
-         return iReturn;
+         return session.SplitCounter++;
       }
 
       /// <summary>

@@ -120,8 +120,7 @@ namespace com.elmeren.ocr.textparser
             // Only the three IDs are copied, and the ccID references are shared. Because every
             // setter replaces an ID rather than changing it, edits to the clone leave the original
             // untouched.
-            var clone = new ccVendorExpenseCategoryLink(oVendorNameID, this.ExpenseCategoryID, this.UserID) as object;
-            return clone;
+            return new ccVendorExpenseCategoryLink(oVendorNameID, this.ExpenseCategoryID, this.UserID);
         }
 
         #endregion // ICloneable Members
