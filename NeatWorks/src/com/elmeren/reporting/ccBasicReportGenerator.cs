@@ -111,8 +111,7 @@ namespace com.elmeren.reporting
         {
             GenerateGroupedReportData();
 
-            ccBasicReport oReport = new ccBasicReport(this);
-            return oReport;
+            return new ccBasicReport(this);
         }
 
         /// <summary>

@@ -35,12 +35,10 @@ namespace com.elmeren.utilities.export
 		#endregion Constructors
 
 		public string[] AccountTypes() {
-			string[] types = new string[]{"Checking", "Savings", "Credit Card"};
-			return types;
+			return new string[]{"Checking", "Savings", "Credit Card"};
 		}
 		public string[] Currencys() {
-			string[] currencys = new string[]{"USD - US Dollar"};
-			return currencys;
+			return new string[]{"USD - US Dollar"};
 		}
 		public string Currency{
 			set{

@@ -287,8 +287,7 @@ namespace com.elmeren.utilities.export
             {
                 ccMultiValueHashTable htMultiValueHashTable;
                 htMultiValueHashTable = (ccMultiValueHashTable)htMultiValueHashTables[eDocumentType];
-                ArrayList oExportMappings = htMultiValueHashTable[oDescriptor.DescriptorId.ToString()] as ArrayList;
-                return oExportMappings;
+                return htMultiValueHashTable[oDescriptor.DescriptorId.ToString()] as ArrayList;
             }
             else return null;
         }
