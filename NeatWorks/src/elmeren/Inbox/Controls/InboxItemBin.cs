@@ -296,8 +296,7 @@ namespace ElmeRen.Inbox.Controls
             // items while iterating it.
             get
             {
-                List<InboxItemThumbnailContainer> containers = new List<InboxItemThumbnailContainer>( _itemContainers.Values );
-                return containers;
+                return new List<InboxItemThumbnailContainer>( _itemContainers.Values );
             }
         }
 

@@ -82,8 +82,7 @@ namespace ElmeRen.Inbox.Verification
 
         private static Control CreatePicEdit()
         {
-            PictureEdit picEdit = new PictureEdit();
-            return picEdit;
+            return new PictureEdit();
         }
 
         private static Control CreateTextEdit(ccGridDescriptor gridDescriptor)
