@@ -42,8 +42,8 @@ namespace com.elmeren.user
             {
                 // A country value of PUERTO_RICO, in any case, gets these fixed state and country
                 // IDs and never touches the lists.
-                this.iStateId = -820;
-                this.iCountryId = -865;
+                this.iStateId = ccListManager.iPUERTO_RICO_STATE_ID;
+                this.iCountryId = ccList.UNITED_STATES_INDEX;
             }
             else
             {

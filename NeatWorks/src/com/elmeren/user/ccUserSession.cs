@@ -841,7 +841,7 @@ namespace com.elmeren.user
 
                 case enumObjectTypes.CountryId:
                     // CountryId always returns this fixed value instead of a remembered choice.
-                    iLastID = -865;
+                    iLastID = ccList.UNITED_STATES_INDEX;
                     break;
                 case enumObjectTypes.PrefixId:
                     iLastID = this.PrefixId;
