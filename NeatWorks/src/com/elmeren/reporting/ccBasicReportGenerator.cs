@@ -488,9 +488,9 @@ namespace com.elmeren.reporting
                     string sVendorNameField = enumObjectTypes.VendorNameId.ToString();
                     switch (iCurrentValue)
                     {
-                        case -2480:
-                        case -2479:
-                        case -2370:
+                        case acTaxReportDefinitions.HOUSEHOLD_EXPENSE:
+                        case acTaxReportDefinitions.CHILD_CARE_EXPENSE:
+                        case acTaxReportDefinitions.CHILD_AND_DEPENDANTCARE_EXPENSE:
                             if (oGridDescriptor.FieldName.Equals(sVendorNameField))
                             {
                                 return "Care Provider's Name";

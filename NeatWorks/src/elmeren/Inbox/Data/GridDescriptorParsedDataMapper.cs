@@ -232,7 +232,7 @@ namespace ElmeRen.Inbox.Data
                             }
                             else if (gridDescriptor.FieldName.Equals("TaxScheduleId"))
                             {
-                                value = (-2367).ToString();
+                                value = ccElRecLineItem.NON_DEDUCTABLE_TAX_SCHEDULE_ID.ToString();
                             }
 
                             returnValue.Add(gridDescriptor, value);

@@ -9,6 +9,7 @@ using MiraTro.Components.Database;
 using System.Windows.Forms;
 using PeltaBex.SynoNix.TaxUpdate;
 using com.elmeren.database.sql;
+using com.elmeren.reporting;
 
 
 namespace com.elmeren.database.utilities
@@ -258,7 +259,7 @@ temp = temp.Replace("{{EXPENSECATEGORY}}", ReceiptColumnName(enumObjectTypes.Exp
 			taxScheduleYearlyInfo.sQuickTip = "No quick tip for the selected year is available.";
 			// Schedule -2367 always looks up the current year regardless of the requested year,
 			// and never gets the "current as of" prefix.
-			if (iScheduleId == -2367) iYear = System.DateTime.Now.Year;
+			if (iScheduleId == acTaxReportDefinitions.iNON_DEDUCTIBLE_ID) iYear = System.DateTime.Now.Year;
 			// Walks backwards year by year; for example a request for 2012 with data only for 2010
 			// returns the 2010 entry with a note saying it is current as of 2010.
 			for(int i=iYear;i>2004;i--)
@@ -266,7 +267,7 @@ temp = temp.Replace("{{EXPENSECATEGORY}}", ReceiptColumnName(enumObjectTypes.Exp
 				if(htTaxScheduleYearlyInfo.ContainsKey(iScheduleId + ":" + i))
 				{
 					taxScheduleYearlyInfo = (TaxScheduleYearlyInfo)htTaxScheduleYearlyInfo[iScheduleId + ":" + i];
-					if (iYear > i && iScheduleId != -2367){
+					if (iYear > i && iScheduleId != acTaxReportDefinitions.iNON_DEDUCTIBLE_ID){
 						taxScheduleYearlyInfo.sQuickTip = "[Tip content current as of " + i.ToString() + "]" + Environment.NewLine + taxScheduleYearlyInfo.sQuickTip;
 					}
 					break;
@@ -463,9 +464,9 @@ temp = temp.Replace("{{EXPENSECATEGORY}}", ReceiptColumnName(enumObjectTypes.Exp
         public static bool TaxReportIsForSalesTaxSummary(int id)
         {
             // These three report ids are the sales tax summary reports.
-            if (id == 999998
-                || id == 999996
-                || id == 999997)
+            if (id == acTaxReportDefinitions.iSALES_TAX
+                || id == acTaxReportDefinitions.iGST
+                || id == acTaxReportDefinitions.iPST)
             {
                 return true;
             }

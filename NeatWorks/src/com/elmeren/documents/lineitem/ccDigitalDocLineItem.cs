@@ -61,7 +61,7 @@ namespace com.elmeren.documents.lineitem
         /// This is the default tax schedule. The auto-populate step in the constructor replaces it
         /// only when the user made a selection in the tax schedule list this session.
         /// </summary>
-        private int iTaxScheduleId = -2367;
+        private int iTaxScheduleId = ccElRecLineItem.NON_DEDUCTABLE_TAX_SCHEDULE_ID;
         /// <summary>
         /// This is a cached flag. The HasComments getter recomputes it on every read, so the stored
         /// value only survives through serialization and load.

@@ -444,8 +444,8 @@ namespace com.elmeren.reporting.reports
         /// <returns></returns>
         private bool GroupingBelongsToForm2441(ccList taxScheduleIdList, ccDataGrouping oInnerGrouping)
         {
-            return oInnerGrouping.GroupTitle.Equals(taxScheduleIdList.GetItemById(-2479).ItemValue) ||
-                   oInnerGrouping.GroupTitle.Equals(taxScheduleIdList.GetItemById(-2480).ItemValue);
+            return oInnerGrouping.GroupTitle.Equals(taxScheduleIdList.GetItemById(acTaxReportDefinitions.CHILD_CARE_EXPENSE).ItemValue) ||
+                   oInnerGrouping.GroupTitle.Equals(taxScheduleIdList.GetItemById(acTaxReportDefinitions.HOUSEHOLD_EXPENSE).ItemValue);
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ namespace com.elmeren.reporting.reports {
 			// If the generator does not return a ccBasicReport, the field stays null and creation
 			// is retried on the next format.
 			if (null == oChildCareReport) {
-				oChildCareReport = _oTaxReportGenerator.GenerateTaxSubReport(-2370) as ccBasicReport;
+				oChildCareReport = _oTaxReportGenerator.GenerateTaxSubReport(acTaxReportDefinitions.CHILD_AND_DEPENDANTCARE_EXPENSE) as ccBasicReport;
 				if (null != oChildCareReport) {
 					oChildCareReport.PrintWidth = oSubReport1.Width;
 					oSubReport1.Report = oChildCareReport;

@@ -3,6 +3,7 @@ using System.Collections;
 using com.elmeren.state;
 using com.elmeren.utilities;
 using com.elmeren.gui.events;
+using com.elmeren.reporting;
 
 namespace com.elmeren.documents.lineitem.comment
 {
@@ -37,9 +38,9 @@ namespace com.elmeren.documents.lineitem.comment
             }
             switch (iDescriptorId)
             {
-                case -2480:
-                case -2479:
-                case -2370:
+                case acTaxReportDefinitions.HOUSEHOLD_EXPENSE:
+                case acTaxReportDefinitions.CHILD_CARE_EXPENSE:
+                case acTaxReportDefinitions.CHILD_AND_DEPENDANTCARE_EXPENSE:
                     return new ccTaxPrepChildCareComment(oLineItemID, iDescriptorId,
                                                          enumObjectTypes.TaxPrepChildCareComment, true);
                 case -2385:
