@@ -631,7 +631,7 @@ namespace ElmeRen.Inbox.Controls
             {
                 // TotalCount is compared against the 300-item cap. When changePendingList is
                 // false, items over the cap are neither shown nor queued here.
-                if( InboxForm.TotalCount < 300 )
+                if( InboxForm.TotalCount < InboxForm.MAXIMUMINBOXITEMS )
                 {
                     AddInboxItem( item );
                 }
@@ -931,7 +931,7 @@ namespace ElmeRen.Inbox.Controls
         {
             // The inbox shows at most 300 items. Beyond that, a separated item goes to the pending
             // list instead of the bin.
-            if( InboxForm.TotalCount < 300 )
+            if( InboxForm.TotalCount < InboxForm.MAXIMUMINBOXITEMS )
             {
                 InboxItemThumbnailContainer container = AddInboxItem( newlySeparatedItem, indexToAddAt );
                 AddToActivatedItemList( ref container );
