@@ -712,7 +712,7 @@ namespace com.elmeren.printing {
 			int oldWidth;
 			int newHeight;
 			int newWidth;
-			int lowChangedping;
+			int leftMargin;
 			int lowMargin;
 			int lineNumber = 0;
 
@@ -782,15 +782,15 @@ namespace com.elmeren.printing {
 					switch (lineNumber) 
 					{
 						case 0: // the first area in first line
-							lowChangedping = 0;
+							leftMargin = 0;
 							lowMargin = 0;
 							break;
 						case 1: // the second area in first line
-							lowChangedping = imageOffXchg + imageMargin;
+							leftMargin = imageOffXchg + imageMargin;
 							lowMargin = 0;
 							break;
 						case 2: // the first area in second line
-							lowChangedping = 0;
+							leftMargin = 0;
 							if (bPrintImageCaptions) {
 								lowMargin = imageOffYchg + imageMargin + textHeight;
 							} else {
@@ -798,7 +798,7 @@ namespace com.elmeren.printing {
 							}
 							break;
 						case 3: // the second area in second line
-							lowChangedping = imageOffXchg + imageMargin;
+							leftMargin = imageOffXchg + imageMargin;
 							if (bPrintImageCaptions) {
 								lowMargin = imageOffYchg + imageMargin + textHeight;
 							} else {
@@ -806,7 +806,7 @@ namespace com.elmeren.printing {
 							}
 							break;
 						default:
-							lowChangedping = 0;
+							leftMargin = 0;
 							lowMargin = 0;
 							break;
 					}
@@ -814,18 +814,18 @@ namespace com.elmeren.printing {
 					// Centres a smaller image inside its quadrant, both horizontally and
 					// vertically.
 					if (oldWidth < imageOffXchg) {
-						lowChangedping += (imageOffXchg - oldWidth) / 2;
+						leftMargin += (imageOffXchg - oldWidth) / 2;
 					}
 
 					if (oldHeight < imageOffYchg) {
 						lowMargin += (imageOffYchg - oldHeight) / 2;
 					}
 
-					DrawImageWithBorder(oneImage, gPage, new System.Drawing.Rectangle(lowChangedping, lowMargin, oldWidth, oldHeight));
+					DrawImageWithBorder(oneImage, gPage, new System.Drawing.Rectangle(leftMargin, lowMargin, oldWidth, oldHeight));
 					
 					if (bImageCaptions) {
 						String aStr = "";
-						int iImageX = lowChangedping;
+						int iImageX = leftMargin;
 						int iImageY = lowMargin + oldHeight + PSPACEBEFOREFOOTER;
 						Font fImageCaption = new Font(ccObjectManager.getActiveForm().Font.FontFamily, FONTSIZE, FontStyle.Regular, GraphicsUnit.Pixel);
 						if (pair.val2 == 1) {
@@ -938,7 +938,7 @@ namespace com.elmeren.printing {
 					oldWidth = oneImage.Width;
 
 					//put image on a white back-ground in the middle of page
-					int lowChangedping = (int)Math.Round(pageWidth/2.0-oldWidth/2.0);
+					int leftMargin = (int)Math.Round(pageWidth/2.0-oldWidth/2.0);
 					int lowMargin;
 					if (bImageCaptions) {
 						lowMargin =  (int)Math.Round(pageHeight/2.0-(oldHeight+textHeight)/2.0);
@@ -949,8 +949,8 @@ namespace com.elmeren.printing {
 					Bitmap bmp = new Bitmap(maxImageWidth, maxImageHeight, PixelFormat.Format24bppRgb);
 					Graphics gPage = Graphics.FromImage(bmp);
 					gPage.Clear(Color.White);
-					DrawImageWithBorder(oneImage, gPage, new System.Drawing.Rectangle(lowChangedping, lowMargin, oldWidth, oldHeight));
-					int iImageX = lowChangedping;
+					DrawImageWithBorder(oneImage, gPage, new System.Drawing.Rectangle(leftMargin, lowMargin, oldWidth, oldHeight));
+					int iImageX = leftMargin;
 					int iImageY = lowMargin + oldHeight + PSPACEBEFOREFOOTER;
 					if (bPrintImageCaptions) {
 						String sCaptionText;

@@ -435,11 +435,11 @@ namespace com.elmeren.printing.reports
 				{
 					// The action item date and name are always shown in this report
 					ccActionItem oActionItem = (ccActionItem ) oContact.getLatestDocument();
-					ccActionItemLineItem opros = (ccActionItemLineItem)oActionItem.getLineItem();
+					ccActionItemLineItem oActionItemLineItem = (ccActionItemLineItem)oActionItem.getLineItem();
 
 					// The latest document supplies the type, the short date, the completion state
 					// and the free text after the semicolon.
-					oTbxActionItem.Text = ccObjectManager.getListManager().getList(enumObjectTypes.ActionTypeId).GetItemById(opros.ActionTypeId).ItemValue + " On " + opros.ActionDate.ToString("d") + " (" + ((opros.IsCompleted == true) ? "Completed" : "Not Completed") + "); "+ opros.Other;
+					oTbxActionItem.Text = ccObjectManager.getListManager().getList(enumObjectTypes.ActionTypeId).GetItemById(oActionItemLineItem.ActionTypeId).ItemValue + " On " + oActionItemLineItem.ActionDate.ToString("d") + " (" + ((oActionItemLineItem.IsCompleted == true) ? "Completed" : "Not Completed") + "); "+ oActionItemLineItem.Other;
 				}
 				else
 				{
