@@ -400,7 +400,7 @@ namespace com.elmeren.utilities.export
 			{
 				OnSyncProgress(EXAMINING);
 				// All the Contacts which have been modified since the last sync time.
-				ArrayList allramp = GetAllContactsModifiedSinceLasySync();
+				ArrayList allModifiedContacts = GetAllContactsModifiedSinceLasySync();
 
 				// The PlaxoContact collection to be sent when doing the Fast/Incremental Sync.
 				PlaxoContactCollection allContactsToSync = new PlaxoContactCollection();
@@ -409,7 +409,7 @@ namespace com.elmeren.utilities.export
 
 				// Unlike a slow sync, a fast sync also sends local deletions, as Delete actions
 				// that carry only the local id.
-				foreach (ccContact contact in allramp)
+				foreach (ccContact contact in allModifiedContacts)
 				{
 					ccContactLineItem contactLineItem = (ccContactLineItem)contact.getLineItem();
 					if (contactLineItem != null)
@@ -453,7 +453,7 @@ namespace com.elmeren.utilities.export
 					_plaxoManager.PerformFastSync(_plaxoSync);
 
 					contactIDList = new List<ccID>();
-					foreach (ccContact contact in allramp)
+					foreach (ccContact contact in allModifiedContacts)
 					{
 						ccContactLineItem contactLineItem = (ccContactLineItem)contact.getLineItem();
 						if (contactLineItem.Deleted)
