@@ -593,10 +593,8 @@ namespace com.elmeren.printing {
 			for (int iRecord = 0; iRecord < aElRecs.Count; iRecord++) {
 				IDocumentWithImage oRec = aElRecs[iRecord] as IDocumentWithImage;
 				for (int j = 0; j < oRec.DocumentImageManager.ImageCount; j++) {
-					MemoryStream ms = new MemoryStream();
-					// The stream is used as returned by the image manager. The MemoryStream
-					// created on the line above is discarded.
-					ms = (MemoryStream)oRec.DocumentImageManager.getExistingImageData(j).ImageStream;
+					// The stream is used as returned by the image manager.
+					MemoryStream ms = (MemoryStream)oRec.DocumentImageManager.getExistingImageData(j).ImageStream;
 
 					oneImage = System.Drawing.Image.FromStream(ms);
 					oldHeight = oneImage.Height;
@@ -747,7 +745,6 @@ namespace com.elmeren.printing {
 				pressRun += 1;
 				for (int j = 0; j < im.DocumentImageManager.ImageCount; j++) {	//imageCount is numbers of images per one receipt.
 					// load the image
-					ms = new System.IO.MemoryStream();
 					ms = (System.IO.MemoryStream)im.DocumentImageManager.getExistingImageData(j).ImageStream;
 
 					oneImage = System.Drawing.Image.FromStream(ms);
@@ -909,7 +906,6 @@ namespace com.elmeren.printing {
 				pressRun += 1;//one start//
 				for (int j = 0; j < im.DocumentImageManager.ImageCount; j++) {	//imageCount is numbers of images per one receipt.
 					// load the image
-					ms = new System.IO.MemoryStream();
 					ms = (System.IO.MemoryStream)im.DocumentImageManager.getExistingImageData(j).ImageStream;
 					oneImage = System.Drawing.Image.FromStream(ms);
 					DistributorPair pair = new DistributorPair(j+1, im.DocumentImageManager.ImageCount);
