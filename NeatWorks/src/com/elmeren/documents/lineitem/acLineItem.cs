@@ -318,7 +318,7 @@ namespace com.elmeren.documents.lineitem
         {
             // Descriptor 79 asks for the split ID instead of the line item ID when building the
             // comment.
-            comment.acComment oCommentary = ccCommentFactory.getComment( oIAmOutOfFocus, getGuidForCommentRetrieval( oIAmOutOfFocus.DescriptorID == 79 ) );
+            comment.acComment oCommentary = ccCommentFactory.getComment( oIAmOutOfFocus, getGuidForCommentRetrieval( oIAmOutOfFocus.DescriptorID == ccSplitComment.iDESCRIPTOR_ID ) );
             if( oCommentary != null && !isCommentInList( oCommentary.ID ) )
             {
                 // Only one comment per descriptor is kept; older ones for the same column are
@@ -519,7 +519,7 @@ namespace com.elmeren.documents.lineitem
                                 }
                             }
                         }
-                        comment.acComment oComment = ccCommentFactory.getComment(ObjectType, iDescriptorID, oValue, getGuidForCommentRetrieval(iDescriptorID == 79));
+                        comment.acComment oComment = ccCommentFactory.getComment(ObjectType, iDescriptorID, oValue, getGuidForCommentRetrieval(iDescriptorID == ccSplitComment.iDESCRIPTOR_ID));
                         if (oComment != null && !isCommentInList(oComment.ID))
                         {
                             CommentList.Add(oComment);

@@ -871,7 +871,7 @@ namespace com.elmeren.documents.lineitem
 			}
 
 			base.commentList.Add(oBanannaSplitComment);
-			ccObjectManager.GridCellDrawManager.AddCell(base.ID, 79);
+			ccObjectManager.GridCellDrawManager.AddCell(base.ID, ccSplitComment.iDESCRIPTOR_ID);
 		}
 
 		public void populateVisualDisplay()

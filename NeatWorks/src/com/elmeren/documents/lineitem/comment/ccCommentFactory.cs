@@ -43,7 +43,7 @@ namespace com.elmeren.documents.lineitem.comment
                 case acTaxReportDefinitions.CHILD_AND_DEPENDANTCARE_EXPENSE:
                     return new ccTaxPrepChildCareComment(oLineItemID, iDescriptorId,
                                                          enumObjectTypes.TaxPrepChildCareComment, true);
-                case -2385:
+                case ccTaxPrepStocksBondsSellComment.iTAX_PREP_ID:
                     return new ccTaxPrepStocksBondsSellComment(oLineItemID, iDescriptorId,
                                                                enumObjectTypes.TaxPrepStocksBondsSellComment, true);
                 default:
@@ -88,15 +88,15 @@ namespace com.elmeren.documents.lineitem.comment
                 case enumObjectTypes.DigitalCabinetLineItem:
                 default:
                     // Digital-cabinet types share the default branch with every unlisted type.
-                    if (iDescriptorId == 172)
+                    if (iDescriptorId == ccTaxPrepGeneralComment.iDESCRIPTOR_ID)
                     {
                         return GetTaxPrepComment(oLineItemID, oFieldValue);
                     }
-                    else if (iDescriptorId == 32)
+                    else if (iDescriptorId == ccVendorComment.iDESCRIPTOR_ID)
                     {
                         return new ccVendorComment(oLineItemID);
                     }
-                    else if (iDescriptorId == 79)
+                    else if (iDescriptorId == ccSplitComment.iDESCRIPTOR_ID)
                     {
                         if (oLineItemID != null)
                         {
