@@ -621,11 +621,11 @@ namespace com.elmeren.datamodel
                     // current visible count.
                     oAssociation.Grid_Column.VisibleIndex = _oDescriptorManager.VisibleCount;
 
-                    if (oAssociation.DescriptorId == 11) {
+                    if (oAssociation.DescriptorId == acNR_SYS_COLUMN_DESCRIPTOR_IDS.iNR_CB_SELECT) {
                         oAssociation.Grid_Column.VisibleIndex = 1;
                     }
 
-                    if (oAssociation.DescriptorId == 10) {
+                    if (oAssociation.DescriptorId == acNR_SYS_COLUMN_DESCRIPTOR_IDS.iNR_ROW_COUNTER) {
                         oAssociation.Grid_Column.VisibleIndex = 0;
                     }
 
@@ -992,7 +992,7 @@ namespace com.elmeren.datamodel
         /// </summary>
         public void NRCheckBoxCellChangedHandler(object sender, EventArgs e) {
             var oFocusHandlerMimic = (ccHasFocus)sender;
-            if (oFocusHandlerMimic.DescriptorID != 11) {
+            if (oFocusHandlerMimic.DescriptorID != acNR_SYS_COLUMN_DESCRIPTOR_IDS.iNR_CB_SELECT) {
                 return;
             }
             // Adding is guarded because Hashtable.Add throws on a duplicate key.
