@@ -436,7 +436,6 @@ namespace com.elmeren.gui.forms
                     _isDirty = value;
 
                     // changed if statement to call ActivateApplyButton
-                    // Bugid - 67082
                     if (_isDirty)
                         ActivateApplyButton(this, null);
                     else
