@@ -561,7 +561,7 @@ namespace com.elmeren.gui.controls
             // The splitter moves to the panel's new right edge.
             this.splitterImageViewerToData.Left = pnlLeft.Width;
 
-            ((Control)imageViewer).Focus();
+            imageViewer.Focus();
         }
         /// <summary>
         /// Restores the viewer panel to its default width.
@@ -572,7 +572,7 @@ namespace com.elmeren.gui.controls
             pnlLeft.Width = iIMAGE_DEFAULT_WIDTH;
             this.splitterImageViewerToData.Left = pnlLeft.Width;
 
-            ((Control)imageViewer).Focus();
+            imageViewer.Focus();
         }
 
         private void ClearImageList()
@@ -2018,14 +2018,14 @@ namespace com.elmeren.gui.controls
             {
                 ctxMenuImageViewer.Show(this.imageViewer, new Point(e.X, e.Y));
             }
-            ((Control)imageViewer).Cursor = Cursors.Default;
+            imageViewer.Cursor = Cursors.Default;
         }
 
         private void _imageViewer_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
-                ((Control)imageViewer).Cursor = Cursors.Default;
+                imageViewer.Cursor = Cursors.Default;
             }
         }
 

@@ -458,7 +458,7 @@ namespace com.elmeren.gui.forms
 
                                 // One the way, map over the line item data
                                 ccDigitalDocLineItem oDigitalDocLineItem = (ccDigitalDocLineItem)oOriginalDigitalDoc.getLineItem();
-                                ccElRecLineItem oElRecLineItem = (ccElRecLineItem)oSpawnedExpense.getLineItem();
+                                ccElRecLineItem oElRecLineItem = oSpawnedExpense.getLineItem();
 
                                 // Assigning some well-known fields that are
                                 // attached to the same data in both modules...

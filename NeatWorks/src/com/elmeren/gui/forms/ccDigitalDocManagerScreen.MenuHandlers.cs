@@ -623,7 +623,7 @@ namespace com.elmeren.gui.forms
             try
             {
                 ccGridView oView = this.GridManager.DocumentGridView;
-                ccContextMenu oMenu = oView.getMenuContext() as ccContextMenu;
+                ccContextMenu oMenu = oView.getMenuContext();
                 // The token in every "Assign" item is replaced by the display name of the
                 // TaxScheduleId descriptor plus " Value". After the first popup the token is gone,
                 // so later popups leave the text alone.

@@ -436,7 +436,7 @@ namespace com.elmeren.gui.forms
 									oNewlyCopiedDoc = new ccDigitalDoc(oSelectedContainerID, oReceiptToCopy.UserID);
 								}
 
-								ccElRecLineItem oLineItemOfReceiptToCopy = (ccElRecLineItem)oReceiptToCopy.getLineItem();
+								ccElRecLineItem oLineItemOfReceiptToCopy = oReceiptToCopy.getLineItem();
 								ccDigitalDocLineItem oLineItemNewlyCopiedDoc = (ccDigitalDocLineItem)oNewlyCopiedDoc.getLineItem();
 
 								oLineItemNewlyCopiedDoc.ExpenseCategoryId = oLineItemOfReceiptToCopy.ExpenseCategoryId;
@@ -476,7 +476,7 @@ namespace com.elmeren.gui.forms
 								oLineItemNewlyCopiedDoc.DigDocUserLookup2Id = digDocVendorNameID.ToInt();
 
 								oNewlyCopiedDoc.DocumentImageManager.mergeImagesInto(oReceiptToCopy.DocumentImageManager.getImageList());
-								copiedReceipts.Add((acDocument)oNewlyCopiedDoc);
+								copiedReceipts.Add(oNewlyCopiedDoc);
 							}
 
 							foreach (ccID oReceiptID in originalReceiptSourceIDs)

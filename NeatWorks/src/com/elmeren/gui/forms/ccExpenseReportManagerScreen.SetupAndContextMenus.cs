@@ -474,7 +474,7 @@ namespace com.elmeren.gui.forms
 					foreach (ccElRec oOldTransaction in oOldContainers)
 					{
 						// Get the line item object for this transaction and field we are changing and populate the new value
-						oElRecLineItem = oOldTransaction.getLineItem() as ccElRecLineItem;
+						oElRecLineItem = oOldTransaction.getLineItem();
 						oElRecLineItem.TaxScheduleId = (int)oEditLineForm.NewValue;
 						oElRecLineItem.populateVisualDisplay();
 					}

@@ -83,7 +83,7 @@ namespace com.elmeren.gui.forms
 			bIsSystem=(bool)saryColumnDesciption[9];
 			byDescriptorTypeId=(byte)saryColumnDesciption[10];
 			// The UserID column is passed through ToString, so any stored type gives a string ID.
-			UserID=new ccID((string)saryColumnDesciption[11].ToString());
+			UserID=new ccID(saryColumnDesciption[11].ToString());
 			// A null group column leaves oGroupID null.
 			if (saryColumnDesciption[12]!=null)
 				oGroupID=new ccID(saryColumnDesciption[12].ToString());

@@ -408,7 +408,7 @@ namespace com.elmeren.gui.forms
 		public ccGridDescriptor GetMenuItemAssociation(int iMenuPosition)
 		{
 			// Throws KeyNotFoundException for a position that was never registered.
-			return (ccGridDescriptor)_menuTable[iMenuPosition];
+			return _menuTable[iMenuPosition];
 		}
 
 		public int GetMenuItemIndex(ccGridDescriptor oDescriptor)
@@ -467,7 +467,7 @@ namespace com.elmeren.gui.forms
         /// </summary>
         public void ResetColumnOrder(string sFieldName, short shColumnOrder)
         {
-            ccGridDescriptor  descriptor = (ccGridDescriptor)_gridDescriptors[sFieldName];
+            ccGridDescriptor  descriptor = _gridDescriptors[sFieldName];
             int oldOrder = descriptor.ColumnOrder;
             foreach (ccGridDescriptor listDescriptor in aoAllSortedFields)
             {

@@ -1028,7 +1028,7 @@ namespace com.elmeren.gui.forms
                         // Docking runs from the back of the z-order to the front, so the grid is
                         // brought to the front to be docked last and fill only the space left
                         // below the Top-docked header.
-                        oContainerGrid = (GridControl)oActiveGridManager.ContainerGridView.Grid;
+                        oContainerGrid = oActiveGridManager.ContainerGridView.Grid;
                         oContainerGrid.Dock = DockStyle.Fill;
                         pnlRecycleBin.Controls.Add(oContainerGrid);
                         oContainerGrid.BringToFront();
@@ -1044,7 +1044,7 @@ namespace com.elmeren.gui.forms
 
                     case enumObjectTypes.RecycleBinElRec:
                     case enumObjectTypes.RecycleBinDigitalDoc:
-                        this.oDocumentGrid = (GridControl)oActiveGridManager.DocumentGridView.Grid;
+                        this.oDocumentGrid = oActiveGridManager.DocumentGridView.Grid;
                         oDocumentGrid.Dock = DockStyle.Fill;
                         pnlRecycleBin.Controls.Add(oDocumentGrid);
                         oDocumentGrid.BringToFront();

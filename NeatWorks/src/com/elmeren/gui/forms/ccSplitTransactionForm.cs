@@ -53,7 +53,7 @@ namespace com.elmeren.gui.forms
             //
             InitializeComponent();
 
-            ccElRecLineItem oLineItem = (ccElRecLineItem)oElRec.getLineItem();
+            ccElRecLineItem oLineItem = oElRec.getLineItem();
             dTotalAmount = oLineItem.TotalAmount;
             dSalesTax = oLineItem.SalesTax;
             dGST = oLineItem.GST;

@@ -802,7 +802,7 @@ namespace com.elmeren.gui.controls.findcontrol
                     ccGridDescriptor oDescriptor = oCriteriaToDelete.Descriptor;
                     // Add is re-enabled only when the generator shows the deleted criterion's
                     // field and is not editing a different criterion.
-                    if (((Object)cbeFields.SelectedItem).ToString().Equals(oDescriptor.DisplayName))
+                    if (cbeFields.SelectedItem.ToString().Equals(oDescriptor.DisplayName))
                         if (this.oActiveCriteriaGenerator.OldCriteria == null || this.oActiveCriteriaGenerator.OldCriteria.Equals(oCriteriaToDelete))
                             btnAdd.Enabled = true;
                 }

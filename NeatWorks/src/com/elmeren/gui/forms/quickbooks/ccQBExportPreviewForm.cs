@@ -167,7 +167,7 @@ namespace com.elmeren.gui.forms.quickbooks
 
                     //First, we need to determine to which expense account
                     //this bill will be categorized.
-                    ccListItem oExpenseCategory = ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(((ccElRecLineItem)oElRec.getLineItem()).ExpenseCategoryId);
+                    ccListItem oExpenseCategory = ccObjectManager.getListManager().getList(enumObjectTypes.ExpenseCategoryId).GetItemById(oElRec.getLineItem().ExpenseCategoryId);
                     // A category with no entry in the expense mappings throws KeyNotFoundException
                     // here. A mapped value that is not an IAccountRet comes back null from the
                     // "as" cast and falls back to "Invalid Account".
@@ -204,7 +204,7 @@ namespace com.elmeren.gui.forms.quickbooks
                     else if (eQBExportType.Equals(enumQBExportTypes.ExpenseReports))
                     {
                         //Find the vendor to which this bill is tied.
-                        acNRBase oExpenseReportFolder = (acNRBase)ccObjectManager.getContainerCache(enumObjectTypes.ExpenseReport).getContainer(oElRec.ContainerID);
+                        acNRBase oExpenseReportFolder = ccObjectManager.getContainerCache(enumObjectTypes.ExpenseReport).getContainer(oElRec.ContainerID);
                         // The key is the expense report container that holds this receipt. A
                         // folder absent from the folder mappings throws KeyNotFoundException.
                         IVendorRet oVendor = _dictFolderMappings[oExpenseReportFolder] as IVendorRet;
