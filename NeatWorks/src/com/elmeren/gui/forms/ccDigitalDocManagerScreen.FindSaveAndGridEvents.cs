@@ -709,8 +709,7 @@ namespace com.elmeren.gui.forms
 		{
 			oDDCGrid.Focus();
 			//the DigitalDocContainer belongs to the rootcontainer
-			ccDigitalDocContainer oDigitalDocContainer =  oGridManager.ContainerGridView.createDocument(oDDContainer.ID, oContainerID) as ccDigitalDocContainer;
-			return oDigitalDocContainer;
+			return oGridManager.ContainerGridView.createDocument(oDDContainer.ID, oContainerID) as ccDigitalDocContainer;
 		}
 		public ccID CreateNewDocument()
 		{

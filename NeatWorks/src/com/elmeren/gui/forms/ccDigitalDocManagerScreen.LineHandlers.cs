@@ -664,12 +664,8 @@ namespace com.elmeren.gui.forms
             IFolderFactory factory = new DocumentFactoryFacade();
             factory.GetAllFolders();
 
-            FolderInfo destFolderInfo = null;
-
             FolderChooserPresenter presenter = new FolderChooserPresenter(this.ParentForm, new Inbox.Forms.FolderChooserForm(chooserFormTitle));
-            destFolderInfo = presenter.GetSelectedFolderInfoFromUser(this.DocumentType, allowTypeChange);
-
-            return destFolderInfo;
+            return presenter.GetSelectedFolderInfoFromUser(this.DocumentType, allowTypeChange);
         }
 
         public void DDCombineLineHandler(object sender, EventArgs e)

@@ -613,13 +613,11 @@ namespace com.elmeren.gui.forms
 			IFolderFactory folderFactory = new ReceiptFactoryFacade();
 			// The result of GetAllFolders is not used by this method.
 			folderFactory.GetAllFolders();
-			FolderInfo selectedFolderInfo = null;
 			ElmeRen.Inbox.Forms.FolderChooserPresenter folderChooser = new ElmeRen.Inbox.Forms.FolderChooserPresenter(this.ParentForm, new Inbox.Forms.FolderChooserForm(chooserFormTitle));
 			// A null return means the chooser was cancelled, and CopyOrMoveSelectedReceipts then
 			// returns without doing anything. allowTypeChange lets the user pick a folder of
 			// another document type.
-			selectedFolderInfo = folderChooser.GetSelectedFolderInfoFromUser(DocumentType, allowTypeChange);
-			return selectedFolderInfo;
+			return folderChooser.GetSelectedFolderInfoFromUser(DocumentType, allowTypeChange);
 		}
 		// *****************************************************************
 		private void bbiAssignReceipts_ItemClick(object sender, System.EventArgs e)

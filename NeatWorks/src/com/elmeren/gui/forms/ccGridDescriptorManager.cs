@@ -100,8 +100,7 @@ namespace com.elmeren.gui.forms
 
 		public ccGridDescriptorManager Clone()
 		{
-            ccGridDescriptorManager descriptorManager = new ccGridDescriptorManager(null, null, this.ObjectType, _descriptorType, aoAllOriginalOrderFields);
-			return descriptorManager;
+            return new ccGridDescriptorManager(null, null, this.ObjectType, _descriptorType, aoAllOriginalOrderFields);
 		}
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -440,8 +439,7 @@ namespace com.elmeren.gui.forms
         /// <returns></returns>
         public object Clone(ccID oUserProfileID)
         {
-            ccGridDescriptorManager descriptorManager = new ccGridDescriptorManager(oUserProfileID, null, this.ObjectType, _descriptorType, aoAllOriginalOrderFields);
-            return descriptorManager;
+            return new ccGridDescriptorManager(oUserProfileID, null, this.ObjectType, _descriptorType, aoAllOriginalOrderFields);
         }
 
         /// <summary>

@@ -463,8 +463,7 @@ namespace com.elmeren.gui.popupmessages
             {
                 versionNumber = ccUserRules.getDisplayVersion();
             }
-            String info = "Version " + versionNumber;
-            return info;
+            return "Version " + versionNumber;
         }
 
         /// <summary>

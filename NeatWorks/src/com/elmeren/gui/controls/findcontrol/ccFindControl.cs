@@ -536,8 +536,7 @@ namespace com.elmeren.gui.controls.findcontrol
 
             // A clone is handed to the SQL builder, so the in-use table is not the object it
             // receives. A selected type outside these four leaves the field list empty.
-            string sSQL = ccSQLFactory.getSQLSelectStatement(lstFieldsToPull, htCriteria.Clone() as ccMultiValueHashTable, new ArrayList(), true, true);
-            return sSQL;
+            return ccSQLFactory.getSQLSelectStatement(lstFieldsToPull, htCriteria.Clone() as ccMultiValueHashTable, new ArrayList(), true, true);
         }
 
         private string GetResultItemType(bool setTypeNamePlural)
