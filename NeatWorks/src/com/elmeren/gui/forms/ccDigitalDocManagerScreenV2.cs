@@ -493,7 +493,7 @@ namespace com.elmeren.gui.forms
             menuItem = new ccMenuItem("assignMenuItem", "Assign Document(s) to FIELD_VALUES", 8, new EventHandler(DocEditLineHandler), AppState.Multiple_Doc_Selected_Grid2);
             gridControlMenuItems.Add(menuItem);
             gridControlMenuItems.Add(ccMenuItem.GetSeparatorItem(9));
-            menuItem = new ccMenuItem("deleteMenuItem", "Delete Document(s)", iPinAllMenuIndex, new EventHandler(deleteDocumentsLineHandler), AppState.Multiple_Doc_Selected_Grid2);
+            menuItem = new ccMenuItem("deleteMenuItem", "Delete Document(s)", 10, new EventHandler(deleteDocumentsLineHandler), AppState.Multiple_Doc_Selected_Grid2);
             gridControlMenuItems.Add(menuItem);
             gridControlMenuItems.Add(ccMenuItem.GetSeparatorItem(11));
             menuItem = new ccMenuItem("printMenuItem", "Print Document(s)", 12, new EventHandler(DocumentsGridPrintClickHandler), AppState.Multiple_Doc_Selected_Grid2);

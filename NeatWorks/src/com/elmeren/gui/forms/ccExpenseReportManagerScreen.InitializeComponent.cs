@@ -727,7 +727,7 @@ namespace com.elmeren.gui.forms
             this.LocationNameId.Name = "LocationNameId";
             this.LocationNameId.Properties.ReadOnly = true;
             this.LocationNameId.Size = new System.Drawing.Size(93, 20);
-            this.LocationNameId.TabIndex = iPinAllMenuIndex;
+            this.LocationNameId.TabIndex = 12;
             this.LocationNameId.Tag = "User Profile";
             this.LocationNameId.Click += new System.EventHandler(this.ProfileField_Click);
             // xWebLabel

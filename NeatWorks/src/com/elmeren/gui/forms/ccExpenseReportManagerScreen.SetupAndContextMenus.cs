@@ -603,7 +603,7 @@ namespace com.elmeren.gui.forms
 			mi = new ccMenuItem("QuickBooks (Direct)", 11, new EventHandler(ccExportManager.ExportReceiptsToQBSDK_ItemClick), AppState.Multiple_Doc_Selected_Grid2);
 			lstSubContextMenuItems.Add(mi);
 
-			mi = new ccMenuItem("QuickBooks (.iif)", iPinAllMenuIndex, new EventHandler(ccExportManager.ExportReceiptsToIIF_ItemClick), AppState.Multiple_Doc_Selected_Grid2);
+			mi = new ccMenuItem("QuickBooks (.iif)", 12, new EventHandler(ccExportManager.ExportReceiptsToIIF_ItemClick), AppState.Multiple_Doc_Selected_Grid2);
 			lstSubContextMenuItems.Add(mi);
 
 			mi = new ccMenuItem("MS Money (.ofx)", 13, new EventHandler(ccExportManager.ExportReceiptsToOFX_ItemClick), AppState.Multiple_Doc_Selected_Grid2);

@@ -602,7 +602,7 @@ namespace com.elmeren.gui.utilities
         #endregion
 
         /// <summary>
-        /// Hides descriptors whose id is 10 (iMAX_NUMS_IN_CELL, reused here) or 29 from the menu.
+        /// Hides descriptors whose id is 10 or 29 from the menu.
         /// </summary>
         public static bool CanBeShownInMenu(ccGridDescriptor oGridDescriptor)
         {
@@ -610,7 +610,7 @@ namespace com.elmeren.gui.utilities
 
             //Summaries will not be extended right now. 
             //All summary names headers need to be accessible for now, for this to work.
-            if (iField == iMAX_NUMS_IN_CELL || iField == iMAX_NUMS_IN_CELL || iField == 29)
+            if (iField == 10 || iField == 10 || iField == 29)
             {
                 return false;
             }
