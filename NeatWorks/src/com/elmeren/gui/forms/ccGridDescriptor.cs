@@ -72,28 +72,28 @@ namespace com.elmeren.gui.forms
 			ArrayList oList=load(enumObjectTypes.SYSTEM);
 
 			var saryColumnDesciption=(object[])oList[0];
-			shDescriptorId=(short)saryColumnDesciption[1];
-			sFieldName=(string)saryColumnDesciption[2];
-			sTableName=(string)saryColumnDesciption[3];
-			sDBDataTypeName=(string)saryColumnDesciption[4];
-			bReadOnly=(bool)saryColumnDesciption[5];
-			shFieldLength=(short)saryColumnDesciption[6];
-			byControlTypeId=(byte)saryColumnDesciption[7];
-			byDataTypeId=(byte)saryColumnDesciption[8];
-			bIsSystem=(bool)saryColumnDesciption[9];
-			byDescriptorTypeId=(byte)saryColumnDesciption[10];
+			shDescriptorId=(short)saryColumnDesciption[(int)enumDescriptor_TableColumns.DescriptorId];
+			sFieldName=(string)saryColumnDesciption[(int)enumDescriptor_TableColumns.FieldName];
+			sTableName=(string)saryColumnDesciption[(int)enumDescriptor_TableColumns.TableName];
+			sDBDataTypeName=(string)saryColumnDesciption[(int)enumDescriptor_TableColumns.DBDataTypeName];
+			bReadOnly=(bool)saryColumnDesciption[(int)enumDescriptor_TableColumns.ReadOnly];
+			shFieldLength=(short)saryColumnDesciption[(int)enumDescriptor_TableColumns.FieldLength];
+			byControlTypeId=(byte)saryColumnDesciption[(int)enumDescriptor_TableColumns.ControlTypeId];
+			byDataTypeId=(byte)saryColumnDesciption[(int)enumDescriptor_TableColumns.DataTypeId];
+			bIsSystem=(bool)saryColumnDesciption[(int)enumDescriptor_TableColumns.IsSystem];
+			byDescriptorTypeId=(byte)saryColumnDesciption[(int)enumDescriptor_TableColumns.DescriptorTypeId];
 			// The UserID column is passed through ToString, so any stored type gives a string ID.
-			UserID=new ccID(saryColumnDesciption[11].ToString());
+			UserID=new ccID(saryColumnDesciption[(int)enumDescriptor_TableColumns.UserId].ToString());
 			// A null group column leaves oGroupID null.
-			if (saryColumnDesciption[12]!=null)
-				oGroupID=new ccID(saryColumnDesciption[12].ToString());
+			if (saryColumnDesciption[(int)enumDescriptor_TableColumns.GroupId]!=null)
+				oGroupID=new ccID(saryColumnDesciption[(int)enumDescriptor_TableColumns.GroupId].ToString());
 
-			shColumnWidth=(short)saryColumnDesciption[13];
-			shColumnOrder=(short)saryColumnDesciption[14];
-			bIsVisible=(bool)saryColumnDesciption[15];
-			bIsPrintable=(bool)saryColumnDesciption[16];
-			bIsList=(bool)saryColumnDesciption[17];
-			oDescriptorNameID=new ccID(saryColumnDesciption[18].ToString());
+			shColumnWidth=(short)saryColumnDesciption[(int)enumDescriptor_TableColumns.ColumnWidth];
+			shColumnOrder=(short)saryColumnDesciption[(int)enumDescriptor_TableColumns.ColumnOrder];
+			bIsVisible=(bool)saryColumnDesciption[(int)enumDescriptor_TableColumns.IsVisible];
+			bIsPrintable=(bool)saryColumnDesciption[(int)enumDescriptor_TableColumns.IsPrintable];
+			bIsList=(bool)saryColumnDesciption[(int)enumDescriptor_TableColumns.IsList];
+			oDescriptorNameID=new ccID(saryColumnDesciption[(int)enumDescriptor_TableColumns.DescriptorNameID].ToString());
 		}
 
         public ccGridDescriptor(enumObjectTypes eObjectTypes, ccID oGridDescriptorID, short shDescriptorId, string sFieldName, string sTableName, string sDBDataTypeName, bool bReadOnly, short shFieldLength, byte byControlTypeId, byte byDataTypeId, bool bIsSystem, byte byDescriptorTypeId, ccID oUserID, ccID oGroupID, short shColumnWidth, short shColumnOrder, bool bIsVisible, bool bIsPrintable, bool bIsList, ccID oDescriptorNameID)
