@@ -724,9 +724,9 @@ namespace com.elmeren.gui.controls.printing
 				else if (_scale[_scale.GetUpperBound(0)] < _previewScale)
 					_previewScale = _scale[_scale.GetUpperBound(0)];
 
-				// PC_WIDTH is 100, so this turns the factor into a percentage: 1.25 shows as
-				// "125". textScale_Leave divides by the same constant.
-				textScale.Text = Convert.ToString(_previewScale * PC_WIDTH);
+				// This turns the factor into a percentage: 1.25 shows as
+				// "125". textScale_Leave divides by the same 100.
+				textScale.Text = Convert.ToString(_previewScale * 100);
 				setPreviewPage();
 			}
 		}
@@ -1223,7 +1223,7 @@ namespace com.elmeren.gui.controls.printing
 					if (index < 0)
 						index = 0;
 					_previewScale = _scale[index];
-					textScale.Text = Convert.ToString(_previewScale * PC_WIDTH);
+					textScale.Text = Convert.ToString(_previewScale * 100);
 					setPreviewPage();
 					break;
 			}
@@ -1261,7 +1261,7 @@ namespace com.elmeren.gui.controls.printing
 					if (_scale.GetUpperBound(0) < index)
 						index = _scale.GetUpperBound(0);
 					_previewScale = _scale[index];
-					textScale.Text = Convert.ToString(_previewScale * PC_WIDTH);
+					textScale.Text = Convert.ToString(_previewScale * 100);
 					setPreviewPage();
 					break;
 				case PRINT_BTN:
@@ -1543,7 +1543,7 @@ namespace com.elmeren.gui.controls.printing
 				// "150" becomes 1.5. Text that does not parse under the current culture leaves the
 				// previous scale. The PreviewScale setter then clamps the value and rewrites the
 				// text.
-				_previewScale = Convert.ToSingle(textScale.Text) / PC_WIDTH;
+				_previewScale = Convert.ToSingle(textScale.Text) / 100;
 			}
 			catch{}
 			PreviewScale = _previewScale;
