@@ -133,15 +133,13 @@ namespace com.elmeren.gui.forms
             // if any.
             com.elmeren.state.ccObjectManager.getContainerCache(enumObjectTypes.DigitalDocContainer).getContainer(oCurrentRowID);
             ccGridDescriptorManager gridDescriptorManager = profile.GridDescriptorManager;
-            Object o;
 
             // Every descriptor of the default user profile is given that profile's stored value
             // for its field name, so the returned manager carries values as well as column
             // definitions.
             foreach (ccGridDescriptor po in gridDescriptorManager)
                 {
-                    o = profile.getValue(po.FieldName);
-                    po.setValueAssociation(o);
+                    po.setValueAssociation(profile.getValue(po.FieldName));
                 }
             return gridDescriptorManager;
         }

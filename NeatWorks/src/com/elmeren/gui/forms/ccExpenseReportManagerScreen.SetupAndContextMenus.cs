@@ -152,8 +152,7 @@ namespace com.elmeren.gui.forms
 			// profile's descriptor objects are changed in place and then returned.
 			foreach (ccGridDescriptor oGridDescriptor in oGridDescriptors)
 			{
-				object zobject = oUserProfile.getValue(oGridDescriptor.FieldName);
-				oGridDescriptor.setValueAssociation(zobject);
+				oGridDescriptor.setValueAssociation(oUserProfile.getValue(oGridDescriptor.FieldName));
 			}
 			return oGridDescriptors;
 		}
