@@ -79,7 +79,7 @@ namespace com.elmeren.gui.forms
         private enumObjectTypes eRecycleBinType;
         private acManageGrids oActiveGridManager;
         private ccManageDualGrids oDDRecycleBinGridManager;
-        private IManagerScreen oDearManagerScreen;
+        private IManagerScreen oModuleManagerScreen;
         private ccManageDualGrids oERRecycleBinGridManager;
         private LinkLabel _deleteLink;
         private LinkLabel _restoreLink;
@@ -513,11 +513,11 @@ namespace com.elmeren.gui.forms
                             // call.
                             if (j == (iEnd - 1))
                             {
-                                oDearManagerScreen.GridManager.DocumentDataView.insertIntoFilter(alDocuments[j].ToString(), -1, true, true);
+                                oModuleManagerScreen.GridManager.DocumentDataView.insertIntoFilter(alDocuments[j].ToString(), -1, true, true);
                             }
                             else
                             {
-                                oDearManagerScreen.GridManager.DocumentDataView.insertIntoFilter(alDocuments[j].ToString(), -1, false, false);
+                                oModuleManagerScreen.GridManager.DocumentDataView.insertIntoFilter(alDocuments[j].ToString(), -1, false, false);
                             }
                         }
                     }
@@ -562,7 +562,7 @@ namespace com.elmeren.gui.forms
 
                             oContainer.restoreFromDead(oDocument);
 
-                            List<ccID> oNewSelectedContainerIDs = oDearManagerScreen.GridManager.ContainerGridView.GetSelectedDocumentIDs();
+                            List<ccID> oNewSelectedContainerIDs = oModuleManagerScreen.GridManager.ContainerGridView.GetSelectedDocumentIDs();
                             int oNewSelectedContainerIDsCount = oNewSelectedContainerIDs.Count;
                             // The restored document is added to the manager screen only if it
                             // belongs to one of the containers selected there. The break keeps it
@@ -572,9 +572,9 @@ namespace com.elmeren.gui.forms
                                 ccID oCurContainerID = oNewSelectedContainerIDs[j];
                                 if (ccObjectManager.getContainerCache(eRecycleBinType).getContainer(oCurContainerID).getDocument(oDocument.ID) != null)
                                 {
-                                    oDearManagerScreen.GridManager.DocumentDataView.insertIntoFilter(oDocument.ID.ToString(), -1, false, true);                                  
-                                    oDearManagerScreen.GridManager.DocumentGridView.createLineNumberCallBack();
-                                    oDearManagerScreen.setImageViewerImage(oDearManagerScreen.GridManager.DocumentGridView.FocusedRowId);
+                                    oModuleManagerScreen.GridManager.DocumentDataView.insertIntoFilter(oDocument.ID.ToString(), -1, false, true);                                  
+                                    oModuleManagerScreen.GridManager.DocumentGridView.createLineNumberCallBack();
+                                    oModuleManagerScreen.setImageViewerImage(oModuleManagerScreen.GridManager.DocumentGridView.FocusedRowId);
                                     break;
                                 }
                             }
@@ -677,13 +677,13 @@ namespace com.elmeren.gui.forms
 
                             oContainerCache.restoreFromDead(oContainer);
 
-                            oDearManagerScreen.GridManager.ContainerDataView.insertIntoFilter(oContainer.ID.ToString(), -1, false, true);
+                            oModuleManagerScreen.GridManager.ContainerDataView.insertIntoFilter(oContainer.ID.ToString(), -1, false, true);
 
                             // A restored contact that is now the only row on the manager screen is
                             // selected, so that screen is not left without a selection.
-                            if (oDearManagerScreen.GridManager.ContainerGridView.RowCount == 1)
+                            if (oModuleManagerScreen.GridManager.ContainerGridView.RowCount == 1)
                             {
-                                oDearManagerScreen.GridManager.ContainerGridView.SelectRow(0);
+                                oModuleManagerScreen.GridManager.ContainerGridView.SelectRow(0);
                             }
                          
                             ArrayList alDocuments = oContainer.getAllVisibleDocumentIds();
@@ -693,11 +693,11 @@ namespace com.elmeren.gui.forms
                             {                              
                                 if (j == (iEnd - 1))
                                 {
-                                    oDearManagerScreen.GridManager.DocumentDataView.insertIntoFilter(alDocuments[j].ToString(), -1, true, true);
+                                    oModuleManagerScreen.GridManager.DocumentDataView.insertIntoFilter(alDocuments[j].ToString(), -1, true, true);
                                 }
                                 else
                                 {
-                                    oDearManagerScreen.GridManager.DocumentDataView.insertIntoFilter(alDocuments[j].ToString(), -1, false, false);
+                                    oModuleManagerScreen.GridManager.DocumentDataView.insertIntoFilter(alDocuments[j].ToString(), -1, false, false);
                                 }
                             }
                             
@@ -749,34 +749,34 @@ namespace com.elmeren.gui.forms
                     oContainerGrid.Focus();
 
                     // The manager screen is reset to its first row.
-                    if (oDearManagerScreen.GridManager.ContainerGridView.RowCount > 0)
+                    if (oModuleManagerScreen.GridManager.ContainerGridView.RowCount > 0)
                     {
-                        oDearManagerScreen.GridManager.ContainerGridView.createLineNumberCallBack();
-                        oDearManagerScreen.GridManager.ContainerGridView.FocusedRowHandle = 0;
-                        oDearManagerScreen.GridManager.ContainerGridView.SelectRow(0);
-                        oDearManagerScreen.GridManager.ContainerGridView.refocusCurrentRow();
-                        oDearManagerScreen.GridManager.ContainerGridView.SelectRow(oDearManagerScreen.GridManager.ContainerGridView.FocusedRowHandle);
+                        oModuleManagerScreen.GridManager.ContainerGridView.createLineNumberCallBack();
+                        oModuleManagerScreen.GridManager.ContainerGridView.FocusedRowHandle = 0;
+                        oModuleManagerScreen.GridManager.ContainerGridView.SelectRow(0);
+                        oModuleManagerScreen.GridManager.ContainerGridView.refocusCurrentRow();
+                        oModuleManagerScreen.GridManager.ContainerGridView.SelectRow(oModuleManagerScreen.GridManager.ContainerGridView.FocusedRowHandle);
                     }
                 } 
                 else if (eRecycleBinType == enumObjectTypes.RecycleBinElRec || eRecycleBinType == enumObjectTypes.RecycleBinDigitalDoc)
                 {
                     oDocumentGrid.Focus();
 
-                    if (oDearManagerScreen.GridManager.DocumentGridView.RowCount > 0)
+                    if (oModuleManagerScreen.GridManager.DocumentGridView.RowCount > 0)
                     {
-                        oDearManagerScreen.GridManager.DocumentGridView.SelectRow(oDearManagerScreen.GridManager.DocumentGridView.FocusedRowHandle);
+                        oModuleManagerScreen.GridManager.DocumentGridView.SelectRow(oModuleManagerScreen.GridManager.DocumentGridView.FocusedRowHandle);
                     }
                 }
                 else if (eRecycleBinType == enumObjectTypes.RecycleBinContact)
                 {
                     oContainerGrid.Focus();
 
-                    if (oDearManagerScreen.GridManager.ContainerGridView.RowCount > 0)
+                    if (oModuleManagerScreen.GridManager.ContainerGridView.RowCount > 0)
                     {
-                        oDearManagerScreen.GridManager.ContainerGridView.createLineNumberCallBack();
-                        oDearManagerScreen.GridManager.ContainerGridView.FocusedRowHandle = 0;
-                        oDearManagerScreen.GridManager.ContainerGridView.SelectRow(0);
-                        oDearManagerScreen.GridManager.ContainerGridView.refocusCurrentRow();
+                        oModuleManagerScreen.GridManager.ContainerGridView.createLineNumberCallBack();
+                        oModuleManagerScreen.GridManager.ContainerGridView.FocusedRowHandle = 0;
+                        oModuleManagerScreen.GridManager.ContainerGridView.SelectRow(0);
+                        oModuleManagerScreen.GridManager.ContainerGridView.refocusCurrentRow();
                     }
                 }
 
@@ -978,7 +978,7 @@ namespace com.elmeren.gui.forms
                 {
                     oERRecycleBinGridManager = ccGridManager.getManageDualGrids(enumObjectTypes.RecycleBin);
                     oActiveGridManager = oERRecycleBinGridManager;
-                    oDearManagerScreen = ccObjectManager.GetManagerScreen(enumObjectTypes.ExpenseReportManagerScreen) as IManagerScreen;
+                    oModuleManagerScreen = ccObjectManager.GetManagerScreen(enumObjectTypes.ExpenseReportManagerScreen) as IManagerScreen;
                     sCONTAINER_NAME = "Folder";
                     sDOCUMENT_NAME = "Receipt";
                 }
@@ -986,7 +986,7 @@ namespace com.elmeren.gui.forms
                 {
                     oDDRecycleBinGridManager = ccGridManager.getManageDualDDGrids(enumObjectTypes.RecycleBin);
                     oActiveGridManager = oDDRecycleBinGridManager;
-                    oDearManagerScreen = ccObjectManager.GetManagerScreen(enumObjectTypes.DigitalDocManagerScreen) as IManagerScreen;
+                    oModuleManagerScreen = ccObjectManager.GetManagerScreen(enumObjectTypes.DigitalDocManagerScreen) as IManagerScreen;
                     sCONTAINER_NAME = "Folder";
                     sDOCUMENT_NAME = "Document";
                 }
@@ -994,7 +994,7 @@ namespace com.elmeren.gui.forms
                 {
                     _OCONTACTManagerRecycleBinGridManager = ccGridManager.getGridManager(enumObjectTypes.RecycleBin);
                     oActiveGridManager = _OCONTACTManagerRecycleBinGridManager;
-                    oDearManagerScreen = ccObjectManager.GetManagerScreen(enumObjectTypes.ContactManagerScreen) as IManagerScreen;
+                    oModuleManagerScreen = ccObjectManager.GetManagerScreen(enumObjectTypes.ContactManagerScreen) as IManagerScreen;
                     sCONTAINER_NAME = "Contact";
                     sDOCUMENT_NAME = "Action Item";
                 }
@@ -1123,7 +1123,7 @@ namespace com.elmeren.gui.forms
 					
 					// Deleted receipts still held by folders visible on the manager screen are
 					// added too. Folders not visible there are not scanned.
-					foreach (ccID oERContainerKey in this.oDearManagerScreen.GridManager.ContainerGridView.VisibleRowIDs)
+					foreach (ccID oERContainerKey in this.oModuleManagerScreen.GridManager.ContainerGridView.VisibleRowIDs)
                     {
                         ArrayList dels = ccObjectManager.getERContainerCache().getContainer(oERContainerKey).getAllDeletedDocuments();
 						
@@ -1165,7 +1165,7 @@ namespace com.elmeren.gui.forms
                     oDocumentsHash = ccRBDocumentFactory.setupDigitalDocs();
 
                    // Same for digital documents held by the visible folders of the manager screen.
-                   foreach (ccID oDDContainerKey in this.oDearManagerScreen.GridManager.ContainerGridView.VisibleRowIDs)
+                   foreach (ccID oDDContainerKey in this.oModuleManagerScreen.GridManager.ContainerGridView.VisibleRowIDs)
                     {
                         ArrayList dels = ccObjectManager.getDDContainerCache().getContainer(oDDContainerKey).getAllDeletedDocuments();
 						
