@@ -8,6 +8,7 @@ using com.elmeren.documents.lineitem.comment;
 using com.elmeren.gui.events;
 using com.elmeren.state;
 using com.elmeren.utilities;
+using ElmeRen.Inbox.Verification;
 using MiraTro.Components.Logging;
 
 namespace com.elmeren.gui.controls.supplimental
@@ -243,16 +244,16 @@ namespace com.elmeren.gui.controls.supplimental
                     //This gets used when pasting and clicking something other than a field
                 else if (oHasFocus.GetFieldData() != null)
                 {
-                    if (oHasFocus.GetFieldData().ContainsKey((short) 35))
+                    if (oHasFocus.GetFieldData().ContainsKey((short) enumElRecDescriptors.ExpenseDate))
                     {
                         // A failed TryParse leaves relevantDate at DateTime.MinValue, so the
                         // caller still falls back to the current date.
-                        DateTime.TryParse(oHasFocus.GetFieldData()[(short) 35],
+                        DateTime.TryParse(oHasFocus.GetFieldData()[(short) enumElRecDescriptors.ExpenseDate],
                                           out relevantDate);
                     }
-                    else if (oHasFocus.GetFieldData().ContainsKey((short) 42))
+                    else if (oHasFocus.GetFieldData().ContainsKey((short) enumElRecDescriptors.PaymentDate))
                     {
-                        DateTime.TryParse(oHasFocus.GetFieldData()[(short) 42],
+                        DateTime.TryParse(oHasFocus.GetFieldData()[(short) enumElRecDescriptors.PaymentDate],
                                           out relevantDate);
                     }
                 }
