@@ -1026,11 +1026,11 @@ namespace com.elmeren.gui.forms
 		/// </summary>
 		private void ContainerGridView_GotFocus(object sender, System.EventArgs e)
 		{
-			tabInformation.SelectedTabIndex = 0;
+			tabInformation.SelectedTabIndex = (int)InformationTab.Folder;
 		}
 		private void DocumentGridView_GotFocus(object sender, System.EventArgs e)
 		{
-			tabInformation.SelectedTabIndex = 1;
+			tabInformation.SelectedTabIndex = (int)InformationTab.DigitalDocs;
 		}
 		#endregion
 		#endregion

@@ -143,7 +143,7 @@ namespace com.elmeren.gui.forms
                 oImageViewer.setControlSettings(pnlLeft, splitterImageViewerDigitalDocContainer);
                 oImageViewer.SetImageList(null);
 
-                tabInformation.SelectedTabIndex = 0;
+                tabInformation.SelectedTabIndex = (int)InformationTab.Folder;
                 // The handler is called directly so the first tab gets its setup even if assigning
                 // index 0 raises no change event; eEventSource.Code marks the call as coming from
                 // code.

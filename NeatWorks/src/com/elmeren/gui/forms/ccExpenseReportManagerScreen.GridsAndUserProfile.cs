@@ -545,9 +545,9 @@ namespace com.elmeren.gui.forms {
                     // A focus on the UserId column switches to tab 0, the profile tab. Any other
                     // report column switches to tab 1.
                     if (getContainerDescriptorManager().GetDescriptorByID(oHasFocus.DescriptorID).FieldName.ToUpper() == "USERID")
-                        tabInformation.SelectedTabIndex = 0;
+                        tabInformation.SelectedTabIndex = (int)enumInformationTabs.UserProfile;
                     else
-                        tabInformation.SelectedTabIndex = 1;
+                        tabInformation.SelectedTabIndex = (int)enumInformationTabs.Folder;
                     SetCommentBoxHeaderText((tabInformation.SelectedTab).Text);
                 }
 
@@ -756,8 +756,8 @@ namespace com.elmeren.gui.forms {
         /// </summary>
         private void ContainerGridView_GotFocus(object sender, System.EventArgs e)
         {
-            if (tabInformation.SelectedTabIndex == 2)
-                tabInformation.SelectedTabIndex = 1;
+            if (tabInformation.SelectedTabIndex == (int)enumInformationTabs.Receipt)
+                tabInformation.SelectedTabIndex = (int)enumInformationTabs.Folder;
         }
 
         /// <summary>
@@ -765,7 +765,7 @@ namespace com.elmeren.gui.forms {
         /// </summary>
         private void DocumentGridView_GotFocus(object sender, System.EventArgs e)
         {
-            tabInformation.SelectedTabIndex = 2;
+            tabInformation.SelectedTabIndex = (int)enumInformationTabs.Receipt;
         }
 
         private void cmdPin_Click(object sender, System.EventArgs e)

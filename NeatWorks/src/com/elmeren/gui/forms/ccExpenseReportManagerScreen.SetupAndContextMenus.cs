@@ -253,7 +253,7 @@ namespace com.elmeren.gui.forms
 				oImageViewer.setControlSettings(pnlLeft, splitterImageViewerExpenseReport);
 				oImageViewer.SetImageList(null);
 
-				tabInformation.SelectedTabIndex = 1;
+				tabInformation.SelectedTabIndex = (int)enumInformationTabs.Folder;
 
 				// The tab-change handler is called directly so that the initial tab's setup runs,
 				// with the event source marked as code.

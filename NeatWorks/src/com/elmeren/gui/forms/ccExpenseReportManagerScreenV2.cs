@@ -586,8 +586,8 @@ namespace com.elmeren.gui.forms
                 ccCommentFactory.clearAll();
                 // Each comment tab's Tag holds its base caption: tab 2 for receipts, tab 1 for
                 // folders. A null Tag throws here, and the whole clear then returns false.
-                tabInformation.Tabs[2].Text = ReceiptCommentPanel.Tag.ToString();
-                tabInformation.Tabs[1].Text = ERCommentPanel.Tag.ToString();
+                tabInformation.Tabs[(int)enumInformationTabs.Receipt].Text = ReceiptCommentPanel.Tag.ToString();
+                tabInformation.Tabs[(int)enumInformationTabs.Folder].Text = ERCommentPanel.Tag.ToString();
 
                 ReceiptCommentPanel.Controls.Clear();
                 ERCommentPanel.Controls.Clear();
