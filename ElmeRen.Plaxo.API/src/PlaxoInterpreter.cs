@@ -1,11 +1,11 @@
 using System;
 using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Reflection;
-using System.Web;
 
 namespace ElmeRen.Plaxo.API
 {
@@ -384,14 +384,26 @@ namespace ElmeRen.Plaxo.API
 		}
 
         /// <summary>
-        /// Decodes escapes such as '\xE9' by URL-decoding them
+        /// Decodes escapes such as '\xE9'. Each run of escapes is read as UTF-8 bytes, or as
+        /// Latin-1 when it is not valid UTF-8; other characters, '+' and '%' too, stay as they are.
         /// </summary>
         private static string JsUnicodeUnescape(string src)
         {
-            // "\xE9" becomes "%E9", which UrlDecode reads as a UTF-8 byte. A lone Latin-1 byte
-            // like that decodes to the replacement character, and '+' in the value becomes a
-            // space.
-            return HttpUtility.UrlDecode(src.Replace("\\x", "%"));
+            // "\xc3\xa9" (UTF-8) and "\xE9" (Latin-1) both give U+00E9.
+            return Regex.Replace(src, "(\\\\x[0-9a-fA-F]{2})+", match =>
+            {
+                byte[] bytes = new byte[match.Length / 4];
+                for(int i = 0; i < bytes.Length; i++)
+                    bytes[i] = Convert.ToByte(match.Value.Substring(i * 4 + 2, 2), 16);
+                try
+                {
+                    return new UTF8Encoding(false, true).GetString(bytes);
+                }
+                catch(ArgumentException)
+                {
+                    return Encoding.GetEncoding(28591).GetString(bytes);
+                }
+            });
 		}
 	}
 }

@@ -326,7 +326,7 @@ namespace PlaxoServer
 
 		/// <summary>
 		/// Writes quotes, line breaks, '%', '+' and non-ASCII characters as \xNN UTF-8 escapes,
-		/// which the client URL-decodes.
+		/// which the client decodes.
 		/// </summary>
 		private static string Escape(string value)
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using ElmeRen.Plaxo.API;
 using PlaxoServer;
 using Xunit;
@@ -22,6 +23,18 @@ namespace Libraries.Tests
 		static PlaxoContact Contact(PlaxoContactSyncAction action, string itemId, string name)
 		{
 			return new PlaxoContact(action) { ItemID = itemId, DisplayName = name, FirstName = name };
+		}
+
+		[Fact]
+		public void ReadsLatin1EscapesAndKeepsPlusSignsInContactFields()
+		{
+			Type type = typeof(PlaxoManager).Assembly.GetType("ElmeRen.Plaxo.API.PlaxoInterpreter");
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			object interpreter = Activator.CreateInstance(type, flags, null, new object[] { "['Header', 'ProtoVer', '1']\n['/Header']\n" +
+				"['Status', 'Code', '200', 'Message', 'OK']\n['Add', 'Type', 'Contact', 'ServerItemID', 'S1'], ['Data', 'JobTitle', 'Caf\\xe9 A+B',]\n" }, null);
+			Assert.True((bool)type.GetMethod("InterpretReturnMessage", flags).Invoke(interpreter, null));
+			PlaxoContactCollection contacts = (PlaxoContactCollection)type.GetProperty("ContactCollection", flags).GetValue(interpreter, null);
+			Assert.Equal("Caf\u00e9 A+B", Assert.Single(contacts).JobTitle);
 		}
 
 		[Fact]
