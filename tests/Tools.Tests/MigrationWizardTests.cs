@@ -16,6 +16,7 @@ using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Database;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.MiraTro.Components.Logging;
 using PeltaBex.SynoNix.MigrationWizard.Legacy.NeatWorks.Components.IO;
 using PeltaBex.SynoNix.MigrationWizard.Utilities.Sql;
+using PeltaBex.SynoNix.MigrationWizard.Views;
 using Xunit;
 
 namespace Tools.Tests
@@ -260,6 +261,43 @@ namespace Tools.Tests
                 if (saved == null) File.Delete(ccNameFactory.CONFIG_FILE); else File.WriteAllText(ccNameFactory.CONFIG_FILE, saved);
                 ConfigFileManager.resetConfig();
             }
+        }
+
+        private class Stub<T> : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public readonly System.Collections.Generic.List<string> Calls = new System.Collections.Generic.List<string>();
+            public Stub() : base(typeof(T)) { }
+            public T Object { get { return (T)GetTransparentProxy(); } }
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                Calls.Add(call.MethodName);
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = type == typeof(bool) ? true : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void BackupWithUnreadableVersionAsksTheUserBeforeMigrating()
+        {
+            var backup = Path.Combine(_folder, "old.nrbak");
+            using (var zip = new ZipFile(backup))
+            {
+                zip.Password = CryptKeeper.DatabaseBackupPassword;
+                zip.AddEntry("Version.txt", "unknown");
+                zip.Save();
+            }
+            var view = new Stub<IBackupMigrationView>();
+            var workflow = new Stub<INrbakToNwbakMigration>();
+            var presenter = new BackupMigrationPresenter(view.Object, workflow.Object, new FileUtilities(), new BackupFileAttributeReader(new ZipFacade(), new FileUtilities()),
+                                                         new Stub<inErrorLogger>().Object, new PreviousApplicationFinder());
+            presenter.SelectBackupFile(backup);
+
+            presenter.StartNrbakMigration();
+
+            Assert.Contains("ConfirmUserWantsToMigrateBackupWithUnknownVersion", view.Calls);
+            Assert.Contains("MigrateAsync", workflow.Calls);
         }
     }
 }

@@ -228,9 +228,9 @@ namespace PeltaBex.SynoNix.MigrationWizard.Views
 
         private void CheckBackupCompatibility(BackupFileAttributes info)
         {
-            Version currentVersion = new Version(info.Version.Replace("_", "."));
             try
             {
+                Version currentVersion = new Version(info.Version.Replace("_", "."));
                 if (currentVersion < NrbakRestore.EarliestSupportedLegacyDatabaseVersion)
                 {
                     _view.ShowBackupTooOldMessage(currentVersion);
