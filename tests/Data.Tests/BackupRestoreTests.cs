@@ -99,6 +99,24 @@ namespace Data.Tests
         }
 
         [Fact]
+        public void AFailedBackupLeavesThePreviousBackupInPlace()
+        {
+            string folder = TestDatabase.Fresh();
+            string file = Backup();
+            byte[] previous = File.ReadAllBytes(file);
+            DBConnection.CloseConnections();
+            File.Delete(Directory.GetFiles(folder)[0]);
+            var backup = new DatabaseBackup(new XceedZipFacade(), new FileUtilities(), new CompactDatabaseLocation(), new ccErrorLoggerInstance());
+            bool? success = null;
+            backup.Complete += ok => success = ok;
+
+            backup.StartBackup(new BackupSettings { BackupFilePath = file, TempDbBackupPath = _work + "Temp/DB Backup/" });
+
+            Assert.False(success);
+            Assert.Equal(previous, File.ReadAllBytes(file));
+        }
+
+        [Fact]
         public void BackupSpaceNeededCountsTheBytesOfTheDatabaseFiles()
         {
             string folder = TestDatabase.Fresh();

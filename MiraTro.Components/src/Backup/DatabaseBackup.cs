@@ -62,12 +62,6 @@ namespace MiraTro.Components.Backup
         {
             ShouldContinue = true;
 
-            // kill any files that are there before we even try to write the temp file
-            if (_fileUtilities.Exists(backupSettings.BackupFilePath))
-            {
-                _fileUtilities.Delete(backupSettings.BackupFilePath);
-            }
-
             string tempFilePath = GetTempFilePath(backupSettings);
             // GetTempFilePath returns an empty string on failure, and this check keeps that empty
             // path from reaching later steps.
@@ -142,6 +136,11 @@ namespace MiraTro.Components.Backup
         {
             try
             {
+                // the previous backup is removed only now that the new one is finished
+                if (_fileUtilities.Exists(backupSettings.BackupFilePath))
+                {
+                    _fileUtilities.Delete(backupSettings.BackupFilePath);
+                }
                 _fileUtilities.Move(tempBackupFile,backupSettings.BackupFilePath);
             }
             catch (Exception ex)
