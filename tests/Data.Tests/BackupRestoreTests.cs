@@ -117,6 +117,22 @@ namespace Data.Tests
         }
 
         [Fact]
+        public void MovingFolderContentsTakesSubfoldersAndReplacesFiles()
+        {
+            Directory.CreateDirectory(_work + "from/sub");
+            Directory.CreateDirectory(_work + "to");
+            File.WriteAllText(_work + "from/a", "new");
+            File.WriteAllText(_work + "from/sub/b", "b");
+            File.WriteAllText(_work + "to/a", "old");
+
+            new FileUtilities().MoveFolderContents(_work + "from", _work + "to");
+
+            Assert.Equal("new", File.ReadAllText(_work + "to/a"));
+            Assert.Equal("b", File.ReadAllText(_work + "to/sub/b"));
+            Assert.Empty(Directory.GetFileSystemEntries(_work + "from"));
+        }
+
+        [Fact]
         public void BackupSpaceNeededCountsTheBytesOfTheDatabaseFiles()
         {
             string folder = TestDatabase.Fresh();

@@ -174,8 +174,8 @@ namespace MiraTro.Components.IO
 
 
         /// <summary>
-        /// Moves only top-level files; subfolders stay behind, and an existing file at the
-        /// destination makes File.Move throw partway through.
+        /// Moves files and subfolders; a file already at the destination is replaced, and a
+        /// subfolder already there receives the moved contents.
         /// </summary>
         public void MoveFolderContents(string folder, string destinationFolder)
         {
@@ -184,7 +184,17 @@ namespace MiraTro.Components.IO
             {
                 string fileName = Path.Combine(destinationFolder, new FileInfo(file).Name);
 
+                Delete(fileName);
                 Move(file, fileName);
+            }
+
+            foreach (string directory in Directory.GetDirectories(folder))
+            {
+                string directoryName = Path.Combine(destinationFolder, new DirectoryInfo(directory).Name);
+
+                CreateDirectory(directoryName);
+                MoveFolderContents(directory, directoryName);
+                Directory.Delete(directory);
             }
         }
 
