@@ -71,6 +71,21 @@ namespace Exports.Tests
         }
 
         [Fact]
+        public void MultiValueTableReadsBackItsValues()
+        {
+            ccMultiValueHashTable table = new ccMultiValueHashTable();
+            table.Add("33", "Meals");
+            table.Add("33", "Fuel");
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, table);
+            stream.Position = 0;
+
+            ccMultiValueHashTable copy = (ccMultiValueHashTable)new BinaryFormatter().Deserialize(stream);
+
+            Assert.Equal(new[] { "Meals", "Fuel" }, ((ArrayList)copy["33"]).Cast<string>());
+        }
+
+        [Fact]
         public void ImportedExportMappingsReplaceTheMasterOnesOfTheirId()
         {
             ExportsFixture.Start();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Runtime.Serialization;
 
 namespace com.elmeren.utilities
 {
@@ -10,6 +11,15 @@ namespace com.elmeren.utilities
     internal class ccMultiValueHashTable : Hashtable
     {
         readonly ArrayList sortedKeys = new ArrayList();
+
+        public ccMultiValueHashTable()
+        {
+        }
+
+        protected ccMultiValueHashTable(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
 
         /// <summary>
         /// When you are using multivalued hashtables, typical add method is not working which
