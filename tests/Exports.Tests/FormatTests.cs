@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using ClosedXML.Excel;
+using com.elmeren.gui.forms;
+using com.elmeren.user;
 using com.elmeren.containers;
 using com.elmeren.documents;
 using com.elmeren.state;
@@ -85,6 +88,44 @@ namespace Exports.Tests
             Assert.Contains("Vendor", lines[0]);
             Assert.Contains("Corner Cafe", lines[1]);
             Assert.Contains("3/5/2024", lines[1]);
+        }
+
+        /// <summary>
+        /// A column mapped to one category's amount gets the total of that category's receipts.
+        /// </summary>
+        [Fact]
+        public void ReceiptsExportToExcelWithTheAmountOfTheirCategory()
+        {
+            acContainer folder = ExportsFixture.FileReceipts("Corner Cafe", "Meals", 18.89m, new DateTime(2024, 3, 5));
+            string dir = ExportsFixture.TempFolder("xls");
+            using (XLWorkbook book = new XLWorkbook())
+            {
+                book.AddWorksheet("Sheet1");
+                book.AddWorksheet("Sheet2");
+                book.AddWorksheet("Sheet3");
+                book.SaveAs(System.IO.Path.Combine(dir, "Map.xltx"));
+            }
+            ccGridDescriptorManager receipts = ccObjectManager.getGridDescriptorManager(enumObjectTypes.ERMDocumentDescriptorManager);
+            ccExcelExportMappingGroup group = new ccExcelExportMappingGroup("Meals map");
+            group.addExportMapping(new ccExportMapping(new ccID(enumObjectTypes.ExportMapping), "Meals map", "C", ccExportMapping.enumMappingTypes.Excel,
+                new ccID(receipts.GetDescriptor("ExpenseCategoryId").DescriptorId.ToString()), new ccID(ExportsFixture.ListId(enumObjectTypes.ExpenseCategoryId, "Meals")), DocumentType.iRECEIPT, false));
+            ccExcelMap map = new ccExcelMap(new ccID(enumObjectTypes.ExcelMap), "Meals map") { TemplateName = System.IO.Path.Combine(dir, "Map.xltx"), MappingGroup = group };
+            ccUserProfile profile = ccObjectManager.getUserManager().GetDefaultUserProfile();
+            foreach (ccGridDescriptor field in profile.GridDescriptorManager)
+            {
+                field.setValueAssociation(profile.getValue(field.FieldName));
+            }
+            ExportsFixture.Dialogs.Expect(System.IO.Path.Combine(dir, "Meals.xlsx"));
+
+            using (ccExcelUtility excel = new ccExcelUtility())
+            {
+                excel.doExport(receipts, ExportsFixture.Documents(folder), profile.GridDescriptorManager, ccObjectManager.getGridDescriptorManager(FormType.ExpenseReport), folder, map);
+            }
+
+            using (XLWorkbook book = new XLWorkbook(System.IO.Path.Combine(dir, "Meals.xlsx")))
+            {
+                Assert.Equal("18.89", book.Worksheet("Sheet1").Cell("C1").GetString());
+            }
         }
 
         /// <summary>

@@ -314,11 +314,11 @@ namespace com.elmeren.utilities.export
                         if (oValue.ToString() != "")
                         {
 
-                            // intercept the document datatype to make sure it's getting mapped correctly
-                            if (oGD.DescriptorId == (long)ccFieldDescriptor.eDescriptorID.iDOCUMENT_DATE) 
+                            // intercept the expense category to make sure it's getting mapped correctly
+                            if (oGD.FieldName == enumObjectTypes.ExpenseCategoryId.ToString()) 
                             {
-                                // The document date is turned into a ccID before the lookup, so
-                                // the mapping is matched by id rather than by its text.
+                                // The category is turned into a ccID before the lookup, so a
+                                // mapping made for that one category is matched by its id.
                                 oValue = new ccID(oValue.ToString());
                             }
 
