@@ -90,5 +90,14 @@ namespace Engines.Tests
             var next = processor.Process(string.Join("\r\n", "CORNER STORE", "BREAD   4.99", "SUBTOTAL   4.99", "TAX   0.40", "TOTAL   5.39"));
             Assert.Equal("$0.40", next.Tax.Text);
         }
+
+        [Fact]
+        public void MisreadMultiWordVendorIsFoundBelowOtherLines()
+        {
+            var vendors = new NeatReceiptVendorList { "HOME DEPOT" };
+            string text = string.Join("\r\n", "RECEIPT COPY", "ABC STORE", "HOME DEP0T", "1234 MAIN ST", "TOTAL   5.00");
+
+            Assert.Equal("HOME DEPOT", new NeatReceiptVendorParser(vendors).Parse(ref text, false).Text);
+        }
     }
 }

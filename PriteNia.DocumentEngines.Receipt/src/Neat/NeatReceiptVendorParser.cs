@@ -384,9 +384,12 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                         success = true;
                         //compute gaussian
                         scores[row] += computeGaussian(mean, sd, (offset + startIdx));
-                        string substring = StringUtils.GetSurroundingLines(input, (offset + startIdx), 1, 1, StringSplitOptions.RemoveEmptyEntries);
+                        string substring = StringUtils.GetSurroundingLines(input, startIdx, 1, 1, StringSplitOptions.RemoveEmptyEntries);
+                        // The hit's line starts shift characters earlier in the extracted lines
+                        // than in input, so the next word and the offset are moved by it.
+                        int shift = (input.LastIndexOf('\n', startIdx) + 1) - (substring.Length - StringUtils.GetSurroundingLines(input, startIdx, 0, 1, StringSplitOptions.RemoveEmptyEntries).Length);
                         // A failure in the remaining parts clears this vendor's whole score.
-                        if (!ComputeScore(substring, row, col + 1, mean, sd, startIdx, j + 1, ref scores, ref exactMatchCount, ref SortedVendorNames))
+                        if (!ComputeScore(substring, row, col + 1, mean, sd, offset + shift, j + 1 - shift, ref scores, ref exactMatchCount, ref SortedVendorNames))
                         {
                             //fail
                             scores[row] = 0;
