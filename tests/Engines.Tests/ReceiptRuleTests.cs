@@ -92,6 +92,15 @@ namespace Engines.Tests
         }
 
         [Fact]
+        public void NegativeTotalBesideUnsignedTaxLosesItsSign()
+        {
+            var result = Parse("CORNER STORE", "BREAD   4.99", "SUBTOTAL   4.99", "TAX   0.40", "TOTAL   -5.39");
+
+            Assert.Equal("$5.39", result.Total.Text);
+            Assert.Equal("$0.40", result.Tax.Text);
+        }
+
+        [Fact]
         public void MisreadMultiWordVendorIsFoundBelowOtherLines()
         {
             var vendors = new NeatReceiptVendorList { "HOME DEPOT" };

@@ -2,6 +2,7 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Text.RegularExpressions;
 
     /// <summary>
@@ -108,13 +109,15 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                 float val = 0;
                 float? total = null;
 
-                if (float.TryParse(result.Total.Text.Replace("$", string.Empty), out val))
+                // The parsers write en-US currency text, where a negative amount is shown in
+                // parentheses, so the amounts are read in that format whatever the culture.
+                if (float.TryParse(result.Total.Text.Replace("$", string.Empty), NumberStyles.Currency, CultureInfo.InvariantCulture, out val))
                 {
                     total = val;
                 }
 
                 float? tax = null;
-                if (float.TryParse(result.Tax.Text.Replace("$", string.Empty), out val))
+                if (float.TryParse(result.Tax.Text.Replace("$", string.Empty), NumberStyles.Currency, CultureInfo.InvariantCulture, out val))
                 {
                     tax = val;
                 }
@@ -124,12 +127,12 @@ namespace PriteNia.DocumentEngines.Receipt.Neat
                 // So when the total and tax together are shown like that, we know something is wrong. 
                 // That case we just remove the signs.
                 if (total.HasValue && tax.HasValue &&
-                                (total.GetValueOrDefault() > 0 && tax.HasValue) ||
-                                (tax.GetValueOrDefault() > 0 && total.HasValue))
+                                ((total.GetValueOrDefault() > 0 && tax.HasValue) ||
+                                (tax.GetValueOrDefault() > 0 && total.HasValue)))
                 {
-                    total = Math.Abs(total.GetValueOrDefault());
+                    result.Total.Text = Math.Abs(total.GetValueOrDefault()).ToString("C", new CultureInfo("en-US"));
 
-                    tax = Math.Abs(tax.GetValueOrDefault());
+                    result.Tax.Text = Math.Abs(tax.GetValueOrDefault()).ToString("C", new CultureInfo("en-US"));
                 }
             }
             return result;
