@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
+using PriteNia.nCapture.CaptureProviders.Neat;
 using PeltaBex.SynoNix.SDK.Interop;
 using PeltaBex.SynoNix.SDK.Interop.Scanning;
 using PeltaBex.SynoNix.SDK.Interop.Scanning.Devices;
@@ -52,6 +54,31 @@ namespace Engines.Tests
             Assert.Contains("Smith", ProcessingServices.ProcessDocument(File.ReadAllBytes(items[0].ImageFiles[1])).Ascii);
             Assert.Equal(DeviceResultCode.Success, calibrated.Code);
             Assert.Equal(DeviceResultCode.Success, cleaned.Code);
+        }
+
+        [Fact]
+        public void EveryScanRequestedSubscriberHearsTheScanButton()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "scanner-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("NEAT_SCANNER_FOLDER", folder);
+            ScannerManager manager = ScannerManager.Instance;
+            var first = new ManualResetEvent(false);
+            var second = new ManualResetEvent(false);
+            Delegates.ScanRequestedDelegate one = (source, button) => first.Set(), two = (source, button) => second.Set();
+            manager.ScanRequested += one;
+            manager.ScanRequested += two;
+            try
+            {
+                typeof(ScannerManager).GetMethod("ScannerScanRequested", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(manager, new object[] { manager.CurrentScanner, NeatCaptureSourceButton.Scan });
+                Assert.True(WaitHandle.WaitAll(new WaitHandle[] { first, second }, 5000));
+            }
+            finally
+            {
+                manager.ScanRequested -= one;
+                manager.ScanRequested -= two;
+            }
         }
 
         [Fact]

@@ -397,8 +397,13 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning
             if (_scanRequested != null && CurrentScanner != null && scanner.Id == CurrentScanner.Id)
             {
                 // BeginInvoke raises the event asynchronously, so the scanner's callback thread is
-                // not blocked by subscribers.
-                _scanRequested.BeginInvoke(scanner, Mapper.Convert<NeatCaptureSourceButton, NeatWorksScannerButton>(button), null, null);
+                // not blocked by subscribers. It takes a single target, so each subscriber is
+                // begun on its own; its EndInvoke is called when it finishes, and a subscriber's
+                // exception stays unobserved as before.
+                foreach (Delegates.ScanRequestedDelegate handler in _scanRequested.GetInvocationList())
+                {
+                    handler.BeginInvoke(scanner, Mapper.Convert<NeatCaptureSourceButton, NeatWorksScannerButton>(button), ar => { try { handler.EndInvoke(ar); } catch (Exception) { } }, null);
+                }
             }
         }
 
