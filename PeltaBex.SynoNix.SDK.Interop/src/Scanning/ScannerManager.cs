@@ -158,7 +158,13 @@ namespace PeltaBex.SynoNix.SDK.Interop.Scanning
                             if (CurrentScanner != null)
                             {
                                 Thread.Sleep(1000);
-                                ((IScanDevice)CurrentScanner).Load();
+                                // The scanner may have disconnected during the wait, so it is read
+                                // once and loaded only if there is still one.
+                                IScanDevice scanner = (IScanDevice)CurrentScanner;
+                                if (scanner != null)
+                                {
+                                    scanner.Load();
+                                }
                             }
                         });
                         Thread t = new Thread(start);
