@@ -456,6 +456,37 @@ namespace Screens.Tests
         }
 
         [Fact]
+        public void DeletingFromTheBinRemovesADeletedReceiptWhoseReportIsNotLoaded()
+        {
+            var screen = App.Screen<ccExpenseReportManagerScreen>(enumObjectTypes.ExpenseReportManagerScreen);
+            App.Run(() =>
+            {
+                screen.ClearAllNow();
+                var receipts = screen.GridManager.DocumentGridView;
+                ClickNewRow(screen.GridManager.ContainerGridView, screen.InsertExpenseReportLine);
+                ccID receiptId = ClickNewRow(receipts, () => screen.createNewExpenseReportAndDocument(true));
+                screen.saveExpenseReports(false);
+                screen.DeleteReceiptLine();
+                screen.saveExpenseReports(false);
+
+                using (var bin = new ccRecycleBinzForm(enumObjectTypes.RecycleBinElRec))
+                {
+                    bin.Show();
+                    // the receipts screen lets go of its folders (as after a rolled-back save)
+                    screen.ClearAllNow();
+                    var binView = com.elmeren.gui.utilities.ccGridManager.getGridView(enumObjectTypes.RecycleBinElRec);
+                    binView.selectRowByID(receiptId, true);
+                    bin.DeleteLineHandler(null, EventArgs.Empty);
+                    Assert.DoesNotContain(receiptId, binView.VisibleRowIDs);
+                    bin.Close();
+                }
+
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM FINANCIALDOC WHERE FINANCIALDOCID = @Id", "@Id", receiptId.ToString())));
+            });
+            Assert.True(App.Errors.Count == 0, string.Join("\n", App.Errors.ToArray()));
+        }
+
+        [Fact]
         public void AStoredPageGivenANewImageKeepsItsOcrText()
         {
             var screen = App.Screen<ccDigitalDocManagerScreen>(enumObjectTypes.DigitalDocManagerScreen);

@@ -892,11 +892,13 @@ namespace com.elmeren.gui.forms
                         }
                         else if (eRecycleBinType == enumObjectTypes.RecycleBinElRec)
                         {
-                            ccRecycleBinUtil.LogicalDeleteDocument(ccRecycleBinUtil.DocumentNames.FinancialDoc, ceoID, false);
+                            ccRecycleBinUtil.PhysicalDeleteDocument(ccRecycleBinUtil.DocumentNames.FinancialDoc, ceoID, true);
+                            oActiveGridManager.DocumentDataView.removeFromFilter(ceoID.ToString(), false, true);
                         }
                         else if (eRecycleBinType == enumObjectTypes.RecycleBinDigitalDoc)
                         {
-                            ccRecycleBinUtil.LogicalDeleteDocument(ccRecycleBinUtil.DocumentNames.DigitalDoc, ceoID, false);
+                            ccRecycleBinUtil.PhysicalDeleteDocument(ccRecycleBinUtil.DocumentNames.DigitalDoc, ceoID, true);
+                            oActiveGridManager.DocumentDataView.removeFromFilter(ceoID.ToString(), false, true);
                         }
 
                     }
