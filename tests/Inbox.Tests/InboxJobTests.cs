@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using com.elmeren.containers;
+using com.elmeren.documents;
 using com.elmeren.gui.forms;
 using com.elmeren.state;
 using com.elmeren.utilities;
@@ -289,6 +290,18 @@ namespace Inbox.Tests
             var screen = (IManagerScreen)ccObjectManager.GetManagerScreen(enumObjectTypes.DigitalDocManagerScreen);
             Assert.Contains(Rows(screen.GridManager.ContainerDataView), r => "Letters".Equals(r["ContainerName"]));
             Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DocImageLink INNER JOIN DigitalDoc ON DigitalDoc.DigitalDocId = DocImageLink.DocId INNER JOIN DigitalDocContainer ON DigitalDocContainer.DigitalDocContainerId = DigitalDoc.DigitalDocContainerId WHERE ContainerName = 'Letters'")));
+        }
+
+        [Fact]
+        public void AReceiptFiledIntoAStoredFolderLeavesTheFoldersReceiptsOutOfTheGridWhileTheScreenIsUnopened()
+        {
+            ccElRec receipt;
+            ccExpenseReport folder = ModelRuleTests.NewFolderWithReceipt("Supplies", 5m, out receipt);
+            int rowsBefore = ModelRuleTests.GridRows(enumObjectTypes.ElRec, receipt.ID);
+
+            new ReceiptInboxItem().GetNewDocument(folder.ID);
+
+            Assert.Equal(rowsBefore, ModelRuleTests.GridRows(enumObjectTypes.ElRec, receipt.ID));
         }
 
         [Fact]

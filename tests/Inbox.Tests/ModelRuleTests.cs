@@ -27,7 +27,7 @@ namespace Inbox.Tests
             TestSession.FreshDatabaseWithNewUser();
         }
 
-        private static ccExpenseReport NewFolderWithReceipt(string name, decimal amount, out ccElRec receipt)
+        internal static ccExpenseReport NewFolderWithReceipt(string name, decimal amount, out ccElRec receipt)
         {
             ccExpenseReport folder = new ccExpenseReport(enumObjectTypes.ExpenseReport);
             folder.ERName = name;
@@ -88,6 +88,12 @@ namespace Inbox.Tests
             ccElRec rereadReceipt = (ccElRec)reread.getDocument(receipt.ID);
             Assert.NotNull(rereadReceipt);
             Assert.Equal(18.89m, ((ccElRecLineItem)rereadReceipt.getLineItem()).TotalAmount);
+        }
+
+        internal static int GridRows(enumObjectTypes type, ccID id)
+        {
+            return com.elmeren.gui.utilities.ccGridManager.getDataTable(type).Rows.Cast<System.Data.DataRow>()
+                .Count(r => id.ToString().Equals(r[SystemColumnNames.NR_ROW_ID_STRING]));
         }
 
         [Fact]

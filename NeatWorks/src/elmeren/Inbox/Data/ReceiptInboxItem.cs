@@ -98,10 +98,10 @@ namespace ElmeRen.Inbox.Data
                 {
                     try
                     {
-                        container = new ccExpenseReport(oContainerID, enumObjectTypes.ExpenseReport);
-                        // This line sits inside the try only after the folder is constructed, and
-                        // finally always sets the flag back to true.
+                        // The folder is built with grid loading off, and finally always sets the
+                        // flag back to true.
                         acDocument.bLOAD_INTO_GRID = false;
+                        container = new ccExpenseReport(oContainerID, enumObjectTypes.ExpenseReport);
                     }
                     finally
                     {
