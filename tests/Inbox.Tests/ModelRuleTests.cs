@@ -97,6 +97,19 @@ namespace Inbox.Tests
         }
 
         [Fact]
+        public void ADocumentFiledIntoAStoredFolderLeavesTheFoldersDocumentsOutOfTheGridWhileTheScreenIsUnopened()
+        {
+            ccDigitalDocContainer folder = new ccDigitalDocContainer();
+            acDocument document = folder.createDocument();
+            folder.save();
+            int rowsBefore = GridRows(enumObjectTypes.DigitalDoc, document.ID);
+
+            new ElmeRen.Inbox.Data.DocumentInboxItem().GetNewDocument(folder.ID);
+
+            Assert.Equal(rowsBefore, GridRows(enumObjectTypes.DigitalDoc, document.ID));
+        }
+
+        [Fact]
         public void AnInboxItemComesBackFromItsXmlAsItWas()
         {
             byte[] image = System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "imagedb.sql"));

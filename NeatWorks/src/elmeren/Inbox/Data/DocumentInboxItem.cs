@@ -89,8 +89,8 @@ namespace ElmeRen.Inbox.Data
                     // static flag is restored even when the constructor throws.
                     try
                     {
-                        oContainer = new ccDigitalDocContainer(oContainerID, enumObjectTypes.DigitalDocContainer);
                         acDocument.bLOAD_INTO_GRID = false;
+                        oContainer = new ccDigitalDocContainer(oContainerID, enumObjectTypes.DigitalDocContainer);
                     }
                     finally
                     {
