@@ -140,6 +140,34 @@ namespace Sync.Tests
         }
 
         [Fact]
+        public void ThePlaxoPasswordIsNotStoredAsTypedAndIsReadBack()
+        {
+            using (new SyncFixture())
+            {
+                SyncFixture.Run(() =>
+                {
+                    ccUserSession session = ccObjectManager.getUserSession();
+                    Func<string, object> stored = sql =>
+                    {
+                        NeatCommand command = new NeatCommand(sql, DBConnection.GetConnection());
+                        command.Parameters.Add(Parameter.New("@User", ccObjectManager.getCurrentUserID().ToGuid()));
+                        return command.ExecuteScalar();
+                    };
+                    session.PlaxoClientPassword = "open sesame";
+                    session.save();
+                    Assert.NotEqual("open sesame", stored("SELECT SessionValue FROM UserSessionValue WHERE SessionValueId = 70 AND UserId = @User"));
+                    session.load();
+                    Assert.Equal("open sesame", session.PlaxoClientPassword);
+
+                    // a session saved before keeps its password
+                    stored("UPDATE UserSessionValue SET SessionValue = 'older words' WHERE SessionValueId = 70 AND UserId = @User");
+                    session.load();
+                    Assert.Equal("older words", session.PlaxoClientPassword);
+                });
+            }
+        }
+
+        [Fact]
         public void PlaxoSyncBothWays()
         {
             using (SyncFixture fixture = new SyncFixture(true))

@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
 
 using MiraTro.Components.Database;
+using MiraTro.Components.Utilities;
 using com.elmeren.utilities;
 using com.elmeren.utilities.export;
 using com.elmeren.gui.controls.printing;
@@ -436,6 +439,13 @@ namespace com.elmeren.user
 			sPlaxoClientID = getString(userSessionDict, (int)enumUserSession_TableColumns.PlaxoClientID, "");
 			sPlaxoClientUserID = getString(userSessionDict, (int)enumUserSession_TableColumns.PlaxoClientUserID, "");
 			sPlaxoClientPassword = getString(userSessionDict, (int)enumUserSession_TableColumns.PlaxoClientPassword, "");
+			// save stores the password encrypted. A session saved before that holds it as typed,
+			// which does not decrypt and so is kept as it is.
+			try {
+				sPlaxoClientPassword = DatabasePasswords.EncryptDecrypt.Decrypt(sPlaxoClientPassword);
+			} catch (FormatException) {
+			} catch (CryptographicException) {
+			}
 			
 			// A bad tick value here is caught, so a corrupt timestamp only resets the Plaxo sync
 			// time instead of stopping the load.
@@ -745,7 +755,7 @@ namespace com.elmeren.user
                                                        ((int)eContactSyncType), //67
                                                        sPlaxoClientID, //68
                                                        sPlaxoClientUserID, //69
-                                                       sPlaxoClientPassword, //70
+                                                       Convert.ToBase64String(DatabasePasswords.EncryptDecrypt.Encrypt(Encoding.Unicode.GetBytes(sPlaxoClientPassword))), //70
                                                        dtPlaxoLastSyncTimeStamp.Ticks, //71
                                                        bShowMajorUpdates, //72
                                                        bIncludeImageCaption,
