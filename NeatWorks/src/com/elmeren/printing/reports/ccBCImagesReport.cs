@@ -181,9 +181,10 @@ namespace com.elmeren.printing.reports
 			}
 			catch (Exception)
 			{
-				// Any failure while reading contacts or images silently ends the report rather
-				// than raising an error.
+				// A failure while reading contacts or images ends the report and is passed on to
+				// the caller, so no contact is left out unseen.
 				eArgs.EOF = true;
+				throw;
 			}
 		}
 
