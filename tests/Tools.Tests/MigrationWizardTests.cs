@@ -168,13 +168,7 @@ namespace Tools.Tests
         [Fact]
         public void MigrationWithoutSqlServerFailsAndWritesNothing()
         {
-            var backup = Path.Combine(_folder, "old.nrbak");
-            using (var zip = new ZipFile(backup))
-            {
-                zip.Password = CryptKeeper.DatabaseBackupPassword;
-                zip.AddEntry("Version.txt", "4.5.2");
-                zip.Save();
-            }
+            var backup = OldBackup("4.5.2");
             var target = Path.Combine(_folder, "old.nwbak");
             var controller = new CommandLineSQLServiceController();
             var fileUtilities = new FileUtilities();
@@ -263,6 +257,19 @@ namespace Tools.Tests
             }
         }
 
+        /// <summary>An old-format backup (.nrbak) that holds only its Version.txt.</summary>
+        private string OldBackup(string version)
+        {
+            var backup = Path.Combine(_folder, "old.nrbak");
+            using (var zip = new ZipFile(backup))
+            {
+                zip.Password = CryptKeeper.DatabaseBackupPassword;
+                zip.AddEntry("Version.txt", version);
+                zip.Save();
+            }
+            return backup;
+        }
+
         private class Stub<T> : System.Runtime.Remoting.Proxies.RealProxy
         {
             public readonly System.Collections.Generic.List<string> Calls = new System.Collections.Generic.List<string>();
@@ -281,13 +288,7 @@ namespace Tools.Tests
         [Fact]
         public void BackupWithUnreadableVersionAsksTheUserBeforeMigrating()
         {
-            var backup = Path.Combine(_folder, "old.nrbak");
-            using (var zip = new ZipFile(backup))
-            {
-                zip.Password = CryptKeeper.DatabaseBackupPassword;
-                zip.AddEntry("Version.txt", "unknown");
-                zip.Save();
-            }
+            var backup = OldBackup("unknown");
             var view = new Stub<IBackupMigrationView>();
             var workflow = new Stub<INrbakToNwbakMigration>();
             var presenter = new BackupMigrationPresenter(view.Object, workflow.Object, new FileUtilities(), new BackupFileAttributeReader(new ZipFacade(), new FileUtilities()),
