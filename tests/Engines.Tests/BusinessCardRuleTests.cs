@@ -41,6 +41,16 @@ namespace Engines.Tests
         }
 
         [Fact]
+        public void APoBoxAddressOnOneLineIsNotTakenForTheCompany()
+        {
+            var result = Parse("John Doe", "PO Box 1234 Springfield, IL 62704");
+
+            Assert.Equal("PO Box 1234", result.Address.Street1.Text);
+            Assert.Equal("Springfield", result.Address.City.Text);
+            Assert.Equal("", result.Company.Text);
+        }
+
+        [Fact]
         public void ATitleWithACompanyWordStaysTheTitle()
         {
             var result = Parse("Dana Whitfield", "Chief Technology Officer", "Brightline Robotics LLC", "dana@brightline-robotics.com");
